@@ -1,0 +1,76 @@
+using UnityEngine;
+
+// B#
+// 테이블을 읽는 클레스
+public class CSVAnimationTable  
+{
+    public int Info_Row;
+    public int Info_Col;
+    public string[] strInfo_Col;
+
+    public bool isregister;
+
+//#################################            *** 요거 이름만 바꿔 ***
+    private tagAnimatoinRow[] data;
+
+    /// <summary>
+    /// Loads Resources/CSV/CSVAnimationTable as text; a missing asset throws on zipFile.text.
+    /// </summary>
+    public CSVAnimationTable()   //CSV 파일 이름 바꿔 주면 됨. (양식 변경하지 말것)
+    {
+        string path = "CSV/CSVAnimationTable";
+        TextAsset zipFile = (TextAsset)Resources.Load(path, typeof(TextAsset));
+        this.register(zipFile.text);
+    }
+
+   // 데이터 보내 주는 친구
+    public tagAnimatoinRow this[int in_Index]
+    {
+        get
+        {
+			// Index 0 is the header row and is never filled. An index out of range logs an error
+			// and pauses the editor, then still indexes data.
+			if ((in_Index <= 0) || (data.Length <= in_Index))     
+            { 
+                Debug.LogError("CSVAnimationTable");
+                Debug.Break(); 
+            }
+                   
+			return data[in_Index]; 
+        }
+		
+    }
+
+    public void register( string in_LoadData )
+    {
+        DHCSVParser csvParser = new DHCSVParser((char)('\t'));  // 분리 문자를 여기서 바꿔 줘도 됨
+        csvParser.readTextString(in_LoadData);
+        //카운트 해주고
+        bool ret = csvParser.getFileRowCol(ref Info_Row, ref Info_Col);
+        if (!ret)
+            return;
+		isregister = true;
+        //세팅하고
+          data = new tagAnimatoinRow[Info_Row];
+          strInfo_Col = new string[Info_Col];
+
+          //처리하고(스킵 정보는 읽지말고 스킵 하게)
+          for (int i = 0; i < Info_Col; i++)
+          {
+              strInfo_Col[i] = csvParser.getTok(0);
+			  csvParser.getTok(0);
+          }
+
+          for (int i = 1; i < Info_Row; i++)
+          {
+              data[i].m_Num = int.Parse(csvParser.getTok(0));
+              csvParser.getTok(0);
+              data[i].Anim_Warrior = csvParser.getTok(0);
+              csvParser.getTok(0);
+              data[i].Anim_Archer = csvParser.getTok(0);
+              csvParser.getTok(0);
+              data[i].ExplainSkill = csvParser.getTok(0);
+              csvParser.getTok(0);
+          }
+    }
+}

@@ -1,0 +1,93 @@
+using UnityEngine;
+
+// B#
+// 테이블을 읽는 클레스
+public class CSVBossRaidTable  
+{
+    public int Info_Row;
+    public int Info_Col;
+    public string[] strInfo_Col;
+
+    public bool isregister;
+
+    //#################################            *** 요거 이름만 바꿔 ***
+    private tagBossRaidRow[] data;
+
+    /// <summary>
+    /// Loads Resources/CSV/CSVBossRaidTable as text; a missing asset throws on zipFile.text.
+    /// </summary>
+    public CSVBossRaidTable()   //CSV 파일 이름 바꿔 주면 됨. (양식 변경하지 말것)
+    {
+        string path = "CSV/CSVBossRaidTable";
+        TextAsset zipFile = (TextAsset)Resources.Load(path, typeof(TextAsset));
+        this.register(zipFile.text);
+    }
+
+    // 데이터 보내 주는 친구
+    public tagBossRaidRow this[int in_Index]
+    {
+        get
+        {
+            // Index 0 and indices past the end are rejected with a log and an editor pause.
+            if ((in_Index <= 0) || (data.Length <= in_Index))
+            {
+                Debug.LogError("CSVBossRaidTable" + in_Index);
+                Debug.Break();
+            }
+
+            return data[in_Index];
+        }
+
+    }
+
+    public void register(string in_LoadData)
+    {
+        DHCSVParser csvParser = new DHCSVParser((char)('\t'));  // 분리 문자를 여기서 바꿔 줘도 됨
+        csvParser.readTextString(in_LoadData);
+        //카운트 해주고
+        bool ret = csvParser.getFileRowCol(ref Info_Row, ref Info_Col);
+        // On a failed count, data stays null and isregister stays false, so callers should check
+        // isregister before indexing.
+        if (!ret)
+        {
+            Debug.LogError("register false");
+            return;
+        }
+
+
+        isregister = true;
+        //세팅하고
+        data = new tagBossRaidRow[Info_Row];
+        strInfo_Col = new string[Info_Col];
+
+        //처리하고(스킵 정보는 읽지말고 스킵 하게)
+        for (int i = 0; i < Info_Col; i++)
+        {
+            strInfo_Col[i] = csvParser.getTok(0);
+            csvParser.getTok(0);
+        }
+
+        for (int i = 1; i < Info_Row; i++)
+        {
+            // Eight fields per row, each followed by a separator token. gamePlayLv and HeroScore
+            // must parse as int.
+            data[i].BossSceneName = csvParser.getTok(0);
+            csvParser.getTok(0);
+            data[i].hangle = csvParser.getTok(0);
+            csvParser.getTok(0);
+            data[i].english = csvParser.getTok(0);
+            csvParser.getTok(0);
+            data[i].gamePlayLv = int.Parse(csvParser.getTok(0));
+            csvParser.getTok(0);
+            data[i].strReward = csvParser.getTok(0);
+            csvParser.getTok(0);
+            data[i].strRewardLv = csvParser.getTok(0);
+            csvParser.getTok(0);
+            data[i].HeroScore = int.Parse(csvParser.getTok(0));
+            csvParser.getTok(0);
+            data[i].sprBoss = csvParser.getTok(0);
+            csvParser.getTok(0);
+
+        }
+    }
+}

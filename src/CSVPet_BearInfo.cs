@@ -1,0 +1,80 @@
+using UnityEngine;
+
+/// <summary>
+/// Bear pet stats per level, one row per level starting at index 1.
+/// </summary>
+public class CSVPet_BearInfo
+{
+	public int Info_Row;
+	public int Info_Col;
+	public string[] strInfo_Col;
+	public bool isregister;
+	private tagPetInfo[] data;
+
+	public tagPetInfo this[int in_Index]
+	{
+		get
+		{
+			// Rejects the empty slot 0 and indexes past the end. The log is written, but the
+			// access below still throws on an out-of-range index.
+			if (in_Index <= 0 || data.Length <= in_Index)
+			{
+				Debug.LogError("CSVPetInfo" + in_Index + "data.Length:" + data.Length);
+				Debug.Break();
+			}
+			return data[in_Index];
+		}
+	}
+
+	public CSVPet_BearInfo()
+	{
+		string path = "CSV/CSVPet_BearInfo";
+		TextAsset textAsset = (TextAsset)Resources.Load(path, typeof(TextAsset));
+		register(textAsset.text);
+	}
+
+	public void register(string in_LoadData)
+	{
+		bool flag = false;
+		DHCSVParser dHCSVParser = new DHCSVParser('\t');
+		dHCSVParser.readTextString(in_LoadData);
+		flag = dHCSVParser.getFileRowCol(ref Info_Row, ref Info_Col);
+		if (!flag)
+		{
+			return;
+		}
+		isregister = true;
+		data = new tagPetInfo[Info_Row];
+		strInfo_Col = new string[Info_Col];
+		for (int i = 0; i < Info_Col; i++)
+		{
+			strInfo_Col[i] = dHCSVParser.getTok();
+			// Each real token is followed by a separator token that is discarded; dropping these
+			// reads would shift every column that follows.
+			dHCSVParser.getTok();
+		}
+		// Data rows fill slots 1 to Info_Row-1, so a file with only a header yields no usable
+		// entries.
+		for (int j = 1; j < Info_Row; j++)
+		{
+			data[j].Lv = int.Parse(dHCSVParser.getTok());
+			dHCSVParser.getTok();
+			data[j].Atk = int.Parse(dHCSVParser.getTok());
+			dHCSVParser.getTok();
+			data[j].Def = int.Parse(dHCSVParser.getTok());
+			dHCSVParser.getTok();
+			data[j].Hp = int.Parse(dHCSVParser.getTok());
+			dHCSVParser.getTok();
+			// float.Parse follows the current culture, so a decimal point in the file depends on
+			// the device locale.
+			data[j].m_AddCriti = float.Parse(dHCSVParser.getTok());
+			dHCSVParser.getTok();
+			data[j].Sell_Gold = int.Parse(dHCSVParser.getTok());
+			dHCSVParser.getTok();
+			data[j].Up_NeedGold = int.Parse(dHCSVParser.getTok());
+			dHCSVParser.getTok();
+			data[j].fAddBuf = float.Parse(dHCSVParser.getTok());
+			dHCSVParser.getTok();
+		}
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Uses EnemyAnimationBase behavior unchanged; exists as a separate component type.
+/// </summary>
+public class DHBossAnimation : EnemyAnimationBase
+{
+}

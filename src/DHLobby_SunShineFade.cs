@@ -1,0 +1,9 @@
+using UnityEngine;
+
+using DungeonDLL;
+
+/// <summary>
+/// Has no members or behaviour.
+/// </summary>
+public class DHLobby_SunShineFade : MonoBehaviour {
+}

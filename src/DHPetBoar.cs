@@ -1,0 +1,498 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using DungeonDLL;
+using UnityEngine;
+
+/// <summary>
+/// Boar pet AI. Each *_STATE coroutine loops only while eCurrentState equals its own state, then
+/// calls NextState once the state has changed.
+/// </summary>
+public class DHPetBoar : PetAIBase
+{
+	private int AttackCount;
+	public override void Initialize()
+	{
+		// Ranking, lobby, store, inventory and NONE modes count as not in gameplay: the nav agent
+		// stays off and idle alternates with the cute animation.
+		if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.VIEW_RANK || SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.TIME_ATTACK_LOBBY || SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.NONE || SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.PET_STORE || SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.EXPLORE_LOBBY || SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.INVENTORY)
+		{
+			this.bInGamePlay = false;
+		}
+		else
+		{
+			this.bInGamePlay = true;
+		}
+		// Compared against squared distances, so 1.75 here means about 1.32 units of real
+		// distance.
+		this._AttackDistanceSquared = 1.75f;
+		// A level below 1 is raised to 1.
+		if (this.m_Lv <= 0)
+		{
+			this.m_Lv = 1;
+		}
+		// A negative selected pet ID is written back to the global as 0 before the ability lookup
+		// uses it.
+		if (SingltonBase<DHGlobal>.Instance.g_CurrentSelectedPetID < 0)
+		{
+			SingltonBase<DHGlobal>.Instance.g_CurrentSelectedPetID = 0;
+		}
+		// Pet_UpdateAbility fills the DHPetInfo fields read below, so it must run before them.
+		DHPetInfo.Pet_UpdateAbility(SingltonBase<DHGlobal>.Instance.g_CurrentSelectedPetID);
+		this.Attack = DHPetInfo.iAtk;
+		this.Critical = DHPetInfo.fCritical;
+		this.fDef = DHPetInfo.iDef;
+		this.fHP = DHPetInfo.iHealth;
+		this.m_ePetProperty = DHPetInfo.m_ePetProperty;
+		this.fAtkUpToPlayer = DHPetInfo.fAtkUpToPlayer;
+		this.fDefUpToPlayer = DHPetInfo.fDefUpToPlayer;
+		this.fHpUpToPlayer = DHPetInfo.fHpUpToPlayer;
+		this.m_PetAnimation = base.GetComponent<DHPetBoarAnimation>();
+		this.m_Transform = base.transform;
+		// If the agent is looked up by type name and missing, it is added and fetched again, so
+		// agent is non-null from here on.
+		this.agent = (NavMeshAgent)base.GetComponent("NavMeshAgent");
+		if (this.agent == null)
+		{
+			base.gameObject.AddComponent<NavMeshAgent>();
+			this.agent = (NavMeshAgent)base.GetComponent("NavMeshAgent");
+		}
+		if (!this.bInGamePlay)
+		{
+			this.agent.enabled = false;
+		}
+		else
+		{
+			this.agent.enabled = true;
+		}
+		// Shader.Find returns null for a shader name that is not in the build.
+		this.originshader = Shader.Find("Mobile/Bumped Diffuse");
+		this.Blinkshader = Shader.Find("Character/Ghost Shader");
+		this.DissolveShader = Shader.Find("HotCake/DisSolve");
+		// Every observer added here is removed by name in Exit. Only the boar listens for
+		// OnAlarmPlayerDieToPet.
+		DHNotificationCenter.instance.AddObserver(this, new DHNotificationCenter.NTCFunction(this.OnPetHited), "OnPetHited");
+		DHNotificationCenter.instance.AddObserver(this, new DHNotificationCenter.NTCFunction(this.OnPetDie), "OnPetDie");
+		DHNotificationCenter.instance.AddObserver(this, new DHNotificationCenter.NTCFunction(this.OnAlarmPlayerDieToPet), "OnAlarmPlayerDieToPet");
+		// Pets always start in CUTE. IELateUpdate is started by name, so the string must match the
+		// coroutine name exactly.
+		base.SetNextState(PetAIBase.PetState.CUTE, 4);
+		base.NextState(0);
+		base.StartCoroutine("IELateUpdate");
+	}
+	/// <summary>
+	/// The shadow comes from the dungeon pool when a dungeon manager exists, otherwise from the
+	/// Blob/shadow prefab. Both it and the buff FX are parented to dummies, so they follow the pet.
+	/// </summary>
+	protected override void AddShadow()
+	{
+		GameObject shadowObject = null;
+		if (DHUIScene.DungeonManager != null)
+		{
+			shadowObject = (GameObject)UnityEngine.Object.Instantiate(DHUIScene.DungeonManager.m_PoolManager.GetObjectList(eID.SHADOW_PROJECTOR), new Vector3(0f, 0f, 0f), Quaternion.identity);
+		}
+		else
+		{
+			shadowObject = (GameObject)UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("Blob/shadow"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+		}
+		shadowObject.SetActive(true);
+		shadowObject.transform.parent = this.m_Dummy_Bottom;
+		shadowObject.transform.localPosition = new Vector3(0f, 0f, 0f);
+		shadowObject.transform.localRotation = Quaternion.Euler(new Vector3(270f, 0f, 0f));
+		shadowObject.transform.localScale = new Vector3(2.5f, 2.5f, 2.5f);
+		GameObject buffObject = (GameObject)UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("FX/FXBuff"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+		buffObject.transform.parent = this.m_DummyTOPFX;
+		// The buff FX sits 1 unit above the top FX dummy.
+		buffObject.transform.localPosition = new Vector3(0f, 1f, 0f);
+		buffObject.transform.localRotation = Quaternion.Euler(new Vector3(270f, 0f, 0f));
+		buffObject.transform.localScale = new Vector3(1f, 1f, 1f);
+	}
+
+	protected override void Exit()
+	{
+		DHNotificationCenter.instance.RemoveObserver(this, "OnPetHited");
+		DHNotificationCenter.instance.RemoveObserver(this, "OnPetDie");
+		DHNotificationCenter.instance.RemoveObserver(this, "OnAlarmPlayerDieToPet");
+	}
+
+	/// <summary>
+	/// obj must be a boxed int holding the HP change; any other type makes the unboxing throw. Hits
+	/// after death are ignored.
+	/// </summary>
+	private void OnPetHited(object obj)
+	{
+		if (this.m_bDead)
+		{
+			return;
+		}
+		int iChangedHP = (int)obj;
+		base.SetNextState(PetAIBase.PetState.HITED, 5);
+		DHNotificationCenter.instance.PostNotification("OnPetHPUI", iChangedHP);
+		base.StartCoroutine("OnBlinkTime");
+	}
+
+	/// <summary>
+	/// The m_bDead guard makes this run once. The death animation is played directly, not through a
+	/// state, and a negative fHP only logs.
+	/// </summary>
+	private void OnPetDie(object obj)
+	{
+		if (this.m_bDead)
+		{
+			return;
+		}
+		this.m_bSubWarriorDead = true;
+		Debug.LogWarning("OnSubWarriorPlayer Die");
+		this.m_PetAnimation.PetAnimation(PetAnimatoin.DIE01, 1);
+		base.StartCoroutine("OnDeadTime");
+		this.m_bDead = true;
+		if (this.fHP < 0f)
+		{
+			Debug.LogWarning("Destory ---------------------");
+		}
+	}
+
+	/// <summary>
+	/// Unlike hit and death, this has no m_bDead guard and switches to PET_DIE at once.
+	/// </summary>
+	private void OnAlarmPlayerDieToPet(object obj)
+	{
+		base.SetNextState(PetAIBase.PetState.PET_DIE, 4);
+		base.NextState(0);
+	}
+
+	/// <summary>
+	/// Waits 0.25 s, then plays CUTE for 3 s before IDLE. Entered at t=10, it switches at about
+	/// t=13.25.
+	/// </summary>
+	protected override IEnumerator CUTE_STATE()
+	{
+		yield return new WaitForSeconds(0.25f);
+		float fTime = Time.time + 3f;
+		while (this.eCurrentState == PetAIBase.PetState.CUTE)
+		{
+			this.m_PetAnimation.PetAnimation(PetAnimatoin.CUTE, 3);
+			if (fTime - Time.time < 0f)
+			{
+				base.SetNextState(PetAIBase.PetState.IDLE, 4);
+				base.NextState(0);
+			}
+			yield return new WaitForEndOfFrame();
+		}
+		yield break;
+	}
+
+	protected override IEnumerator IDLE_STATE()
+	{
+		// Random.Range with ints excludes the max, so outside gameplay CUTE returns after 5, 6 or
+		// 7 seconds.
+		float fTime = Time.time + (float)UnityEngine.Random.Range(5, 8);
+		if (this.m_bDead)
+		{
+			yield return null;
+		}
+		else
+		{
+			if (!this.bInGamePlay)
+			{
+				this.agent.enabled = false;
+			}
+			if (this.agent.enabled)
+			{
+				this.agent.Stop();
+			}
+			yield return new WaitForEndOfFrame();
+			// Enemies are searched within 4 units of the pet.
+			int radius = 4;
+			while (this.eCurrentState == PetAIBase.PetState.IDLE)
+			{
+				if (!this.bInGamePlay)
+				{
+					if (fTime - Time.time < 0f)
+					{
+						base.SetNextState(PetAIBase.PetState.CUTE, 4);
+					}
+					else
+					{
+						this.m_PetAnimation.PetAnimation(PetAnimatoin.IDLE, 3);
+					}
+				}
+				else
+				{
+					this.m_PetAnimation.PetAnimation(PetAnimatoin.IDLE, 3);
+				}
+				if (this.targetPlayer != null)
+				{
+					// Beyond the idle distance the pet follows the player. Only when it is near
+					// the player does it look for an enemy.
+					if ((this.targetPlayer.position - this.m_Transform.position).sqrMagnitude > this._idleDistanceSquared)
+					{
+						this.m_Transform.rotation = Quaternion.Slerp(this.m_Transform.rotation, this.targetPlayer.rotation, Time.deltaTime * 2f);
+						base.SetNextState(PetAIBase.PetState.FOLLOW, 4);
+						yield return new WaitForEndOfFrame();
+					}
+					else
+					{
+						this.targetEnemy = DHUtility.FindNearestTarget(this.m_Transform, radius, "enemy");
+						if (this.targetEnemy != null)
+						{
+							this.m_Transform.rotation = Quaternion.Slerp(this.m_Transform.rotation, this.targetPlayer.rotation, Time.deltaTime * 2f);
+							base.SetNextState(PetAIBase.PetState.CLOSE_TO_ENEMY, 0);
+						}
+					}
+				}
+				if (this.agent != null && this.agent.enabled)
+				{
+					this.agent.Resume();
+				}
+				yield return new WaitForEndOfFrame();
+			}
+			base.NextState(900);
+			yield return new WaitForEndOfFrame();
+		}
+		yield break;
+	}
+
+	/// <summary>
+	/// Runs straight at the player and drops to FOLLOW once inside _chaseToFollowDistance, which is
+	/// compared squared.
+	/// </summary>
+	private IEnumerator CHASE_PLAYER_STATE()
+	{
+		if (this.m_bDead)
+		{
+			yield return null;
+		}
+		else
+		{
+			while (this.eCurrentState == PetAIBase.PetState.CHASE_PLAYER)
+			{
+				this.m_PetAnimation.PetAnimation(PetAnimatoin.RUN, 4);
+				Vector3 difference = this.targetPlayer.position - this.m_Transform.position;
+				float distanceSubWarriorToPlayer = difference.sqrMagnitude;
+				this.agent.SetDestination(this.targetPlayer.position);
+				this.LookAtTarget();
+				if (distanceSubWarriorToPlayer < this._chaseToFollowDistance)
+				{
+					base.SetNextState(PetAIBase.PetState.FOLLOW, 5);
+				}
+				yield return new WaitForEndOfFrame();
+			}
+			base.NextState(0);
+			yield return new WaitForEndOfFrame();
+		}
+		yield return new WaitForEndOfFrame();
+		yield break;
+	}
+
+	/// <summary>
+	/// A lost target sends the pet back to IDLE. Within _EnemyDistanceSquared it attacks.
+	/// </summary>
+	private IEnumerator CLOSE_TO_ENEMY_STATE()
+	{
+		if (this.m_bDead)
+		{
+			yield return null;
+		}
+		else
+		{
+			while (this.eCurrentState == PetAIBase.PetState.CLOSE_TO_ENEMY)
+			{
+				if (this.targetEnemy == null)
+				{
+					base.SetNextState(PetAIBase.PetState.IDLE, 5);
+				}
+				else
+				{
+					this.m_PetAnimation.PetAnimation(PetAnimatoin.RUN, 4);
+					Vector3 difference = this.targetEnemy.position - this.m_Transform.position;
+					float distanceSquared = difference.sqrMagnitude;
+					if (this.agent.enabled)
+					{
+						this.agent.Resume();
+						this.agent.SetDestination(this.targetEnemy.position);
+					}
+					this.LookAtTarget();
+					if (distanceSquared < this._EnemyDistanceSquared)
+					{
+						base.SetNextState(PetAIBase.PetState.ATTACK, 5);
+					}
+				}
+				yield return new WaitForEndOfFrame();
+			}
+			base.NextState(0);
+			yield return new WaitForEndOfFrame();
+		}
+		yield break;
+	}
+
+	/// <summary>
+	/// The goal is 1.75 units along world X from the player, but the switch to idle measures the
+	/// distance to the player's own position.
+	/// </summary>
+	private IEnumerator FOLLOW_STATE()
+	{
+		if (!this.m_bDead)
+		{
+			yield return new WaitForEndOfFrame();
+			int radius = 4;
+			while (this.eCurrentState == PetAIBase.PetState.FOLLOW)
+			{
+				this.m_PetAnimation.PetAnimation(PetAnimatoin.RUN, 4);
+				Vector3 difference = this.targetPlayer.position - this.m_Transform.position;
+				float distanceSquared = difference.sqrMagnitude;
+				if (this.agent.enabled)
+				{
+					this.agent.Resume();
+					this.agent.SetDestination(this.targetPlayer.position + new Vector3(1.75f, 0f, 0f));
+				}
+				if (distanceSquared < this._idleDistanceSquared)
+				{
+					base.SetNextState(PetAIBase.PetState.IDLE, 5);
+				}
+				else
+				{
+					this.targetEnemy = DHUtility.FindNearestTarget(this.m_Transform, radius, "enemy");
+					if (this.targetEnemy != null)
+					{
+						base.SetNextState(PetAIBase.PetState.CLOSE_TO_ENEMY, 0);
+					}
+				}
+				yield return new WaitForEndOfFrame();
+			}
+			base.NextState(700);
+			yield return new WaitForEndOfFrame();
+		}
+		yield break;
+	}
+
+	/// <summary>
+	/// While closing on an enemy it faces the target in full 3D. Otherwise it faces the player with
+	/// pitch and roll removed, so it stays upright.
+	/// </summary>
+	private void LookAtTarget()
+	{
+		if (base.GetCurrentState(PetAIBase.PetState.CLOSE_TO_ENEMY))
+		{
+			if (this.targetEnemy != null)
+			{
+				this.m_Transform.LookAt(this.targetEnemy);
+			}
+			else
+			{
+				this.m_Transform.LookAt(this.targetPlayer);
+			}
+		}
+		else
+		{
+			this.m_Transform.LookAt(this.targetPlayer);
+			this.m_Transform.rotation = Quaternion.Euler(0f, this.m_Transform.rotation.eulerAngles.y, 0f);
+		}
+	}
+
+	private void OnDrawGizmos()
+	{
+	}
+
+	/// <summary>
+	/// Plays one frame of the hit animation, then attacks, or rider-attacks when g_bRiderOn is set.
+	/// </summary>
+	private IEnumerator HITED_STATE()
+	{
+		while (this.eCurrentState == PetAIBase.PetState.HITED)
+		{
+			this.m_PetAnimation.PetAnimation(PetAnimatoin.HIT, 2);
+			yield return new WaitForEndOfFrame();
+			if (!SingltonBase<DHGlobal>.Instance.g_bRiderOn)
+			{
+				base.SetNextState(PetAIBase.PetState.ATTACK, 5);
+			}
+			else
+			{
+				base.SetNextState(PetAIBase.PetState.RIDER_ATTACK, 5);
+			}
+		}
+		base.NextState(0);
+		yield break;
+	}
+
+	/// <summary>
+	/// Each pass waits 0.5 s. The enemy and player distances are refreshed on alternate passes, so
+	/// each can be one pass old.
+	/// </summary>
+	private IEnumerator ATTACK_STATE()
+	{
+		// AttackCount cycles 0, 1, 0.
+		this.AttackCount = 0;
+		bool isSwitch = true;
+		Vector3 Distance = Vector3.zero;
+		float distancePetToEnemy = 0f;
+		if (this.targetEnemy != null)
+		{
+			Distance = this.targetEnemy.position - this.m_Transform.position;
+			distancePetToEnemy = Distance.sqrMagnitude;
+		}
+		Vector3 PlayerBtnPet = this.targetPlayer.position - this.m_Transform.position;
+		float distancPetToPlayer = PlayerBtnPet.sqrMagnitude;
+		while (this.eCurrentState == PetAIBase.PetState.ATTACK)
+		{
+			if (this.targetEnemy == null)
+			{
+				base.SetNextState(PetAIBase.PetState.FOLLOW, 5);
+			}
+			else
+			{
+				this.m_PetAnimation.PetAnimation(PetAnimatoin.ATTACK, 5);
+				if (isSwitch)
+				{
+					if (this.targetEnemy == null)
+					{
+						PlayerBtnPet = this.targetPlayer.position - this.m_Transform.position;
+						distancPetToPlayer = PlayerBtnPet.sqrMagnitude;
+					}
+					else
+					{
+						Distance = this.targetEnemy.position - this.m_Transform.position;
+						distancePetToEnemy = Distance.sqrMagnitude;
+					}
+				}
+				else
+				{
+					PlayerBtnPet = this.targetPlayer.position - this.m_Transform.position;
+					distancPetToPlayer = PlayerBtnPet.sqrMagnitude;
+				}
+				isSwitch = !isSwitch;
+				Vector3 direction = Distance.normalized;
+				this.m_Transform.rotation = Quaternion.LookRotation(direction);
+				if (this.agent.enabled)
+				{
+					this.agent.Stop();
+				}
+				yield return new WaitForSeconds(0.5f);
+				this.AttackCount++;
+				if (this.AttackCount > 1)
+				{
+					this.AttackCount = 0;
+				}
+				// The player's distance wins: a player who is too far pulls the pet away even
+				// while an enemy is in reach.
+				if (distancPetToPlayer > this._chaseToFollowDistance)
+				{
+					base.SetNextState(PetAIBase.PetState.CHASE_PLAYER, 5);
+				}
+				else if (distancePetToEnemy > this._AttackDistanceSquared)
+				{
+					base.SetNextState(PetAIBase.PetState.CLOSE_TO_ENEMY, 5);
+				}
+			}
+			yield return new WaitForEndOfFrame();
+		}
+		// The agent was stopped on every attack pass, so it is resumed here on leaving.
+		if (this.agent != null)
+		{
+			this.agent.Resume();
+		}
+		base.NextState(0);
+		yield break;
+	}
+}

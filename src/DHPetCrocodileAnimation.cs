@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Loads the crocodile's animation names from the shared table.
+/// </summary>
+public class DHPetCrocodileAnimation : DHPetAnimationBase
+{
+	protected override void Initilize()
+	{
+		this.m_objAnimatonClip = base.gameObject;
+		this.m_strPetAnimName = null;
+		this.m_strPetAnimName = new string[6];
+		int num = this.m_strPetAnimName.Length;
+		for (int i = 0; i < num; i++)
+		{
+			// i + 1 skips row 0, so the table needs at least 7 rows.
+			this.m_strPetAnimName[i] = DHGlobal.s_ScriptCSVPool.PetAnimatoinTable[i + 1].Crocodile;
+		}
+	}
+}

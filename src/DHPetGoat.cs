@@ -1,0 +1,478 @@
+using UnityEngine;
+using System.Collections;
+using DungeonDLL;
+
+/// <summary>
+/// Goat pet: same state machine as the fox, with a longer attack range and a cute animation on
+/// start.
+/// </summary>
+public class DHPetGoat : PetAIBase
+{
+    /// <summary>
+    /// Alternates between 0 and 1 on each attack swing. Reset to 0 whenever the attack state
+    /// starts.
+    /// </summary>
+    private int			AttackCount;
+
+
+
+    public override void Initialize() {
+
+        // These menu and lobby modes show the pet without gameplay, so it never navigates there.
+        if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.VIEW_RANK ||
+            SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.TIME_ATTACK_LOBBY ||
+            SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.UNDEFINED ||
+            SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.PET_STORE ||
+            SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.EXPLORE_LOBBY ||
+            SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.INVENTORY) {
+            bInGamePlay = false;
+        }
+        else {
+            bInGamePlay = true;
+        }
+
+
+
+        // A squared distance, so 1.75 is a range of about 1.32 units.
+        _AttackDistanceSquared = 1.75f;
+
+        if (m_Lv <= 0)
+            m_Lv = 1;
+
+        // A negative selected pet ID is clamped to 0 before the ability lookup.
+        if(SingltonBase<DHGlobal>.Instance.g_CurrentSelectedPetID < 0 )
+            SingltonBase<DHGlobal>.Instance.g_CurrentSelectedPetID = 0;
+
+
+        // Must run before the stat reads below, which take values from DHPetInfo.
+        DHPetInfo.Pet_UpdateAbility(SingltonBase<DHGlobal>.Instance.g_CurrentSelectedPetID);
+
+
+
+        Attack = DHPetInfo.iAtk;
+        Critical = DHPetInfo.fCritical;
+        fDef = DHPetInfo.iDef;
+        fHP = DHPetInfo.iHealth;
+        m_ePetProperty = DHPetInfo.m_ePetProperty;
+
+        fAtkUpToPlayer = DHPetInfo.fAtkUpToPlayer;
+        fDefUpToPlayer = DHPetInfo.fDefUpToPlayer;
+        fHpUpToPlayer = DHPetInfo.fHpUpToPlayer;
+
+
+        m_PetAnimation		=  (DHPetGoatAnimation)GetComponent<DHPetGoatAnimation>();
+        m_Transform			= transform;
+
+        // A NavMeshAgent is added when the object has none, so agent is never null afterwards.
+        agent				= (NavMeshAgent)GetComponent("NavMeshAgent");
+        if (agent == null) {
+            gameObject.AddComponent<NavMeshAgent>();
+            agent = (NavMeshAgent)GetComponent("NavMeshAgent");
+        }
+
+
+        // Outside gameplay the agent is disabled, and navigation calls below check agent.enabled.
+        if (!bInGamePlay) {
+            agent.enabled	= false;
+        }
+        else {
+            agent.enabled	= true;
+        }
+
+
+
+        originshader		= Shader.Find("Bumped Diffuse");
+        Blinkshader			= Shader.Find("Character/Ghost Shader");
+        DissolveShader      = Shader.Find("HotCake/DisSolve");
+
+        // The names must match the RemoveObserver calls in Exit.
+        DHNotificationCenter.instance.AddObserver(this, OnPetHited, "OnPetHited");
+        DHNotificationCenter.instance.AddObserver(this, OnPetDie, "OnPetDie");
+
+
+        // The goat starts in CUTE, which moves to idle after about 3.25 seconds.
+        SetNextState(PetState.CUTE, 4);
+        NextState(0);
+        StartCoroutine("IELateUpdate");
+    }
+
+    protected override void Exit() {
+        DHNotificationCenter.instance.RemoveObserver(this, "OnPetHited");
+        DHNotificationCenter.instance.RemoveObserver(this, "OnPetDie");
+    }
+
+    #region DHNotificationCenter
+
+    /// <summary>
+    /// Payload must be a boxed int damage value.
+    /// </summary>
+    void OnPetHited(object obj) {
+        if (m_bDead)
+            return;
+
+        int Damage = (int)obj;
+
+        SetNextState(PetState.HITED, 5);
+
+        DHNotificationCenter.instance.PostNotification("OnPetHPUI", Damage);
+
+
+        StartCoroutine("OnBlinkTime");
+    }
+
+
+    /// <summary>
+    /// Runs once: m_bDead makes later calls return at once.
+    /// </summary>
+    void OnPetDie(object obj) {
+        if (m_bDead)
+            return;
+
+        m_bSubWarriorDead = true;
+        Debug.LogWarning("OnSubWarriorPlayer Die");
+
+        m_PetAnimation.PetAnimation(PetAnimatoin.DIE01 , 1);
+
+
+        StartCoroutine("OnDeadTime");
+        m_bDead = true;
+
+        if (fHP < 0) {
+            Debug.LogWarning("Destory ---------------------");
+        }
+    }
+
+    #endregion
+
+
+    #region NoDraw_ANIMATION
+
+
+    protected override IEnumerator CUTE_STATE() {
+
+        yield return new WaitForSeconds(0.25f);
+
+        // Reverts to idle 3 seconds after the initial 0.25 s wait.
+        float fTime = Time.time + 3;
+
+        while (eCurrentState == PetState.CUTE) {
+
+            m_PetAnimation.PetAnimation(PetAnimatoin.CUTE, 3);
+
+            if (fTime - Time.time < 0) {
+                SetNextState(PetState.IDLE, 4);
+                NextState(0);
+            }
+
+            yield return new WaitForEndOfFrame();
+        }
+    }
+
+
+    protected override IEnumerator IDLE_STATE() {
+
+        // Int Random.Range gives 5, 6 or 7 seconds.
+        float fTime = Time.time + Random.Range(5, 8);
+
+
+        if (m_bDead) {
+            yield return null;
+        }
+        else {
+
+            if (!bInGamePlay) {
+                agent.enabled	= false;
+            }
+
+
+            if (agent.enabled) {
+                agent.Stop();
+            }
+
+            yield return new WaitForEndOfFrame();
+
+            int radius = 4;
+            while (eCurrentState == PetState.IDLE) {
+
+                if (!bInGamePlay) {
+                    if (fTime - Time.time < 0) {
+                        SetNextState(PetState.CUTE, 4);
+                    }
+                    else {
+                        m_PetAnimation.PetAnimation(PetAnimatoin.IDLE, 3);
+                    }
+                }
+                else {
+                    m_PetAnimation.PetAnimation(PetAnimatoin.IDLE, 3);
+                }
+
+                if (targetPlayer != null) {
+                    Vector3 difference	= (targetPlayer.position - m_Transform.position);
+                    float distance		= difference.sqrMagnitude;
+                    // Player distance is checked first, so a far player wins over a nearby enemy.
+                    if (distance > _idleDistanceSquared) {
+                        m_Transform.rotation = Quaternion.Slerp(m_Transform.rotation, targetPlayer.rotation, Time.deltaTime * 2);
+                        SetNextState(PetState.FOLLOW, 4);
+                        yield return new WaitForEndOfFrame();
+                    }
+                    else {
+                        targetEnemy = DHUtility.FindNearestTarget(m_Transform, radius, "enemy");
+                        if (targetEnemy != null) {
+                            m_Transform.rotation = Quaternion.Slerp(m_Transform.rotation, targetPlayer.rotation, Time.deltaTime * 2);
+                            SetNextState(PetState.CLOSE_TO_ENEMY, 0);
+                        }
+                    }
+                }
+                yield return new WaitForEndOfFrame();
+            }
+
+            if (agent != null) {
+                if (agent.enabled) {
+                    agent.Resume();
+                }
+            }
+
+            // The argument passed here differs between states: 900 after idle, 700 after follow.
+            NextState(900);
+            yield return new WaitForEndOfFrame();
+        }
+    }
+
+
+    IEnumerator CHASE_PLAYER_STATE() {
+
+        if (m_bDead) {
+            yield return null;
+        }
+        else {
+
+            while (eCurrentState == PetState.CHASE_PLAYER) {
+
+                m_PetAnimation.PetAnimation(PetAnimatoin.RUN, 4);
+
+
+                // Assumes targetPlayer is non-null.
+                Vector3 difference			= (targetPlayer.position - m_Transform.position);
+                float distanceSubWarriorToPlayer	= difference.sqrMagnitude;
+
+                if (agent.enabled) {
+                    agent.Resume();
+                    agent.SetDestination(targetPlayer.position);
+                }
+
+                LookAtTarget();
+
+                if (distanceSubWarriorToPlayer < _chaseToFollowDistance) {
+                    SetNextState(PetState.FOLLOW, 5);
+                }
+                yield return new WaitForEndOfFrame();
+            }
+
+            NextState(0);
+            yield return new WaitForEndOfFrame();
+        }
+        yield return new WaitForEndOfFrame();
+    }
+
+
+    IEnumerator CLOSE_TO_ENEMY_STATE() {
+        if (m_bDead) {
+            yield return null;
+
+        }
+        else {
+            while (eCurrentState == PetState.CLOSE_TO_ENEMY) {
+                if (targetEnemy == null) {
+                    SetNextState(PetState.IDLE, 5);
+                }
+                else {
+
+
+
+
+
+                    m_PetAnimation.PetAnimation(PetAnimatoin.RUN, 4);
+
+                    Vector3 difference	= (targetEnemy.position - m_Transform.position);
+                    float distanceSquared = difference.sqrMagnitude;
+
+                    if (agent.enabled) {
+                        agent.SetDestination(targetEnemy.position);
+                    }
+
+                    LookAtTarget();
+
+                    // Attack starts at _EnemyDistanceSquared but leaves for approach only past
+                    // _AttackDistanceSquared.
+                    if (distanceSquared < _EnemyDistanceSquared) {
+                        SetNextState(PetState.ATTACK, 5);
+
+                    }
+
+                }
+                yield return new WaitForEndOfFrame();
+            }
+            NextState(0);
+            yield return new WaitForEndOfFrame();
+        }
+    }
+
+    IEnumerator FOLLOW_STATE() {
+        if (!m_bDead) {
+
+
+            yield return new WaitForEndOfFrame();
+
+
+            int radius = 4;
+
+            while (eCurrentState == PetState.FOLLOW) {
+
+                m_PetAnimation.PetAnimation(PetAnimatoin.RUN, 4);
+
+
+                Vector3 difference	= (targetPlayer.position - m_Transform.position);
+                float distanceSquared = difference.sqrMagnitude;
+
+                if (agent.enabled) {
+                    // Offset 1.75 units on world X keeps the pet beside the player.
+                    agent.SetDestination(targetPlayer.position + new Vector3(1.75f, 0.0f, 0.0f));
+                }
+
+                if (distanceSquared < _idleDistanceSquared) {
+                    SetNextState(PetState.IDLE, 5);
+                }
+                else {
+                    targetEnemy = DHUtility.FindNearestTarget(m_Transform, radius, "enemy");
+                    if (targetEnemy != null) {
+                        SetNextState(PetState.CLOSE_TO_ENEMY, 0);
+                    }
+                }
+                yield return new WaitForEndOfFrame();
+            }
+            NextState(700);
+            yield return new WaitForEndOfFrame();
+        }
+    }
+
+
+    void LookAtTarget() {
+        if (GetCurrentState(PetState.CLOSE_TO_ENEMY)) {
+            if (targetEnemy != null) {
+                m_Transform.LookAt(targetEnemy);
+            }
+            else {
+                m_Transform.LookAt(targetPlayer);
+            }
+        }
+        else {
+            m_Transform.LookAt(targetPlayer);
+            // Keeps only yaw so the pet stays upright.
+            m_Transform.rotation = Quaternion.Euler(0, m_Transform.rotation.eulerAngles.y, 0);
+        }
+    }
+    #endregion
+
+
+
+    #region POSE_ANIMATION
+
+    void OnDrawGizmos() {
+    }
+
+    IEnumerator HITED_STATE() {
+        while (eCurrentState == PetState.HITED) {
+            m_PetAnimation.PetAnimation(PetAnimatoin.HIT, 2);
+            yield return new WaitForEndOfFrame();
+            // Leaves hit for attack after a single frame.
+            SetNextState(PetState.ATTACK, 5);
+        }
+        NextState(0);
+    }
+
+    IEnumerator ATTACK_STATE() {
+
+        AttackCount = 0;
+        bool isSwitch = true;
+
+                   
+        Vector3 Distance = Vector3.zero;
+        float distancePetToEnemy = 0.0f;
+
+
+        if (targetEnemy != null) {
+            Distance = (targetEnemy.position - m_Transform.position);
+            distancePetToEnemy = Distance.sqrMagnitude;
+        }
+
+
+
+        Vector3 PlayerBtnPet = (targetPlayer.position - m_Transform.position);
+        float distancPetToPlayer = PlayerBtnPet.sqrMagnitude;
+
+        while (eCurrentState == PetState.ATTACK) {
+            if (targetEnemy == null) {
+                SetNextState(PetState.FOLLOW, 5);
+            }
+            else {
+                m_PetAnimation.PetAnimation(PetAnimatoin.ATTACK, 5);
+
+                // Distances refresh on alternate swings: enemy distance, then player distance.
+                if (isSwitch) {
+                    if (targetEnemy == null) {
+                        PlayerBtnPet		 = (targetPlayer.position - m_Transform.position);
+                        distancPetToPlayer = PlayerBtnPet.sqrMagnitude;
+                    }
+                    else {
+                        Distance = (targetEnemy.position - m_Transform.position);
+                        distancePetToEnemy = Distance.sqrMagnitude;
+                    }
+                }
+                else {
+                    PlayerBtnPet = (targetPlayer.position - m_Transform.position);
+                    distancPetToPlayer = PlayerBtnPet.sqrMagnitude;
+                }
+                isSwitch = !isSwitch;
+
+                // With no enemy measured, Distance is zero and so is the facing direction.
+                Vector3 direction  = Distance.normalized;
+                m_Transform.rotation = Quaternion.LookRotation(direction);
+
+
+                // Guarded here, unlike the fox, so a disabled agent is never stopped.
+                if (agent.enabled) {
+                    agent.Stop();
+                }
+                yield return new WaitForSeconds(0.5f);
+
+
+                AttackCount++;
+                if (AttackCount > 1) {
+                    AttackCount = 0;
+                }
+
+                // Returning to the player comes before re-approaching the enemy.
+                if (distancPetToPlayer > _chaseToFollowDistance) {
+                    SetNextState(PetState.CHASE_PLAYER, 5);
+                }
+                else if (distancePetToEnemy > _AttackDistanceSquared) {
+                    SetNextState(PetState.CLOSE_TO_ENEMY, 5);
+                }
+            }
+            yield return new WaitForEndOfFrame();
+        }
+
+        // Resumes the agent stopped during swings.
+        if (agent != null) {
+            if (agent.enabled) {
+                agent.Resume();
+            }
+        }
+
+
+        NextState(0);
+    }
+    #endregion
+
+
+}

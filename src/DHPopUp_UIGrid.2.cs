@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public partial class DHPopUp_UIGrid : DHPopUpBase, ISoundMessage
+{
+
+    void OnSellParts_Slot()
+    {
+    }
+
+
+    void OnMakeStrong_UIGrid()
+    {
+        // The assignment inside the argument list sets the static DHReInforce.g_bAttachEquip to
+        // false before the level lookup, so the query always reads the unequipped item.
+        int temp = DHReInforce.GetEquipmentLevel(this.eCurrentParts, this.iCurrentSlot_Index, DHReInforce.g_bAttachEquip = false);
+
+        // A level of iMAX + 1 or more opens rank-up; anything lower opens the strengthening popup.
+        if (temp >= this.iMAX + 1)
+        {
+            SingltonBase<DHGlobal>.Instance.g_InventoryState = eInventoryState.REINFORCE_POPU_FROM_UIGRID_LIST;
+            this.transform.parent.GetComponent<DHInventoryPopup_Manager>().OnWantToClassUp(this.eCurrentParts, this.iCurrentSlot_Index);
+        }
+        else
+        {
+            SingltonBase<DHGlobal>.Instance.g_InventoryState = eInventoryState.REINFORCE_POPU_FROM_UIGRID_LIST;
+            this.transform.parent.GetComponent<DHInventoryPopup_Manager>().OnReInfocePopUpShow(this.eCurrentParts, this.iCurrentSlot_Index);
+        }
+        // Runs after either popup is opened.
+        this.transform.parent.GetComponent<DHInventoryPopup_Manager>().RePreshCharacterInfo();
+    }
+
+
+    void OnAttachPartsToSlot() /*갖고 있는 파츠를 장착장소에 장착*/
+    {
+        // Any class other than WARRIOR, including FEMALE_ARCHER, takes the shared player path.
+        switch (DHGlobal.g_CurrentPlayerIndex)
+        {
+            case PLAYER.FEMALE_ARCHER:
+                this.OnAttachPartsToSlot_Players();
+                break;
+            case PLAYER.WARRIOR:
+                this.OnAttachPartsToSlot_Warrior();
+                break;
+            default:
+                this.OnAttachPartsToSlot_Players();
+                break;
+
+        }
+    }
+
+}

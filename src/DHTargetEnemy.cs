@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class DHTargetEnemy : DHTargetBase {
+
+	// Use this for initialization
+
+	protected override void Begin()
+	{
+		// Set at Start, so the inspector value is overwritten.
+		m_DfCastleType = DfCastleType.ENEMY ;
+	}
+}

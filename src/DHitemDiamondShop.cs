@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Gem shop imp
+/// </summary>
+
+public class DHitemDiamondShop : DHItemShopBase
+{
+	void Start () 
+	{	
+	}
+	
+	void Update () 
+	{	
+	}
+}

@@ -1,0 +1,9 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// CustomTemplate is the only member, so its value is 0.
+    /// </summary>
+    public enum NativeAdType{
+        CustomTemplate
+    }
+}
