@@ -4,6 +4,11 @@ public class SingltonBase<T> : MonoBehaviour where T : MonoBehaviour
 {
 	private static T instance;
 
+	public static T Instance
+	{
+		get { return GetInstance(); }
+	}
+
 	public static T GetInstance()
 	{
 		if (instance == null)
