@@ -1,1 +1,69 @@
-public static class Program { public static void Main(string[] args) { } }
+// The short example that does Unity's part and no more: it fills the asset table (which start classes each
+// scene holds, which components a prefab has where the game reaches for one), starts the stand-in for the
+// game's server, loads the first scene and runs frames, reading a player's input from standard input:
+//   tap                a touch for one frame
+//   click <name> [p]   a tap on the button with that name or click parameter (p: the button's click parameter),
+//                      through the game's own listeners
+//   frames <n>         run n frames
+//   quit
+using System;
+using System.IO;
+using GameServer;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        using (GameServerStandIn server = GameServerStandIn.Start())
+        {
+            WWW.GameServerUrl = server.Url;
+            Console.WriteLine("[host] game server stand-in at " + server.Url);
+            Console.WriteLine("[host] saves in " + Application.persistentDataPath);
+            HostAssets.Register();
+            SceneManager.LoadScene(HostAssets.FirstScene);
+            Engine.RunFrames(1);
+            Run(Console.In, Console.Out);
+        }
+        return 0;
+    }
+
+    /// <summary>Runs the player's commands until quit, the end of the input, or the game quits.</summary>
+    public static void Run(TextReader input, TextWriter output)
+    {
+        string line;
+        while (!Application.QuitRequested && (line = input.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) continue;
+            switch (words[0])
+            {
+                case "tap":
+                    Engine.Tap(new Vector2(Screen.width / 2f, Screen.height / 2f));
+                    Engine.RunFrames(2);
+                    break;
+                case "click":
+                    if (words.Length < 2)
+                    {
+                        output.WriteLine("[host] click <name> [param]");
+                        break;
+                    }
+                    string[] button = words[1].Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+                    HostInput.Click(button[0], button.Length > 1 ? button[1] : null);
+                    Engine.RunFrames(1);
+                    break;
+                case "frames":
+                    int n;
+                    Engine.RunFrames(words.Length > 1 && int.TryParse(words[1], out n) ? n : 1);
+                    break;
+                case "quit":
+                    Engine.SendApplicationQuit();
+                    return;
+                default:
+                    output.WriteLine("[host] commands: tap | click <name> | frames <n> | quit");
+                    break;
+            }
+        }
+    }
+}

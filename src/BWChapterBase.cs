@@ -40,9 +40,9 @@ public class BWChapterBase : MonoBehaviour
 	{
 		iCurrentPlayer = (int)DHGlobal.g_CurrentPlayerIndex;
 		
-		// The berserker reads unsuffixed keys such as "hellmode". Other heroes read keys suffixed
+		// The warrior reads unsuffixed keys such as "hellmode". Other heroes read keys suffixed
 		// with their index, e.g. index 2 reads "hellmode_2".
-		if( (int)DHGlobal.g_CurrentPlayerIndex == (int)ePlayable_Hero.BERSERKER )
+		if( (int)DHGlobal.g_CurrentPlayerIndex == (int)PLAYER.WARRIOR )
 		{
 			// If several mode flags are set, hell wins over hero, and hero wins over hard. Normal
 			// is used when none is set.

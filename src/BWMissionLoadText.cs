@@ -63,6 +63,25 @@ public enum eMISSION_NAME
 	DEFENCE_FLOORE_10
 
 	,DEDAL_STONE_LEFT
+	// The names below are the mission ids the code uses, set to the numbers the code pins: the id is the
+	// row of CSV/CSVMissionTable and the line of the mission text. Day 1-4, week 5-8, month 9-13 (the
+	// last of each is its "clear all"), achievement lists 14-139 (14-29 count world-mode clears), skill
+	// unlocks 136-139 and 169, and ids above 170 are mail-only (shown with the EQUIPMENT_ARRIVE text).
+	,JoinCount = 1, WorldMode_Ranking, TryTimeAttack_Clear, DayMission_Clear
+	,WolrdMode_RankingEnd = 5, TrySingleBossMode_Clear, TryExploreMode_Clear, WeekMission_Clear
+	,WorldMode_End_M = 9, MakeEquipMentStrong_3, MakeEquipMentStrong_10, Make_ClassUp_3, Month_Mission_Clear
+	,MOB_KILL_IN_1 = 30, MOB_KILL_IN_25 = 54
+	,ClearChapter_1 = 55, ClearChapter_2, ClearChapter_3, ClearChapter_4, ClearChapter_5
+	,ClearHardChapter_1_1, ClearHardChapter_2_2, ClearHardChapter_3_3, ClearHardChapter_4_4, ClearHardChapter_5_5
+	,ClearChapter_1_HR, ClearChapter_2_HR, ClearChapter_3_HR, ClearChapter_4_HR, ClearChapter_5_HR
+	,ClearChapter_1_HG, ClearChapter_2_HG, ClearChapter_3_HG, ClearChapter_4_HG, ClearChapter_5_HG
+	,LEVEL_UP_PLAYER_10 = 80, LEVEL_UP_PLAYER_40 = 83, Pet_MISSION_Start, Pet_MISSION_END = 87
+	,TIME_ATTACK_Start, TIME_ATTACK_End = 91, BOSS_RAID_Start, BOSS_RAID_End = 95, SurVival_Start, SurVival_End = 99
+	,OPEN_SKILL_LAND_TREMOR = 136, OPEN_SKILL_FORWARD_ROLL, OPEN_SKILL_STUN_SHIELD, OPEN_SKILL_WHIRLWIND
+	,MakeEquipMentStrong3Times, MakeEquipMentStrong10Times, Make_ClassUp_3times, YOU_NEED_MANA, YOU_REVIVAL_ONCE_TIME
+	,OPEN_SKILL_FURIOUS_ATTACK = 169, EQUIPMENT_ARRIVE
+	,PUSH_GIFT_GEM, PUSH_ARMOR_A_C, PUSH_ARMOR_S, PUSH_WP_A_C, PUSH_WP_S, PVP_REWARD_GEM, PVP_REWARD_GOLD, PVP_REWARD_KEY
+	,COUPONE_REWARD_FACEBOOK, COUPONE_REWARD_PRE_REG, COUPONE_REWARD_SPECIAL_REG, COUPONE_REWARD_SPECIAL_NOR
 	
 };
 public class BWMissionLoadText : DHLoadTextBase 

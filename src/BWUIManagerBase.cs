@@ -5,7 +5,6 @@ using DungeonDLL;
 using System.Diagnostics;
 using CodeStage.AntiCheat.ObscuredTypes;
 using CodeStage.AntiCheat.Common;
-using CodeStage.AntiCheat.Detectors;
 using UnityEngine.SceneManagement;
 
 

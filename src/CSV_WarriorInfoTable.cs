@@ -1,6 +1,5 @@
 using System;
 
-using Dungeon;
 
 /// <summary>
 /// Warrior stat table by level, read into the same tagPlayerRow layout as the archer table.

@@ -69,7 +69,7 @@ using UnityEngine;
     
     /// <summary>
     /// Skill screen text. The file depends on both the language and the player character.
-    /// PLAYER_NORMAL gets the base file and every other character gets the FemaleArcher file.
+    /// WARRIOR gets the base file and every other character gets the FemaleArcher file.
     /// </summary>
     public class DHSkillLoadText : DHLoadTextBase
     {
@@ -87,45 +87,45 @@ using UnityEngine;
             switch (SingltonBase<DHGlobal>.Instance.g_eLangugage)
             {
                 case eLangugage.HANGLE:
-                    // Only PLAYER_NORMAL is tested, so any further player type also receives the
+                    // Only WARRIOR is tested, so any further player type also receives the
                     // FemaleArcher text.
-                    if (DHGlobal.g_CurrentPlayerIndex == ePlayerType.PLAYER_NORMAL)
+                    if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                         _txtFile = (TextAsset)Resources.Load("Language/SkillScene_Hangle");
                     else
                         _txtFile = (TextAsset)Resources.Load("Language/SkillScene_FemaleArcher_Hangle");
                     break;
                 case eLangugage.ENGLISH:
-                    if (DHGlobal.g_CurrentPlayerIndex == ePlayerType.PLAYER_NORMAL)
+                    if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                         _txtFile = (TextAsset)Resources.Load("Language/SkillScene_English");
                     else
                         _txtFile = (TextAsset)Resources.Load("Language/SkillScene_FemaleArcher_English");
                     break;
                 case eLangugage.RUSIAN:
-                    if (DHGlobal.g_CurrentPlayerIndex == ePlayerType.PLAYER_NORMAL)
+                    if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                         _txtFile = (TextAsset)Resources.Load("Language/SkillScene_Rusian");
                     else
                         _txtFile = (TextAsset)Resources.Load("Language/SkillScene_FemaleArcher_Rusian");
                     break;
                 case eLangugage.CHINESE:
-                    if (DHGlobal.g_CurrentPlayerIndex == ePlayerType.PLAYER_NORMAL)
+                    if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                         _txtFile = (TextAsset)Resources.Load("Language/SkillScene_China");
                     else
                         _txtFile = (TextAsset)Resources.Load("Language/SkillScene_FemaleArcher_China");
                     break;
                 case eLangugage.JAPAN:
-                    if (DHGlobal.g_CurrentPlayerIndex == ePlayerType.PLAYER_NORMAL)
+                    if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                         _txtFile = (TextAsset)Resources.Load("Language/SkillScene_Japan");
                     else
                         _txtFile = (TextAsset)Resources.Load("Language/SkillScene_FemaleArcher_Japan");
                     break;
                 case eLangugage.PORTUGAL:
-                    if (DHGlobal.g_CurrentPlayerIndex == ePlayerType.PLAYER_NORMAL)
+                    if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                         _txtFile = (TextAsset)Resources.Load("Language/SkillScene_Portugal");
                     else
                         _txtFile = (TextAsset)Resources.Load("Language/SkillScene_FemaleArcher_Portugal");
                     break;
                 default:
-                    if (DHGlobal.g_CurrentPlayerIndex == ePlayerType.PLAYER_NORMAL)
+                    if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                          _txtFile = (TextAsset)Resources.Load("Language/SkillScene_English");
                     else
                         _txtFile = (TextAsset)Resources.Load("Language/SkillScene_FemaleArcher_English");

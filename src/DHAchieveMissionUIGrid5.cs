@@ -1,6 +1,5 @@
 using DungeonDLL;
 using UnityEngine;
-using Spine;
 
 /// <summary>
 /// Lists achievement missions 96 through 111 as rows under m_grid, each showing a stamp, a capped

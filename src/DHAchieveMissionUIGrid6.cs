@@ -1,6 +1,5 @@
 using DungeonDLL;
 using UnityEngine;
-using Spine;
 
 /// <summary>
 /// Lists missions 112 through 125; each of these counts as a single step, so progress is done or

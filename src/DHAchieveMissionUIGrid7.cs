@@ -1,6 +1,5 @@
 using DungeonDLL;
 using UnityEngine;
-using Spine;
 
 /// <summary>
 /// Lists achievement missions 126 through 139, with the same stamp, progress and reward rules as

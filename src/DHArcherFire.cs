@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Hero;
-using dsaw;
 using DungeonDLL;
 /// <summary>
 /// Homing fire shot: flies toward the target for 3 s, damages the first enemy hit, then destroys
@@ -26,8 +24,8 @@ public class DHArcherFire : DHSwordBase
 	{
 		// Damage is monster row 19's attack plus the current dungeon level's bonus, then scaled by
 		// fEnemyAtk.
-		bbf = (DHGlobal.s_ScriptCSVPool.MonsterTable[19].monAttackDmg + DHGlobal.s_ScriptCSVPool.DungeonLevelTable[DHGlobal.Instance.m_iGameLevel].Lv_Atk);
-		bbf = DHCharacterInfo.fEnemyAtk(bbf);
+		AttackDemage = (DHGlobal.s_ScriptCSVPool.MonsterTable[19].monAttackDmg + DHGlobal.s_ScriptCSVPool.DungeonLevelTable[DHGlobal.Instance.m_iGameLevel].Lv_Atk);
+		AttackDemage = DHCharacterInfo.fEnemyAtk(AttackDemage);
 	}
 
 	IEnumerator OnTime()
@@ -60,7 +58,7 @@ public class DHArcherFire : DHSwordBase
 		{
 			EnemyAIBase eAI = (EnemyAIBase)hit.GetComponent(typeof(EnemyAIBase));
 			eAI.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSE_TREMOR_SKILL, 
-				bbf, false, eLOOKTARGET.PLYAER);
+				AttackDemage, false, eLOOKTARGET.PLYAER);
 			GameObject Instant3StepEffect = (GameObject)Instantiate(DHUIScene.DungeonManager.m_PoolManager.GetObjectList(eID.FX_FIRE_HIT),
 			m_trans.position + new Vector3(0, -0.01f, 0), Quaternion.identity);
 			Instant3StepEffect.SetActive(true);

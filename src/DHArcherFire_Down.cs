@@ -29,7 +29,7 @@ public class DHArcherFire_Down : DHSwordBase
         // by hand in OnTime.
         base.gameObject.AddComponent<Rigidbody>().isKinematic = true;
         base.gameObject.GetComponent<Rigidbody>().useGravity = false;
-        this.bbe = SingltonBase<DHGlobal>.Instance.g_eGameMode;
+        this.m_GameMode = SingltonBase<DHGlobal>.Instance.g_eGameMode;
         if (DHUIScene.DungeonManager != null)
         {
             this.m_DHDungeonPoolManager = DHUIScene.DungeonManager.m_PoolManager;
@@ -63,7 +63,7 @@ public class DHArcherFire_Down : DHSwordBase
 
     public void SetDemage(float InFromMainDemage)
     {
-        this.bbf = InFromMainDemage;
+        this.AttackDemage = InFromMainDemage;
     }
 
     public override void OnWeaponLevelType(WeaponType InWeaponeType, eWeapon InWeaponeLevel)
@@ -169,25 +169,25 @@ public class DHArcherFire_Down : DHSwordBase
             if (this.bIamPvpAI)
             {
                 // The defender's defense depends on which local slot the human player occupies.
-                if (DHGlobal.g_CurrentPlayerIndex == ePLAYER_INDEX.PLAYER_ONE)
+                if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                 {
-                    this.bbf = this.PVPCharacterInfo.AtkEnemy(DHCharacterInfo.fDef);
+                    this.AttackDemage = PVPCharacterInfo.AtkEnemy(DHCharacterInfo.fDef);
                 }
                 else
                 {
-                    this.bbf = this.PVPCharacterInfo.AtkEnemy(DHTheOtherPlayersInfo.fDef);
+                    this.AttackDemage = PVPCharacterInfo.AtkEnemy(DHTheOtherPlayersInfo.fDef);
                 }
-                if (this.PVPCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
+                if (PVPCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
                     // Critical damage is a percentage added on top: base 100 with fCriticalDamage
                     // 50 gives 100 + 100 * 50 * 0.01 = 150.
-                    float fFinalAtk = this.bbf + this.bbf * this.PVPCharacterInfo.fCriticalDamage * 0.01f;
+                    float fFinalAtk = this.AttackDemage + this.AttackDemage * PVPCharacterInfo.fCriticalDamage * 0.01f;
                     DHNotificationCenter.instance.PostNotification("OnCritical", fFinalAtk);
                     this.OnPvpPlayerHitPlayer(hit, fFinalAtk);
                 }
                 else
                 {
-                    this.OnPvpPlayerHitPlayer(hit, this.bbf);
+                    this.OnPvpPlayerHitPlayer(hit, this.AttackDemage);
                 }
             }
             else
@@ -195,16 +195,16 @@ public class DHArcherFire_Down : DHSwordBase
                 // Blood effect spawns at the world origin rather than at the hit point.
                 GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.m_DHDungeonPoolManager.GetObjectList(eID.FX_FOLLOW_BLOOD), new Vector3(0f, 0f, 0f), Quaternion.identity);
                 gameObject.SetActive(true);
-                this.bbf = this.DHCharacterInfo.AtkEnemy(this.PVPCharacterInfo.fPvPDef);
-                if (this.DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
+                this.AttackDemage = DHCharacterInfo.AtkEnemy(PVPCharacterInfo.fPvPDef);
+                if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    float fFinalAtk2 = this.bbf + this.bbf * this.DHCharacterInfo.fCriticalDamage * 0.01f;
+                    float fFinalAtk2 = this.AttackDemage + this.AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f;
                     DHNotificationCenter.instance.PostNotification("OnCritical", fFinalAtk2);
                     this.PlayerHitPvpPlayer(hit, fFinalAtk2, 9);
                 }
                 else
                 {
-                    this.PlayerHitPvpPlayer(hit, this.bbf, 10);
+                    this.PlayerHitPvpPlayer(hit, this.AttackDemage, 10);
                 }
             }
             GameObject gameObject2 = null;
@@ -258,11 +258,11 @@ public class DHArcherFire_Down : DHSwordBase
             DHUIScene.DungeonManager.m_PlayerController.GetHitedMessage(base.gameObject, eID.PLAYER_HITED_BY_ENEMY);
             DHUIScene.DungeonManager.m_PlayerController.OnEventSound(null, eID.SND_ARROW_BEHIT);
             EnemyAIBase enemyAIBase = (EnemyAIBase)hit.GetComponent(typeof(EnemyAIBase));
-            this.bbf = this.DHTheOtherPlayersInfo.AtkEnemy(enemyAIBase.fEnemyDef);
+            this.AttackDemage = DHTheOtherPlayersInfo.AtkEnemy(enemyAIBase.fEnemyDef);
             // Total damage dealt is base plus skill bonus.
-            this.SkillDemage = this.DHTheOtherPlayersInfo.AtkEnemyBySkill(this.bbf, HIT_TYPE.eUSING_BASE_ARROW);
+            this.SkillDemage = DHTheOtherPlayersInfo.AtkEnemyBySkill(this.AttackDemage, HIT_TYPE.eUSING_BASE_ARROW);
             this.m_RootTransform = DHUIScene.DungeonManager.m_SelectedPlayer.transform;
-            enemyAIBase.OnEnemyGauge(this.m_RootTransform, HIT_TYPE.eUSING_BASE_ARROW, this.SkillDemage + this.bbf, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
+            enemyAIBase.OnEnemyGauge(this.m_RootTransform, HIT_TYPE.eUSING_BASE_ARROW, this.SkillDemage + this.AttackDemage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
             GameObject gameObject = null;
             // Effect is raised 0.2 for spider targets and 0.5 for others, following how tall the
             // hit object is.

@@ -19,9 +19,9 @@ public class DHBossBattleTitle : MonoBehaviour {
         int chapter =1;
         string sPrefImage = "BossBattle01";
 
-        if (DHGlobal.g_CurrentPlayerIndex == DHCharacter.Index.Barbarian)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
-            // Barbarian keeps the key without a suffix; other characters add their enum number,
+            // The warrior keeps the key without a suffix; other characters add their enum number,
             // e.g. "cur_chap_normal_2".
             chapter = TPlayerPrefs.GetInt("cur_chap_normal", 0);
             stage = TPlayerPrefs.GetInt("cur_stag_normal", 0);

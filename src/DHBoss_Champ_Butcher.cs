@@ -85,7 +85,7 @@ public class DHBoss_Champ_Butcher : EnemyAIBase
         if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
             iStageChap = TPlayerPrefs.GetInt("max_chap_lv", 0);
 
-        if (DHGlobal.g_CurrentPlayerIndex != eCharacterType.NORMAL)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             iStageChap = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
             if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

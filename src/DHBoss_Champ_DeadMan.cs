@@ -133,7 +133,7 @@ public class DHBoss_Champ_DeadMan : EnemyAIBase
 
 		// Save slots other than the first read keys suffixed with the slot index. This replaces
 		// the unsuffixed lookups above, mode by mode.
-		if(DHGlobal.g_CurrentPlayerIndex != SAVE_DATA_INDEX.SAVE_DATA_1)
+		if(DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
 		{
 			nCurrentLevel = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 

@@ -137,10 +137,10 @@ public class DHBoss_Champ_Wirinom : EnemyAIBase
             iMaxChapter           = TPlayerPrefs.GetInt("max_chap_lv" , 0);
         }
 
-        // Characters other than TAZMINE keep their chapter progress under keys suffixed with the
+        // Characters other than WARRIOR keep their chapter progress under keys suffixed with the
         // player index. For those characters this replaces the unsuffixed value read above,
         // including the Crack of Time override.
-        if (DHGlobal.g_CurrentPlayerIndex != PLAYER_INDEX.TAZMINE)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             iMaxChapter             = TPlayerPrefs.GetInt("cur_chap_normal_" + ((int)DHGlobal.g_CurrentPlayerIndex) , 0);
 

@@ -155,7 +155,7 @@ public class DHBoss_Chmap_Arachnid : EnemyAIBase
 			nMaxChapter = TPlayerPrefs.GetInt("max_chap_lv", 0);
 		}
 		
-		if(DHGlobal.g_CurrentPlayerIndex != PLAYER_NUM.none)
+		if(DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
 		{
 			nMaxChapter = TPlayerPrefs.GetInt("cur_chap_normal_" +( int)DHGlobal.g_CurrentPlayerIndex, 0);
 			

@@ -84,9 +84,9 @@ public class DHBoss_Middle_Goat : EnemyAIBase
 		if( DHGlobal.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
 			cur_chapter_level = TPlayerPrefs.GetInt("max_chap_lv", 0);
 
-		// Characters other than USER_00 keep separate chapter progress under keys suffixed with
+		// Characters other than WARRIOR keep separate chapter progress under keys suffixed with
 		// the character index, replacing the values read just above.
-		if( DHGlobal.g_CurrentPlayerIndex != eCharacterType.USER_00)
+		if( DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
 		{
 			cur_chapter_level = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 			//special case

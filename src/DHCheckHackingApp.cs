@@ -47,7 +47,7 @@ public class DHCheckHackingApp : MonoBehaviour
 		
 		string name = null;
 		
-		if(DHGlobal.g_CurrentPlayerIndex == ePlayerIndex.MYPLAYER)
+		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			name = TPlayerPrefs.GetString("PlayerName", string.Empty);
 		}
@@ -143,7 +143,7 @@ public class DHCheckHackingApp : MonoBehaviour
 		
 		string name = null;
 
-		if(DHGlobal.g_CurrentPlayerIndex == ePlayerIndex.MYPLAYER)
+		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			name = TPlayerPrefs.GetString("PlayerName", string.Empty);
 		}
@@ -209,7 +209,7 @@ public class DHCheckHackingApp : MonoBehaviour
 	{
 		string uuid = TPlayerPrefs.GetString("uuid", string.Empty);
 		string name = null;
-		if(DHGlobal.g_CurrentPlayerIndex == ePlayerIndex.MYPLAYER)
+		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			name = TPlayerPrefs.GetString("PlayerName", string.Empty);
 		}
@@ -458,7 +458,7 @@ public class DHCheckHackingApp : MonoBehaviour
 			yield return new WaitForEndOfFrame();
 			string name = null;
 			
-			if(DHGlobal.g_CurrentPlayerIndex == ePlayerIndex.MYPLAYER)
+			if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 			{
 				name = TPlayerPrefs.GetString("PlayerName", string.Empty);
 			}
@@ -507,7 +507,7 @@ public class DHCheckHackingApp : MonoBehaviour
 			}
 			webRequest.Dispose();
 
-			if(DHGlobal.g_CurrentPlayerIndex == ePlayerIndex.MYPLAYER)
+			if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 			{
 				if(!string.IsNullOrEmpty(TPlayerPrefs.GetString("PlayerName", string.Empty)) && !string.IsNullOrEmpty(TPlayerPrefs.GetString("uuid", string.Empty)))
 				{
@@ -534,7 +534,7 @@ public class DHCheckHackingApp : MonoBehaviour
 		
 		string name = null;
 		
-		if(DHGlobal.g_CurrentPlayerIndex == ePlayerIndex.MYPLAYER)
+		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			name = TPlayerPrefs.GetString("PlayerName", string.Empty);
 		}
@@ -581,7 +581,7 @@ public class DHCheckHackingApp : MonoBehaviour
 		string name = null;
 		float atk = 0.0f;
 		
-		if(DHGlobal.g_CurrentPlayerIndex == ePlayerIndex.MYPLAYER)
+		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			name = TPlayerPrefs.GetString("PlayerName", string.Empty);
 			atk = TPlayerPrefs.GetFloat("W_TotalAtk", 0f);

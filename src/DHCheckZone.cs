@@ -1,5 +1,4 @@
 using UnityEngine;
-using Invector.CharacterController;
 
 /// <summary>
 /// When the tagged Player enters, hides every object in m_objHideTown and shows every object in

@@ -22,9 +22,9 @@ public class DHClearMode : MonoBehaviour
 	private void Start()
 	{
 		this.m_uiMember_id.text = "[444444]Member ID:[ffffff]" + TPlayerPrefs.GetInt("mem_id", 0);
-		// PALYNONE reads and writes unsuffixed keys; any other player slot appends its enum
+		// WARRIOR reads and writes unsuffixed keys; any other player slot appends its enum
 		// number, e.g. slot 2 reads "cur_chap_normal_2".
-		if (DHGlobal.g_CurrentPlayerIndex == ePlayer.PALYNONE)
+		if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			this.m_uiName.text = "[444444]Hero Name is [ffffff]" + TPlayerPrefs.GetString("PlayerName", string.Empty);
 		}
@@ -34,7 +34,7 @@ public class DHClearMode : MonoBehaviour
 		}
 		int num = 1;
 		int num2 = 1;
-		if (DHGlobal.g_CurrentPlayerIndex == ePlayer.PALYNONE)
+		if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			num = TPlayerPrefs.GetInt("cur_chap_normal", 0);
 			num2 = TPlayerPrefs.GetInt("cur_stag_normal", 0);
@@ -64,7 +64,7 @@ public class DHClearMode : MonoBehaviour
 			}
 			this.m_uiTitle.MakePixelPerfect();
 			this.m_UIBottomTitle.MakePixelPerfect();
-			if (DHGlobal.g_CurrentPlayerIndex == ePlayer.PALYNONE)
+			if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 			{
 				TPlayerPrefs.SetBool("open_hmode", true);
 			}
@@ -89,7 +89,7 @@ public class DHClearMode : MonoBehaviour
 			}
 			this.m_uiTitle.MakePixelPerfect();
 			this.m_UIBottomTitle.MakePixelPerfect();
-			if (DHGlobal.g_CurrentPlayerIndex == ePlayer.PALYNONE)
+			if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 			{
 				TPlayerPrefs.SetBool("chap_hero_1_1", true);
 				TPlayerPrefs.SetBool("heromode_open", true);
@@ -116,7 +116,7 @@ public class DHClearMode : MonoBehaviour
 			}
 			this.m_uiTitle.MakePixelPerfect();
 			this.m_UIBottomTitle.MakePixelPerfect();
-			if (DHGlobal.g_CurrentPlayerIndex == ePlayer.PALYNONE)
+			if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 			{
 				TPlayerPrefs.SetBool("chap_hell_1_1", true);
 				TPlayerPrefs.SetBool("hellmode_open", true);
@@ -126,7 +126,7 @@ public class DHClearMode : MonoBehaviour
 				TPlayerPrefs.SetBool("chap_hell_1_1_" + (int)DHGlobal.g_CurrentPlayerIndex, true);
 				TPlayerPrefs.SetBool("hellmode_open_" + (int)DHGlobal.g_CurrentPlayerIndex, true);
 			}
-			// This key always gets a suffix, so PALYNONE writes its enum number here rather than
+			// This key always gets a suffix, so WARRIOR writes its enum number here rather than
 			// using the unsuffixed form used elsewhere.
 			TPlayerPrefs.SetBool("open_heromode_" + (int)DHGlobal.g_CurrentPlayerIndex, true);
 		}
@@ -144,7 +144,7 @@ public class DHClearMode : MonoBehaviour
 			}
 			this.m_uiTitle.MakePixelPerfect();
 			this.m_UIBottomTitle.MakePixelPerfect();
-			if (DHGlobal.g_CurrentPlayerIndex == ePlayer.PALYNONE)
+			if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 			{
 				TPlayerPrefs.SetBool("chap_hell_1_1", true);
 				TPlayerPrefs.SetBool("hellmode_open", true);

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using DungeonDLL;
-using P31RestKit;
 
 /// <summary>
 /// Spins the loading image at 100 degrees per second and cycles the dots on the label.

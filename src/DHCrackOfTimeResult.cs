@@ -2,7 +2,6 @@ using UnityEngine;
 
 using DungeonDLL;
 
-using P31RestKit;
 
 public class DHCrackOfTimeResult: MonoBehaviour {
 	public UILabel m_Title;
@@ -23,9 +22,9 @@ public class DHCrackOfTimeResult: MonoBehaviour {
 	public void OnShowCrackPopUpMsg(string InTitle, string InBestTme, string InKillCount, string InGotoTown)
 	{
 		m_Title.text = InTitle;
-		// MALE reads the keys without a suffix. Other players read keys ending in the numeric
+		// WARRIOR reads the keys without a suffix. Other players read keys ending in the numeric
 		// player index. Missing keys show 0.
-		if(DHGlobal.g_CurrentPlayerIndex == ePlayer.MALE)
+		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			// The best-time label shows the stored gem total.
 			m_Content_BestTime.text = "X " + TPlayerPrefs.GetInt("tt_cr_gem", 0);

@@ -34,7 +34,7 @@ public class DHDeadManHand : DHSwordBase
     public void OnStartPosition(Transform InEnemy, Vector3 InPlayerPos)
     {
         // Damage is copied from the spawning enemy when the trap starts.
-        bbf = InEnemy.GetComponent<EnemyAIBase>().m_DistanceDemage;
+        AttackDemage = InEnemy.GetComponent<EnemyAIBase>().m_DistanceDemage;
         m_enemyTrans = InEnemy;
 
         StartCoroutine("OnStartDeadManHand",InPlayerPos);
@@ -83,15 +83,15 @@ public class DHDeadManHand : DHSwordBase
             // directly, or the player AI.
             if (hit.gameObject.GetComponent<PetAIBase>() != null)
             {
-                DHNotificationCenter.instance.PostNotification("OnPetHited", (int)bbf);
+                DHNotificationCenter.instance.PostNotification("OnPetHited", (int)AttackDemage);
             }
             else if (hit.gameObject.GetComponent<DHPlayerManager>() != null)
             {
-                hit.gameObject.GetComponent<DHPlayerManager>().GetMessageFromEnemyToPlayer(m_enemyTrans,bbf);
+                hit.gameObject.GetComponent<DHPlayerManager>().GetMessageFromEnemyToPlayer(m_enemyTrans,AttackDemage);
             }
             else if (hit.gameObject.GetComponent<DHPlayerAIManager>() != null)
             {
-                hit.gameObject.GetComponent<DHPlayerAIManager>().OnGiveDemageToPlayerAI(bbf, false);
+                hit.gameObject.GetComponent<DHPlayerAIManager>().OnGiveDemageToPlayerAI(AttackDemage, false);
             }
 
             GameObject obj = (GameObject)GameObject.Instantiate(DHUIScene.DungeonManager.m_PoolManager.GetObjectList(eID.FX_FIRE_HIT),

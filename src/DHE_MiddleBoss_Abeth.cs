@@ -245,7 +245,7 @@ public class DHE_MiddleBoss_Abeth : EnemyAIBase
     {
         // Frozen for 4 seconds with animation stopped, then back to idle.
         float fTime = Time.time + 4f;
-        SetInArea(_bInArea: false);
+        SetInArea(false);
         if (GetComponent<Rigidbody>() != null)
         {
             GetComponent<Rigidbody>().useGravity = false;
@@ -268,7 +268,7 @@ public class DHE_MiddleBoss_Abeth : EnemyAIBase
 
     private IEnumerator APPEAR_STATE()
     {
-        SetInArea(_bInArea: false);
+        SetInArea(false);
         Material[] materials = base.objSkinMeshRender.GetComponent<Renderer>().materials;
         foreach (Material mat in materials)
         {
@@ -333,7 +333,7 @@ public class DHE_MiddleBoss_Abeth : EnemyAIBase
 
     private IEnumerator IDLE_STATE()
     {
-        SetInArea(_bInArea: false);
+        SetInArea(false);
         if (GetComponent<Rigidbody>() != null)
         {
             GetComponent<Rigidbody>().useGravity = false;
@@ -372,7 +372,7 @@ public class DHE_MiddleBoss_Abeth : EnemyAIBase
 
     private IEnumerator FOLLOWING_STATE()
     {
-        SetInArea(_bInArea: false);
+        SetInArea(false);
         if (GetComponent<Rigidbody>() != null)
         {
             GetComponent<Rigidbody>().WakeUp();
@@ -464,7 +464,7 @@ public class DHE_MiddleBoss_Abeth : EnemyAIBase
 
     private IEnumerator ATTACKING_STATE()
     {
-        SetInArea(_bInArea: true);
+        SetInArea(true);
         if (agent.enabled)
         {
             agent.Stop();

@@ -136,7 +136,7 @@ public class DHE_MiddleBoss_Magma : EnemyAIBase
         {
             iChapter = TPlayerPrefs.GetInt("max_chap_lv", 0);
         }
-        if (DHGlobal.g_CurrentPlayerIndex != ePlayerIndex.PLAYER_ONE)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             iChapter = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
             if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

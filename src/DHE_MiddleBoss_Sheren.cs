@@ -135,7 +135,7 @@ public class DHE_MiddleBoss_Sheren : EnemyAIBase
         {
             nStartChapCount = TPlayerPrefs.GetInt("max_chap_lv", 0);
         }
-        if (DHGlobal.g_CurrentPlayerIndex != PlayerIndex.Warrior)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             nStartChapCount = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
             if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

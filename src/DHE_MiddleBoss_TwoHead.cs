@@ -136,7 +136,7 @@ public class DHE_MiddleBoss_TwoHead : EnemyAIBase
 		// For any player other than the first, the chapter is read from a key with the player
 		// index appended, and this replaces the value read above. The same rule applies to the
 		// CRACK_OF_TIME key.
-		if( DHGlobal.g_CurrentPlayerIndex != PLAYER_INDEX.FIRST )
+		if( DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR )
 		{
 			iStageLevel = TPlayerPrefs.GetInt("cur_chap_normal_" + ((int)DHGlobal.g_CurrentPlayerIndex),0);
 			if( SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME )

@@ -214,7 +214,7 @@ public class DHE_Sheren : EnemyAIBase
                 cur_chap = TPlayerPrefs.GetInt("max_chap_lv", 0);
             }
 
-            if (DHGlobal.g_CurrentPlayerIndex != PlayerID.NONE)
+            if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
             {
                 cur_chap = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 

@@ -203,7 +203,7 @@ public class DHE_Xiezi : EnemyAIBase
                 // chapter.
                 iLevelValue = TPlayerPrefs.GetInt("max_chap_lv", 0);
             }
-            if (DHGlobal.g_CurrentPlayerIndex != PLAYER.KNIGHT)
+            if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
             {
                 iLevelValue = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
                 if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

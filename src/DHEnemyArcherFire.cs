@@ -22,7 +22,7 @@ public class DHEnemyArcherFire : DHSwordBase
         gameObject.AddComponent<Rigidbody>().isKinematic = true;
         gameObject.GetComponent<Rigidbody>().useGravity = false;
 
-        m_eGameMode = SingltonBase<DHGlobal>.Instance.g_eGameMode;
+        m_GameMode = SingltonBase<DHGlobal>.Instance.g_eGameMode;
         m_trans = transform;
 
         StartCoroutine("OnTime");
@@ -43,7 +43,7 @@ public class DHEnemyArcherFire : DHSwordBase
     /// <param name="InFromMainDemage"></param>
     public void SetDemage(float InFromMainDemage)
     {
-        WeaponeDemage = InFromMainDemage;
+        AttackDemage = InFromMainDemage;
 
     }
 
@@ -80,16 +80,16 @@ public class DHEnemyArcherFire : DHSwordBase
             DHUIScene.DungeonManager.m_PlayerController.OnEventSound(null, eID.SND_ARROW_BEHIT);
             if (hit.gameObject.GetComponent<PetAIBase>() != null)
             {
-                DungeonDLL.DHNotificationCenter.instance.PostNotification("OnPetHited", (int)WeaponeDemage);
+                DungeonDLL.DHNotificationCenter.instance.PostNotification("OnPetHited", (int)AttackDemage);
             }
             else if (hit.gameObject.GetComponent<DHPlayerManager>() != null)
             {
                 // Gives the shooter's transform, set in SetDirection, as the source of the hit.
-                hit.gameObject.GetComponent<DHPlayerManager>().GetMessageFromEnemyToPlayer(m_EnemyTran, WeaponeDemage);
+                hit.gameObject.GetComponent<DHPlayerManager>().GetMessageFromEnemyToPlayer(m_EnemyTran, AttackDemage);
             }
             else if (hit.gameObject.GetComponent<DHPlayerAIManager>() != null)
             {
-                hit.gameObject.GetComponent<DHPlayerAIManager>().OnGiveDemageToPlayerAI(WeaponeDemage, false);
+                hit.gameObject.GetComponent<DHPlayerAIManager>().OnGiveDemageToPlayerAI(AttackDemage, false);
             }
             // Spawns the hit effect 0.75 units above the impact point, under the arrow's parent so
             // it outlives the arrow.

@@ -15,7 +15,7 @@ public class DHEnemySwing : MonoBehaviour
     {
         // The FX manager is only looked up for the warrior, outside menu modes. For any other hero
         // it stays at its inspector value.
-        if (DHGlobal.g_CurrentPlayerIndex == PlayerIndex.WARRIOR && SingltonBase<DHGlobal>.Instance.g_eGameMode != eGameMode.INVENTORY &&
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR && SingltonBase<DHGlobal>.Instance.g_eGameMode != eGameMode.INVENTORY &&
             SingltonBase<DHGlobal>.Instance.g_eGameMode != eGameMode.LOBBY && SingltonBase<DHGlobal>.Instance.g_eGameMode != eGameMode.PET_STORE)
         {
             m_PlaneFXManager = GameObject.FindGameObjectWithTag("Player").gameObject.GetComponent<DHPlayerManager>().m_PlaneFxManager.GetComponent<DHPlaneFXManager>();
@@ -55,7 +55,7 @@ public class DHEnemySwing : MonoBehaviour
         // Waits one frame before the flash starts.
         yield return new WaitForEndOfFrame();
         // The texture flip runs only for the warrior, whose manager was set in Start.
-        if (DHGlobal.g_CurrentPlayerIndex == PlayerIndex.WARRIOR)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             int nMaxCount = m_PlaneFXManager.textures_ver.Length;
             int nCount = 0;

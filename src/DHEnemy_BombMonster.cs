@@ -95,7 +95,7 @@ public class DHEnemy_BombMonster : EnemyAIBase {
         if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
             iChap = TPlayerPrefs.GetInt("max_chap_lv", 0);
 
-        if (DHGlobal.g_CurrentPlayerIndex != SelectButton.SelectButtonID.FIRST)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             iChap = TPlayerPrefs.GetInt("cur_chap_normal_" + (int) DHGlobal.g_CurrentPlayerIndex, 0);
 

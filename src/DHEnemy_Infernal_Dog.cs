@@ -121,7 +121,7 @@ public class DHEnemy_Infernal_Dog : EnemyAIBase
 			_iCurrentStage = TPlayerPrefs.GetInt("max_chap_lv", 0);
 		}
 		
-		if(DHGlobal.g_CurrentPlayerIndex != ePlayer.NONE)
+		if(DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
 		{
 			_iCurrentStage = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex,0);
 			

@@ -2,9 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using P31RestKit;
-using gna.localization;
-using DownloadDicPackage;
 
 public class DHEnemy_Manzi : EnemyAIBase
 {

@@ -147,7 +147,7 @@ public class DHEnemy_MiddleBoss_Cyclops : EnemyAIBase
 		// Players other than the first read their own progress key, with the index appended.
 		// Player index 2, for example, reads "cur_chap_normal_2", or "max_chap_lv_2" in Crack of
 		// Time.
-		if(DHGlobal.g_CurrentPlayerIndex!=PLAYER_INDEX.FIRST)
+		if(DHGlobal.g_CurrentPlayerIndex!=PLAYER.WARRIOR)
 		{
 			Check_progress=TPlayerPrefs.GetInt("cur_chap_normal"+"_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			

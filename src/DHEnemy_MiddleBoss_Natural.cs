@@ -1,13 +1,7 @@
 using System.Collections;
 using DungeonDLL;
 using UnityEngine;
-using Gamelogic;
-using Engine.Utility;
-using Holoville.HOTween;
-using ObjectPool.Signleton;
-using ObjectPool.ScriptPool;
 using System.Collections.Generic;
-using ObjectPool.Spawner;
 using System;
 
 
@@ -123,7 +117,7 @@ public class DHEnemy_MiddleBoss_Natural : EnemyAIBase
 		if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME) {
 			chapter_lv = TPlayerPrefs.GetInt ("max_chap_lv", 0);
 		}
-		if (DHGlobal.g_CurrentPlayerIndex != DHGlobal.ePlayerIndex.Player_1) {
+		if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR) {
 			chapter_lv = TPlayerPrefs.GetInt ("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 			if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME) {
 				chapter_lv = TPlayerPrefs.GetInt ("max_chap_lv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);

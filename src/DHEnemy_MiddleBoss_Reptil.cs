@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections;
 using DungeonDLL;
-using GameCore;
 
 public class DHEnemy_MiddleBoss_Reptil : EnemyAIBase
 {

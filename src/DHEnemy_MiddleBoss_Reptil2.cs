@@ -74,7 +74,7 @@ public class DHEnemy_MiddleBoss_Reptil2 : EnemyAIBase
             iCurrentChapter = TPlayerPrefs.GetInt("max_chap_lv", 0);
 
         //멀티계정 사용시
-        if (DHGlobal.g_CurrentPlayerIndex != ePlayeID.FIRST_PLAYER)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             // Non-first accounts keep their chapter keys with the player index appended; with no
             // stored value the chapter falls back to 0.
@@ -474,7 +474,7 @@ public class DHEnemy_MiddleBoss_Reptil2 : EnemyAIBase
                         // With a target present this returns to IDLE; with none it stays in
                         // ATTACKING and keeps looping.
                         eCurrentState = ((OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE))) ? EnemyState.IDLE : EnemyState.ATTACKING;
-                        m_Enmeynimation.SetFullCurrentAnimatoin();
+                        m_Enmeynimation.SetFullCurrentAnimatoin(0f);
 
                     }
                 }
@@ -485,7 +485,7 @@ public class DHEnemy_MiddleBoss_Reptil2 : EnemyAIBase
                 if (m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK01) == false)
                 {
                     eCurrentState = ((OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE))) ? EnemyState.IDLE : EnemyState.ATTACKING;
-                    m_Enmeynimation.SetFullCurrentAnimatoin();
+                    m_Enmeynimation.SetFullCurrentAnimatoin(0f);
 
                 }
             }

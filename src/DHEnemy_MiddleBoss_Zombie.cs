@@ -138,7 +138,7 @@ public class DHEnemy_MiddleBoss_Zombie : EnemyAIBase
             chapterValue = TPlayerPrefs.GetInt("max_chap_lv", 0);
         }
 
-        if (DHGlobal.g_CurrentPlayerIndex != ePlayerIndex.Normal)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             chapterValue = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 
@@ -198,12 +198,12 @@ public class DHEnemy_MiddleBoss_Zombie : EnemyAIBase
 	{
 		if(	m_DHDungeonPoolManager == null )
 		{
-		   m_DHDungeonPoolManager 		 = DungeonDLL.DHUIScene.DungeonManager.m_PoolManager;
+		   m_DHDungeonPoolManager 		 = DHUIScene.DungeonManager.m_PoolManager;
 		}
 		// OnDestroy removes exactly these handlers; any handler added here needs a matching
 		// removal there, or the long-lived player controller keeps calling this destroyed enemy.
-		OnEventSound 			+= new eIDDelegate(DungeonDLL.DHUIScene.DungeonManager.m_SoundManager.OnEventSound );
-        DungeonDLL.DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy += new DHControlBase.eIDDelegate(OnEventEnemy);
+		OnEventSound 			+= new eIDDelegate(DHUIScene.DungeonManager.m_SoundManager.OnEventSound );
+        DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy += new DHControlBase.eIDDelegate(OnEventEnemy);
 	}
 
     public override void SetOption(EnemyOption InEnemyOption)
@@ -225,10 +225,10 @@ public class DHEnemy_MiddleBoss_Zombie : EnemyAIBase
 	{
 		Destroy(m_DHDungeonPoolManager);														
 		m_DHDungeonPoolManager 			= null ;
-		OnEventSound 			-= new eIDDelegate(DungeonDLL.DHUIScene.DungeonManager.m_SoundManager.OnEventSound );
-        DungeonDLL.DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy -= new DHControlBase.eIDDelegate(OnEventEnemy);
+		OnEventSound 			-= new eIDDelegate(DHUIScene.DungeonManager.m_SoundManager.OnEventSound );
+        DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy -= new DHControlBase.eIDDelegate(OnEventEnemy);
 		// Unsubscribes GetHitedMessage, which is not subscribed in this class.
-		GetHitedMessage			-= new eIDDelegate(DungeonDLL.DHUIScene.DungeonManager.m_PlayerController.GetHitedMessage );
+		GetHitedMessage			-= new eIDDelegate(DHUIScene.DungeonManager.m_PlayerController.GetHitedMessage );
         DungeonDLL.DHNotificationCenter.instance.RemoveObserver(this, "OnStartShowAnimation");
     }
 

@@ -212,7 +212,7 @@ public class DHEnemy_SkelSoldier : EnemyAIBase {
             if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
                 iChapterLevel1 = TPlayerPrefs.GetInt("max_chap_lv", 0);
 
-            if (DHGlobal.g_CurrentPlayerIndex != ePlayerType.OLD_MAN)
+            if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
             {
                 iChapterLevel1 = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 

@@ -197,7 +197,7 @@ public class DHEnemy_SkeletonWarroir2 : EnemyAIBase
 
             // Players other than the first keep their own keys, suffixed with the player index,
             // and these replace the first-player values read above.
-            if (DHGlobal.g_CurrentPlayerIndex != DHGlobal.enumPlayerIndex.FirstPlayer)
+            if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
             {
                 curChap = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
                 if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

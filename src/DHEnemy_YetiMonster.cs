@@ -169,13 +169,13 @@ public class DHEnemy_YetiMonster : EnemyAIBase
 		}
 		else
 		{
-			// Stage modes read the chapter from preferences, per character when one is selected;
+			// Stage modes read the chapter from preferences, per character for heroes after the first;
 			// Crack of Time uses the highest chapter reached instead of the current one.
 			int nLevel = TPlayerPrefs.GetInt("cur_chap_normal", 0);
 			if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
 				nLevel = TPlayerPrefs.GetInt("max_chap_lv", 0);
 			
-			if (DHGlobal.g_CurrentPlayerIndex != eCHARACTER.NONE)
+			if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
 			{
 				nLevel = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 				if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

@@ -23,7 +23,7 @@ public class DHFemaleArcherFire : DHSwordBase
         gameObject.AddComponent<Rigidbody>().isKinematic = true;
         gameObject.GetComponent<Rigidbody>().useGravity = false;
 
-		bbe = SingltonBase<DHGlobal>.Instance.g_eGameMode;
+		m_GameMode = SingltonBase<DHGlobal>.Instance.g_eGameMode;
 	
 		if (DHUIScene.DungeonManager != null)
 			m_DHDungeonPoolManager = DHUIScene.DungeonManager.m_PoolManager;
@@ -92,7 +92,7 @@ public class DHFemaleArcherFire : DHSwordBase
 	
 	public void SetDemage(float InFromMainDemage)
 	{
-		bbf = InFromMainDemage;
+		AttackDemage = InFromMainDemage;
 	}
 	
 	public override void OnWeaponLevelType(WeaponType InWeaponeType, eWeapon InWeaponeLevel)
@@ -123,11 +123,11 @@ public class DHFemaleArcherFire : DHSwordBase
 
 			EnemyAIBase enemyControl = (EnemyAIBase)hit.GetComponent(typeof(EnemyAIBase));
 			
-			bbf = DHTheOtherPlayersInfo.AtkEnemy(enemyControl.fEnemyDef);
+			AttackDemage = DHTheOtherPlayersInfo.AtkEnemy(enemyControl.fEnemyDef);
 			
-			SkillDemage                   = DHTheOtherPlayersInfo.AtkEnemyBySkill(bbf, HIT_TYPE.eUSING_BASE_ARROW);
+			SkillDemage                   = DHTheOtherPlayersInfo.AtkEnemyBySkill(AttackDemage, HIT_TYPE.eUSING_BASE_ARROW);
 			m_RootTransform				  = DHUIScene.DungeonManager.m_SelectedPlayer.transform.parent;
-			enemyControl.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSING_BASE_ARROW, (SkillDemage + bbf), SingltonBase<DHGlobal>.Instance.bCritial);
+			enemyControl.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSING_BASE_ARROW, (SkillDemage + AttackDemage), SingltonBase<DHGlobal>.Instance.bCritial);
 
 			GameObject ArrowEff = null;
 		
@@ -184,37 +184,37 @@ public class DHFemaleArcherFire : DHSwordBase
 			
 			if (m_bPvpPlayer == false)
 			{
-				bbf = DHTheOtherPlayersInfo.AtkEnemy(PVPCharacterInfo.fPvPDef);
+				AttackDemage = DHTheOtherPlayersInfo.AtkEnemy(PVPCharacterInfo.fPvPDef);
 				
-				SkillDemage                   = DHTheOtherPlayersInfo.AtkEnemyBySkill(bbf, HIT_TYPE.eUSING_BASE_ARROW);
+				SkillDemage                   = DHTheOtherPlayersInfo.AtkEnemyBySkill(AttackDemage, HIT_TYPE.eUSING_BASE_ARROW);
 				m_RootTransform				  = DHUIScene.DungeonManager.m_SelectedPlayer.transform.parent;
 				
 				if (DHTheOtherPlayersInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial == true)
 				{
 					// Critical damage adds a percentage: 100 base with 50 critical gives 150.
-					float FTempDame = (bbf + (bbf * DHTheOtherPlayersInfo.fCriticalDamage * 0.01f));
+					float FTempDame = (AttackDemage + (AttackDemage * DHTheOtherPlayersInfo.fCriticalDamage * 0.01f));
 					DHNotificationCenter.instance.PostNotification("OnCritical", FTempDame);
 					OnPlayerHitPvpPlayer(hit, FTempDame);
 				}
 				else
 				{
-					OnPlayerHitPvpPlayer(hit, bbf);
+					OnPlayerHitPvpPlayer(hit, AttackDemage);
 				}
 
 				Destroy(this.gameObject);
 			}
 			else
 			{
-				bbf = PVPCharacterInfo.AtkEnemy(DHCharacterInfo.fDef);
+				AttackDemage = PVPCharacterInfo.AtkEnemy(DHCharacterInfo.fDef);
 				if (PVPCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial == true)
 				{
-					float FTempDame = (bbf + (bbf * PVPCharacterInfo.fCriticalDamage * 0.01f));
+					float FTempDame = (AttackDemage + (AttackDemage * PVPCharacterInfo.fCriticalDamage * 0.01f));
 					DHNotificationCenter.instance.PostNotification("OnCritical", FTempDame);
 					OnPvpPlayerHitPlayer(hit, FTempDame);
 				}
 				else
 				{
-					OnPvpPlayerHitPlayer(hit, bbf);
+					OnPvpPlayerHitPlayer(hit, AttackDemage);
 				}
 			}
 			

@@ -41,9 +41,9 @@ public class DHFraudPage : MonoBehaviour
 	{
 		WWWForm form = new WWWForm();
 		string name = null;
-		// With no current player slot the generic "PlayerName" key is used; otherwise the per-slot
+		// For the first hero (WARRIOR) the generic "PlayerName" key is used; otherwise the per-slot
 		// key, e.g. "curPlayername_2".
-		if (DHGlobal.g_CurrentPlayerIndex == PLAYER_INDEX.NONE)
+		if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			name = TPlayerPrefs.GetString("PlayerName", string.Empty);
 		}

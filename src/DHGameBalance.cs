@@ -1,5 +1,4 @@
 using UnityEngine;
-using QuasaRia;
 
 /// <summary>
 /// Static lookups into the CSV tables in DHGlobal.s_ScriptCSVPool. Every method indexes a table

@@ -62,7 +62,7 @@ public class DHGiftCheck : MonoBehaviour {
 
 			string name = null;
 
-			if( DHGlobal.g_CurrentPlayerIndex == ePlayerType.MAIN_PLAYER )			
+			if( DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR )			
 				name = TPlayerPrefs.GetString("PlayerName",string.Empty);				
 			else
                 name = TPlayerPrefs.GetString("curPlayername_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
@@ -147,7 +147,7 @@ public class DHGiftCheck : MonoBehaviour {
 						{
 							int iMaxStage = int.Parse(keyAndValue[7]);
                             
-                            if (iPlayer_Type == (int)ePlayerType.MAIN_PLAYER)
+                            if (iPlayer_Type == (int)PLAYER.WARRIOR)
                             {
                                 if (iMaxStage > 0)
                                 {
@@ -659,7 +659,7 @@ public class DHGiftCheck : MonoBehaviour {
 							if( skiil_lv > 0 )
 							{
                                 // for active skill first main player
-								if( iPlayer_Type == (int)ePlayerType.MAIN_PLAYER )
+								if( iPlayer_Type == (int)PLAYER.WARRIOR )
 								{                                    
                                     TPlayerPrefs.SetInt("act_skill_1", skiil_lv);
                                     ObscuredPrefs.SetInt("act_skill_1", skiil_lv);									
@@ -675,7 +675,7 @@ public class DHGiftCheck : MonoBehaviour {
                             int skiil_lv = int.Parse(keyAndValue[37]);
                             if (skiil_lv > 0)
                             {
-                                if (iPlayer_Type == (int)ePlayerType.MAIN_PLAYER)
+                                if (iPlayer_Type == (int)PLAYER.WARRIOR)
                                 {
                                     TPlayerPrefs.SetInt("act_skill_2", skiil_lv);
                                     ObscuredPrefs.SetInt("act_skill_2", skiil_lv);
@@ -692,7 +692,7 @@ public class DHGiftCheck : MonoBehaviour {
                             int skiil_lv = int.Parse(keyAndValue[39]);
                             if (skiil_lv > 0)
                             {
-                                if (iPlayer_Type == (int)ePlayerType.MAIN_PLAYER)
+                                if (iPlayer_Type == (int)PLAYER.WARRIOR)
                                 {
                                     TPlayerPrefs.SetInt("act_skill_3", skiil_lv);
                                     ObscuredPrefs.SetInt("act_skill_3", skiil_lv);
@@ -709,7 +709,7 @@ public class DHGiftCheck : MonoBehaviour {
                             int skiil_lv = int.Parse(keyAndValue[41]);
                             if (skiil_lv > 0)
                             {
-                                if (iPlayer_Type == (int)ePlayerType.MAIN_PLAYER)
+                                if (iPlayer_Type == (int)PLAYER.WARRIOR)
                                 {
                                     TPlayerPrefs.SetInt("act_skill_4", skiil_lv);
                                     ObscuredPrefs.SetInt("act_skill_4", skiil_lv);
@@ -726,7 +726,7 @@ public class DHGiftCheck : MonoBehaviour {
                             int skiil_lv = int.Parse(keyAndValue[43]);
                             if (skiil_lv > 0)
                             {
-                                if (iPlayer_Type == (int)ePlayerType.MAIN_PLAYER)
+                                if (iPlayer_Type == (int)PLAYER.WARRIOR)
                                 {
                                     TPlayerPrefs.SetInt("act_skill_5", skiil_lv);
                                     ObscuredPrefs.SetInt("act_skill_5", skiil_lv);
@@ -743,7 +743,7 @@ public class DHGiftCheck : MonoBehaviour {
 							int skiil_lv = int.Parse(keyAndValue[45]);							
 							if( skiil_lv > 0 )
 							{
-								if( iPlayer_Type == (int)ePlayerType.MAIN_PLAYER )
+								if( iPlayer_Type == (int)PLAYER.WARRIOR )
 								{
 									TPlayerPrefs.SetInt("psv_atklv", skiil_lv);
 									ObscuredPrefs.SetInt("psv_atklv", skiil_lv);
@@ -759,7 +759,7 @@ public class DHGiftCheck : MonoBehaviour {
 							int skiil_lv = int.Parse(keyAndValue[47]);							
 							if( skiil_lv > 0 )
 							{
-								if( iPlayer_Type == (int)ePlayerType.MAIN_PLAYER )
+								if( iPlayer_Type == (int)PLAYER.WARRIOR )
 								{
 									TPlayerPrefs.SetInt("psv_criti_ratio_lv", skiil_lv);
 									ObscuredPrefs.SetInt("psv_criti_ratio_lv", skiil_lv);
@@ -775,7 +775,7 @@ public class DHGiftCheck : MonoBehaviour {
 							int skiil_lv = int.Parse(keyAndValue[49]);							
 							if( skiil_lv > 0 )
 							{
-								if( iPlayer_Type == (int)ePlayerType.MAIN_PLAYER )
+								if( iPlayer_Type == (int)PLAYER.WARRIOR )
 								{
 									TPlayerPrefs.SetInt("psv_criti_dmg_lv", skiil_lv);
 									ObscuredPrefs.SetInt("psv_criti_dmg_lv", skiil_lv);
@@ -791,7 +791,7 @@ public class DHGiftCheck : MonoBehaviour {
 							int skiil_lv = int.Parse(keyAndValue[51]);							
 							if( skiil_lv > 0 )
 							{
-								if( iPlayer_Type == (int)ePlayerType.MAIN_PLAYER )
+								if( iPlayer_Type == (int)PLAYER.WARRIOR )
 								{
 									TPlayerPrefs.SetInt("psv_speed_lv", skiil_lv);
 									ObscuredPrefs.SetInt("psv_speed_lv", skiil_lv);
@@ -807,7 +807,7 @@ public class DHGiftCheck : MonoBehaviour {
 							int skiil_lv = int.Parse(keyAndValue[53]);							
 							if( skiil_lv > 0 )
 							{
-								if( iPlayer_Type == (int)ePlayerType.MAIN_PLAYER )
+								if( iPlayer_Type == (int)PLAYER.WARRIOR )
 								{
 									TPlayerPrefs.SetInt("psv_hpup_lv", skiil_lv);
 									ObscuredPrefs.SetInt("psv_hpup_lv", skiil_lv);
@@ -823,7 +823,7 @@ public class DHGiftCheck : MonoBehaviour {
 							int skiil_lv = int.Parse(keyAndValue[55]);							
 							if( skiil_lv > 0 )
 							{
-								if( iPlayer_Type == (int)ePlayerType.MAIN_PLAYER )
+								if( iPlayer_Type == (int)PLAYER.WARRIOR )
 								{
 									TPlayerPrefs.SetInt("psv_armor_lv", skiil_lv);
 									ObscuredPrefs.SetInt("psv_armor_lv", skiil_lv);
@@ -839,7 +839,7 @@ public class DHGiftCheck : MonoBehaviour {
 							int skiil_lv = int.Parse(keyAndValue[57]);							
 							if( skiil_lv > 0 )
 							{	
-								if( iPlayer_Type == (int)ePlayerType.MAIN_PLAYER )
+								if( iPlayer_Type == (int)PLAYER.WARRIOR )
 								{
 									TPlayerPrefs.SetInt("psv_mp_lv", skiil_lv);
 									ObscuredPrefs.SetInt("psv_mp_lv", skiil_lv);
@@ -927,64 +927,64 @@ public class DHGiftCheck : MonoBehaviour {
 								switch( iPetNumber )
 								{
 								case 1: // 1    
-									AddPet( (int)DHGlobal.PetType.ATK , 1 , 1);
+									AddPet( (int)ePetProperty.ATK , 1 , 1);
 									break;
 								case 2: // 2
-									AddPet( (int)DHGlobal.PetType.ATK , 1 , 2);
+									AddPet( (int)ePetProperty.ATK , 1 , 2);
 									break;
 								case 3: // 3
-									AddPet( (int)DHGlobal.PetType.ATK , 1 , 3);
+									AddPet( (int)ePetProperty.ATK , 1 , 3);
 									break;
 								case 4: // 4
-									AddPet( (int)DHGlobal.PetType.ATK , 1 , 4);
+									AddPet( (int)ePetProperty.ATK , 1 , 4);
 									break;
 								case 5: // 5
-									AddPet( (int)DHGlobal.PetType.ATK , 1 , 5);
+									AddPet( (int)ePetProperty.ATK , 1 , 5);
 									break;
 								case 6: // 6
-									AddPet( (int)DHGlobal.PetType.ATK , 1 , 6);
+									AddPet( (int)ePetProperty.ATK , 1 , 6);
 									break;
 								case 7: // 7
-									AddPet( (int)DHGlobal.PetType.ATK , 1 , 7);
+									AddPet( (int)ePetProperty.ATK , 1 , 7);
 									break;
 								case 8: // 8
-									AddPet( (int)DHGlobal.PetType.ATK , 1 , 8);
+									AddPet( (int)ePetProperty.ATK , 1 , 8);
 									break;
 								case 9: // 9
-									AddPet( (int)DHGlobal.PetType.HP , 1 , 1);
+									AddPet( (int)ePetProperty.HP , 1 , 1);
 									break;
 								case 10: // 10
-									AddPet( (int)DHGlobal.PetType.HP , 1 , 2);
+									AddPet( (int)ePetProperty.HP , 1 , 2);
 									break;
 								case 11: // 11
-									AddPet( (int)DHGlobal.PetType.HP , 1 , 3);
+									AddPet( (int)ePetProperty.HP , 1 , 3);
 									break;
 								case 12: // 12
-									AddPet( (int)DHGlobal.PetType.HP , 1 , 4);
+									AddPet( (int)ePetProperty.HP , 1 , 4);
 									break;
 								case 13: // 13
-									AddPet( (int)DHGlobal.PetType.HP , 1 , 5);
+									AddPet( (int)ePetProperty.HP , 1 , 5);
 									break;
 								case 14: // 14
-									AddPet( (int)DHGlobal.PetType.HP , 1 , 6);
+									AddPet( (int)ePetProperty.HP , 1 , 6);
 									break;
 								case 15: // 15
-									AddPet( (int)DHGlobal.PetType.HP , 1 , 7);
+									AddPet( (int)ePetProperty.HP , 1 , 7);
 									break;
 								case 16: // 16
-									AddPet( (int)DHGlobal.PetType.DEF , 1 , 1);
+									AddPet( (int)ePetProperty.DEF , 1 , 1);
 									break;
 								case 17: // 17
-									AddPet( (int)DHGlobal.PetType.DEF , 1 , 2);
+									AddPet( (int)ePetProperty.DEF , 1 , 2);
 									break;
 								case 18: // 18
-									AddPet( (int)DHGlobal.PetType.DEF , 1 , 3);
+									AddPet( (int)ePetProperty.DEF , 1 , 3);
 									break;
 								case 19: // 19
-									AddPet( (int)DHGlobal.PetType.DEF , 1 , 4);
+									AddPet( (int)ePetProperty.DEF , 1 , 4);
 									break;
 								case 20: // 20
-									AddPet( (int)DHGlobal.PetType.DEF , 1 , 5);
+									AddPet( (int)ePetProperty.DEF , 1 , 5);
 									break;							
 								default:
 									break;
@@ -1027,7 +1027,7 @@ public class DHGiftCheck : MonoBehaviour {
         WWWForm form = new WWWForm();
 
         string name = null;
-        if (DHGlobal.g_CurrentPlayerIndex == ePlayerType.MAIN_PLAYER)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
             name = TPlayerPrefs.GetString("PlayerName", string.Empty);
         else
             name = TPlayerPrefs.GetString("curPlayername_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
@@ -1059,7 +1059,7 @@ public class DHGiftCheck : MonoBehaviour {
         float fBuf = 0f;
         switch( pet_type )
         { 
-        case (int)DHGlobal.PetType.ATK: // atk pet                    
+        case (int)ePetProperty.ATK: // atk pet                    
             m_Pet.m_ePetProperty = ePetProperty.ATK;
             m_Pet.Ui_Prefabe_Name = DHGlobal.s_ScriptCSVPool.PetTypeTB_Atk_Info[pet_order].Ui_Prefabe_Name;
             m_Pet.PetName = DHGlobal.s_ScriptCSVPool.PetNamAtkTable[pet_order].strPetName;            
@@ -1083,7 +1083,7 @@ public class DHGiftCheck : MonoBehaviour {
             m_Pet.BasicDef = DHGlobal.s_ScriptCSVPool.PetAtk_Level_TB[pet_lv].Def;
             m_Pet.LV = pet_lv;            
             break;
-        case (int)DHGlobal.PetType.DEF:
+        case (int)ePetProperty.DEF:
             m_Pet.Ui_Prefabe_Name = DHGlobal.s_ScriptCSVPool.PetTypeTB_Def_Info[pet_order].Ui_Prefabe_Name;
             m_Pet.PetName = DHGlobal.s_ScriptCSVPool.PetNameDefTable[pet_order].strPetName;
             m_Pet.AtkUpToPlayer = 0;
@@ -1107,7 +1107,7 @@ public class DHGiftCheck : MonoBehaviour {
             m_Pet.BasicDef = DHGlobal.s_ScriptCSVPool.PetDef_Level_TB[pet_lv].Def;
             m_Pet.LV = pet_lv;
             break;
-        case (int)DHGlobal.PetType.HP:
+        case (int)ePetProperty.HP:
             m_Pet.Ui_Prefabe_Name = DHGlobal.s_ScriptCSVPool.PetTypeTB_Hp_Info[pet_order].Ui_Prefabe_Name;
             m_Pet.PetName = DHGlobal.s_ScriptCSVPool.PetNameHpTable[pet_order].strPetName;
             m_Pet.AtkUpToPlayer = 0;

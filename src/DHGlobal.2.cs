@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 public partial class DHGlobal : SingltonBase<DHGlobal>{
 
 	/// <summary>
@@ -394,6 +395,120 @@ public partial class DHGlobal : SingltonBase<DHGlobal>{
 			}
 			
 			break;
+		}
+	}
+
+	/// <summary>
+	/// The key code and acquired list of one slot type, as DestorySlotData uses them; null for a
+	/// part with no list.
+	/// </summary>
+	List<PartsItem> GetSlotList(eParts InParts, out string code)
+	{
+		switch(InParts)
+		{
+		case eParts.HELMET :	code = "h";		return g_Aquired_SlotList.SlotPartItem_Helmet;
+		case eParts.SHOULDER :	code = "sh";	return g_Aquired_SlotList.SlotPartItem_Soulder;
+		case eParts.ARMOR :		code = "a";		return g_Aquired_SlotList.SlotPartItem_Pants;
+		case eParts.WEAPON :	code = "w";		return g_Aquired_SlotList.SlotPartItem_WP;
+		case eParts.SHIELD :	code = "sd";	return g_Aquired_SlotList.SlotPartItem_Shield;
+		case eParts.FOOT :		code = "ft";	return g_Aquired_SlotList.SlotPartItem_Foot;
+		case eParts.RING :		code = "rg";	return g_Aquired_SlotList.SlotPartItem_Ring;
+		case eParts.NECKLARE :	code = "nk";	return g_Aquired_SlotList.SlotPartItem_Necklare;
+		case eParts.WING :		code = "wg";	return g_Aquired_SlotList.SlotPartItem_Wing;
+		}
+		code = null;
+		return null;
+	}
+
+	/// <summary>
+	/// Saves every item of one slot type for the current hero under the keys DestorySlotData
+	/// resets: the count under "s_" + index + "_" + code, then each field with the item index
+	/// appended.
+	/// </summary>
+	void SaveSlotData(eParts InParts)
+	{
+		string code;
+		List<PartsItem> list = GetSlotList(InParts, out code);
+		if(list == null)
+			return;
+		string key = "s_" + (int)g_CurrentPlayerIndex + "_" + code;
+		TPlayerPrefs.SetInt(key, list.Count);
+		for(int i = 0; i < list.Count; i++)
+		{
+			PartsItem item = list[i];
+			TPlayerPrefs.SetInt(key + "_p" + i, (int)item.m_WEAPONE_PROPERTY);
+			TPlayerPrefs.SetInt(key + "_lv" + i, item.Item_Index);
+			TPlayerPrefs.SetInt(key + "_ulv" + i, item.Item_StrongLv);
+			TPlayerPrefs.SetFloat(key + "_iatk" + i, item.Item_Atk);
+			TPlayerPrefs.SetFloat(key + "_idef" + i, item.Item_Def);
+			TPlayerPrefs.SetFloat(key + "_iaddhp" + i, item.Item_AddHP);
+			TPlayerPrefs.SetFloat(key + "_icriratio" + i, item.Item_CritiRatio);
+			TPlayerPrefs.SetFloat(key + "_icridmg" + i, item.Item_CriDamageRatio);
+			TPlayerPrefs.SetString(key + "_name" + i, item.Item_Name);
+			TPlayerPrefs.SetString(key + "_norname" + i, item.Item_NormalName);
+			TPlayerPrefs.SetString(key + "_conname" + i, item.Item_Name_Content);
+			TPlayerPrefs.SetFloat(key + "_equpv" + i, item.Item_EquipValue);
+			TPlayerPrefs.SetFloat(key + "_pu" + i, item.PowerUp);
+			TPlayerPrefs.SetInt(key + "_nexp" + i, item.iNeedExp);
+			TPlayerPrefs.SetInt(key + "_grade" + i, (int)item.item_Grade);
+			TPlayerPrefs.SetInt(key + "_eqlimit" + i, item.iEquipLimitLV);
+			TPlayerPrefs.SetInt(key + "_coin" + i, item.Price);
+			TPlayerPrefs.SetFloat(key + "_frehp" + i, item.fRecoveryHp);
+			TPlayerPrefs.SetBool(key + "_bnewOne" + i, item.bNewOne);
+			TPlayerPrefs.SetInt(key + "_AddExp" + i, item.iAddExp);
+			TPlayerPrefs.SetFloat(key + "_atk_spd" + i, item.fAtkSpeed);
+			TPlayerPrefs.SetFloat(key + "_move_spd" + i, item.fMoveSpeed);
+			TPlayerPrefs.SetInt(key + "_zone" + i, item.iZone);
+			TPlayerPrefs.SetFloat(key + "_atk_gachar" + i, item.fAtk_GY);
+			TPlayerPrefs.SetFloat(key + "_def_gachar" + i, item.fDef_GY);
+			TPlayerPrefs.SetInt(key + "_cn_gachar" + i, item.iCN_GY);
+		}
+	}
+
+	/// <summary>
+	/// Rebuilds the acquired list of one slot type from the keys SaveSlotData writes. A missing
+	/// count leaves the list empty.
+	/// </summary>
+	void LoadSlotData(eParts InParts)
+	{
+		string code;
+		List<PartsItem> list = GetSlotList(InParts, out code);
+		if(list == null)
+			return;
+		string key = "s_" + (int)g_CurrentPlayerIndex + "_" + code;
+		int count = TPlayerPrefs.GetInt(key, 0);
+		list.Clear();
+		for(int i = 0; i < count; i++)
+		{
+			PartsItem item = new PartsItem();
+			item.InPart = InParts;
+			item.m_WEAPONE_PROPERTY = (WEAPONE_PROPERTY)TPlayerPrefs.GetInt(key + "_p" + i, 0);
+			item.Item_Index = TPlayerPrefs.GetInt(key + "_lv" + i, 0);
+			item.Item_StrongLv = TPlayerPrefs.GetInt(key + "_ulv" + i, 0);
+			item.Item_Atk = TPlayerPrefs.GetFloat(key + "_iatk" + i, 0);
+			item.Item_Def = TPlayerPrefs.GetFloat(key + "_idef" + i, 0);
+			item.Item_AddHP = TPlayerPrefs.GetFloat(key + "_iaddhp" + i, 0);
+			item.Item_CritiRatio = TPlayerPrefs.GetFloat(key + "_icriratio" + i, 0);
+			item.Item_CriDamageRatio = TPlayerPrefs.GetFloat(key + "_icridmg" + i, 0);
+			item.Item_Name = TPlayerPrefs.GetString(key + "_name" + i, "n");
+			item.Item_NormalName = TPlayerPrefs.GetString(key + "_norname" + i, "n");
+			item.Item_Name_Content = TPlayerPrefs.GetString(key + "_conname" + i, "n");
+			item.Item_EquipValue = TPlayerPrefs.GetFloat(key + "_equpv" + i, 0);
+			item.PowerUp = TPlayerPrefs.GetFloat(key + "_pu" + i, 0);
+			item.iNeedExp = TPlayerPrefs.GetInt(key + "_nexp" + i, 0);
+			item.item_Grade = (eItemClass)TPlayerPrefs.GetInt(key + "_grade" + i, 0);
+			item.iEquipLimitLV = TPlayerPrefs.GetInt(key + "_eqlimit" + i, 0);
+			item.Price = TPlayerPrefs.GetInt(key + "_coin" + i, 0);
+			item.fRecoveryHp = TPlayerPrefs.GetFloat(key + "_frehp" + i, 0);
+			item.bNewOne = TPlayerPrefs.GetBool(key + "_bnewOne" + i, false);
+			item.iAddExp = TPlayerPrefs.GetInt(key + "_AddExp" + i, 0);
+			item.fAtkSpeed = TPlayerPrefs.GetFloat(key + "_atk_spd" + i, 0);
+			item.fMoveSpeed = TPlayerPrefs.GetFloat(key + "_move_spd" + i, 0);
+			item.iZone = TPlayerPrefs.GetInt(key + "_zone" + i, 0);
+			item.fAtk_GY = TPlayerPrefs.GetFloat(key + "_atk_gachar" + i, 0);
+			item.fDef_GY = TPlayerPrefs.GetFloat(key + "_def_gachar" + i, 0);
+			item.iCN_GY = TPlayerPrefs.GetInt(key + "_cn_gachar" + i, 0);
+			list.Add(item);
 		}
 	}
 }

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Text;
-using Exploder.Utils;
-using P31;
-using Lean;
 
 public partial class DHGlobal : SingltonBase<DHGlobal> {
 

@@ -54,7 +54,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		int m_currentEnterCard = 0;
 		// The main character uses unsuffixed preference keys; every other player type uses keys
 		// suffixed with its enum value.
-		if (g_CurrentPlayerIndex == PLAYER.CHARACTER)
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			name = TPlayerPrefs.GetString("PlayerName", string.Empty);
 			currntChapeter = TPlayerPrefs.GetInt("cur_chap_normal", 0);
@@ -136,7 +136,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		int psv_armor_lv = 0;
 		int psv_mp_lv = 0;
 		int iCurrentPlayer = (int)g_CurrentPlayerIndex;
-		if (g_CurrentPlayerIndex == PLAYER.CHARACTER)
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			name = TPlayerPrefs.GetString("PlayerName", string.Empty);
 			skill_1 = ObscuredPrefs.GetInt("act_skill_1");
@@ -231,7 +231,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		int total_atk = 1;
 		int total_def = 1;
 		int total_hp = 1;
-		if (g_CurrentPlayerIndex == PLAYER.CHARACTER)
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			gameLv = TPlayerPrefs.GetInt("TimeAtkLv", 0);
 			name = TPlayerPrefs.GetString("PlayerName", string.Empty);
@@ -313,7 +313,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		form.AddField("def_score", total_def);
 		form.AddField("hp", total_hp);
 		form.AddField("country_code", TPlayerPrefs.GetString("countrycode", string.Empty));
-		if (g_CurrentPlayerIndex == PLAYER.CHARACTER)
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			if (InTimeAttack)
 			{
@@ -530,7 +530,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		// The level is saved under the active player's index, which is the key the server uploads
 		// read back.
 		ObscuredPrefs.SetInt("p_lv_" + (int)g_CurrentPlayerIndex, (int)g_CharactorInfo.iLevel);
-		if (g_CurrentPlayerIndex == PLAYER.CHARACTER)
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			// Ability values are recomputed before HP is read so the new level's health is used.
 			DHCharacterInfo.UpdateAbility(g_CurrentPlayerIndex, true);
@@ -569,7 +569,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		{
 			PlayerLists = new List<PLAYER_LIST>();
 		}
-		if (g_CurrentPlayerIndex == PLAYER.CHARACTER)
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			// Daily reward timers and click flags are seeded only on first run of the main
 			// character.
@@ -667,7 +667,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		}
 		// The gift pet is appended to the existing slots rather than replacing them.
 		CreateCrowWolf();
-		if (g_CurrentPlayerIndex == PLAYER.CHARACTER)
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			// Only the main character and FEMALE_ARCHER have their pet lists saved; other player
 			// types keep the list in memory only.
@@ -706,7 +706,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		{
 			PetStoreSlot[i].order_Id = i;
 		}
-		if (g_CurrentPlayerIndex == PLAYER.CHARACTER)
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			SavePetList();
 		}
@@ -738,7 +738,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		{
 			PetStoreSlot[i].order_Id = i;
 		}
-		if (g_CurrentPlayerIndex == PLAYER.CHARACTER)
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			SavePetList();
 		}
@@ -752,7 +752,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 	{
 		// First run creates a starter pet (bear for the main character, velociraptor for others);
 		// later runs load the saved list.
-		if (g_CurrentPlayerIndex == PLAYER.CHARACTER)
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			if (g_bSetUpDone)
 			{
@@ -775,7 +775,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 
 	private void SetLanguage()
 	{
-		if (g_CurrentPlayerIndex == PLAYER.CHARACTER)
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			if (g_bSetUpDone)
 			{

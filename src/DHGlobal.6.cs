@@ -469,6 +469,57 @@ public partial class DHGlobal : SingltonBase<DHGlobal> {
 		}
     }
 
+    /// <summary>
+    /// Loads the cloud autosave (mAutoSaveName) over the local prefs. Only a signed-in Play Games
+    /// player has one, and the Play Games stand-in never signs in, so there is no blob to read:
+    /// ReadValuesFromBytesByDeserialize gets none and posts DATA_LOAD_FAIL, as for a failed load.
+    /// </summary>
+    public void LoadAutoSave()
+    {
+        TPlayerPrefs.ReadValuesFromBytesByDeserialize(null);
+    }
+
+    /// <summary>
+    /// The cloud copy of the prefs (WriteValuesToBytesBySerialize) under mAutoSaveName is made only
+    /// for a signed-in Play Games player. The stand-in never signs in, so the local save the callers
+    /// make stays the only copy.
+    /// </summary>
+    public void AutoSaveData()
+    {
+        if (!Authenticated)
+            Debug.Log("Not signed in: no cloud copy of " + mAutoSaveName);
+    }
+
+    /// <summary>
+    /// The saved-games list needs a signed-in player. As with the leaderboard, the call starts
+    /// sign-in, and nothing is shown while the player is not signed in.
+    /// </summary>
+    public void OnShowSaved_DatadList()
+    {
+        if (!Authenticated)
+            Authenticate();
+    }
+
+    /// <summary>
+    /// DHGPGUIGrid's all-time, today and week tabs. Leaderboard scores come only for a signed-in
+    /// player, and the stand-in never signs in, so nothing is loaded: g_LoadingRankDone stays false
+    /// and the grid shows only the rank keys already stored once its wait ends.
+    /// </summary>
+    public void OnShowLoadScore()
+    {
+        g_LoadingRankDone = false;
+    }
+
+    public void OnShowLoadScoreDTOAY()
+    {
+        g_LoadingRankDone = false;
+    }
+
+    public void OnShowLoadScoreWEEK()
+    {
+        g_LoadingRankDone = false;
+    }
+
     public void PostToLeaderboard()
     {
         // Attack is posted only when it is at least the stored "W_TotalAtk". The cast to long
@@ -635,7 +686,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal> {
 		if( !Authenticated )
 			Authenticate ();
 		if (Authenticated) {
-			PostAchiveboard ();
+			UpdateAchievements ();
 			Social.ShowAchievementsUI ();
 		} 
 	}

@@ -853,6 +853,14 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
     public bool g_bInsideInventory = false;
     public bool g_bInsideGachar = false;
 
+    /// <summary>
+    /// Chapters in one difficulty: normal 1-5, hard 6-10, hero 11-15 and hell 16-20, as
+    /// DHClearMode counts them.
+    /// </summary>
+    public static int g_ChapterLockCh = 5;
+
+    public bool g_bPlayFlurry = false;
+
 
 
 

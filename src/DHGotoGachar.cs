@@ -1,7 +1,5 @@
 using UnityEngine;
 using DungeonDLL;
-using Invector.CharacterController;
-using Invector;
 
 /// <summary>
 /// Sets the gacha inside-flag and opens or closes the gacha popup as the Player enters or leaves

@@ -1,7 +1,5 @@
 using UnityEngine;
 using DungeonDLL;
-using Invector.CharacterController;
-using Invector;
 
 /// <summary>
 /// Inventory trigger. m_bFisttime records that the open messages were sent during this visit.

@@ -1,7 +1,5 @@
 using UnityEngine;
 using DungeonDLL;
-using Invector.CharacterController;
-using Invector;
 
 /// <summary>
 /// Mailbox trigger. Opening sends zoom and player messages; closing sends only an NPC message.

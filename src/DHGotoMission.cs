@@ -1,7 +1,5 @@
 using UnityEngine;
 using DungeonDLL;
-using Invector.CharacterController;
-using Invector;
 
 /// <summary>
 /// Mission trigger. m_bFisttime records that the mission panel was opened during this visit.

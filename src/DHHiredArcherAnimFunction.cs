@@ -32,7 +32,7 @@ public class DHHiredArcherAnimFunction : MonoBehaviour {
             // pet.
             if (m_Transform.GetComponent<PetAIBase>().OnSelectedEnemy() != null)
             {
-                go.GetComponent<DHHiredArcherFire>().SetDirection(DHUIScene.DungeonManager.m_SelectedPlayer.transform.parent.forward, DHUIScene.DungeonManager.m_SelectedPlayer.transform.parent.rotation, m_Transform.GetComponent<PetAIBase>().OnSelectedEnemy());                
+                go.GetComponent<DHArcherFire>().SetDirection(DHUIScene.DungeonManager.m_SelectedPlayer.transform.parent.forward, DHUIScene.DungeonManager.m_SelectedPlayer.transform.parent.rotation, m_Transform.GetComponent<PetAIBase>().OnSelectedEnemy());                
                 go.SetActive(true);
             }
         }

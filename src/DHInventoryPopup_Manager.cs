@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 using DungeonDLL;
 using System;
-using DungeonDLL.Base;
-using DungeonDLL.Base.Modules.Player;
 
 public class DHInventoryPopup_Manager : MonoBehaviour, ISoundMessage
 {
@@ -801,7 +799,7 @@ public class DHInventoryPopup_Manager : MonoBehaviour, ISoundMessage
         {
             // Like the gold path, the stone count is reduced without a floor, so affordability has
             // to be checked before this runs.
-            int iNeedGreenStone = DHReInforce.GetReInforceNeedGreenStone();
+            int iNeedGreenStone = DHReInforce.GetReInForceNeedGreenStone();
             int g = TPlayerPrefs.GetInt("mystone", 0);
             int RestGreenStone = g - iNeedGreenStone;
             TPlayerPrefs.SetInt("mystone", RestGreenStone);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleJSON;
 using System.Runtime.Serialization.Formatters.Binary;
 using DungeonDLL;
 using CodeStage.AntiCheat.ObscuredTypes;

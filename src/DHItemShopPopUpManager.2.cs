@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using DungeonDLL;
 
-public class DHItemShopPopUpManager : MonoBehaviour, ISoundMessage
+public partial class DHItemShopPopUpManager : ISoundMessage
 {
     public GameObject[] m_FxWing;
     public GameObject m_FreeChargingPannel;
@@ -20,12 +20,6 @@ public class DHItemShopPopUpManager : MonoBehaviour, ISoundMessage
     public GameObject objRndEquipPopUp;
     public GameObject objRndEquipOneSelectPopup;
     public GameObject objRndEquipPopUpDone;
-    public GameObject objNoLessGem;
-    public GameObject objNoLessGold;
-    public GameObject objCanYouBuy_PopUp;
-    public GameObject objNetWork_Loading;
-    public GameObject objItemBuyDone;
-    public GameObject objItemBuyFail;
     public GameObject objEquipBuyDone;
     protected eParts m_eParts;
     protected int iSpendGemPrice;
@@ -49,6 +43,8 @@ public class DHItemShopPopUpManager : MonoBehaviour, ISoundMessage
     /// </summary>
     private void Start()
     {
+        // This Start hides DHUIManagerBase.Start, so it calls the OnStart hook itself (as OnDestroy calls OnExitGameObject).
+        this.OnStart();
         LVEventListener.AddListener("OnPremiumRndBox_WP", this);
         LVEventListener.AddListener("OnPremRndBox_Armor", this);
         LVEventListener.AddListener("OnRndSelectOneBox_WP", this);
@@ -146,6 +142,7 @@ public class DHItemShopPopUpManager : MonoBehaviour, ISoundMessage
 
     private void OnDestroy()
     {
+        this.OnExitGameObject();
         LVEventListener.RemoveListener("OnPremiumRndBox_WP", this);
         LVEventListener.RemoveListener("OnPremRndBox_Armor", this);
         LVEventListener.RemoveListener("OnRndSelectOneBox_WP", this);
@@ -927,7 +924,7 @@ public class DHItemShopPopUpManager : MonoBehaviour, ISoundMessage
         // The chapter value is read per class, with the male warrior using the unsuffixed key. It
         // is only logged here and does not affect the roll.
         int num = 1;
-        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.MALE_WARRIOR)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             num = TPlayerPrefs.GetInt("max_chap_normal", 0);
         }
@@ -1096,7 +1093,7 @@ public class DHItemShopPopUpManager : MonoBehaviour, ISoundMessage
         this.objRndEquipPopUpDone.SetActive(true);
         this.m_objFXCelebrate.SetActive(true);
         int num = 1;
-        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.MALE_WARRIOR)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             num = TPlayerPrefs.GetInt("max_chap_normal", 0);
         }
@@ -1396,7 +1393,7 @@ public class DHItemShopPopUpManager : MonoBehaviour, ISoundMessage
         WWWForm wwwform = new WWWForm();
         string uuid = TPlayerPrefs.GetString("uuid", string.Empty);
         string s;
-        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.MALE_WARRIOR)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             s = TPlayerPrefs.GetString("PlayerName", string.Empty);
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 using DungeonDLL;
 
 
-public class DHItemShopPopUpManager : DHUIManagerBase,ISoundMessage {
+public partial class DHItemShopPopUpManager : DHUIManagerBase,ISoundMessage {
 
 
 	public GameObject objItemShopManager							= null;
@@ -162,141 +162,16 @@ public class DHItemShopPopUpManager : DHUIManagerBase,ISoundMessage {
 		objNoLessGold.SetActive(false);
 	}
 
-	public void OnSendMessageToEventProcess(DHPlayerEvent.Type EventType)
-	{
-		Noti_Player notiPlayer = new Noti_Player();
-		notiPlayer.player = this.gameObject;
-		notiPlayer.playerEvent = DHPlayerEvent.Create(EventType);
-
-		DHNotificationCenter.instance.PostNotification("PLAYER_NOTIFICATION", notiPlayer); // 상태 메세지를 전달함.
-
-	}
-
 	public void OnPostChangeSummonCost(object objInValue)
 	{
 		int GetValue 													= (int)objInValue;
 	}
 
-	public void NoAdsBought()
-	{
-		objCanYouBuy_PopUp.SetActive(false);
-		
-		objNetWork_Loading.SetActive(false);
-		objItemBuyDone.SetActive(false);
-		objItemBuyFail.SetActive(false);
-		objItemShopManager.GetComponent<DHItemShopManager>().OnSendMessageToEventProcess(DHPlayerEvent.Type.EQUIPMENT_CHANGE_PRESS);
-
-		objNetWork_Loading.SetActive(true);
-
-
-		StartCoroutine(SingltonBase<DHGlobal>.Instance.Co_NetworkErrorHandling("OnNoAdsBought"));
-	}
-
-	public void OnShowNetWorking_LoadingMsg(int n)
-	{
-		objNetWork_Loading.SetActive(true);
-		if(n == 0)
-			objNetWork_Loading_Msg.text 								= "............";
-		else if(n == 1)
-			objNetWork_Loading_Msg.text 								= "...........";
-		else if(n == 2)
-			objNetWork_Loading_Msg.text 								= "..........";
-		else if(n == 3)
-			objNetWork_Loading_Msg.text 								= "............";
-		else if(n == 4)
-			objNetWork_Loading_Msg.text 								= "...........";
-		else if(n == 5)
-			objNetWork_Loading_Msg.text 								= "..........";
-	}
-
-	public void OnCanYouBuy(eItemShop InItem, int InValue)
-	{
-		m_uiExplainRemoveAds.enabled									= false;
-		m_uiCanYouBuyItem.enabled										= false;
-		objCanYouBuy_PopUp.SetActive(true);
-		
-		if(InItem == eItemShop.NO_ADS)
-		{
-			m_uiCanYouBuyItem.enabled									= false;
-			m_uiExplainRemoveAds.enabled								= true;
-
-			uiBuyItem_Value1_Title.transform.parent.gameObject.SetActive(false);
-			uiBuyItem_Need.gameObject.SetActive(false);
-			m_uiBuyItem_Value1_Sprite.gameObject.SetActive(false);
-			uiBuyItem_Value2.text 										= SingltonBase<DHGlobal>.Instance.g_ValuePrice.ToString();
-			
-			
-		}
-		else
-		{
-			m_uiCanYouBuyItem.enabled									= true;
-			m_uiExplainRemoveAds.enabled								= false;
-			
-			int iTemp 											= (int)InItem;
-			
-			// @ 텍스처 파일과 반드시! 연결 되 어 있어야 함.
-			m_uiBuyItem_Value1_Sprite.spriteName 						= "i"+ iTemp;
-			
-			uiBuyItem_Value1_Title.transform.parent.gameObject.SetActive(false);
-			uiBuyItem_Need.gameObject.SetActive(false);
-			m_uiBuyItem_Value1_Sprite.gameObject.SetActive(false);
-			uiBuyItem_Value2.text 										= SingltonBase<DHGlobal>.Instance.g_ValuePrice.ToString();
-			
-		}
-		
-		switch(InItem)
-		{
-
-
-			case eItemShop.POTION_BUY : uiBuyItem_Title.text 			= "hp potion";	break;
-			case eItemShop.MANA_BUY :   uiBuyItem_Title.text 			= "mp potion";	break;
-			case eItemShop.GOLD_BUY : 	uiBuyItem_Title.text 			= "gold";	break;
-			case eItemShop.STONE_BUY :  uiBuyItem_Title.text 			= "stone";	break;
-			case eItemShop.GEM_BUY : 	uiBuyItem_Title.text 			= "gem";	break;
-			case eItemShop.NO_ADS : 	uiBuyItem_Title.text 			= "no ads";	break;
-			case eItemShop.MONSTER_SOULS_CRACK : uiBuyItem_Title.text 	= "monster's soul's crack";	break;
-
-		}
-	}
-
-	public void BuyDoneMessage(bool bInValue)
-	{
-		uiBuyItem_Title.text 											= uiBuyItem_Value1_Title.text;
-
-		if(bInValue == true)
-		{
-			objBuyDoneBuyMessage.SetActive(true);
-		}
-		else
-			objBuyDoneBuyMessage.SetActive(false);
-
-
-	}
-	public void BuyFailMessage()
-	{
-		objItemBuyFail.SetActive(true);
-	}
-
-
-	public void OnGetFreeChargeSucssess()
-	{
-		objGetFreeChargeSucssess.SetActive(true);
-	}
 	public void OnGetFreeChargeFail(string msg)
 	{
 		objGetFreeChargeFail.SetActive(true);
 	}
 
-	public void OnGetFreeCouponSucssess()
-	{
-		objGetCoupon_Success.SetActive(true);
-	}
-	
-	public void OnGetFreeCouponFail(string msg)
-	{
-		uiFailFreeCoupon.text 										= msg; 
-		objGetCoupon_Fail.SetActive(true);
-	}
 
 
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DungeonDLL;
-using P31RestKit;
 
 
 public class DHLoadingGame : MonoBehaviour

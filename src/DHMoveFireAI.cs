@@ -30,7 +30,7 @@ public class DHMoveFireAI : DHAIEquipBase
 		int nAtkLv = DHGameBalance.GetAtkLv();
 		
 		//1P 가 아니라면 1p를 제외한 나머지를 기준으로 가중치를 구한다.
-		if(DHGlobal.g_CurrentPlayerIndex != PLAYER.PLAYER_1P)
+		if(DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
 		{
 			//PLAYER 의 curstage 를 불러온다. (싱글 던전의 경우만)
 			nCurrStagePlayer =  TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);

@@ -172,7 +172,7 @@ public class DHPRhinoSaddle : PetAIBase
 			agent.Stop();
 		}
 		yield return new WaitForEndOfFrame();
-		SoundEventAction soundEventAction = OnEventSound;
+		eIDSndDelegate soundEventAction = OnEventSound;
 		if (soundEventAction != null)
 		{
 			soundEventAction(base.gameObject, eID.SND_BEAR_RUN_STOP);
@@ -267,7 +267,7 @@ public class DHPRhinoSaddle : PetAIBase
 	{
 		if (!m_bDead)
 		{
-			SoundEventAction soundEventAction = OnEventSound;
+			eIDSndDelegate soundEventAction = OnEventSound;
 			if (soundEventAction != null)
 			{
 				soundEventAction(base.gameObject, eID.TIGER);
@@ -301,7 +301,7 @@ public class DHPRhinoSaddle : PetAIBase
 	{
 		if (!m_bDead)
 		{
-			SoundEventAction soundEventAction = OnEventSound;
+			eIDSndDelegate soundEventAction = OnEventSound;
 			if (soundEventAction != null)
 			{
 				soundEventAction(base.gameObject, eID.TIGER);

@@ -2,13 +2,10 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using SimpleJSON;
-using ExitGames.Client.Photon;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using DungeonDLL;
 using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.Storage;
 
 public class DHPVPRank_UIGRID : MonoBehaviour
 {

@@ -96,9 +96,9 @@ public class DHPVPSword : DHSwordBase
         }
 
         // Seeds the base power from the weapon level. Every hit path overwrites
-        // fAttackDemageByPlayer with a defence-adjusted value.
+        // AttackDemage with a defence-adjusted value.
         OnWeaponLevelType(WeaponType.SWORD_001, eWeapon.LEVEL_01);
-        m_eGameMode = SingltonBase<DHGlobal>.Instance.g_eGameMode;
+        m_GameMode = SingltonBase<DHGlobal>.Instance.g_eGameMode;
         m_DHWarriorAnimFunction = m_PlayerAnim.GetComponent<DHWarriorAnimFunction>();
         // The sword starts untagged. It is tagged "sword" only while SetSwordState enables the
         // attack collider.
@@ -146,16 +146,16 @@ public class DHPVPSword : DHSwordBase
                     m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + new Vector3(0, 1f, 0), Quaternion.identity);
                 fx3.SetActive(true);
 
-                // The defence used depends on which slot this client is. PLAYER_A reads
+                // The defence used depends on which slot this client is. WARRIOR reads
                 // DHCharacterInfo.fDef, otherwise DHTheOtherPlayersInfo.fDef.
-                if (DHGlobal.g_CurrentPlayerIndex == PLAYER.PLAYER_A)
+                if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                 {
                     //20150710 - 타격당하는 적(플레이어) 방어력 리턴
-                    fAttackDemageByPlayer = PVPCharacterInfo.AtkEnemy(DHCharacterInfo.fDef);
+                    AttackDemage = PVPCharacterInfo.AtkEnemy(DHCharacterInfo.fDef);
                 }
                 else
                 {
-                    fAttackDemageByPlayer = PVPCharacterInfo.AtkEnemy(DHTheOtherPlayersInfo.fDef);
+                    AttackDemage = PVPCharacterInfo.AtkEnemy(DHTheOtherPlayersInfo.fDef);
                 }
                 
                 if( PVPCharacterInfo.fCriticalDamage > 0.0f )
@@ -164,7 +164,7 @@ public class DHPVPSword : DHSwordBase
                     {
                         // Critical adds a percentage of base damage. For example, 100 damage with
                         // fCriticalDamage 50 gives 100 + 100 * 0.5 = 150.
-                        float fCritical = fAttackDemageByPlayer + fAttackDemageByPlayer * (PVPCharacterInfo.fCriticalDamage * 0.01f);
+                        float fCritical = AttackDemage + AttackDemage * (PVPCharacterInfo.fCriticalDamage * 0.01f);
 
                         DHNotificationCenter.instance.PostNotification("OnCritical", fCritical);
 
@@ -172,12 +172,12 @@ public class DHPVPSword : DHSwordBase
                     }
                     else
                     {
-                        OnPvpPlayerHitPlayer(hit, fAttackDemageByPlayer);
+                        OnPvpPlayerHitPlayer(hit, AttackDemage);
                     }
                 }
                 else
                 {
-                    OnPvpPlayerHitPlayer(hit, fAttackDemageByPlayer);
+                    OnPvpPlayerHitPlayer(hit, AttackDemage);
                 }
             }
         }
@@ -220,18 +220,18 @@ public class DHPVPSword : DHSwordBase
                m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + hit.gameObject.transform.forward * 0.01f, Quaternion.identity);
                 fx3.SetActive(true);
 
-                if (DHGlobal.g_CurrentPlayerIndex == PLAYER.PLAYER_A)
+                if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                 {
                     // 현재 플레이어의 무기 공격력
-                    fAttackDemageByPlayer = PVPCharacterInfo.AtkEnemy(DHCharacterInfo.fDef);
+                    AttackDemage = PVPCharacterInfo.AtkEnemy(DHCharacterInfo.fDef);
                     
                     // 현재플레이어가 착용한 스킬레벨과
-                    SkillDemage = DHCharacterInfo.AtkEnemyBySkill(fAttackDemageByPlayer, Inhit_type);
+                    SkillDemage = DHCharacterInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
                 }
                 else
                 {
-                    fAttackDemageByPlayer = PVPCharacterInfo.AtkEnemy(DHTheOtherPlayersInfo.fDef);
-                    SkillDemage = DHTheOtherPlayersInfo.AtkEnemyBySkill(fAttackDemageByPlayer, Inhit_type);
+                    AttackDemage = PVPCharacterInfo.AtkEnemy(DHTheOtherPlayersInfo.fDef);
+                    SkillDemage = DHTheOtherPlayersInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
                 }
 
                 if (PVPCharacterInfo.fCriticalDamage > 0.0f)
@@ -241,16 +241,16 @@ public class DHPVPSword : DHSwordBase
                         // Skill damage is added flat, and only the base damage is scaled by the
                         // critical percentage. For example, skill 30, base 100 and critical 50
                         // give 30 + 100 + 50 = 180.
-                        OnPvpPlayerHitPlayer(hit, SkillDemage + fAttackDemageByPlayer + fAttackDemageByPlayer * (PVPCharacterInfo.fCriticalDamage * 0.01f));
+                        OnPvpPlayerHitPlayer(hit, SkillDemage + AttackDemage + AttackDemage * (PVPCharacterInfo.fCriticalDamage * 0.01f));
                     }
                     else
                     {
-                        OnPvpPlayerHitPlayer(hit, SkillDemage + fAttackDemageByPlayer);
+                        OnPvpPlayerHitPlayer(hit, SkillDemage + AttackDemage);
                     }
                 }
                 else
                 {
-                    OnPvpPlayerHitPlayer(hit, SkillDemage + fAttackDemageByPlayer);
+                    OnPvpPlayerHitPlayer(hit, SkillDemage + AttackDemage);
                 }
             }
         }
@@ -268,22 +268,22 @@ public class DHPVPSword : DHSwordBase
                 m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + hit.gameObject.transform.forward * 0.01f, Quaternion.identity);
             fx3.SetActive(true);
 
-            if (DHGlobal.g_CurrentPlayerIndex == PLAYER.PLAYER_A)
+            if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
             {
-                fAttackDemageByPlayer = PVPCharacterInfo.AtkEnemy(DHCharacterInfo.fDef);
-                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(fAttackDemageByPlayer, Inhit_type);
+                AttackDemage = PVPCharacterInfo.AtkEnemy(DHCharacterInfo.fDef);
+                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
             }
             else
             {
-                fAttackDemageByPlayer = PVPCharacterInfo.AtkEnemy(DHTheOtherPlayersInfo.fDef);
-                SkillDemage = DHTheOtherPlayersInfo.AtkEnemyBySkill(fAttackDemageByPlayer, Inhit_type);
+                AttackDemage = PVPCharacterInfo.AtkEnemy(DHTheOtherPlayersInfo.fDef);
+                SkillDemage = DHTheOtherPlayersInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
             }
 
             if (DHCharacterInfo.fCriticalDamage > 0.0f)
             {
                 if (SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    float fCritical = fAttackDemageByPlayer + SkillDemage + fAttackDemageByPlayer * (DHCharacterInfo.fCriticalDamage * 0.01f);
+                    float fCritical = AttackDemage + SkillDemage + AttackDemage * (DHCharacterInfo.fCriticalDamage * 0.01f);
 
                     DHNotificationCenter.instance.PostNotification("OnCritical", fCritical);
 
@@ -295,14 +295,14 @@ public class DHPVPSword : DHSwordBase
                 }
                 else
                 {
-                    OnPvpPlayerHitPlayer(hit, SkillDemage + fAttackDemageByPlayer);
+                    OnPvpPlayerHitPlayer(hit, SkillDemage + AttackDemage);
                     
                     OnPvpPlayerHitPlayerSTUN(hit);
                 }
             }
             else
             {
-                OnPvpPlayerHitPlayer(hit, SkillDemage + fAttackDemageByPlayer);
+                OnPvpPlayerHitPlayer(hit, SkillDemage + AttackDemage);
                 OnPvpPlayerHitPlayerSTUN(hit);
             }
         }
@@ -323,22 +323,22 @@ public class DHPVPSword : DHSwordBase
                m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + hit.gameObject.transform.forward * 0.01f, Quaternion.identity);
             fx3.SetActive(true);
 
-            if (DHGlobal.g_CurrentPlayerIndex == PLAYER.PLAYER_A)
+            if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
             {
-                fAttackDemageByPlayer = PVPCharacterInfo.AtkEnemy(DHCharacterInfo.fDef);
-                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(fAttackDemageByPlayer, Inhit_type);
+                AttackDemage = PVPCharacterInfo.AtkEnemy(DHCharacterInfo.fDef);
+                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
             }
             else
             {
-                fAttackDemageByPlayer = PVPCharacterInfo.AtkEnemy(DHTheOtherPlayersInfo.fDef);
-                SkillDemage = DHTheOtherPlayersInfo.AtkEnemyBySkill(fAttackDemageByPlayer, Inhit_type);
+                AttackDemage = PVPCharacterInfo.AtkEnemy(DHTheOtherPlayersInfo.fDef);
+                SkillDemage = DHTheOtherPlayersInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
             }
 
             if (PVPCharacterInfo.fCriticalDamage > 0.0f)
             {
                 if (SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    float fCritical = fAttackDemageByPlayer + SkillDemage + fAttackDemageByPlayer * (PVPCharacterInfo.fCriticalDamage * 0.01f);
+                    float fCritical = AttackDemage + SkillDemage + AttackDemage * (PVPCharacterInfo.fCriticalDamage * 0.01f);
 
                     DHNotificationCenter.instance.PostNotification("OnCritical", fCritical);
 
@@ -346,12 +346,12 @@ public class DHPVPSword : DHSwordBase
                 }
                 else
                 {
-                    OnPvpPlayerHitPlayer(hit, fAttackDemageByPlayer + SkillDemage);
+                    OnPvpPlayerHitPlayer(hit, AttackDemage + SkillDemage);
                 }
             }
             else
             {
-                OnPvpPlayerHitPlayer(hit, fAttackDemageByPlayer + SkillDemage);
+                OnPvpPlayerHitPlayer(hit, AttackDemage + SkillDemage);
             }
         }
     }
@@ -368,22 +368,22 @@ public class DHPVPSword : DHSwordBase
                 m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + hit.gameObject.transform.forward * 0.01f, Quaternion.identity);
             fx3.SetActive(true);
 
-            if (DHGlobal.g_CurrentPlayerIndex == PLAYER.PLAYER_A)
+            if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
             {
-                fAttackDemageByPlayer = PVPCharacterInfo.AtkEnemy(DHCharacterInfo.fDef);
-                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(fAttackDemageByPlayer, Inhit_type);
+                AttackDemage = PVPCharacterInfo.AtkEnemy(DHCharacterInfo.fDef);
+                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
             }
             else
             {
-                fAttackDemageByPlayer = PVPCharacterInfo.AtkEnemy(DHTheOtherPlayersInfo.fDef);
-                SkillDemage = DHTheOtherPlayersInfo.AtkEnemyBySkill(fAttackDemageByPlayer, Inhit_type);
+                AttackDemage = PVPCharacterInfo.AtkEnemy(DHTheOtherPlayersInfo.fDef);
+                SkillDemage = DHTheOtherPlayersInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
             }
 
             if (PVPCharacterInfo.fCriticalDamage > 0.0f)
             {
                 if (SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    float fCritical = fAttackDemageByPlayer + SkillDemage + fAttackDemageByPlayer * (PVPCharacterInfo.fCriticalDamage * 0.01f);
+                    float fCritical = AttackDemage + SkillDemage + AttackDemage * (PVPCharacterInfo.fCriticalDamage * 0.01f);
 
                     DHNotificationCenter.instance.PostNotification("OnCritical", fCritical);
 
@@ -391,12 +391,12 @@ public class DHPVPSword : DHSwordBase
                 }
                 else
                 {
-                    OnPvpPlayerHitPlayer(hit, fAttackDemageByPlayer + SkillDemage);
+                    OnPvpPlayerHitPlayer(hit, AttackDemage + SkillDemage);
                 }
             }
             else
             {
-                OnPvpPlayerHitPlayer(hit, fAttackDemageByPlayer + SkillDemage);
+                OnPvpPlayerHitPlayer(hit, AttackDemage + SkillDemage);
             }
         }
     }
@@ -740,7 +740,7 @@ public class DHPVPSword : DHSwordBase
 
     public override void OnWeaponLevelType(WeaponType InWeaponeType, eWeapon InWeaponeLevel)
     {
-        fAttackDemageByPlayer = SingltonBase<DHGlobal>.Instance.GetWeaponePower(InWeaponeLevel);
+        AttackDemage = SingltonBase<DHGlobal>.Instance.GetWeaponePower(InWeaponeLevel);
     }
 
     private void OnPVPSwingFinish(object n)

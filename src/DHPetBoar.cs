@@ -76,7 +76,7 @@ public class DHPetBoar : PetAIBase
 		DHNotificationCenter.instance.AddObserver(this, new DHNotificationCenter.NTCFunction(this.OnAlarmPlayerDieToPet), "OnAlarmPlayerDieToPet");
 		// Pets always start in CUTE. IELateUpdate is started by name, so the string must match the
 		// coroutine name exactly.
-		base.SetNextState(PetAIBase.PetState.CUTE, 4);
+		base.SetNextState(PetState.CUTE, 4);
 		base.NextState(0);
 		base.StartCoroutine("IELateUpdate");
 	}
@@ -126,7 +126,7 @@ public class DHPetBoar : PetAIBase
 			return;
 		}
 		int iChangedHP = (int)obj;
-		base.SetNextState(PetAIBase.PetState.HITED, 5);
+		base.SetNextState(PetState.HITED, 5);
 		DHNotificationCenter.instance.PostNotification("OnPetHPUI", iChangedHP);
 		base.StartCoroutine("OnBlinkTime");
 	}
@@ -157,7 +157,7 @@ public class DHPetBoar : PetAIBase
 	/// </summary>
 	private void OnAlarmPlayerDieToPet(object obj)
 	{
-		base.SetNextState(PetAIBase.PetState.PET_DIE, 4);
+		base.SetNextState(PetState.PET_DIE, 4);
 		base.NextState(0);
 	}
 
@@ -169,12 +169,12 @@ public class DHPetBoar : PetAIBase
 	{
 		yield return new WaitForSeconds(0.25f);
 		float fTime = Time.time + 3f;
-		while (this.eCurrentState == PetAIBase.PetState.CUTE)
+		while (this.eCurrentState == PetState.CUTE)
 		{
 			this.m_PetAnimation.PetAnimation(PetAnimatoin.CUTE, 3);
 			if (fTime - Time.time < 0f)
 			{
-				base.SetNextState(PetAIBase.PetState.IDLE, 4);
+				base.SetNextState(PetState.IDLE, 4);
 				base.NextState(0);
 			}
 			yield return new WaitForEndOfFrame();
@@ -204,13 +204,13 @@ public class DHPetBoar : PetAIBase
 			yield return new WaitForEndOfFrame();
 			// Enemies are searched within 4 units of the pet.
 			int radius = 4;
-			while (this.eCurrentState == PetAIBase.PetState.IDLE)
+			while (this.eCurrentState == PetState.IDLE)
 			{
 				if (!this.bInGamePlay)
 				{
 					if (fTime - Time.time < 0f)
 					{
-						base.SetNextState(PetAIBase.PetState.CUTE, 4);
+						base.SetNextState(PetState.CUTE, 4);
 					}
 					else
 					{
@@ -228,7 +228,7 @@ public class DHPetBoar : PetAIBase
 					if ((this.targetPlayer.position - this.m_Transform.position).sqrMagnitude > this._idleDistanceSquared)
 					{
 						this.m_Transform.rotation = Quaternion.Slerp(this.m_Transform.rotation, this.targetPlayer.rotation, Time.deltaTime * 2f);
-						base.SetNextState(PetAIBase.PetState.FOLLOW, 4);
+						base.SetNextState(PetState.FOLLOW, 4);
 						yield return new WaitForEndOfFrame();
 					}
 					else
@@ -237,7 +237,7 @@ public class DHPetBoar : PetAIBase
 						if (this.targetEnemy != null)
 						{
 							this.m_Transform.rotation = Quaternion.Slerp(this.m_Transform.rotation, this.targetPlayer.rotation, Time.deltaTime * 2f);
-							base.SetNextState(PetAIBase.PetState.CLOSE_TO_ENEMY, 0);
+							base.SetNextState(PetState.CLOSE_TO_ENEMY, 0);
 						}
 					}
 				}
@@ -265,7 +265,7 @@ public class DHPetBoar : PetAIBase
 		}
 		else
 		{
-			while (this.eCurrentState == PetAIBase.PetState.CHASE_PLAYER)
+			while (this.eCurrentState == PetState.CHASE_PLAYER)
 			{
 				this.m_PetAnimation.PetAnimation(PetAnimatoin.RUN, 4);
 				Vector3 difference = this.targetPlayer.position - this.m_Transform.position;
@@ -274,7 +274,7 @@ public class DHPetBoar : PetAIBase
 				this.LookAtTarget();
 				if (distanceSubWarriorToPlayer < this._chaseToFollowDistance)
 				{
-					base.SetNextState(PetAIBase.PetState.FOLLOW, 5);
+					base.SetNextState(PetState.FOLLOW, 5);
 				}
 				yield return new WaitForEndOfFrame();
 			}
@@ -296,11 +296,11 @@ public class DHPetBoar : PetAIBase
 		}
 		else
 		{
-			while (this.eCurrentState == PetAIBase.PetState.CLOSE_TO_ENEMY)
+			while (this.eCurrentState == PetState.CLOSE_TO_ENEMY)
 			{
 				if (this.targetEnemy == null)
 				{
-					base.SetNextState(PetAIBase.PetState.IDLE, 5);
+					base.SetNextState(PetState.IDLE, 5);
 				}
 				else
 				{
@@ -315,7 +315,7 @@ public class DHPetBoar : PetAIBase
 					this.LookAtTarget();
 					if (distanceSquared < this._EnemyDistanceSquared)
 					{
-						base.SetNextState(PetAIBase.PetState.ATTACK, 5);
+						base.SetNextState(PetState.ATTACK, 5);
 					}
 				}
 				yield return new WaitForEndOfFrame();
@@ -336,7 +336,7 @@ public class DHPetBoar : PetAIBase
 		{
 			yield return new WaitForEndOfFrame();
 			int radius = 4;
-			while (this.eCurrentState == PetAIBase.PetState.FOLLOW)
+			while (this.eCurrentState == PetState.FOLLOW)
 			{
 				this.m_PetAnimation.PetAnimation(PetAnimatoin.RUN, 4);
 				Vector3 difference = this.targetPlayer.position - this.m_Transform.position;
@@ -348,14 +348,14 @@ public class DHPetBoar : PetAIBase
 				}
 				if (distanceSquared < this._idleDistanceSquared)
 				{
-					base.SetNextState(PetAIBase.PetState.IDLE, 5);
+					base.SetNextState(PetState.IDLE, 5);
 				}
 				else
 				{
 					this.targetEnemy = DHUtility.FindNearestTarget(this.m_Transform, radius, "enemy");
 					if (this.targetEnemy != null)
 					{
-						base.SetNextState(PetAIBase.PetState.CLOSE_TO_ENEMY, 0);
+						base.SetNextState(PetState.CLOSE_TO_ENEMY, 0);
 					}
 				}
 				yield return new WaitForEndOfFrame();
@@ -372,7 +372,7 @@ public class DHPetBoar : PetAIBase
 	/// </summary>
 	private void LookAtTarget()
 	{
-		if (base.GetCurrentState(PetAIBase.PetState.CLOSE_TO_ENEMY))
+		if (base.GetCurrentState(PetState.CLOSE_TO_ENEMY))
 		{
 			if (this.targetEnemy != null)
 			{
@@ -399,17 +399,17 @@ public class DHPetBoar : PetAIBase
 	/// </summary>
 	private IEnumerator HITED_STATE()
 	{
-		while (this.eCurrentState == PetAIBase.PetState.HITED)
+		while (this.eCurrentState == PetState.HITED)
 		{
 			this.m_PetAnimation.PetAnimation(PetAnimatoin.HIT, 2);
 			yield return new WaitForEndOfFrame();
 			if (!SingltonBase<DHGlobal>.Instance.g_bRiderOn)
 			{
-				base.SetNextState(PetAIBase.PetState.ATTACK, 5);
+				base.SetNextState(PetState.ATTACK, 5);
 			}
 			else
 			{
-				base.SetNextState(PetAIBase.PetState.RIDER_ATTACK, 5);
+				base.SetNextState(PetState.RIDER_ATTACK, 5);
 			}
 		}
 		base.NextState(0);
@@ -434,11 +434,11 @@ public class DHPetBoar : PetAIBase
 		}
 		Vector3 PlayerBtnPet = this.targetPlayer.position - this.m_Transform.position;
 		float distancPetToPlayer = PlayerBtnPet.sqrMagnitude;
-		while (this.eCurrentState == PetAIBase.PetState.ATTACK)
+		while (this.eCurrentState == PetState.ATTACK)
 		{
 			if (this.targetEnemy == null)
 			{
-				base.SetNextState(PetAIBase.PetState.FOLLOW, 5);
+				base.SetNextState(PetState.FOLLOW, 5);
 			}
 			else
 			{
@@ -478,11 +478,11 @@ public class DHPetBoar : PetAIBase
 				// while an enemy is in reach.
 				if (distancPetToPlayer > this._chaseToFollowDistance)
 				{
-					base.SetNextState(PetAIBase.PetState.CHASE_PLAYER, 5);
+					base.SetNextState(PetState.CHASE_PLAYER, 5);
 				}
 				else if (distancePetToEnemy > this._AttackDistanceSquared)
 				{
-					base.SetNextState(PetAIBase.PetState.CLOSE_TO_ENEMY, 5);
+					base.SetNextState(PetState.CLOSE_TO_ENEMY, 5);
 				}
 			}
 			yield return new WaitForEndOfFrame();

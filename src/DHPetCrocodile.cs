@@ -71,7 +71,7 @@ public class DHPetCrocodile : PetAIBase
 		DHNotificationCenter.instance.AddObserver(this, new DHNotificationCenter.NTCFunction(this.OnPetDie), "OnPetDie");
 		// Starts in CUTE. IELateUpdate is started by name, so the string must match the coroutine
 		// name.
-		base.SetNextState(PetAIBase.PetState.CUTE, 4);
+		base.SetNextState(PetState.CUTE, 4);
 		base.NextState(0);
 		base.StartCoroutine("IELateUpdate");
 	}
@@ -107,7 +107,7 @@ public class DHPetCrocodile : PetAIBase
 			return;
 		}
 		int iChangedHP = (int)obj;
-		base.SetNextState(PetAIBase.PetState.HITED, 5);
+		base.SetNextState(PetState.HITED, 5);
 		DHNotificationCenter.instance.PostNotification("OnPetHPUI", iChangedHP);
 		base.StartCoroutine("OnBlinkTime");
 	}
@@ -140,12 +140,12 @@ public class DHPetCrocodile : PetAIBase
 	{
 		yield return new WaitForSeconds(0.25f);
 		float fTime = Time.time + 3f;
-		while (this.eCurrentState == PetAIBase.PetState.CUTE)
+		while (this.eCurrentState == PetState.CUTE)
 		{
 			this.m_PetAnimation.PetAnimation(PetAnimatoin.CUTE, 3);
 			if (fTime - Time.time < 0f)
 			{
-				base.SetNextState(PetAIBase.PetState.IDLE, 4);
+				base.SetNextState(PetState.IDLE, 4);
 				base.NextState(0);
 			}
 			yield return new WaitForEndOfFrame();
@@ -174,13 +174,13 @@ public class DHPetCrocodile : PetAIBase
 			}
 			yield return new WaitForEndOfFrame();
 			int radius = 4;
-			while (this.eCurrentState == PetAIBase.PetState.IDLE)
+			while (this.eCurrentState == PetState.IDLE)
 			{
 				if (!this.bInGamePlay)
 				{
 					if (fTime - Time.time < 0f)
 					{
-						base.SetNextState(PetAIBase.PetState.CUTE, 4);
+						base.SetNextState(PetState.CUTE, 4);
 					}
 					else
 					{
@@ -198,7 +198,7 @@ public class DHPetCrocodile : PetAIBase
 					if ((this.targetPlayer.position - this.m_Transform.position).sqrMagnitude > this._idleDistanceSquared)
 					{
 						this.m_Transform.rotation = Quaternion.Slerp(this.m_Transform.rotation, this.targetPlayer.rotation, Time.deltaTime * 2f);
-						base.SetNextState(PetAIBase.PetState.FOLLOW, 4);
+						base.SetNextState(PetState.FOLLOW, 4);
 						yield return new WaitForEndOfFrame();
 					}
 					else
@@ -207,7 +207,7 @@ public class DHPetCrocodile : PetAIBase
 						if (this.targetEnemy != null)
 						{
 							this.m_Transform.rotation = Quaternion.Slerp(this.m_Transform.rotation, this.targetPlayer.rotation, Time.deltaTime * 2f);
-							base.SetNextState(PetAIBase.PetState.CLOSE_TO_ENEMY, 0);
+							base.SetNextState(PetState.CLOSE_TO_ENEMY, 0);
 						}
 					}
 				}
@@ -233,7 +233,7 @@ public class DHPetCrocodile : PetAIBase
 		else
 		{
 			// Drops to FOLLOW once inside _chaseToFollowDistance, which is compared squared.
-			while (this.eCurrentState == PetAIBase.PetState.CHASE_PLAYER)
+			while (this.eCurrentState == PetState.CHASE_PLAYER)
 			{
 				this.m_PetAnimation.PetAnimation(PetAnimatoin.RUN, 4);
 				Vector3 difference = this.targetPlayer.position - this.m_Transform.position;
@@ -246,7 +246,7 @@ public class DHPetCrocodile : PetAIBase
 				this.LookAtTarget();
 				if (distanceSubWarriorToPlayer < this._chaseToFollowDistance)
 				{
-					base.SetNextState(PetAIBase.PetState.FOLLOW, 5);
+					base.SetNextState(PetState.FOLLOW, 5);
 				}
 				yield return new WaitForEndOfFrame();
 			}
@@ -268,11 +268,11 @@ public class DHPetCrocodile : PetAIBase
 		}
 		else
 		{
-			while (this.eCurrentState == PetAIBase.PetState.CLOSE_TO_ENEMY)
+			while (this.eCurrentState == PetState.CLOSE_TO_ENEMY)
 			{
 				if (this.targetEnemy == null)
 				{
-					base.SetNextState(PetAIBase.PetState.IDLE, 5);
+					base.SetNextState(PetState.IDLE, 5);
 				}
 				else
 				{
@@ -287,7 +287,7 @@ public class DHPetCrocodile : PetAIBase
 					this.LookAtTarget();
 					if (distanceSquared < this._EnemyDistanceSquared)
 					{
-						base.SetNextState(PetAIBase.PetState.ATTACK, 5);
+						base.SetNextState(PetState.ATTACK, 5);
 					}
 				}
 				yield return new WaitForEndOfFrame();
@@ -308,7 +308,7 @@ public class DHPetCrocodile : PetAIBase
 		{
 			yield return new WaitForEndOfFrame();
 			int radius = 4;
-			while (this.eCurrentState == PetAIBase.PetState.FOLLOW)
+			while (this.eCurrentState == PetState.FOLLOW)
 			{
 				this.m_PetAnimation.PetAnimation(PetAnimatoin.RUN, 4);
 				Vector3 difference = this.targetPlayer.position - this.m_Transform.position;
@@ -320,14 +320,14 @@ public class DHPetCrocodile : PetAIBase
 				}
 				if (distanceSquared < this._idleDistanceSquared)
 				{
-					base.SetNextState(PetAIBase.PetState.IDLE, 5);
+					base.SetNextState(PetState.IDLE, 5);
 				}
 				else
 				{
 					this.targetEnemy = DHUtility.FindNearestTarget(this.m_Transform, radius, "enemy");
 					if (this.targetEnemy != null)
 					{
-						base.SetNextState(PetAIBase.PetState.CLOSE_TO_ENEMY, 0);
+						base.SetNextState(PetState.CLOSE_TO_ENEMY, 0);
 					}
 				}
 				yield return new WaitForEndOfFrame();
@@ -344,7 +344,7 @@ public class DHPetCrocodile : PetAIBase
 	/// </summary>
 	private void LookAtTarget()
 	{
-		if (base.GetCurrentState(PetAIBase.PetState.CLOSE_TO_ENEMY))
+		if (base.GetCurrentState(PetState.CLOSE_TO_ENEMY))
 		{
 			if (this.targetEnemy != null)
 			{
@@ -371,11 +371,11 @@ public class DHPetCrocodile : PetAIBase
 	/// </summary>
 	private IEnumerator HITED_STATE()
 	{
-		while (this.eCurrentState == PetAIBase.PetState.HITED)
+		while (this.eCurrentState == PetState.HITED)
 		{
 			this.m_PetAnimation.PetAnimation(PetAnimatoin.HIT, 2);
 			yield return new WaitForEndOfFrame();
-			base.SetNextState(PetAIBase.PetState.ATTACK, 5);
+			base.SetNextState(PetState.ATTACK, 5);
 		}
 		base.NextState(0);
 		yield break;
@@ -397,11 +397,11 @@ public class DHPetCrocodile : PetAIBase
 		}
 		Vector3 PlayerBtnPet = this.targetPlayer.position - this.m_Transform.position;
 		float distancPetToPlayer = PlayerBtnPet.sqrMagnitude;
-		while (this.eCurrentState == PetAIBase.PetState.ATTACK)
+		while (this.eCurrentState == PetState.ATTACK)
 		{
 			if (this.targetEnemy == null)
 			{
-				base.SetNextState(PetAIBase.PetState.FOLLOW, 5);
+				base.SetNextState(PetState.FOLLOW, 5);
 			}
 			else
 			{
@@ -440,11 +440,11 @@ public class DHPetCrocodile : PetAIBase
 				// A player who is too far takes priority over an enemy still in reach.
 				if (distancPetToPlayer > this._chaseToFollowDistance)
 				{
-					base.SetNextState(PetAIBase.PetState.CHASE_PLAYER, 5);
+					base.SetNextState(PetState.CHASE_PLAYER, 5);
 				}
 				else if (distancePetToEnemy > this._AttackDistanceSquared)
 				{
-					base.SetNextState(PetAIBase.PetState.CLOSE_TO_ENEMY, 5);
+					base.SetNextState(PetState.CLOSE_TO_ENEMY, 5);
 				}
 			}
 			yield return new WaitForEndOfFrame();

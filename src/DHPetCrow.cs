@@ -155,7 +155,7 @@ public class DHPetCrow : PetAIBase
         // After the 0.25 s delay the cute animation plays for about 3 s before switching to IDLE.
         float fTime = Time.time + 3;
 
-        while (eCurrentState == DHPetCrow.PetState.CUTE)
+        while (eCurrentState == PetState.CUTE)
         {
 
             m_PetAnimation.PetAnimation(PetAnimatoin.CUTE, 3);

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using SimpleJSON;
 using System.Runtime.Serialization.Formatters.Binary;
-using ExitGames.Client.Photon;
 using DungeonDLL;
 using CodeStage.AntiCheat.ObscuredTypes;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using DungeonDLL;
-using DHTableOrigin;
 using System.Collections;
-using DHAstar;
 
 /// <summary>
 /// Pet AI for the rhinoceros: a coroutine-per-state machine driven by PetAIBase, active in dungeon

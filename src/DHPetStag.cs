@@ -1,8 +1,6 @@
 using UnityEngine;
 using DungeonDLL;
-using DHTableOrigin;
 using System.Collections;
-using DHAstar;
 
 /// <summary>
 /// Pet AI for the stag, the same state machine as the rhinoceros apart from its animation component

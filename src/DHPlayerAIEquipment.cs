@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
 using Xft;
-using Mode_Start;
-using SolmeLio;
-using P31RestKit;
 
 
 public class DHPlayerAIEquipment : DHPlayerEquipBase

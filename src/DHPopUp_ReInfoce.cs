@@ -1,13 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using HighCard;
-using P31RestKit;
 using System.Linq;
-using DG.Tweening;
 using DungeonDLL;
 using System;
-using Soomla.Store;
 
 public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage
 {
@@ -246,7 +242,7 @@ public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage
 		
 
 		uilabel_atk.text = DHReInforce.GetReinForceNeedGold ().ToString ();
-		txtNeedGems.text = DHReInforce.GetReInforceNeedGreenStone().ToString ();
+		txtNeedGems.text = DHReInforce.GetReInForceNeedGreenStone().ToString ();
 		// Resetting the count means the first material added after opening is treated as an
 		// addition.
 		PrveCount = 0;
@@ -443,7 +439,7 @@ public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage
 		// The gold and gem costs are refreshed after the loop. They are read for the level the
 		// animation ended on.
 		uilabel_atk.text = DHReInforce.GetReinForceNeedGold ().ToString ();
-		txtNeedGems.text = DHReInforce.GetReInforceNeedGreenStone().ToString ();
+		txtNeedGems.text = DHReInforce.GetReInForceNeedGreenStone().ToString ();
 		SingltonBase<DHGlobal>.Instance.bDelayTime = false;
 		OnChangeSlidebarColor (CurrentSelectedLv);
 		

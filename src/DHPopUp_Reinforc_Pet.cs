@@ -1,7 +1,5 @@
 using UnityEngine;
-using P31RestKit;
 using System;
-using Mabinogi_Mobile_Billing;
 using DungeonDLL;
 
 public class DHPopUp_Reinforc_Pet :MonoBehaviour, ISoundMessage

@@ -1,7 +1,5 @@
 using UnityEngine;
-using P31RestKit;
 using System;
-using Mabinogi_Mobile_Billing;
 using DungeonDLL;
 
 public class DHPopUp_STGradeDone_Pet : DHPopUpBase, ISoundMessage
@@ -51,7 +49,7 @@ public class DHPopUp_STGradeDone_Pet : DHPopUpBase, ISoundMessage
 
         txtAfterLv.text = InvenText.GetList(eTXT.LV) + iLv.ToString();
 
-        for (int i = 0; i < SingltonBase<DHGlobal>.Instance.PetStoreSlot.Length; i++)
+        for (int i = 0; i < SingltonBase<DHGlobal>.Instance.PetStoreSlot.Count; i++)
         {
             // Compares references through the object casts, so only the slot holding this exact
             // Pet instance changes, never another pet with equal values.

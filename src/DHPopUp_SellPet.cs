@@ -1,6 +1,4 @@
 using UnityEngine;
-using P31RestKit;
-using Mabinogi_Mobile_Billing;
 using DungeonDLL;
 
 /// <summary>

@@ -22,7 +22,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 		this.objStrongUp.SetActive(true);
 		// Runs before the empty-slot check, so the slider gauge is refreshed even when the case
 		// returns early.
-		base.OnSliderGaugeInfo(DHPopUpBase.eUpgradeFrom.SLOT, InParts, -1);
+		base.OnSliderGaugeInfo(eUpgradeFrom.SLOT, InParts, -1);
 		this.uilabel_Selltxt.text = InvenText.GetList(eTXT.REMOVE);
 		float num2 = 0f;
 		float num3 = 0f;
@@ -132,7 +132,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			});
 			// PrintItemName gets the slot's stored index, which the check above guarantees is
 			// above 0.
-			this.uilabel_EquipName.text = base.PrintItemName(eParts.HELMET, TPlayerPrefs.GetInt("hm_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
+			this.uilabel_EquipName.text = this.PrintItemName(eParts.HELMET, TPlayerPrefs.GetInt("hm_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
 			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
 			// The atlas is chosen by the slot number and must be set before spriteName, so the
 			// name is looked up in the right atlas.
@@ -265,7 +265,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				"/[ff11ff]Mp+",
 				TPlayerPrefs.GetFloat("sh_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
-			this.uilabel_EquipName.text = base.PrintItemName(eParts.SHOULDER, TPlayerPrefs.GetInt("sh_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
+			this.uilabel_EquipName.text = this.PrintItemName(eParts.SHOULDER, TPlayerPrefs.GetInt("sh_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
 			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("sh_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
@@ -385,7 +385,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				"/[ff11ff]Mp+",
 				TPlayerPrefs.GetFloat("pt_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
-			this.uilabel_EquipName.text = base.PrintItemName(eParts.ARMOR, TPlayerPrefs.GetInt("pt_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
+			this.uilabel_EquipName.text = this.PrintItemName(eParts.ARMOR, TPlayerPrefs.GetInt("pt_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
 			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("pt_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
@@ -507,7 +507,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				"/[ff11ff]Mp+",
 				TPlayerPrefs.GetFloat("wp_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
-			this.uilabel_EquipName.text = base.PrintItemName(eParts.WEAPON, TPlayerPrefs.GetInt("wp_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
+			this.uilabel_EquipName.text = this.PrintItemName(eParts.WEAPON, TPlayerPrefs.GetInt("wp_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
 			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("wp_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
@@ -628,7 +628,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				"/[ff11ff]Mp+",
 				TPlayerPrefs.GetFloat("nk_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
-			this.uilabel_EquipName.text = base.PrintItemName(eParts.NECKLARE, TPlayerPrefs.GetInt("nk_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
+			this.uilabel_EquipName.text = this.PrintItemName(eParts.NECKLARE, TPlayerPrefs.GetInt("nk_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
 			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("nk_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
@@ -752,7 +752,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				"/[ff11ff]Mp+",
 				TPlayerPrefs.GetFloat("rg_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
-			this.uilabel_EquipName.text = base.PrintItemName(eParts.RING, TPlayerPrefs.GetInt("rg_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
+			this.uilabel_EquipName.text = this.PrintItemName(eParts.RING, TPlayerPrefs.GetInt("rg_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
 			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("rg_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
@@ -857,7 +857,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				"/[ff11ff]Mp+",
 				TPlayerPrefs.GetFloat("bow_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
-			this.uilabel_EquipName.text = base.PrintItemName(eParts.SHIELD, TPlayerPrefs.GetInt("bow_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
+			this.uilabel_EquipName.text = this.PrintItemName(eParts.SHIELD, TPlayerPrefs.GetInt("bow_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
 			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("bow_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
@@ -980,7 +980,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				"/[ff11ff]Mp+",
 				TPlayerPrefs.GetFloat("ft_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
-			this.uilabel_EquipName.text = base.PrintItemName(eParts.FOOT, TPlayerPrefs.GetInt("ft_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
+			this.uilabel_EquipName.text = this.PrintItemName(eParts.FOOT, TPlayerPrefs.GetInt("ft_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
 			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("ft_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
@@ -1109,7 +1109,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				"/[ff11ff]Mp+",
 				TPlayerPrefs.GetFloat("wg_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
-			this.uilabel_EquipName.text = base.PrintItemName(eParts.WING, TPlayerPrefs.GetInt("wg_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
+			this.uilabel_EquipName.text = this.PrintItemName(eParts.WING, TPlayerPrefs.GetInt("wg_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
 			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("wg_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Inventory grid popup that equips the selected item into the current hero's slot for that part,
 /// and returns any item already worn to the bag.
 /// </summary>
-public class DHPopUp_UIGrid : DHPopUpBase,ISoundMessage {	
+public partial class DHPopUp_UIGrid : DHPopUpBase,ISoundMessage {	
 /// <summary>
 /// Equips the item at iCurrentSlot_Index from the acquired list for eCurrentParts. Every case runs
 /// the same steps in order: a level gate, then move the worn item back to the bag, then save the

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DungeonDLL;
-using P31RestKit;
 
 //강화결과창
 public class DHPopup_STGradeDone : DHPopUpBase, ISoundMessage

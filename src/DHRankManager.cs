@@ -165,7 +165,7 @@ public class DHRankmanager : MonoBehaviour
 		string name = null;
 		// Slot 0 stores its name under "PlayerName". The other slots use "curPlayername_" followed
 		// by the slot number.
-		if( DHGlobal.g_CurrentPlayerIndex == ePlayer_Index.eIndex_0)
+		if( DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 			name = TPlayerPrefs.GetString("PlayerName", string.Empty);
 		else
 			name = TPlayerPrefs.GetString("curPlayername_"+(int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
@@ -339,7 +339,7 @@ public class DHRankmanager : MonoBehaviour
 		string[] strReceveData = null;
 		
 		string name = null;
-		if( DHGlobal.g_CurrentPlayerIndex == ePlayer_Index.eIndex_0)
+		if( DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 			name = TPlayerPrefs.GetString("PlayerName", string.Empty);
 		else
 			name = TPlayerPrefs.GetString("curPlayername_"+(int)DHGlobal.g_CurrentPlayerIndex, string.Empty);

@@ -1,12 +1,11 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using PrivezoGames;
 
 /// <summary>
 /// Static helpers for equipment upgrading. Worn gear (bAttachedEqup true) is stored in
 /// TPlayerPrefs, and gear in the acquired slot lists lives on the DHGlobal singleton.
-/// PLAYER_INDEX.Prev uses fixed "W_" keys, while every other player uses lower-case keys ending in
+/// PLAYER.WARRIOR uses fixed "W_" keys, while every other player uses lower-case keys ending in
 /// the numeric player index.
 /// </summary>
 public class DHReInforce
@@ -263,7 +262,7 @@ public class DHReInforce
     {
 
         //player0에서 착용한 장비다.
-        if (DHGlobal.g_CurrentPlayerIndex == PLAYER_INDEX.Prev)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
 
             switch (InPart)
@@ -508,7 +507,7 @@ public class DHReInforce
     {
             
               //player0에서 착용한 장비다.
-            if(DHGlobal.g_CurrentPlayerIndex==PLAYER_INDEX.Prev)
+            if(DHGlobal.g_CurrentPlayerIndex==PLAYER.WARRIOR)
             {
 
                 switch (InPart)
@@ -753,7 +752,7 @@ public class DHReInforce
 
 
 
-           if (DHGlobal.g_CurrentPlayerIndex == PLAYER_INDEX.Prev)
+           if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
            {
 
 
@@ -1153,7 +1152,7 @@ public class DHReInforce
 
 
 
-        if (DHGlobal.g_CurrentPlayerIndex == PLAYER_INDEX.Prev)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
 
 
@@ -1562,7 +1561,7 @@ public class DHReInforce
         int index=1;
         int Accumulate_Exp=1;
         //player0에서 착용한 장비다.
-        if (DHGlobal.g_CurrentPlayerIndex == PLAYER_INDEX.Prev)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
 
 
@@ -2939,7 +2938,7 @@ public class DHReInforce
     public static int GetIndexHelmet(string helmetName)
     {
 
-        if (DHGlobal.g_CurrentPlayerIndex == PLAYER_INDEX.Prev)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
 
             // Prev uses the fixed "W_HM_ItemName" key. The else-if below is the equivalent check

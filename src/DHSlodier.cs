@@ -249,7 +249,7 @@ public class DHSlodier : DHSlodierBase
             int nNormalChaperLevel = TPlayerPrefs.GetInt("cur_chap_normal", 0);
             if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
                 nNormalChaperLevel = TPlayerPrefs.GetInt("max_chap_lv", 0);
-            if (DHGlobal.g_CurrentPlayerIndex != eAccountIndexType.eAccountOne)
+            if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
             {
                 nNormalChaperLevel = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
                 if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

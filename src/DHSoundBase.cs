@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using DungeonDLL;
-using P31RestKit;
 
 public class DHSoundBase : MonoBehaviour
 {

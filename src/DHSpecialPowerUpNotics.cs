@@ -30,14 +30,14 @@ public class DHSpecialPowerUpNotics : MonoBehaviour {
 
     /// <summary>
     /// InPart and InSlot_Index are not read; the price always comes from
-    /// DHReInforce.GetReInforceNeedGreenStone.
+    /// DHReInforce.GetReInForceNeedGreenStone.
     /// </summary>
     public void OnShowGemPrice(eParts InPart, int InSlot_Index, string InTitle, string InContent, string InOK)
     {
         m_uiTitle.text = InTitle;
         m_uiContent.text = InContent;
         m_uiOK.text = InOK;
-        m_GemPrice.text = DHReInforce.GetReInforceNeedGreenStone().ToString();
+        m_GemPrice.text = DHReInforce.GetReInForceNeedGreenStone().ToString();
 
     }
 }

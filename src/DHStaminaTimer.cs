@@ -74,13 +74,13 @@ public class DHStaminaTimer
 	private static float    ftItemKey_RewardNextTime_arch = 0f;
 
 	/// <summary>
-	/// Restarts the key refill countdown for the current character only. The gladiator uses the
+	/// Restarts the key refill countdown for the current character only. The warrior uses the
 	/// unsuffixed fields and every other character uses the _arch fields.
 	/// </summary>
 	public static void OnStartTimer()
 	{
 		ftTime = 0f;
-		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.FEMALE_GLADIATOR)
+		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			iCurrentTimer = DEFAULT_SECOND;
 			m_bDone		= false;
@@ -574,9 +574,9 @@ public class DHStaminaTimer
 
 			
 			ftTime = 0f;
-			// For the gladiator, a full key count means refill is idle and nothing below runs this
+			// For the warrior, a full key count means refill is idle and nothing below runs this
 			// second.
-			if(DHGlobal.g_CurrentPlayerIndex == PLAYER.FEMALE_GLADIATOR)
+			if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 			{
 				if(m_bDone == true)
 					return m_bDone;

@@ -89,7 +89,7 @@ public class DHSword : DHSwordBase
 
         OnWeaponLevelType(WeaponType.SWORD_001, eWeapon.LEVEL_01);
 
-        mCurGameMode = SingltonBase<DHGlobal>.Instance.g_eGameMode;
+        m_GameMode = SingltonBase<DHGlobal>.Instance.g_eGameMode;
 
 
         m_DHWarriorAnimFunction = m_PlayerAnim.GetComponent<DHWarriorAnimFunction>();
@@ -183,20 +183,20 @@ public class DHSword : DHSwordBase
                 GameObject Llhit = (GameObject)Instantiate(m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + new Vector3(0, 1f, 0), Quaternion.identity);
                 Llhit.SetActive(true);
 
-                attackPoint = DHCharacterInfo.AtkEnemy(PVPCharacterInfo.fPvPDef);
+                AttackDemage = DHCharacterInfo.AtkEnemy(PVPCharacterInfo.fPvPDef);
 
                 if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
                     // Critical damage is the base damage plus fCriticalDamage percent of it. For
-                    // example, attackPoint 100 with fCriticalDamage 50 gives 100 + 100 × 50 × 0.01
+                    // example, AttackDemage 100 with fCriticalDamage 50 gives 100 + 100 × 50 × 0.01
                     // = 150.
-                    float finalDamage = attackPoint + (attackPoint * DHCharacterInfo.fCriticalDamage * 0.01f);
+                    float finalDamage = AttackDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
                     DHNotificationCenter.instance.PostNotification("OnCritical", finalDamage);
                     PlayerHitPvpPlayer(hit, finalDamage,9);
                 }
                 else
                 {
-                    PlayerHitPvpPlayer(hit, attackPoint,10);
+                    PlayerHitPvpPlayer(hit, AttackDemage,10);
                 }
             }
             
@@ -293,17 +293,17 @@ public class DHSword : DHSwordBase
                 Llhit.SetActive(true);                
                 }
 
-                attackPoint = DHCharacterInfo.AtkEnemy(enemy.fEnemyDef);
+                AttackDemage = DHCharacterInfo.AtkEnemy(enemy.fEnemyDef);
 
                 if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    float finalDamage = attackPoint + (attackPoint * DHCharacterInfo.fCriticalDamage * 0.01f);
+                    float finalDamage = AttackDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
                     DHNotificationCenter.instance.PostNotification("OnCritical", finalDamage);
                     // On a critical BACK_TO_FRONT_COMBO hit, the enemy takes the plain
-                    // attackPoint, but the "OnCritical" notification above still reports
+                    // AttackDemage, but the "OnCritical" notification above still reports
                     // finalDamage.
                     if (m_Hand == eHAND.BACK_TO_FRONT_COMBO)
-                        enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSIG_COMBO2, attackPoint, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER); 
+                        enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSIG_COMBO2, AttackDemage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER); 
                     else if (m_Hand == eHAND.COMBO)
                         enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSING_COMBO, finalDamage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                     else
@@ -312,11 +312,11 @@ public class DHSword : DHSwordBase
                 else
                 {
                     if (m_Hand == eHAND.BACK_TO_FRONT_COMBO)
-                        enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSIG_COMBO2, attackPoint, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
+                        enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSIG_COMBO2, AttackDemage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                     else if (m_Hand == eHAND.COMBO)
-                        enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSING_COMBO, attackPoint, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
+                        enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSING_COMBO, AttackDemage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                     else
-                        enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eDEFAULT, attackPoint, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
+                        enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eDEFAULT, AttackDemage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                 }
             }
         }
@@ -364,21 +364,21 @@ public class DHSword : DHSwordBase
 
 
 
-                attackPoint = DHCharacterInfo.AtkEnemy(PVPCharacterInfo.fPvPDef);
+                AttackDemage = DHCharacterInfo.AtkEnemy(PVPCharacterInfo.fPvPDef);
                 // SkillDemage is a field that each skill hit overwrites. The value set in
                 // OnInitialize holds only until the first skill hit.
-                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(attackPoint, Inhit_type);
+                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
 
                 if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    // The roll's critical bonus replaces attackPoint instead of adding to it. With
-                    // attackPoint 100, SkillDemage 60 and 50% crit, a critical roll gives 60 + 50
+                    // The roll's critical bonus replaces AttackDemage instead of adding to it. With
+                    // AttackDemage 100, SkillDemage 60 and 50% crit, a critical roll gives 60 + 50
                     // = 110, while a normal roll gives 160.
-                    PlayerHitPvpPlayer(hit, SkillDemage + (attackPoint * DHCharacterInfo.fCriticalDamage * 0.01f),1);
+                    PlayerHitPvpPlayer(hit, SkillDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f),1);
                 }
                 else
                 {
-                    PlayerHitPvpPlayer(hit, SkillDemage + attackPoint,2);
+                    PlayerHitPvpPlayer(hit, SkillDemage + AttackDemage,2);
                 }
            
             }
@@ -397,19 +397,19 @@ public class DHSword : DHSwordBase
                     Llhit.SetActive(true);
                 }
 
-                attackPoint = DHCharacterInfo.AtkEnemy(enemy.fEnemyDef);
-                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(attackPoint, Inhit_type);
+                AttackDemage = DHCharacterInfo.AtkEnemy(enemy.fEnemyDef);
+                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
 
                 if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    float finalDamage = SkillDemage + (attackPoint * DHCharacterInfo.fCriticalDamage * 0.01f);
+                    float finalDamage = SkillDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
                     
                     enemy.OnEnemyGauge(m_RootTransform, Inhit_type, finalDamage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                     
                 }
                 else
                 {
-                    enemy.OnEnemyGauge(m_RootTransform, Inhit_type, SkillDemage + attackPoint, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
+                    enemy.OnEnemyGauge(m_RootTransform, Inhit_type, SkillDemage + AttackDemage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                 }
             }
         }
@@ -443,15 +443,15 @@ public class DHSword : DHSwordBase
                         Llhit.SetActive(true);
                     }
 
-                    attackPoint = DHCharacterInfo.AtkEnemy(PVPCharacterInfo.fPvPDef);
-                    SkillDemage = DHCharacterInfo.AtkEnemyBySkill(attackPoint, Inhit_type);
+                    AttackDemage = DHCharacterInfo.AtkEnemy(PVPCharacterInfo.fPvPDef);
+                    SkillDemage = DHCharacterInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
 
                     if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                     {
                        
-                        // Shield-dash critical damage is attackPoint + SkillDemage + the critical
+                        // Shield-dash critical damage is AttackDemage + SkillDemage + the critical
                         // bonus. With 100, 60 and 50%, that is 210.
-                        float finalDemage = attackPoint + SkillDemage + (attackPoint * DHCharacterInfo.fCriticalDamage * 0.01f);
+                        float finalDemage = AttackDemage + SkillDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
                         DHNotificationCenter.instance.PostNotification("OnCritical", finalDemage);
                         PlayerHitPvpPlayer(hit, finalDemage,3);
 
@@ -463,7 +463,7 @@ public class DHSword : DHSwordBase
                     }
                     else
                     {
-                        PlayerHitPvpPlayer(hit, SkillDemage+attackPoint,4);
+                        PlayerHitPvpPlayer(hit, SkillDemage+AttackDemage,4);
                         OnPvpPlayerHitPlayerSTUN(hit);
                     }
                 }
@@ -483,18 +483,18 @@ public class DHSword : DHSwordBase
                         Llhit.SetActive(true);
                     }
 
-                    attackPoint = DHCharacterInfo.AtkEnemy(enemy.fEnemyDef);
-                    SkillDemage = DHCharacterInfo.AtkEnemyBySkill(attackPoint, Inhit_type);
+                    AttackDemage = DHCharacterInfo.AtkEnemy(enemy.fEnemyDef);
+                    SkillDemage = DHCharacterInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
 
                     if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                     {
-                        float finalDamage = attackPoint + SkillDemage + (attackPoint * DHCharacterInfo.fCriticalDamage * 0.01f);
+                        float finalDamage = AttackDemage + SkillDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
                         DHNotificationCenter.instance.PostNotification("OnCritical", finalDamage);
                         enemy.OnEnemyGauge(m_RootTransform, Inhit_type, finalDamage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                     }
                     else
                     {
-                        enemy.OnEnemyGauge(m_RootTransform, Inhit_type, SkillDemage + attackPoint, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
+                        enemy.OnEnemyGauge(m_RootTransform, Inhit_type, SkillDemage + AttackDemage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                     }
                 }
 
@@ -532,18 +532,18 @@ public class DHSword : DHSwordBase
                 }
                 
 
-                attackPoint = DHCharacterInfo.AtkEnemy(PVPCharacterInfo.fPvPDef);
-                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(attackPoint, Inhit_type);
+                AttackDemage = DHCharacterInfo.AtkEnemy(PVPCharacterInfo.fPvPDef);
+                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
 
                 if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    float finalDamage = attackPoint + SkillDemage + (attackPoint * DHCharacterInfo.fCriticalDamage * 0.01f);
+                    float finalDamage = AttackDemage + SkillDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
                     DHNotificationCenter.instance.PostNotification("OnCritical", finalDamage);
                     PlayerHitPvpPlayer(hit, finalDamage,5);
                 }
                 else
                 {
-                    PlayerHitPvpPlayer(hit, attackPoint + SkillDemage,6);
+                    PlayerHitPvpPlayer(hit, AttackDemage + SkillDemage,6);
                 }
 
             }
@@ -563,18 +563,18 @@ public class DHSword : DHSwordBase
                 }
                 
 
-                attackPoint = DHCharacterInfo.AtkEnemy(enemy.fEnemyDef);
-                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(attackPoint, Inhit_type);
+                AttackDemage = DHCharacterInfo.AtkEnemy(enemy.fEnemyDef);
+                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
 
                 if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    float finalDamage = attackPoint + SkillDemage + (attackPoint * DHCharacterInfo.fCriticalDamage * 0.01f);
+                    float finalDamage = AttackDemage + SkillDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
                     DHNotificationCenter.instance.PostNotification("OnCritical", finalDamage);
                     enemy.OnEnemyGauge(m_RootTransform, Inhit_type, finalDamage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                 }
                 else
                 {
-                    enemy.OnEnemyGauge(m_RootTransform, Inhit_type, attackPoint + SkillDemage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
+                    enemy.OnEnemyGauge(m_RootTransform, Inhit_type, AttackDemage + SkillDemage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                 }
             }
 
@@ -610,18 +610,18 @@ public class DHSword : DHSwordBase
                 }
 
                
-                attackPoint = DHCharacterInfo.AtkEnemy(PVPCharacterInfo.fPvPDef);
-                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(attackPoint, Inhit_type);
+                AttackDemage = DHCharacterInfo.AtkEnemy(PVPCharacterInfo.fPvPDef);
+                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
 
                 if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    float finalDamge = attackPoint + SkillDemage + (attackPoint * DHCharacterInfo.fCriticalDamage * 0.01f);
+                    float finalDamge = AttackDemage + SkillDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
                     DHNotificationCenter.instance.PostNotification("OnCritical", finalDamge);
                     PlayerHitPvpPlayer(hit, finalDamge,7);
                 }
                 else
                 {
-                    PlayerHitPvpPlayer(hit, attackPoint + SkillDemage,8);
+                    PlayerHitPvpPlayer(hit, AttackDemage + SkillDemage,8);
                 }
 
 
@@ -642,19 +642,19 @@ public class DHSword : DHSwordBase
                 }
                 
 
-                attackPoint = DHCharacterInfo.AtkEnemy(enemy.fEnemyDef);
-                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(attackPoint, Inhit_type);
+                AttackDemage = DHCharacterInfo.AtkEnemy(enemy.fEnemyDef);
+                SkillDemage = DHCharacterInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
 
                 if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    float finalDamage = attackPoint + SkillDemage + (attackPoint * DHCharacterInfo.fCriticalDamage * 0.01f);
+                    float finalDamage = AttackDemage + SkillDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
                     DHNotificationCenter.instance.PostNotification("OnCritical", finalDamage);
                     enemy.OnEnemyGauge(m_RootTransform, Inhit_type, finalDamage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                 }
                 else
                 {
                     
-                    enemy.OnEnemyGauge(m_RootTransform, Inhit_type, attackPoint + SkillDemage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
+                    enemy.OnEnemyGauge(m_RootTransform, Inhit_type, AttackDemage + SkillDemage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                 }
             }
         }
@@ -1054,7 +1054,7 @@ public class DHSword : DHSwordBase
 
     public override void OnWeaponLevelType(WeaponType InWeaponeType, eWeapon InWeaponeLevel)
     {
-        attackPoint = SingltonBase<DHGlobal>.Instance.GetWeaponePower(InWeaponeLevel);
+        AttackDemage = SingltonBase<DHGlobal>.Instance.GetWeaponePower(InWeaponeLevel);
     }
 
     private void OnSwingFinish(object n)
@@ -1252,11 +1252,11 @@ public class DHSword : DHSwordBase
             }
 
             // The push-back deals 15% of the normal hit. For example, 100 becomes 15.
-            attackPoint = DHCharacterInfo.AtkEnemy(enemy.fEnemyDef) * 0.15f;
+            AttackDemage = DHCharacterInfo.AtkEnemy(enemy.fEnemyDef) * 0.15f;
 
             // This assignment clears the shared critical flag and also passes false, so a
             // push-back never crits.
-            enemy.OnEnemyGauge(m_RootTransform, Inhit_type, attackPoint, SingltonBase<DHGlobal>.Instance.bCritial = false, eLOOKTARGET.PLYAER);
+            enemy.OnEnemyGauge(m_RootTransform, Inhit_type, AttackDemage, SingltonBase<DHGlobal>.Instance.bCritial = false, eLOOKTARGET.PLYAER);
         }
     }
     void FXShiledCross()

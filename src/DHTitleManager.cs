@@ -358,8 +358,8 @@ public class DHTitleManager : DHUIManagerBase , ISoundMessage
 	{
 		Debug.Log("============" + string.IsNullOrEmpty(TPlayerPrefs.GetString("PlayerName", string.Empty)));
 		// Starts the blacklist check only when a player name is stored for the current slot, or
-		// for the global name when no slot is chosen.
-		if (DHGlobal.g_CurrentPlayerIndex == ePlayerIndex.NONE)
+		// for the global name for the first hero (WARRIOR).
+		if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			if (!string.IsNullOrEmpty(TPlayerPrefs.GetString("PlayerName", string.Empty)))
 			{

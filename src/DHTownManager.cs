@@ -207,7 +207,7 @@ public class DHTownManager : MonoBehaviour {
 			WWWForm form = new WWWForm();	
 			yield return new WaitForEndOfFrame();
 			string name = null;
-			if( DHGlobal.g_CurrentPlayerIndex == CURRENT_PLAYER.NOT_USING )
+			if( DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR )
 			{
 				name = TPlayerPrefs.GetString("PlayerName", string.Empty);	
 			}
@@ -217,8 +217,8 @@ public class DHTownManager : MonoBehaviour {
 			}
 			form.AddField("name", name );
 			form.AddField("member_id", imem_id);
-			// Sends the display name of the current slot (or the shared PlayerName when no slot is
-			// in use) with the member id; a blank name is sent when none is stored.
+			// Sends the display name of the current slot (or the shared PlayerName for the first
+			// hero) with the member id; a blank name is sent when none is stored.
 			WWW webRequest = new WWW(SingltonBase<DHGlobal>.Instance.GetURL(eURLMode.GIFT_ITEM_CHECK), form);
 			// Yielding on the WWW already waits until the request finishes, so the 3-second loop
 			// below ends at once in the normal case.
@@ -301,7 +301,7 @@ public class DHTownManager : MonoBehaviour {
 			WWWForm form = new WWWForm();	
 			yield return new WaitForEndOfFrame();
 			string name = null;
-			if( DHGlobal.g_CurrentPlayerIndex == CURRENT_PLAYER.NOT_USING )
+			if( DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR )
 			{
 				name = TPlayerPrefs.GetString("PlayerName", string.Empty);	
 			}

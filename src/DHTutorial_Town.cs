@@ -3,30 +3,6 @@ using System.Collections;
 using DungeonDLL;
 
 /// <summary>
-/// Each value is posted through "OnTownTutorialTalk" and cast back from int, so the order of
-/// members sets the number that is sent.
-/// </summary>
-public enum InTownTalk
-{
-    SARA_TOWN_TALK_START,
-    SARA_TOUCH_ITEMSHOP_ICON,
-    SARA_TOUCH_ITEMSHOP_ICON2,
-    SARA_TOUCH_PORTAL_ICON,
-    SARA_OPEN_PORTAL_GATE,
-    SARA_TOUCH_PET_SHOP,
-    SARA_ARRIVE_PET_SHOP,
-    SARA_TOUCH_MAIL_BOX,
-    SARA_ARRIVE_MAIL_BOX,
-    SARA_TOUCH_INVETORY,
-    SARA_ARRIVE_INVETORY,
-    SARA_TOUCH_MISSION,
-    SARA_ARRIVE_MISSION,
-    SARA_TOUCH_LIST,
-    SARA_TOUCH_WORLMAP,
-    SARA__ARRIVE_WORLDMAP,
-};
-
-/// <summary>
 /// Town tutorial. A coroutine shows one talk page at a time, and Update moves to the next page on a
 /// tap once m_bTalkFinish is set.
 /// </summary>

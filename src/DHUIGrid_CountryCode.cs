@@ -1,6 +1,5 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using DungeonDLL;
-using P31RestKit;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

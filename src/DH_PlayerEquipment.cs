@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Alsaren;
-using Alsaren.Util;
-using Alsaren.Game;
 using DungeonDLL;
 
 using System.Collections.Generic;
@@ -18,7 +15,12 @@ public enum eParts
 	RING,
 	SHIELD,
 	WING,
-	WEAPON
+	WEAPON,
+	POTION,
+	STONE,
+	MANA,
+	TOTAL,
+	NONE
 }
 
 public class DHPlayerEquiptment : DHPlayerEquipBase {

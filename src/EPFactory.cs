@@ -1,5 +1,4 @@
 using UnityEngine;
-using dsaw;
 using System.Collections;
 using DungeonDLL;
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DungeonDLL;
-using LorraLioCore;
 using UnityEngine.SceneManagement;
 
 /// <summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using DungeonDLL;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -54,7 +55,7 @@ public class E_MiddleBoss_ArcherWarrior : EnemyAIBase
         if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
             iCUR_CHAP = TPlayerPrefs.GetInt("max_chap_lv", 0);
         
-        if (DHGlobal.g_CurrentPlayerIndex != eActionOrder.ONE)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             iCUR_CHAP = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 

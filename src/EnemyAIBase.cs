@@ -614,7 +614,7 @@ public class EnemyAIBase : MonoBehaviour {
 						Item_ef.GetComponent<DHPurse>().SetForward(m_Transform.forward);
 
 						int iChapter = TPlayerPrefs.GetInt("cur_chap_normal", 0);
-						if (DHGlobal.g_CurrentPlayerIndex != EWarriorNameTag.WARRIOR_NORMAL)
+						if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
 						{
 							iChapter = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 						}

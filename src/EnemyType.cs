@@ -79,5 +79,6 @@ public enum EnemyType
     /// <summary>
     /// Max is 503, one past DF_SKELETON_SOLDIER, not a count of the types.
     /// </summary>
-    Max
+    Max,
+    SKELETON
 }

@@ -36,6 +36,8 @@ public enum HIT_TYPE
 	eUSING_COUNT_ATTACK, //3 의 배수 에 기본 공격인 턴에. 몹데미지에 곱하기 1.3 (수정) 
 	eUSING_BASE_ARROW,//여 아처 기본 공격.
 	MAX,
+	eNOT_USE,
+	eUSING_BASE_ATTACK,
 }
 public enum HealerAnimationID
 {
@@ -130,6 +132,10 @@ public enum InGameTalk
 	INVENT_TOUCH_STRONG_BUTTON_END,
 	WORLD_MAP_NO_ENTER,
 }
+/// <summary>
+/// Each value is posted through "OnTownTutorialTalk" and cast back from int, so the order of
+/// members sets the number that is sent.
+/// </summary>
 public enum InTownTalk
 {
 	NONE,
@@ -172,6 +178,8 @@ public enum MiddleBossType
 	EASY,
 	HARD,
 	MAX,
+	TYPE_GREEN,
+	FIREBALL,
 }
 public enum PLAYER //액션씬~~
 {
@@ -188,6 +196,7 @@ public enum PetAnimatoin
 	DIE01,
 	CUTE,
 	MAX,
+	_NOT_CHANGE_ = MAX,
 }
 public enum PetSnd
 {
@@ -271,6 +280,7 @@ public enum SoliderType
 	DINOSAURIA_0,
 	GLADATOR,
 	MAX,
+	Orc_Slodier,
 }
 public enum StateAnim
 {
@@ -352,6 +362,7 @@ public enum WEAPONE_PROPERTY
 	WARLOCK,
 	PUBLIC,
 	MAX,
+	NOTHING = 0, // what every weapon carries: nothing sets another value and the saved one defaults to 0
 }
 public enum WeaponType
 {
@@ -430,6 +441,7 @@ public enum eAcess
 	Normal,
 	Violation,
 	Max,
+	READ,
 }
 public enum eBossRaidtxt
 { 
@@ -577,6 +589,11 @@ public enum eGameMode
 	PVP_LOBBY,
 	PVP_BATTLE,
 	DF_BATTLE_FIELD,
+	// The pets' menu checks, PetAIBase and LobbyThunder name the lobby mode (SINGLE_MENU, set by BWLobbyManager) under these names.
+	NONE = SINGLE_MENU, LOBBY = SINGLE_MENU, MAIN_LOBBY = SINGLE_MENU, BOSS_MODE_LOBBY = SINGLE_MENU, TITLE = SINGLE_MENU, TITLE_SCREEN = SINGLE_MENU,
+	LOGIN = SINGLE_MENU, UNDEFINED = SINGLE_MENU, CONQUEST = SINGLE_MENU, TOWER_CLIMBING = SINGLE_MENU, Market = SINGLE_MENU,
+	ITEM_SHOP_POPUP = DF_BATTLE_FIELD + 1,
+	INFINITY,
 }
 public enum eGameResult
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using DungeonDLL;
 using UnityEngine.SceneManagement;
 
 public class GDStageManager : MonoBehaviour {

@@ -22,5 +22,6 @@ public enum MIDDLE_BOSS
 	SPOIL_FAT,
 	XIEZI,
 	ABETH,
-	MAX
+	MAX,
+	BATMEN
 }

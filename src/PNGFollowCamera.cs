@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using DungeonDLL;
-using DHUIScene;
 using UnityEngine.SceneManagement;
 
 public class PNGFollowCamera : MonoBehaviour

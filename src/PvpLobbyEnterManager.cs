@@ -31,7 +31,7 @@ public class PvpLobbyEnterManager : MonoBehaviour
 		StartCoroutine("IETakeMySimilarLv", iMylv);
 		
 
-		if(DHGlobal.g_CurrentPlayerIndex == PLAYER_INDEX.INDEX_PALADIN)
+		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			m_uiPvpMyAtk.text = TPlayerPrefs.GetFloat("W_TotalAtk", 0).ToString();
 			m_uiPvpMyDef.text =TPlayerPrefs.GetFloat("W_TotalDef", 0).ToString();
@@ -88,7 +88,7 @@ public class PvpLobbyEnterManager : MonoBehaviour
 	{
 		OnSendMessageToEventProcess(DHPlayerEvent.Type.BUTTON_PRESS);
 
-		if(DHGlobal.g_CurrentPlayerIndex == PLAYER_INDEX.INDEX_PALADIN)
+		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			// The entry count is clamped at zero and then incremented, so a stored negative value
 			// becomes 1. The paladin uses an unsuffixed key, and every other class uses a key with
@@ -137,7 +137,7 @@ public class PvpLobbyEnterManager : MonoBehaviour
 		string strName= null;
 		int iCurHelmet = 0;
 
-		if(DHGlobal.g_CurrentPlayerIndex == PLAYER_INDEX.INDEX_PALADIN)
+		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			strName = TPlayerPrefs.GetString("PlayerName", string.Empty);
 			iCurHelmet = TPlayerPrefs.GetInt("W_HM_Index", 0);
@@ -175,7 +175,7 @@ public class PvpLobbyEnterManager : MonoBehaviour
 		m_sprLeftCountry.enabled = true;
 		m_sprLeftCountry.spriteName = TPlayerPrefs.GetString("countrycode", string.Empty);
 		
-		if(DHGlobal.g_CurrentPlayerIndex == PLAYER_INDEX.INDEX_PALADIN)
+		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			GameObject currentPlayer = ((GameObject)Instantiate(PNGResourceLoader.GetPrefab("Players/display_warrior"), Vector3.zero, Quaternion.identity));
 			currentPlayer.GetComponent<DHPlayerEquiptment>().SetEquipment();
@@ -233,7 +233,7 @@ public class PvpLobbyEnterManager : MonoBehaviour
 			else if( WINS > 3 && mylvIs >= 20)
 			{
 				int fmyAttackValue = 0;
-				if(DHGlobal.g_CurrentPlayerIndex == PLAYER_INDEX.INDEX_PALADIN)
+				if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 				{
 					fmyAttackValue = (int)TPlayerPrefs.GetFloat("W_TotalAtk", 0);
 				}
@@ -392,7 +392,7 @@ public class PvpLobbyEnterManager : MonoBehaviour
 				Rank = strReceveData[rnd].Split(':');
 				
 				string Myname = null;
-				if(DHGlobal.g_CurrentPlayerIndex == PLAYER_INDEX.INDEX_PALADIN)
+				if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 				{
 					Myname = TPlayerPrefs.GetString("PlayerName", string.Empty);
 				}
@@ -538,7 +538,7 @@ public class PvpLobbyEnterManager : MonoBehaviour
 		
 		string Myname = null;
 
-		if(DHGlobal.g_CurrentPlayerIndex == PLAYER_INDEX.INDEX_PALADIN)
+		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			Myname = TPlayerPrefs.GetString("PlayerName", string.Empty);
 		}

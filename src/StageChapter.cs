@@ -27,7 +27,7 @@ public class BWChapter_1 : BWChapterBase
 
         // The main player slot uses unsuffixed keys. Every other slot appends "_" + slot, for
         // example "hardmode_2" for slot 2.
-        if( DHGlobal.g_CurrentPlayerIndex == (int)eID.PLAYER )
+        if( DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR )
         {
             // Hell takes priority over hero and hard. If several flags were saved as true, only
             // the first in this order survives and the others are cleared.
@@ -207,7 +207,7 @@ public class BWChapter_1 : BWChapterBase
     {
         // The main slot uses keys such as "chap_hard_1_3". Other slots add a suffix, such as
         // "chap_hard_1_3_2" for slot 2.
-        if( DHGlobal.g_CurrentPlayerIndex == (int)eID.PLAYER )
+        if( DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR )
         {
             if( SingltonBase<DHGlobal>.Instance.g_eStageGameMode == eMode.HELL_GATE)
             {
@@ -322,7 +322,7 @@ public class BWChapter_2 : BWChapterBase
     /// </summary>
     protected override bool OnChapterOpenCheck(int index)
     {
-        if (DHGlobal.g_CurrentPlayerIndex == (int)eID.PLAYER)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             if (SingltonBase<DHGlobal>.Instance.g_eStageGameMode == eMode.HELL_GATE)
             {
@@ -446,7 +446,7 @@ public class BWChapter_3 : BWChapterBase
     /// </summary>
     protected override bool OnChapterOpenCheck(int index)
     {
-        if (DHGlobal.g_CurrentPlayerIndex == (int)eID.PLAYER)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             if (SingltonBase<DHGlobal>.Instance.g_eStageGameMode == eMode.HELL_GATE)
             {
@@ -557,7 +557,7 @@ public class BWChapter_4 : BWChapterBase
     /// </summary>
     protected override bool OnChapterOpenCheck(int index)
     {
-        if (DHGlobal.g_CurrentPlayerIndex == (int)eID.PLAYER)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             if (SingltonBase<DHGlobal>.Instance.g_eStageGameMode == eMode.HELL_GATE)
             {
@@ -667,7 +667,7 @@ public class BWChapter_5 : BWChapterBase
     /// </summary>
     protected override bool OnChapterOpenCheck(int index)
     {
-        if (DHGlobal.g_CurrentPlayerIndex == (int)eID.PLAYER)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             if (SingltonBase<DHGlobal>.Instance.g_eStageGameMode == eMode.HELL_GATE)
             {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using dsaw;
 using DungeonDLL;
 /// <summary>
 /// Checkpoint trigger: while the player is inside, sets the current waypoint index for the guide

@@ -1,5 +1,4 @@
 using UnityEngine;
-using dsaw;
 using DungeonDLL;
 /// <summary>
 /// Holds the ordered waypoints and answers lookups based on the global current index.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using dsaw;
 using DungeonDLL;
 /// <summary>
 /// Time-attack checkpoint: posts on every Enter and Stay, with no arrival guard.

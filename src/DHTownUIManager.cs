@@ -1,0 +1,218 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using DungeonDLL;
+
+/// <summary>
+/// Town HUD. DHDungeonController finds it as the scene's BWUIManagerBase and sends the town
+/// popups through OnEventBtn (mail box, mission list, portal menu, world map gate). It also keeps
+/// the gold and gem labels, plays UI sounds through the town sound manager, and runs the guide
+/// steps of the town tutorial (DHTutorial_Town): a pointer over the icon to tap next, and the
+/// icons whose colliders are switched off once they were used. A mail row's button (named
+/// "OnReceiveMail", with the mail's mission name as its click parameter) takes that mail's reward.
+/// </summary>
+public class DHTownUIManager : BWUIManagerBase
+{
+	public DHLoadTextBase m_LoadTextBase;
+
+	public UILabel m_uiGoldCoin;
+	public UILabel m_uiGem;
+
+	// 팝업
+	public GameObject m_objMailBox;
+	public GameObject m_objMissionList;
+	public GameObject m_objPortal;
+	public GameObject m_objWorldMapPopup;
+
+	// 아이콘
+	public GameObject m_objItemShopIcon;
+	public GameObject m_objPortalIcon;
+	public GameObject m_objPetIcon;
+	public GameObject m_objMailBoxIcon;
+	public GameObject m_objInventoryIcon;
+	public GameObject m_objMissionIcon;
+	public GameObject m_objWorldMapIcon;
+
+	// buttons of the portal menu
+	public GameObject m_objTimeAttackBtn;
+	public GameObject m_objExploreBtn;
+	public GameObject m_objBossRaidBtn;
+
+	/// <summary>
+	/// Pointer moved over the icon each tutorial step asks the player to tap.
+	/// </summary>
+	public GameObject m_objTutorialFinger;
+
+	DHSoundBase m_SoundManager;
+
+	protected override void OnStart()
+	{
+		if (m_LoadTextBase == null)
+			m_LoadTextBase = GetComponent<DHTownLoadText>();
+		m_SoundManager = FindObjectOfType(typeof(DHSoundBase)) as DHSoundBase;
+		if (m_objTutorialFinger != null)
+			m_objTutorialFinger.SetActive(false);
+		UpdateMyAsset();
+		LVEventListener.AddListener("OnReceiveMail", this);
+	}
+
+	protected override void OnExitDestroy()
+	{
+		LVEventListener.RemoveListener("OnReceiveMail", this);
+	}
+
+	public override void OnEventBtn(GameObject obj, eID IneID)
+	{
+		switch (IneID)
+		{
+			case eID.MAIL_BOX_OPEN:
+				m_objMailBox.SetActive(true);
+				break;
+			case eID.MAIL_BOX_CLOSE:
+				m_objMailBox.SetActive(false);
+				UpdateMyAsset();
+				break;
+			case eID.MISSSION_OPEN:
+				m_objMissionList.SetActive(true);
+				break;
+			case eID.MISSIONT_CLOSE:
+				m_objMissionList.SetActive(false);
+				UpdateMyAsset();
+				break;
+			case eID.PORTAL_GAME_OPEN:
+				m_objPortal.SetActive(true);
+				break;
+			case eID.PROTAL_GAME_CLOSE:
+				m_objPortal.SetActive(false);
+				break;
+			case eID.WORLDMAP_POPUP_OPEN:
+				m_objWorldMapPopup.SetActive(true);
+				break;
+			case eID.UPDATEA_MYASSET:
+				UpdateMyAsset();
+				break;
+		}
+	}
+
+	public void OnEventSound(GameObject go, eID IneID)
+	{
+		if (m_SoundManager != null)
+			m_SoundManager.OnEventSound(go, IneID);
+	}
+
+	public void UpdateMyAsset()
+	{
+		if (m_uiGoldCoin != null)
+			m_uiGoldCoin.text = TPlayerPrefs.GetEncryptGold().ToString();
+		if (m_uiGem != null)
+			m_uiGem.text = TPlayerPrefs.GetEncryptGem().ToString();
+	}
+
+	/// <summary>
+	/// End of the town tutorial: the tutorial counts as done and the hero goes to the world map.
+	/// </summary>
+	public void OnGotoWorldMap()
+	{
+		if (m_objTutorialFinger != null)
+			m_objTutorialFinger.SetActive(false);
+		TPlayerPrefs.SetBool("tutor_town", true);
+		OnEventSound(gameObject, eID.BUTTON_PRESS);
+		DHGlobal.m_PrevLoadingSceneName = DHGlobal.m_LoadingSceneName;
+		DHGlobal.m_LoadingSceneName = "DHWorldMap";
+		SceneManager.LoadScene("DHLoaderScene");
+	}
+
+	/// <summary>
+	/// Pays the first mail of that mission and removes it from the mailbox. Gold, gems (with the
+	/// "checkgem" ledger) and entry keys are added by the mail's value; an equipment mail gives one
+	/// new weapon or armour from the S band (rows 76-99) or the A-C band (rows 26-75) of the
+	/// hero's chapter, the bands the random boxes use.
+	/// </summary>
+	void OnReceiveMail(string strMissionName)
+	{
+		eMISSION_NAME name = (eMISSION_NAME)System.Enum.Parse(typeof(eMISSION_NAME), strMissionName);
+		MailBox_Element mail = SingltonBase<DHGlobal>.Instance.g_MailBoxList.g_MailBoxElementList.Find(item => item.MissionName == name);
+		if (mail == null)
+			return;
+
+		string strIndex = DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR ? string.Empty : "_" + (int)DHGlobal.g_CurrentPlayerIndex;
+		int nLevel = DHUtilityItem.GetChapterLevel(TPlayerPrefs.GetInt("max_chap_normal" + strIndex, 0));
+		switch (mail.RewardType)
+		{
+			case ePostRewardType.GOLD:
+				TPlayerPrefs.SetEncryptGold(TPlayerPrefs.GetEncryptGold() + mail.iVlaue);
+				break;
+			case ePostRewardType.GEM:
+				TPlayerPrefs.SetEncryptGem(TPlayerPrefs.GetEncryptGem() + mail.iVlaue);
+				TPlayerPrefs.SetInt("checkgem", TPlayerPrefs.GetInt("checkgem", 0) + mail.iVlaue);
+				break;
+			case ePostRewardType.JOINGAME_KEY:
+				TPlayerPrefs.SetInt("enterkey" + strIndex, TPlayerPrefs.GetInt("enterkey" + strIndex, 0) + mail.iVlaue);
+				break;
+			case ePostRewardType.WP_S:
+				AddMailEquipment(DHUtility.OnCreateBasicPartsItem(Random.Range(76 + nLevel, 100 + nLevel), eParts.WEAPON, true, true));
+				break;
+			case ePostRewardType.WP_A_C:
+				AddMailEquipment(DHUtility.OnCreateBasicPartsItem(Random.Range(26 + nLevel, 76 + nLevel), eParts.WEAPON));
+				break;
+			case ePostRewardType.ARMOR_S:
+				AddMailEquipment(DHUtility.OnCreateBasicPartsItem(Random.Range(76 + nLevel, 100 + nLevel), eParts.ARMOR, true, true));
+				break;
+			case ePostRewardType.ARMOR_A_C:
+				AddMailEquipment(DHUtility.OnCreateBasicPartsItem(Random.Range(26 + nLevel, 76 + nLevel), eParts.ARMOR));
+				break;
+		}
+		SingltonBase<DHGlobal>.Instance.g_MailBoxList.g_MailBoxElementList.Remove(mail);
+
+		OnEventSound(gameObject, eID.GET_ITEM_INGAME);
+		UpdateMyAsset();
+		foreach (DHMailBoxUIGrid grid in m_objMailBox.GetComponentsInChildren<DHMailBoxUIGrid>(true))
+		{
+			grid.OnReFreshUIGirdBase();
+		}
+	}
+
+	void AddMailEquipment(PartsItem InItem)
+	{
+		InItem.bNewOne = true;
+		if (InItem.InPart == eParts.WEAPON)
+			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP.Add(InItem);
+		else
+			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Pants.Add(InItem);
+	}
+
+	#region Tutorial
+	void ShowFinger(GameObject InTarget)
+	{
+		if (m_objTutorialFinger == null || InTarget == null)
+			return;
+		m_objTutorialFinger.transform.position = InTarget.transform.position;
+		m_objTutorialFinger.SetActive(true);
+	}
+
+	void OffCollider(GameObject InIcon)
+	{
+		if (m_objTutorialFinger != null)
+			m_objTutorialFinger.SetActive(false);
+		if (InIcon != null && InIcon.GetComponent<Collider>() != null)
+			InIcon.GetComponent<Collider>().enabled = false;
+	}
+
+	public void Tutorial_OnItemShop()		{ ShowFinger(m_objItemShopIcon); }
+	public void Tutorial_OnPortalEnter()	{ ShowFinger(m_objPortalIcon); }
+	public void Tutorial_OntimeAttackMode()	{ ShowFinger(m_objTimeAttackBtn); }
+	public void Tutorial_OnExploreMode()	{ ShowFinger(m_objExploreBtn); }
+	public void Tutorial_OnBossRaidMode()	{ ShowFinger(m_objBossRaidBtn); }
+	public void Tutorial_OnPetShopEnter()	{ ShowFinger(m_objPetIcon); }
+	public void Tutorial_OnMailBox()		{ ShowFinger(m_objMailBoxIcon); }
+	public void Tutorial_Inventory()		{ ShowFinger(m_objInventoryIcon); }
+	public void Tutorial_MissionList()		{ ShowFinger(m_objMissionIcon); }
+	public void Tutorial_MissionListMove()	{ ShowFinger(m_objMissionList); }
+	public void Tutorial_GotoWorlMode()		{ ShowFinger(m_objWorldMapIcon); }
+
+	public void OffColliderItemShopIcon()	{ OffCollider(m_objItemShopIcon); }
+	public void OffColliderPetIcon()		{ OffCollider(m_objPetIcon); }
+	public void OffColliderMailBoxIcon()	{ OffCollider(m_objMailBoxIcon); }
+	public void OffCollideInventoryIcon()	{ OffCollider(m_objInventoryIcon); }
+	public void OffCollideMissioIcon()		{ OffCollider(m_objMissionIcon); }
+	#endregion
+}

@@ -1,0 +1,729 @@
+// Game enums whose declarations were missing; values are the names the code uses. Where a
+// value is saved as a number, cast to index a table, or compared with a number, the order or
+// the explicit value follows that use (see the comment on each such enum).
+
+/// <summary>
+/// Event, sound, pool and effect IDs posted on DHNotificationCenter and used by the pool and
+/// sound managers. Only the names matter (some are used as message names through ToString());
+/// NONE is 0, the default of an unset m_eID.
+/// </summary>
+public enum eID
+{
+	NONE,
+	ADS_GOLD_TWICE_REWARD,
+	ADS_ITEMSHOP_GEM_REWARD,
+	ADS_ITEMSHOP_GOLD_REWARD,
+	ADS_ITEMSHOP_GREEN_STON_REWARD,
+	ADS_ITEMSHOP_KEY_REWARD,
+	ADS_TOWN_COUNT_END,
+	AFTER_BGM,
+	ALL_GAME_END,
+	APPLICATION__PUASE_FALSE,
+	ARCHER_ARROW_BASE,
+	ARCHER_SKILL_1,
+	ARCHER_SKILL_SKYUP,
+	ATTACK_BACK_TO_FRONT_COMBO,
+	ATTACK_DEFAULT_SWING_SND,
+	ATTACK_HOR_LEFT_HAND,
+	ATTACK_HOR_RIGHT,
+	ATTACK_RIDER_VER_LEFT,
+	ATTACK_RIDER_VER_RIGHT,
+	ATTACK_RIGHT_LEFT_COMBO,
+	ATTACK_SD_DASH_SKILL,
+	ATTACK_SECOND_SKILL,
+	ATTACK_SHIED_BASE,
+	ATTACK_TREMOR_SKILL,
+	ATTACK_WHIRL_WIND,
+	ATTACK_WHIRL_WIND_END,
+	AUTO_ATTACK,
+	BOSSBATTLE_TO_GAME,
+	BOSSBATTLE_TO_UI,
+	BOSS_ATTACK,
+	BOSS_DIE_ZOOM_IN,
+	BOSS_STAGE_TALK_BEGIN_END,
+	BOSS_STAGE_TALK_LAST_END,
+	BOSS_STAGE_TALK_LAST_START,
+	BUTTON_PRESS,
+	CAMERA_SHAKE_RESET,
+	CHAT_CLOSE,
+	CHAT_OPEN,
+	CLEAR_ALL_AREA,
+	CLOSE_GACHA_POPUP,
+	CONTROL_TO_PUASE_MENU,
+	COUNT_ENEMY,
+	COUPONE_SUCCESS_RECEIVE,
+	CRACK_OF_TIME_COUNT,
+	CRACK_OF_TIME_START,
+	CRACk_OF_TIME_END,
+	DEADMAN_HAND_ATK,
+	DEFECE_HIT_ZOOM_IN,
+	DESTORY_PURSE,
+	EFFECT_GROUND_BOUNCE,
+	EFFECT_LEVELUP,
+	EFFECT_MONSTER_RED_BLOOD,
+	EFFECT_MONSTER_RED_BLOOD_DIE,
+	EXPLORE_BOSS_APEAR,
+	FEMALE_ARCHER,
+	FEMALE_ARCHER_ATK_BASE,
+	FEMALE_ARCHER_DEFENCE,
+	FEMALE_ARCHER_DIE,
+	FEMALE_ARCHER_HITED,
+	FEMALE_ARCHER_SKILL1,
+	FEMALE_ARCHER_SKILL_WRILWIND,
+	FEMALE_ARCHER_WIN,
+	FINAL_EXPLORE_BOSS_APPEAR,
+	FRONT_MOVE_SPEEDUP,
+	FX_ARCHER_BASE,
+	FX_ARROW_ARCHER,
+	FX_ARROW_ENEMY,
+	FX_ATK_ACID,
+	FX_BAT_SHOT,
+	FX_BG_ON_OFF,
+	FX_BLOOD_GROUND_ANIM,
+	FX_BLOOD_GROUND_PLAYER_SPLATE,
+	FX_BLOOD_GROUND_SPLATTER,
+	FX_BONE_01,
+	FX_BONE_03,
+	FX_BOSS_SMESH,
+	FX_BUTCHER_BOSS_ATK02,
+	FX_BUTCHER_BOSS_IDLE,
+	FX_BUTCHER_BOSS_WALK,
+	FX_COIN,
+	FX_EF_ON_OFF,
+	FX_ENEMY_HIT_LIGHT,
+	FX_ENEMY_RED_BLOOD_HIT,
+	FX_EXPLORE_SHOT,
+	FX_FIRE_HIT,
+	FX_FOLLOW_BLOOD,
+	FX_GROUND_JUMP_SHOCK,
+	FX_GROUND_SHOCK,
+	FX_MISSILE,
+	FX_PLAYER_HIT_LIGHT,
+	FX_PLAYER_SWING_DUST,
+	FX_READY_ACID_EXPLODE,
+	FX_ROLL_ATTACK_SKILL,
+	FX_ROTATE_GROUND,
+	FX_SD_DASH,
+	FX_SD_DASH_CROSS,
+	FX_SHOUT_SPIDER_WP,
+	FX_SOUND_MISSION_CLEAR,
+	FX_SOUTING,
+	FX_STUN,
+	FX_THUNDER_SND,
+	FX_TOUCH_GROUND,
+	GAME_AGAIN,
+	GAME_BATTLE_START,
+	GAME_END_DELAY_TIME,
+	GAME_OVER_ROTATE,
+	GAME_OVER_ZOOMIN,
+	GAME_READY,
+	GAME_START,
+	GAME_TO_PAUSE,
+	GAME_USED_SKILL,
+	GAME_ZOOM_IN,
+	GAME_ZOOM_OUT,
+	GET_CRACK_OF_DIAMOND,
+	GET_ITEM_INGAME,
+	GIVE_REWARD_GEM_TIMEATTACK,
+	GIVE_REWARD_GOLD_TIMEATTACK,
+	GOAT_ATK_A,
+	GOAT_ATK_B,
+	GOAT_IDLE_B,
+	GOING_TO_DIE,
+	GOTO_CRACK_OF_TIME_LOBBY,
+	GOTO_ITEMSHOP_DEFAULT,
+	GOTO_ITEMSHOP_ETC,
+	GOTO_ITEMSHOP_GEM,
+	GOTO_ITEMSHOP_GOLD,
+	GOTO_MENU,
+	GOTO_PETSTORE,
+	GOTO_WORLDMAP,
+	HALF_HEAT_WAVE,
+	HARD_AI_EQUIPMET_START,
+	HARD_AI_EQUIPMET_STOP,
+	HARD_EQUIP_ARROW_BOW,
+	HARD_EQUIP_MOVE_FIRE,
+	HARD_EQUIP_MOVE_FIRE_BLUE,
+	HARD_EQUIP_THORN,
+	HEAT_WAVE,
+	HEAT_WAVE_TREMOR,
+	HELPER_FINISH,
+	HITED_BY_MANZI_SKILL,
+	HORSE,
+	IGNORE_PLAYER_COLLIDER_OFF,
+	IGNORE_PLAYER_COLLIDER_ON,
+	JOYSTIC,
+	LESS_DIAMOND,
+	LOGIN,
+	LOSE_GAME,
+	MAIL_BOX_CLOSE,
+	MAIL_BOX_OPEN,
+	MAINCAMERA_TARGET_CHANGE,
+	MAIN_CAMERA,
+	MAIN_PLAYER,
+	MALE_VOICE_ATTACK,
+	MISSIONT_CLOSE,
+	MISSSION_OPEN,
+	MONSTER_DIE,
+	MONSTER_GAUGE,
+	MONSTER_HIT,
+	MONSTER_PUASE,
+	MONSTER_RESUME,
+	MONSTER_ZOMBIE_ATTACK,
+	MONSTER_ZOMBIE_SHOUT,
+	MOVE_FRONT,
+	MOVE_FRONT_STOP,
+	MOVE_FRONT_TO_BACK,
+	MOVE_NEXT_STAGE_EXPLORE,
+	MOVE_TO_DUNGEON,
+	MOVE_TO_FIELD,
+	MOVE_TO_PORTAL,
+	MULTI_GAME_RESUME,
+	MULTI_GOTO_BOSSMODE_LOBBY,
+	MULTI_GOTO_PVP_LOBBY,
+	MULTI_PUASE_MENU,
+	NOTI_YOU_NEED_MANA,
+	OBJ_COIN,
+	OBJ_GHOST,
+	OBJ_PURSE_GHOST,
+	OFF_AUTO_MODE,
+	ONMessageToNPC,
+	ON_AUTO_MODE_AUTOMATICALLY,
+	OPEN_GACHA_POPUP,
+	OnEventZoomInOut,
+	OnMessageToPlayer,
+	OnMessageToUIManager,
+	PAUSE_TO_GAME,
+	PET,
+	PETSTORE_POPUP_CLOSE,
+	PETSTORE_POPUP_OPEN,
+	PET_DELAY_IDLE,
+	PET_DIE,
+	PET_RIVIVAL,
+	PET_UPGRADE_LEVEL_UP,
+	PLAYER_APPEAR,
+	PLAYER_DIE,
+	PLAYER_DIE_ZOOM_IN,
+	PLAYER_EXPX2,
+	PLAYER_HITED_BY_ANOTHER_PLAYER,
+	PLAYER_HITED_BY_CHAMP_BOSS,
+	PLAYER_HITED_BY_ENEMY,
+	PLAYER_HITED_BY_FIANLCHAMP_BOSS,
+	PLAYER_HITED_BY_MIDDLE_BOSS,
+	PLAYER_HIT_ENEMY,
+	PLAYER_PARTNER_DIE,
+	PLAYER_SHOUT,
+	PLAYER_STUN_END,
+	PLAYER_STUN_START,
+	PLAYER_WALK,
+	PLAYER_WALK_STOP,
+	POOL_BAT,
+	POOL_BAT_BLUE,
+	POOL_BAT_BROWN,
+	POOL_BAT_WHITE,
+	POOL_CHAMP_BOSS_ARACHNID,
+	POOL_CHAMP_BOSS_BIG_BAT,
+	POOL_CHAMP_BOSS_BUTCHER,
+	POOL_CHAMP_BOSS_DEADMAN,
+	POOL_CHAMP_BOSS_WIRINOM,
+	POOL_DEADMAN,
+	POOL_GOAT,
+	POOL_GOBLIN_WARRIOR02,
+	POOL_GORDO,
+	POOL_GREEN_ZOMBIE,
+	POOL_INFERNAL_DOG,
+	POOL_INFERNAL_DOG_GRAY,
+	POOL_INFERNAL_DOG_RED,
+	POOL_MAN_ZI,
+	POOL_MIDDLE_ABETH,
+	POOL_MIDDLE_BOSS_DEADMAN,
+	POOL_MIDDLE_BOSS_GOAT,
+	POOL_MIDDLE_BOSS_GORDO,
+	POOL_MIDDLE_BOSS_NATURAL,
+	POOL_MIDDLE_BOSS_REPTIL,
+	POOL_MIDDLE_BOSS_REPTIL2,
+	POOL_MIDDLE_BOSS_SKELETON,
+	POOL_MIDDLE_CYCLOP,
+	POOL_MIDDLE_HELL_DOG,
+	POOL_MIDDLE_MAGMA_BIG_RED,
+	POOL_MIDDLE_MAGMA_GREEN,
+	POOL_MIDDLE_MASKER,
+	POOL_MIDDLE_SHEREN,
+	POOL_MIDDLE_SPOIL_FAT,
+	POOL_MIDDLE_TWOHEAD_GREEN,
+	POOL_MIDDLE_TWOHEAD_RED,
+	POOL_MIDDLE_XIEZI,
+	POOL_SHEREN,
+	POOL_SHEREN_HELL,
+	POOL_SKELETON_ARCHER,
+	POOL_SKELETON_HELL_SOLDIDER,
+	POOL_SKELETON_WARRIOR,
+	POOL_SKELETON_WARRIOR2,
+	POOL_SMALL_BOMB,
+	POOL_SPIDER,
+	POOL_SPIDER_BLACK,
+	POOL_SPIDER_PURPLE,
+	POOL_SPIDER_RED,
+	POOL_SPIDER_WHITE,
+	POOL_SPOIL_FAT,
+	POOL_SPOIL_FAT_HELL,
+	POOL_UNDEADMAN,
+	POOL_XIEZI,
+	POOL_ZOMBIE_BLACK,
+	PORTAL_GAME_OPEN,
+	PROTAL_GAME_CLOSE,
+	PVP_PLAYER,
+	PVP_VICTORY_STAGE,
+	RAPTOR_SND,
+	RAVEN_FLYING,
+	RAVEN_SHOUT,
+	READY_ZOOM_OUT,
+	RECOVER_FROM_DIE,
+	RELEASE_KEY,
+	RESET_DATA,
+	RESET_ENEMY_HIT_COUNT,
+	RESET_SWORD_COLLIDER,
+	RESTART_GAME,
+	REVIVAL_PLAYER_INGAME,
+	RIDER_MODE_OFF,
+	RIDER_MODE_ON,
+	ROTATE_BUTTON,
+	SAVE_GAME_FAIL,
+	SAVE_GAME_SUCCESS,
+	SCALE_OUT,
+	SELECTED_CONTROLER,
+	SELECTED_JOYSTIC,
+	SELECTED_TOUCH,
+	SET_RUN_AND_STATND,
+	SET_STATND_FOR_TUTORIAL,
+	SHADOW_PROJECTOR,
+	SHIELD_COUNT_ATTACK,
+	SHIELD_DEFENCE,
+	SHOUT_WAVE,
+	SHOW_MYBAG,
+	SHUTDOWN_BARICATE,
+	SKELETON_DESTROY,
+	SKILL_4_COUNT_ATTACK,
+	SKILL_6_JUMPATTACK,
+	SKILL_POWER_SPEED_MOVE,
+	SKILL_SHAKE_EVENT_WOKRING,
+	SND_ARACHNID_ATTACK,
+	SND_ARACHNID_SHOUT,
+	SND_ARROW_BEHIT,
+	SND_BAT_ATATCK,
+	SND_BEAR_ATK1,
+	SND_BEAR_ATK2,
+	SND_BEAR_RUN,
+	SND_BEAR_RUN_STOP,
+	SND_BOBMMON,
+	SND_BOW_RELEASE,
+	SND_BROKEN_BOX,
+	SND_BROKEN_JUG,
+	SND_DEADMAN_BOSS_SKILL,
+	SND_GORDO_ATK,
+	SND_INFERNAL_D0G_ATTACK,
+	SND_ITEM_CONFIRM,
+	SND_LEVEL_UP,
+	SND_MASKER_ATTACK,
+	SND_MON_SCEAM_DIE,
+	SND_OPEN_BOX,
+	SND_POTION,
+	SND_SHOW_GOLD,
+	SND_STAGE_CLEAR,
+	SND_THUNDER,
+	SND_WIRINOM_ATTACK,
+	SND_WIRINOM_ATTACK2,
+	SND_XIEZI,
+	SOME_ENEMY_LEFT,
+	SOUND_REUME,
+	SOUND_STOP,
+	SWORD_RIGHT_HIT,
+	THIS_AREA_CLEAN,
+	THIS_AREA_START,
+	TIGER,
+	TYRANNOSAURUS,
+	UNLIMINTED_MODE_END,
+	UNLIMITED_MODE_START,
+	UPDATEA_MYASSET,
+	VICTORY_STAGE,
+	WANT_TO_GACHA,
+	WANT_TO_GACHA_OUTSIDE,
+	WANT_TO_INVENTORY,
+	WANT_TO_INVENTORY_OUTSIDE,
+	WANT_TO_SHOP,
+	WANT_TO_SHOP_OUTSIDE,
+	WARLOCK,
+	WARRIOR,
+	WARRIOR_BATTLE,
+	WARRIOR_SMALL_SHOUT,
+	WORLDMAP_POPUP_CLOSE,
+	WORLDMAP_POPUP_OPEN,
+	WP_HIRED_ARCHER_N01,
+}
+/// <summary>
+/// Enemy FSM state; NextState runs the coroutine named after the state plus "_STATE".
+/// </summary>
+public enum EnemyState
+{
+	APPEAR,
+	IDLE,
+	FOLLOWING,
+	FAST_FOLLOW,
+	MOVE_T0_TARGET,
+	ATTACKING,
+	ATTACKING_TARGET,
+	JUMP_ATTACK,
+	DEFENCE,
+	SKILL_DEFENCE,
+	SKILL_ROLL,
+	SKILL_TREMOR,
+	SKILL_WIND,
+	MOVE_BACK,
+	MOVE_BACK_AND_ATTACK,
+	MOVE_BACK_TO_SCALE,
+	ESCAPE,
+	HITTED,
+	HITTED_BACK,
+	STUN,
+	THROW_TO_GROUND,
+	BOSS_SHOW,
+	STOP,
+	PLAYER_DIE,
+	VICTORY,
+	DIE_STAND,
+}
+/// <summary>
+/// Player animation. The value indexes the clip names read from CSV/CSVAnimationTable: data row
+/// n (1-based, after the header) holds the clips of value n - 1, so the table rows follow this order.
+/// </summary>
+public enum AnimationID
+{
+	IDLE,
+	RUN,
+	ATK01,
+	ATK02,
+	COMBO_ATTAK1,
+	COMBO_ATTAK2,
+	EXTRA_ATTACK_BASE,
+	PHYSIC_ATTACK4,
+	ATK_WALK,
+	ATTACK_SD_DASH,
+	ATTACK_LAND_TREMOR_SKILL,
+	ATTACK_WHIRLWIND_START,
+	ATTACK_WHIRLWINDING,
+	JUMP_ATTACK,
+	SKILL03,
+	SHOUT,
+	DEFENCE,
+	ROLL,
+	HITED,
+	DIE,
+	APPEAR,
+	RIDER_IDLE,
+	RIDER_RUN,
+	RIDER_ATTACK,
+	RIDER_PLAYER_ATTACK,
+}
+/// <summary>
+/// Skill IDs (DHSkill, the skill tables).
+/// </summary>
+public enum eSKILL
+{
+	ACTIVE_SKILL_1_LAND_TREMOR,
+	ACTIVE_SKILL_2_WHIRLWIND,
+	ACTIVE_SKILL_3_SD_STUN,
+	ACTIVE_SKILL_4_FORWARD_ROLL,
+	ACTIVE_SKILL_5_COUNTER_ATTACK,
+	ACTIVE_SKILL_6_FURIOUS_ATTACK,
+	PASSIVE_ATK_UP,
+	PASSIVE_CRITICAL_RATIO_UP,
+	PASSIVE_CRITICAL_DMG_UP,
+	PASSIVE_MOVE_SPEED_UP,
+	PASSIVE_HP_UP,
+	PASSIVE_ARMOR_UP,
+	PASSIVE_MP_UP,
+}
+/// <summary>
+/// Companion (player AI) animation. The value indexes the PlayerAiAnimation column of
+/// CSV PetAnimatoinTable: data row n (1-based) holds the clip of value n - 1.
+/// </summary>
+public enum ePLAYER_AI_Animation
+{
+	IDLE,
+	RUN,
+	ATK,
+	ATK1,
+	ATK_SHIELD,
+	SKILL,
+	WHIRLWIND1,
+	WHIRLWIND2,
+	BEHIT,
+	DIE,
+}
+/// <summary>
+/// Enemy animation. The value indexes the clip names read from CSV/CSVEnemyAnimationTable: data
+/// row n (1-based) holds the clips of value n - 1 (eight rows).
+/// </summary>
+public enum EnemeyAnimtionID
+{
+	IDLE,
+	MOVE,
+	ATTACK01,
+	ATTACK02,
+	ATTACK03,
+	HITTED,
+	DIE,
+	APPEAR,
+}
+/// <summary>
+/// Item grade, saved as its number ("W_WP_Grade", "wp_grade_N", ...). Ascending along the chain
+/// of DHReInforce.GetNextGrade, so C, the grade that unknown values fall back to, is 0, the
+/// default of an unsaved grade. SKY_BLUE is only a label colour, not a grade.
+/// </summary>
+public enum eItemClass
+{
+	C,
+	B,
+	A,
+	S,
+	SS,
+	SSS,
+	SKY_BLUE,
+}
+/// <summary>
+/// Kind of mail reward, saved as its number ("s_&lt;i&gt;reward&lt;n&gt;").
+/// </summary>
+public enum ePostRewardType
+{
+	GOLD,
+	GEM,
+	JOINGAME_KEY,
+	WP_A_C,
+	WP_S,
+	ARMOR_A_C,
+	ARMOR_S,
+}
+/// <summary>
+/// UI language, saved as its number under "language". The numbers are those the language
+/// tables switch on (CSVItemNameInfo, CSVPetName*Table): 0 Korean, 1 English, 2 Russian,
+/// 3 Chinese, 5 Japanese, 6 Portuguese (4 is a second Korean code, see Language).
+/// </summary>
+public enum eLangugage
+{
+	HANGLE = 0,
+	ENGLISH = 1,
+	RUSIAN = 2,
+	CHINESE = 3,
+	JAPAN = 5,
+	PORTUGAL = 6,
+}
+/// <summary>
+/// The same saved "language" numbers as named by ServerDataTable's switches.
+/// </summary>
+public enum Language
+{
+	KOREAN = 0,
+	ENGLISH = 1,
+	RUSSIAN = 2,
+	CHINESE = 3,
+	KOREAN2 = 4,
+	JAPAN = 5,
+	PROTUGAL = 6,
+}
+/// <summary>
+/// Companion FSM state; the coroutine named after the state runs.
+/// </summary>
+public enum ePlayAIState
+{
+	IDLE,
+	FOLLOW,
+	CHASE_PLAYER,
+	CLOSE_TO_ENEMY,
+	ATTACK,
+	HITED,
+	DIE,
+}
+/// <summary>
+/// Pet kind, saved as its number ("pet_&lt;i&gt;_type"); BEAR, the default, is 0.
+/// </summary>
+public enum ePetType
+{
+	BEAR,
+	WOLF_SADDLE,
+	TIGER_SADDLE,
+	BOAR_SADDLE,
+	RHINO_SADDLE,
+	HORSE_SADDLE,
+}
+/// <summary>
+/// Sub-state numbers passed with SetNextState; each value is the number in its name.
+/// </summary>
+public enum EnemySubState
+{
+	ID_STAT2 = 2,
+	ID_STAT4 = 4,
+	ID_STAT5 = 5,
+	ID_STAT6 = 6,
+	ID_STAT12 = 12,
+}
+/// <summary>
+/// Control scheme, saved as its number under "SelectedControler"; 0 is the joystick
+/// (DHDungeonController treats 0 as the joystick). The other spellings the code uses name the
+/// same two values.
+/// </summary>
+public enum CONTROLTYPE
+{
+	JOYSTIC = 0,
+	TOUCH = 1,
+	JOYSTICK = JOYSTIC,
+	joystic = JOYSTIC,
+	Touch = TOUCH,
+}
+public enum eLOOKTARGET
+{
+	PLYAER,
+	PET,
+	PLAYER_AI,
+	ENEMY,
+	DEFENCE_MODE_PLAYER_AI,
+}
+/// <summary>
+/// Story difficulty.
+/// </summary>
+public enum eMode
+{
+	NORMAL,
+	HARD,
+	HERO,
+	HELL_GATE,
+}
+/// <summary>
+/// Stat a pet raises, saved as its number ("pet_&lt;i&gt;_p"); NONE is 0.
+/// </summary>
+public enum ePetProperty
+{
+	NONE,
+	ATK,
+	DEF,
+	HP,
+}
+public enum eInventoryState
+{
+	NONE,
+	REINFORCE_POPUP_FROM_SLOT_LIST,
+	REINFORCE_POPU_FROM_UIGRID_LIST,
+	SELECTED_SELL_LIST,
+}
+/// <summary>
+/// Skill level index (0-4) of the skill tables: DHSkill clamps levels to 0..4, and
+/// DHCheckHackingApp checks RANK_4 and then the ranks below it from RANK_1.
+/// </summary>
+public enum eSKILL_RANK
+{
+	RANK_1 = 0,
+	RANK_2 = 1,
+	RANK_4 = 3,
+	RANK_5 = 4,
+}
+/// <summary>
+/// Champion boss; the value is its row in ChampBossTable, in the order of the crack-of-time
+/// codes b1-b5 (1 DeadMan, 2 Butcher, 3 big bat, 4 Arachnid, 5 Wirinom; DHBoss_Champ_DeadMan
+/// reads row 1 and DHBoss_Champ_Wirinom row 5 directly).
+/// </summary>
+public enum CHAMP_BOSS
+{
+	BIG_DEADMAN = 1,
+	BUTCHER = 2,
+	ARACHNID = 4,
+	WIRINOM = 5,
+}
+/// <summary>
+/// Companion slot: ONE and TWO index DHGlobal.PlayerLists; PLYAER_START is the start signal sent
+/// on the same message.
+/// </summary>
+public enum ePlayerAI_UNIQUE
+{
+	ONE,
+	TWO,
+	PLYAER_START,
+}
+public enum eLoginCheck
+{
+	GUEST_MODE,
+	YOU_CAN_USE_THIS_ID,
+	THIS_ID_ALLEADY_USED,
+}
+public enum eSinario
+{
+	A,
+	B,
+	C,
+}
+public enum ePortal
+{
+	TO_BOSS_STAGE,
+	GATE_BOSS_STAGE,
+}
+public enum DfCastleType
+{
+	PLYAER,
+	ENEMY,
+}
+public enum BossState
+{
+	SELECT_CHACTER,
+	SELECT_BOSS_STAGE,
+}
+public enum eSCENE_NAME
+{
+}
+/// <summary>
+/// Item shop products; a buy button carries the name as its click parameter (Enum.Parse).
+/// </summary>
+public enum eItemShop
+{
+	GOLD_BUY,
+	GEM_BUY,
+	STONE_BUY,
+	POTION_BUY,
+	MANA_BUY,
+	ENTER_KEY,
+	MONSTER_SOULS_CRACK,
+	NO_ADS,
+	BETRAYER_WINGS,
+	MICHAEL_WING,
+	EVENT_WING_HERO,
+	EVENT_WING_DARK,
+	EVENT_EQUIP_LV_LOW,
+	EVENT_EQUIP_LV_HIGHT,
+	EVENT_EQUIP_LV_COD,
+	EVENT_EQUIP_ONLY_WP1,
+	EVENT_EQUIP_ONLY_WP2,
+	EVENT_EQUIP_ONLY_SD1,
+	EVENT_EQUIP_ONLY_SD2,
+	EVENT_ONE_PLUS_ONE_1000,
+	EVENT_ONE_PLUS_ONE_5500,
+	EVENT_ONE_PLUS_ONE_33000,
+	PVP_ONLY_WP1,
+	PVP_ONLY_WP2,
+	PVP_EQUIPSET_1,
+	PVP_EQUIPSET_2,
+	PVP_TYANO,
+	RIDING_HORSE,
+	RIDING_BOAR,
+	RIDING_WOLF,
+	RIDING_TIGER,
+	RIDING_RIHO,
+	RINDING_VELOCI_RAPTER,
+}
+public enum EnemyOption
+{
+	DEFAULT,
+	BOSS_ZONE,
+	BOSS_SUS,
+}
+// Kind of gem entry sent with ADD_GEM_TO_TOTAL_GEMLIST; purchases send their price there instead.
+public enum gemGetType
+{
+	CHECK_REFUND,
+}

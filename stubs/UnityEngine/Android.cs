@@ -1,0 +1,36 @@
+// Stand-in for Unity's Android bridge (AndroidJNI, AndroidJavaClass, AndroidJavaObject) (the engine is not
+// rebuilt): there is no Java VM, so every call returns its type's empty value (0, null, or a blank Java object
+// for AndroidJavaObject results, so chained calls keep answering empty values).
+using System;
+
+namespace UnityEngine
+{
+    public static class AndroidJNI
+    {
+        public static IntPtr FindClass(string name) { return IntPtr.Zero; }
+        public static IntPtr GetStaticFieldID(IntPtr clazz, string name, string sig) { return IntPtr.Zero; }
+        public static int GetStaticIntField(IntPtr clazz, IntPtr fieldID) { return 0; }
+    }
+
+    public class AndroidJavaObject : IDisposable
+    {
+        public AndroidJavaObject(string className, params object[] args) { }
+        internal AndroidJavaObject() { }
+        internal static T Empty<T>()
+        {
+            if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject();
+            return default(T);
+        }
+        public void Call(string methodName, params object[] args) { }
+        public T Call<T>(string methodName, params object[] args) { return Empty<T>(); }
+        public void CallStatic(string methodName, params object[] args) { }
+        public T CallStatic<T>(string methodName, params object[] args) { return Empty<T>(); }
+        public T GetStatic<T>(string fieldName) { return Empty<T>(); }
+        public void Dispose() { }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) { }
+    }
+}

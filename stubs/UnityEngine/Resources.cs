@@ -1,0 +1,138 @@
+// Stand-in for Unity's Resources and TextAsset (the engine is not rebuilt): a TextAsset is read from the
+// resources folder (env var UNITY_RESOURCES_PATH, else <app>/Resources), a prefab is built from AssetTable.Prefabs
+// as a template GameObject that is not in the scene (Instantiate copies it), and any other asset is a blank
+// placeholder of the requested type (an unknown GameObject is an empty template, so the game runs on).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] m_Bytes;
+        public TextAsset() : this(string.Empty) { }
+        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? string.Empty); }
+        internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
+        public string text
+        {
+            get
+            {
+                int skip = m_Bytes.Length >= 3 && m_Bytes[0] == 0xEF && m_Bytes[1] == 0xBB && m_Bytes[2] == 0xBF ? 3 : 0;
+                return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
+            }
+        }
+        public byte[] bytes { get { return m_Bytes; } }
+        public override string ToString() { return text; }
+    }
+
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+
+        internal static string Root
+        {
+            get
+            {
+                string p = Environment.GetEnvironmentVariable("UNITY_RESOURCES_PATH");
+                return string.IsNullOrEmpty(p) ? Path.Combine(AppContext.BaseDirectory, "Resources") : p;
+            }
+        }
+
+        /// <summary>The file for a resource path, with any extension; names match without regard to case, as on the device.</summary>
+        static string FindFile(string path)
+        {
+            string dir = Root;
+            string[] parts = path.Replace('\\', '/').Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) return null;
+            for (int i = 0; i < parts.Length - 1; i++)
+            {
+                dir = Match(Directory.Exists(dir) ? Directory.GetDirectories(dir) : new string[0], parts[i], false);
+                if (dir == null) return null;
+            }
+            return Match(Directory.GetFiles(dir), parts[parts.Length - 1], true);
+        }
+
+        static string Match(string[] entries, string name, bool dropExtension)
+        {
+            Array.Sort(entries, StringComparer.Ordinal);
+            string loose = null;
+            foreach (string e in entries)
+            {
+                if (e.EndsWith(".meta", StringComparison.Ordinal)) continue;
+                string n = Path.GetFileName(e);
+                string bare = dropExtension ? Path.GetFileNameWithoutExtension(e) : n;
+                if (n == name || bare == name) return e;
+                if (loose == null && (string.Equals(n, name, StringComparison.OrdinalIgnoreCase) || string.Equals(bare, name, StringComparison.OrdinalIgnoreCase))) loose = e;
+            }
+            return loose;
+        }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            if (path == null) return null;
+            Type type = systemTypeInstance ?? typeof(Object);
+            string key = type.FullName + "|" + path;
+            Object o;
+            if (s_Cache.TryGetValue(key, out o) && !Object.IsNull(o)) return o;
+            o = Make(path, type);
+            if (o != null) s_Cache[key] = o;
+            return o;
+        }
+
+        static Object Make(string path, Type type)
+        {
+            string name = Path.GetFileName(path);
+            bool wantsText = type.IsAssignableFrom(typeof(TextAsset));
+            bool wantsGo = type.IsAssignableFrom(typeof(GameObject));
+            Type[] comps;
+            if (wantsGo && AssetTable.Prefabs.TryGetValue(path, out comps))
+                return EngineCore.Build(name, comps, true);
+            if (wantsText)
+            {
+                string file = FindFile(path);
+                if (file != null) { TextAsset t = new TextAsset(File.ReadAllBytes(file)); t.name = name; return t; }
+                if (type == typeof(TextAsset)) return null;
+            }
+            if (wantsGo) return EngineCore.Build(name, null, true);
+            if (type.IsAbstract || !typeof(Object).IsAssignableFrom(type) || typeof(Component).IsAssignableFrom(type)) return null;
+            Object asset;
+            try { asset = (Object)Activator.CreateInstance(type, true); }
+            catch (Exception) { return null; }
+            asset.name = name;
+            return asset;
+        }
+
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            List<Object> l = new List<Object>();
+            string dir = Path.Combine(Root, path);
+            if (Directory.Exists(dir))
+            {
+                List<string> files = new List<string>(Directory.GetFiles(dir));
+                files.Sort(StringComparer.Ordinal);
+                foreach (string f in files)
+                {
+                    if (f.EndsWith(".meta")) continue;
+                    Object o = Load(path.TrimEnd('/') + "/" + Path.GetFileNameWithoutExtension(f), systemTypeInstance);
+                    if (o != null) l.Add(o);
+                }
+            }
+            return l.ToArray();
+        }
+        public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
+
+        public static void UnloadAsset(Object assetToUnload)
+        {
+            if (ReferenceEquals(assetToUnload, null)) return;
+            foreach (KeyValuePair<string, Object> p in new List<KeyValuePair<string, Object>>(s_Cache))
+                if (ReferenceEquals(p.Value, assetToUnload)) s_Cache.Remove(p.Key);
+        }
+
+        internal static void ResetCache() { s_Cache.Clear(); }
+    }
+}
