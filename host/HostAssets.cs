@@ -42,10 +42,29 @@ public static class HostAssets
     static readonly Dictionary<string, string[]> Companions = new Dictionary<string, string[]>
     {
         { "DHLoaderScene", new[] { "DHLoagingTipLoadText" } },
+        { "BWLobbyManager", new[] { "DHLobbyLoadText" } },
+    };
+
+    /// <summary>Lengths of the array fields a scene fills and the code indexes ("Type.field").</summary>
+    static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>
+    {
+        { "DHWarning.strWarnMessage", 4 },
+        { "DHWarning.strPressMessage", 4 },
+        { "BWLobbyManager.m_UIPrice", 6 },
+    };
+
+    /// <summary>Components that a placeholder object of a scene carries, where the code reaches for one ("Type.field").</summary>
+    static readonly Dictionary<string, string[]> PlaceholderComponents = new Dictionary<string, string[]>
+    {
+        { "DHLoaderScene.m_LoaderBg", new[] { "UITexture" } },
     };
 
     public static void Register()
     {
+        foreach (KeyValuePair<string, string[]> field in PlaceholderComponents)
+            AssetTable.PlaceholderComponents[field.Key] = Types(field.Value);
+        foreach (KeyValuePair<string, int> array in ArrayLengths)
+            AssetTable.ArrayLengths[array.Key] = array.Value;
         foreach (KeyValuePair<string, string[]> scene in Scenes)
             AssetTable.Scenes[scene.Key] = Types(scene.Value);
         for (int chapter = 1; chapter <= 10; chapter++)
@@ -65,7 +84,7 @@ public static class HostAssets
         List<Type> types = new List<Type>();
         foreach (string name in names)
         {
-            Type type = typeof(DHGlobal).Assembly.GetType(name);
+            Type type = typeof(DHGlobal).Assembly.GetType(name) ?? typeof(UIWidget).Assembly.GetType(name);
             if (type != null) types.Add(type);
         }
         return types.ToArray();

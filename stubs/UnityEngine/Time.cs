@@ -40,7 +40,6 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { Write("[warning] ", message, context); }
         public static void LogError(object message) { Write("[error] ", message, null); }
         public static void LogError(object message, Object context) { Write("[error] ", message, context); }
-        public static void LogException(Exception exception) { Write("[exception] ", exception, null); }
         public static void Break() { Write("", "Debug.Break()", null); }
     }
 }

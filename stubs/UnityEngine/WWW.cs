@@ -38,6 +38,16 @@ namespace UnityEngine
     {
         /// <summary>Where game-server.example points when env var GAME_SERVER_URL is not set (e.g. "http://127.0.0.1:8765").</summary>
         public static string GameServerUrl;
+        static int s_Pending;
+        static readonly System.Threading.ManualResetEventSlim s_Answered = new System.Threading.ManualResetEventSlim(false);
+
+        /// <summary>Waits up to the given real time for a web request under way to be answered.</summary>
+        internal static void WaitForPending(float seconds)
+        {
+            if (System.Threading.Volatile.Read(ref s_Pending) == 0) return;
+            s_Answered.Reset();
+            if (System.Threading.Volatile.Read(ref s_Pending) > 0) s_Answered.Wait(TimeSpan.FromSeconds(seconds));
+        }
         // No proxy: only loopback hosts are ever asked.
         static readonly HttpClient s_Client = new HttpClient(new SocketsHttpHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(30) };
 
@@ -55,6 +65,7 @@ namespace UnityEngine
             string mapped;
             string err = Map(url, out mapped);
             if (err != null) { m_Error = err; m_Done = true; return; }
+            System.Threading.Interlocked.Increment(ref s_Pending);
             Task.Run(async () =>
             {
                 try
@@ -78,7 +89,7 @@ namespace UnityEngine
                 {
                     m_Error = e is TaskCanceledException ? "Request timeout" : "Cannot connect to destination host";
                 }
-                finally { m_Done = true; }
+                finally { m_Done = true; System.Threading.Interlocked.Decrement(ref s_Pending); s_Answered.Set(); }
             });
         }
 

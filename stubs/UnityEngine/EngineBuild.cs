@@ -1,0 +1,319 @@
+// Stand-in for Unity's object building (the engine is not rebuilt): Instantiate copies a GameObject with its
+// children and the serialized field values of its components (references into the copied hierarchy remapped);
+// scenes and prefabs are built from AssetTable, with blank placeholder objects for the fields a scene would fill.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    internal static partial class EngineCore
+    {
+        // ---------------------------------------------------------------- instantiate
+        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation, Transform parent, bool worldSpace)
+        {
+            if (ReferenceEquals(original, null) || original.m_Destroyed)
+                throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject srcGo = original as GameObject ?? (original is Component ? ((Component)original).m_GameObject : null);
+            if (srcGo == null)
+            {
+                Object copy = original.ShallowCopy();
+                copy.name = original.name + "(Clone)";
+                return copy;
+            }
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+            List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
+            bool wasBuilding = s_BuildingAsset;
+            s_BuildingAsset = false;
+            s_Suppress++;
+            GameObject clone;
+            try
+            {
+                clone = CloneTree(srcGo, map, pairs);
+                clone.name = srcGo.name + "(Clone)";
+                foreach (KeyValuePair<Component, Component> p in pairs) CopyFields(p.Key, p.Value, map);
+                Transform ct = clone.transform;
+                if (parent != null)
+                {
+                    ct.m_Parent = parent;
+                    parent.m_Children.Add(ct);
+                }
+                if (position.HasValue)
+                {
+                    ct.position = position.Value;
+                    ct.rotation = rotation.Value;
+                }
+                else if (parent != null && worldSpace)
+                {
+                    ct.position = srcGo.transform.position;
+                    ct.rotation = srcGo.transform.rotation;
+                }
+            }
+            finally { s_Suppress--; s_BuildingAsset = wasBuilding; }
+            if (!clone.m_IsAsset && clone.activeInHierarchy) ActivateTree(clone.transform);
+            if (original is GameObject) return clone;
+            Object mapped;
+            return map.TryGetValue(original, out mapped) ? mapped : clone;
+        }
+
+        static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
+        {
+            GameObject g = new GameObject(src.name);
+            g.m_ActiveSelf = src.m_ActiveSelf;
+            g.tag = src.tag;
+            g.layer = src.layer;
+            map[src] = g;
+            map[src.transform] = g.transform;
+            g.transform.localPosition = src.transform.localPosition;
+            g.transform.localRotation = src.transform.localRotation;
+            g.transform.localScale = src.transform.localScale;
+            foreach (Component c in src.m_Components)
+            {
+                if (c is Transform || c.m_Destroyed) continue;
+                Component nc = Create(g, c.GetType());
+                if (nc == null) continue;
+                map[c] = nc;
+                pairs.Add(new KeyValuePair<Component, Component>(c, nc));
+            }
+            foreach (Transform child in src.transform.m_Children)
+            {
+                GameObject gc = CloneTree(child.m_GameObject, map, pairs);
+                gc.transform.m_Parent = g.transform;
+                g.transform.m_Children.Add(gc.transform);
+            }
+            return g;
+        }
+
+        static bool IsUnitySerialized(FieldInfo f)
+        {
+#pragma warning disable SYSLIB0050
+            if (f.IsStatic || f.IsInitOnly || f.IsLiteral || (f.Attributes & FieldAttributes.NotSerialized) != 0) return false;
+#pragma warning restore SYSLIB0050
+            if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) return false;
+            return IsSerializableType(f.FieldType, 0);
+        }
+
+        /// <summary>The field types Unity keeps in a scene or prefab (and so copies on Instantiate).</summary>
+        static bool IsSerializableType(Type t, int depth)
+        {
+            if (depth > 2 || typeof(Delegate).IsAssignableFrom(t)) return false;
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializableType(t.GetElementType(), depth + 1);
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableType(t.GetGenericArguments()[0], depth + 1);
+            return IsCopiedClass(t);
+        }
+
+        static bool IsCopiedClass(Type t)
+        {
+            return t.IsClass && !t.IsAbstract && !t.IsGenericType && t.Assembly != typeof(object).Assembly && t.IsDefined(typeof(SerializableAttribute), false);
+        }
+
+        static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
+        {
+            if (src is Behaviour) ((Behaviour)dst).m_Enabled = ((Behaviour)src).m_Enabled;
+            for (Type t = src.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            {
+                bool stub = t.Assembly == s_StubAssembly;
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsStatic || f.IsLiteral) continue;
+                    if (stub ? (f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) : !IsUnitySerialized(f)) continue;
+                    try { f.SetValue(dst, Remap(f.GetValue(src), map)); }
+                    catch (Exception e) { LogException(e); }
+                }
+            }
+        }
+
+        static object Remap(object v, Dictionary<Object, Object> map) { return Remap(v, map, 0); }
+        static object Remap(object v, Dictionary<Object, Object> map, int depth)
+        {
+            if (v == null) return null;
+            Object o = v as Object;
+            if (!ReferenceEquals(o, null))
+            {
+                Object m;
+                return map.TryGetValue(o, out m) ? m : o;
+            }
+            Array a = v as Array;
+            if (a != null && a.Rank == 1)
+            {
+                Array n = (Array)a.Clone();
+                if (!a.GetType().GetElementType().IsValueType && a.GetType().GetElementType() != typeof(string))
+                    for (int i = 0; i < n.Length; i++) n.SetValue(Remap(n.GetValue(i), map, depth + 1), i);
+                return n;
+            }
+            Type t = v.GetType();
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList src = (IList)v;
+                IList n = (IList)Activator.CreateInstance(t);
+                foreach (object e in src) n.Add(Remap(e, map, depth + 1));
+                return n;
+            }
+            if (IsCopiedClass(t) && depth < 7)
+            {
+                // a [Serializable] class is copied by value, as Unity does for the fields it serializes
+                object copy;
+                try { copy = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t); }
+                catch (Exception) { return v; }
+                for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
+                    foreach (FieldInfo f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (IsUnitySerialized(f)) f.SetValue(copy, Remap(f.GetValue(v), map, depth + 1));
+                return copy;
+            }
+            return v;
+        }
+
+        // ---------------------------------------------------------------- scene and prefab building
+        /// <summary>Makes a root object with the given components, fills their placeholder fields; no messages yet.</summary>
+        internal static GameObject Build(string name, Type[] types, bool asAsset)
+        {
+            bool wasBuilding = s_BuildingAsset;
+            s_BuildingAsset = asAsset;
+            s_Suppress++;
+            try
+            {
+                GameObject go = new GameObject(name);
+                if (types != null)
+                    foreach (Type t in types)
+                    {
+                        Component c = AddComponent(go, t, false);
+                        if (c != null) FillPlaceholders(c, 0);
+                        AddCompanions(go, t, 0);
+                    }
+                return go;
+            }
+            finally { s_Suppress--; s_BuildingAsset = wasBuilding; }
+        }
+
+        static bool IsPlaceholderType(Type t)
+        {
+            if (t == typeof(GameObject) || t == typeof(Transform)) return true;
+            return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters;
+        }
+
+        internal static void FillPlaceholders(Component c, int depth)
+        {
+            Type ct = c.GetType();
+            for (Type t = ct; t != null && t.Assembly != s_StubAssembly; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!IsUnitySerialized(f) || f.GetCustomAttribute<HideInInspector>() != null) continue;
+                    Type ft = f.FieldType;
+                    string key1 = ct.Name + "." + f.Name, key2 = t.Name + "." + f.Name;
+                    bool inactive = AssetTable.Inactive.Contains(key1) || AssetTable.Inactive.Contains(key2);
+                    object given;
+                    int n;
+                    bool hasLength = AssetTable.ArrayLengths.TryGetValue(key1, out n) || AssetTable.ArrayLengths.TryGetValue(key2, out n);
+                    if (AssetTable.Values.TryGetValue(key1, out given) || AssetTable.Values.TryGetValue(key2, out given))
+                    {
+                        if (given == null || ft.IsInstanceOfType(given)) f.SetValue(c, given);
+                        else Debug.LogError("AssetTable.Values[" + key1 + "]: a " + given.GetType().Name + " does not fit a " + ft.Name + " field");
+                    }
+                    else if (ft.IsArray && ft.GetArrayRank() == 1 && IsPlaceholderType(ft.GetElementType()))
+                    {
+                        if (f.GetValue(c) != null) continue;
+                        Array a = Array.CreateInstance(ft.GetElementType(), hasLength ? n : 0);
+                        for (int i = 0; i < a.Length; i++) a.SetValue(MakePlaceholder(c, f.Name + "_" + i, ft.GetElementType(), depth, inactive, key1, key2), i);
+                        f.SetValue(c, a);
+                    }
+                    else if (ft.IsArray && ft.GetArrayRank() == 1 && hasLength)
+                    {
+                        if (f.GetValue(c) != null) continue;
+                        Array a = Array.CreateInstance(ft.GetElementType(), n);
+                        if (ft.GetElementType() == typeof(string)) for (int i = 0; i < n; i++) a.SetValue(string.Empty, i);
+                        f.SetValue(c, a);
+                    }
+                    else if (IsPlaceholderType(ft))
+                    {
+                        if (!Object.IsNull(f.GetValue(c) as Object)) continue;
+                        f.SetValue(c, MakePlaceholder(c, f.Name, ft, depth, inactive, key1, key2));
+                    }
+                }
+            }
+        }
+
+        static object MakePlaceholder(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2)
+        {
+            GameObject child = new GameObject(name);
+            child.transform.m_Parent = owner.transform;
+            owner.transform.m_Children.Add(child.transform);
+            if (inactive) child.m_ActiveSelf = false;
+            Type[] extra;
+            if (AssetTable.PlaceholderComponents.TryGetValue(key1, out extra) || AssetTable.PlaceholderComponents.TryGetValue(key2, out extra))
+                foreach (Type t in extra)
+                {
+                    if (child.GetComponent(t) != null) continue;
+                    Component e = AddComponent(child, t, false);
+                    if (e != null && t.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth) FillPlaceholders(e, depth + 1);
+                }
+            if (type == typeof(GameObject)) return child;
+            if (type == typeof(Transform)) return child.transform;
+            Component existing = child.GetComponent(type);
+            if (existing != null) return existing;
+            Component c = AddComponent(child, type, false);
+            if (c != null && type.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth)
+            {
+                FillPlaceholders(c, depth + 1);
+                AddCompanions(child, type, depth + 1);
+            }
+            return c;
+        }
+
+        static void AddCompanions(GameObject go, Type owner, int depth)
+        {
+            Type[] companions;
+            if (!AssetTable.Companions.TryGetValue(owner, out companions)) return;
+            foreach (Type t in companions)
+            {
+                if (go.GetComponent(t) != null) continue;
+                Component c = AddComponent(go, t, false);
+                if (c != null && t.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth) FillPlaceholders(c, depth);
+            }
+        }
+
+        // ---------------------------------------------------------------- scenes
+        internal static string s_ActiveScene = "";
+        internal sealed class SceneRequest { public string Name; public bool Additive; public AsyncOperation Op; }
+        static readonly List<SceneRequest> s_SceneRequests = new List<SceneRequest>();
+
+        internal static AsyncOperation RequestScene(string name, bool additive)
+        {
+            SceneRequest r = new SceneRequest { Name = name, Additive = additive, Op = new AsyncOperation() };
+            s_SceneRequests.Add(r);
+            return r.Op;
+        }
+
+        static void ProcessSceneRequests()
+        {
+            // only the loads asked for before this frame; a load asked for while one is built waits for the next frame
+            for (int pending = s_SceneRequests.Count; pending > 0 && s_SceneRequests.Count > 0; pending--)
+            {
+                SceneRequest r = s_SceneRequests[0];
+                if (!r.Op.allowSceneActivation) { r.Op.m_Progress = 0.9f; return; }
+                s_SceneRequests.RemoveAt(0);
+                LoadSceneNow(r.Name, r.Additive);
+                r.Op.m_IsDone = true;
+            }
+        }
+
+        internal static void LoadSceneNow(string name, bool additive)
+        {
+            if (!additive)
+            {
+                foreach (GameObject g in Roots())
+                    if (!g.m_DontDestroy) DestroyNow(g);
+                s_ActiveScene = name;
+            }
+            Console.Out.WriteLine("[scene] " + name);
+            Type[] types;
+            if (!AssetTable.Scenes.TryGetValue(name, out types)) return;
+            List<GameObject> made = new List<GameObject>();
+            foreach (Type t in types) made.Add(Build(t.Name, new[] { t }, false));
+            foreach (GameObject g in made)
+                if (!g.m_Destroyed) ActivateTree(g.transform);
+        }
+    }
+}

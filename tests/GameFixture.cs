@@ -1,0 +1,49 @@
+// What each test starts from: a fresh engine, its own save folder, the host's asset table and the stand-in
+// for the game's server. The engine is one process-wide state, so the tests run one at a time.
+using System;
+using System.IO;
+using GameServer;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+    protected readonly GameServerStandIn Server;
+    protected readonly string SaveFolder;
+
+    protected GameTest()
+    {
+        SaveFolder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(SaveFolder);
+        Application.PersistentDataPathOverride = SaveFolder;
+        Engine.Reset();
+        Server = GameServerStandIn.Start();
+        WWW.GameServerUrl = Server.Url;
+        HostAssets.Register();
+    }
+
+    /// <summary>Loads a scene as the game does and runs frames until it is built.</summary>
+    protected void Load(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Engine.RunFrames(2);
+    }
+
+    /// <summary>Runs frames until the condition holds or the frame budget is spent.</summary>
+    protected bool RunUntil(Func<bool> condition, int frames = 600)
+    {
+        for (int i = 0; i < frames && !condition(); i++)
+            Engine.RunFrames(1);
+        return condition();
+    }
+
+    public virtual void Dispose()
+    {
+        Engine.Reset();
+        Server.Dispose();
+        try { Directory.Delete(SaveFolder, true); } catch (IOException) { }
+    }
+}
