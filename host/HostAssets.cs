@@ -15,6 +15,7 @@ public static partial class HostAssets
         RegisterBoot();
         RegisterTown();
         RegisterStage();
+        RegisterInventory();
         RegisterShop();
         RegisterPetsAndMail();
         RegisterModes();
@@ -23,6 +24,7 @@ public static partial class HostAssets
 
     static partial void RegisterTown();
     static partial void RegisterStage();
+    static partial void RegisterInventory();
     static partial void RegisterShop();
     static partial void RegisterPetsAndMail();
     static partial void RegisterModes();
