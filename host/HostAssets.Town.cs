@@ -1,7 +1,59 @@
 // The host's asset table for this part of the game (see HostAssets.cs).
+using UnityEngine;
+
 public static partial class HostAssets
 {
     static partial void RegisterTown()
     {
+        // The intro story, shown once before the first visit to the town.
+        Scene("DHIntroScene", "DHIntroManager");
+        Companion("DHIntroManager", "DHIntroLoadText");
+        ArrayLength("DHIntroManager.ntextureSinario", 10);
+
+        // The town: the dungeon root builds the town's pool (the hero), the player controller and the
+        // sound manager from the scene name (so the scene leaves those fields unset); the pool finds
+        // the town manager by its tag. The town HUD sits on the smithy's object, and the tutorial
+        // talks to it; the HUD's popups start closed.
+        Scene("DHTown_", "DHTownManager", "DHSmithyManager", "DHTutorial_Town", "WayPointManager", "DHDungueonManager");
+        Value("DHUIScene.m_PoolManager", null);
+        Value("DHUIScene.m_PlayerController", null);
+        Value("DHUIScene.m_SoundManager", null);
+        AssetTable.Tags[typeof(DHTownManager)] = "TownManager";
+        PlaceholderComponent("DHTownManager.m_objMissionlanguage", "BWMissionLoadText");
+        Companion("DHSmithyManager", "DHTownUIManager", "DHTownLoadText");
+        AssetTable.SceneLinks["DHSmithyManager.m_objTownManager"] = typeof(DHTownManager);
+        Value("DHTownUIManager.m_LoadTextBase", null);
+        Inactive("DHTownUIManager.m_objMailBox");
+        Inactive("DHTownUIManager.m_objMissionList");
+        Inactive("DHTownUIManager.m_objPortal");
+        Inactive("DHTownUIManager.m_objWorldMapPopup");
+        Inactive("DHTownUIManager.m_objPetStorePopup");
+        Companion("DHTutorial_Town", "DTutorialTownLoadText");
+        AssetTable.SceneLinks["DHTutorial_Town.m_ObjTutorialManger"] = typeof(DHTownUIManager);
+
+        // The hero (its model is the child named "Player") and the camera that follows it.
+        Prefab("Prefab/Players/Player", "DHPlayerManager");
+        Prefab("Prefab/Players/Player/Player", "UnityEngine.Animation");
+        Prefab("Prefab/Players/Player_Female_Archer", "DHPlayerManager");
+        Prefab("Prefab/Players/Player_Female_Archer/Player", "UnityEngine.Animation");
+        PlaceholderComponent("DHPlayerManager.AnimPlayer", "DHPlayerEquiptment");
+        PlaceholderComponent("DHPlaneFXManager.m_LefttTransform", "UnityEngine.MeshRenderer");
+        PlaceholderComponent("DHPlaneFXManager.objWhirlWindFX", "DHWhirlWindDustPos");
+        Prefab("Prefab/MainCamera", "PNGFollowCamera");
+        PlaceholderComponent("PNGFollowCamera.m_MainCamera", "UnityEngine.Camera", "SpaceDistortion");
+        PlaceholderComponent("PNGFollowCamera.m_FadeInOutPlan", "UnityEngine.MeshRenderer");
+        PlaceholderComponent("PNGFollowCamera.m_FadeTitleName", "UnityEngine.MeshRenderer");
+        PlaceholderComponent("PNGFollowCamera.m_FogPlan", "UnityEngine.MeshRenderer");
+        PlaceholderComponent("PNGFollowCamera.m_RedWarningPlan", "UnityEngine.MeshRenderer");
+        PlaceholderComponent("PNGFollowCamera.m_AnimationObj", "UnityEngine.Animation");
+
+        // The world map: its manager, the tutorial that talks to it, and the six chapter screens of
+        // nine stage buttons each.
+        Scene("DHWorldMap", "DHWorldMapManager", "DHTutorial_Worldmap", "BWChapter_1", "BWChapter_2", "BWChapter_3", "BWChapter_4", "BWChapter_5", "BWChapter_6");
+        Inactive("DHWorldMapManager.m_objNeedKeyPopup");
+        Companion("DHTutorial_Worldmap", "DHWorldMapTutorialLoadTxt");
+        AssetTable.SceneLinks["DHTutorial_Worldmap.m_Manager"] = typeof(DHWorldMapManager);
+        ArrayLength("BWChapterBase.m_Chapter", 9);
+        PlaceholderComponent("BWChapterBase.m_Chapter", "UISprite", "UIButton", "LVUIEventListener");
     }
 }

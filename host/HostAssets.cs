@@ -41,11 +41,31 @@ public static partial class HostAssets
         Scene("FraudScene", "DHFraudPage");
         Scene("DHLobby", "BWLobbyManager");
         Companion("DHLoaderScene", "DHLoagingTipLoadText");
-        Companion("BWLobbyManager", "DHLobbyLoadText");
+        Companion("BWLobbyManager", "DHLobbyLoadText", "Share", "UIScrollView");
+        Companion("DHTitleManager", "DHTitleLoadText");
+        PlaceholderComponent("DHTitleManager.m_ObjTestPopUp", "DHworldMap_NotiPopUp");
+        PlaceholderComponent("DHTitleManager.m_QuitPopup", "DHworldMap_NotiPopUp");
         PlaceholderComponent("DHLoaderScene.m_LoaderBg", "UITexture");
         ArrayLength("DHWarning.strWarnMessage", 4);
         ArrayLength("DHWarning.strPressMessage", 4);
         ArrayLength("BWLobbyManager.m_UIPrice", 6);
+        PlaceholderComponent("BWLobbyManager.m_PivotCharacter", "DHRotationMenu");
+        Prefab("Prefab/Players/display_warrior", "DHPlayerEquiptment");
+        Prefab("Prefab/Players/display_female_archer", "DHPlayerEquiptment");
+        Value("DHPlayerEquiptment.m_Body", new Material((Shader)null));
+        Value("DHPlayerEquiptment.m_BodyPants", new Material((Shader)null));
+        Value("DHPlayerEquiptment.m_Foot", new Material((Shader)null));
+        PlaceholderComponent("BWLobbyManager.m_objlLoginName", "UIInput", "UILabel");
+        PlaceholderComponent("BWLobbyManager.m_objLoginCheckPopup", "DHLoginCheckPopup");
+        PlaceholderComponent("BWLobbyManager.m_objLoadingFailPopup", "DHExitgamePopUp");
+        PlaceholderComponent("BWLobbyManager.m_NotReadyPopUp", "DHExitgamePopUp");
+        PlaceholderComponent("BWLobbyManager.m_objConnect", "UILabel");
+        PlaceholderComponent("BWLobbyManager.m_objDeleteButton", "UnityEngine.BoxCollider");
+        PlaceholderComponent("BWLobbyManager.m_objPlayButton", "UnityEngine.BoxCollider");
+        PlaceholderComponent("BWLobbyManager.m_objEmptyButton", "UnityEngine.BoxCollider");
+        PlaceholderComponent("BWLobbyManager.m_objUICountry", "DHUIGrid_CountryCode", "UIGrid");
+        Prefab("Prefab/UIGrid/NTCodeElement", "DHNTCodeElement");
+        PlaceholderComponent("DHNTCodeElement.m_sprCheckBox", "LVUIEventListener");
     }
 
     /// <summary>A scene and its start classes: one object for each.</summary>

@@ -63,6 +63,7 @@ public class DHInventory_Manager : MonoBehaviour
 		m_LoadText = GetComponent<DHLoadInventroyText>();
 		LoadAtlas();
 		DHNotificationCenter.instance.AddObserver(this, OnChangeEquipment, "OnChangeEquipment");
+		foreach (string slot in SlotButtons) LVEventListener.AddListener(slot, this);
 
 		OnRefresh_All_Warrior();
 		OnUpdateMyAsset();
@@ -72,6 +73,30 @@ public class DHInventory_Manager : MonoBehaviour
 	void OnDestroy()
 	{
 		DHNotificationCenter.instance.RemoveObserver(this, "OnChangeEquipment");
+		foreach (string slot in SlotButtons) LVEventListener.RemoveListener(slot, this);
+	}
+
+	// The worn-equipment buttons, named as in the smithy: a click on a worn part opens its slot
+	// popup (unequip, reinforce, class up); an empty slot does nothing.
+	private static readonly string[] SlotButtons = { "OnSlot_Helmet", "OnSlot_Shoulder", "OnSlot_Pants", "OnSlot_Foot",
+		"OnSlot_WP", "OnSlot_Neck", "OnSlot_Ring", "OnSlot_Shield", "OnSlot_Wing" };
+
+	void OnSlot_Helmet()	{ OnSlot(eParts.HELMET, "HM"); }
+	void OnSlot_Shoulder()	{ OnSlot(eParts.SHOULDER, "SH"); }
+	void OnSlot_Pants()		{ OnSlot(eParts.ARMOR, "PT"); }
+	void OnSlot_Foot()		{ OnSlot(eParts.FOOT, "FT"); }
+	void OnSlot_WP()		{ OnSlot(eParts.WEAPON, "WP"); }
+	void OnSlot_Neck()		{ OnSlot(eParts.NECKLARE, "NK"); }
+	void OnSlot_Ring()		{ OnSlot(eParts.RING, "RG"); }
+	void OnSlot_Shield()	{ OnSlot(eParts.SHIELD, "SD"); }
+	void OnSlot_Wing()		{ OnSlot(eParts.WING, "WG"); }
+
+	private void OnSlot(eParts InPart, string code)
+	{
+		if (GetSlotIndex(code) > 0)
+		{
+			((DHInventoryPopup_Manager)FindObjectOfType(typeof(DHInventoryPopup_Manager))).OnPupUpFromSlot(true, InPart, 0);
+		}
 	}
 
 	private void LoadAtlas()
@@ -266,7 +291,9 @@ public class DHInventory_Manager : MonoBehaviour
 
 	/// <summary>
 	/// A list item was clicked (the payload is its GameObject). In sell selection mode the item's
-	/// check mark toggles; otherwise the item popup of DHInventoryPopup_Manager opens.
+	/// check mark toggles; while the reinforce popup is open the item is picked as material (or
+	/// put back) and the popup's gauge follows; otherwise the item popup of
+	/// DHInventoryPopup_Manager opens.
 	/// </summary>
 	private void OnChangeEquipment(object obj)
 	{
@@ -286,7 +313,41 @@ public class DHInventory_Manager : MonoBehaviour
 		}
 
 		DHInventoryPopup_Manager popupManager = (DHInventoryPopup_Manager)FindObjectOfType(typeof(DHInventoryPopup_Manager));
+		if (popupManager.m_Popup_Strong.activeInHierarchy)
+		{
+			OnPickMaterial(popupManager.m_Popup_Strong.GetComponent<DHPopUp_ReInfoce>(), item);
+			return;
+		}
 		popupManager.OnPupUpFromUIGridList(true, item.m_Parts, item.m_ListSlotIndex);
+	}
+
+	/// <summary>
+	/// A picked material is checked and queued in fMountOfExpArr (refused while the gauge is full,
+	/// g_bKeyLock); picked again it is unchecked and taken out, its exp left in RemovePartItemMount.
+	/// The checked items are the ones a finished reinforce removes.
+	/// </summary>
+	private void OnPickMaterial(DHPopUp_ReInfoce strongPopup, DHItem item)
+	{
+		System.Collections.Generic.List<PartsItem> list = GetSlotList(item.m_Parts);
+		if (list == null || item.m_ListSlotIndex < 0 || item.m_ListSlotIndex >= list.Count)
+			return;
+		DHGlobal global = SingltonBase<DHGlobal>.Instance;
+		PartsItem partsItem = list[item.m_ListSlotIndex];
+		if (partsItem.bCheck)
+		{
+			partsItem.bCheck = false;
+			global.fMountOfExpArr.Remove(partsItem);
+			global.RemovePartItemMount = partsItem.iNeedExp;
+		}
+		else
+		{
+			if (global.g_bKeyLock)
+				return;
+			partsItem.bCheck = true;
+			global.fMountOfExpArr.Add(partsItem);
+		}
+		item.m_sprCheckIn.enabled = partsItem.bCheck;
+		strongPopup.OnReinForce_PopUpInfo_Update(partsItem, item.m_ListSlotIndex);
 	}
 
 	private System.Collections.Generic.List<PartsItem> GetSlotList(eParts InPart)

@@ -4,7 +4,8 @@ using DungeonDLL;
 
 /// <summary>
 /// Town HUD. DHDungeonController finds it as the scene's BWUIManagerBase and sends the town
-/// popups through OnEventBtn (mail box, mission list, portal menu, world map gate). It also keeps
+/// popups through OnEventBtn (mail box, mission list, portal menu, world map gate; the pet store
+/// popup also comes as "OnMessageToUIManager"). It also keeps
 /// the gold and gem labels, plays UI sounds through the town sound manager, and runs the guide
 /// steps of the town tutorial (DHTutorial_Town): a pointer over the icon to tap next, and the
 /// icons whose colliders are switched off once they were used. A mail row's button (named
@@ -22,6 +23,7 @@ public class DHTownUIManager : BWUIManagerBase
 	public GameObject m_objMissionList;
 	public GameObject m_objPortal;
 	public GameObject m_objWorldMapPopup;
+	public GameObject m_objPetStorePopup;
 
 	// 아이콘
 	public GameObject m_objItemShopIcon;
@@ -53,11 +55,36 @@ public class DHTownUIManager : BWUIManagerBase
 			m_objTutorialFinger.SetActive(false);
 		UpdateMyAsset();
 		LVEventListener.AddListener("OnReceiveMail", this);
+		DHNotificationCenter.instance.AddObserver(this, OnMessageToUIManager, "OnMessageToUIManager");
+		// A hero who has not finished the town tutorial is talked through the town by Sara.
+		if (!TPlayerPrefs.GetBool("tutor_town", false))
+			StartCoroutine("IEStartTutorial");
+	}
+
+	/// <summary>
+	/// Waits a frame so DHTutorial_Town has registered for the talk in its own Start.
+	/// </summary>
+	System.Collections.IEnumerator IEStartTutorial()
+	{
+		yield return new WaitForEndOfFrame();
+		DHNotificationCenter.instance.PostNotification("OnTownTutorialTalk", (int)InTownTalk.SARA_TOWN_TALK_START);
 	}
 
 	protected override void OnExitDestroy()
 	{
 		LVEventListener.RemoveListener("OnReceiveMail", this);
+		DHNotificationCenter.instance.RemoveObserver(this, "OnMessageToUIManager");
+	}
+
+	/// <summary>
+	/// The pet store zone and its nav button open the pet store popup (its button, GOTO_PETSTORE, goes
+	/// to the store); leaving the zone closes it.
+	/// </summary>
+	void OnMessageToUIManager(object obj)
+	{
+		eID eNoty = (eID)(int)obj;
+		if (eNoty == eID.PETSTORE_POPUP_OPEN || eNoty == eID.PETSTORE_POPUP_CLOSE)
+			OnEventBtn(gameObject, eNoty);
 	}
 
 	public override void OnEventBtn(GameObject obj, eID IneID)
@@ -86,6 +113,12 @@ public class DHTownUIManager : BWUIManagerBase
 				break;
 			case eID.WORLDMAP_POPUP_OPEN:
 				m_objWorldMapPopup.SetActive(true);
+				break;
+			case eID.PETSTORE_POPUP_OPEN:
+				m_objPetStorePopup.SetActive(true);
+				break;
+			case eID.PETSTORE_POPUP_CLOSE:
+				m_objPetStorePopup.SetActive(false);
 				break;
 			case eID.UPDATEA_MYASSET:
 				UpdateMyAsset();

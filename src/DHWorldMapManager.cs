@@ -5,7 +5,8 @@ using DungeonDLL;
 
 /// <summary>
 /// World map. The stage buttons of the BWChapter_N screens carry "chapter_stage" as their click
-/// parameter (e.g. "1_3"); picking an open stage spends one entry key and loads DHChapterC_S in
+/// parameter (e.g. "1_3"); picking an open stage spends one entry key (DHStaminaTimer.OnUseOn) and
+/// loads DHChapterC_S in
 /// the chosen difficulty. The difficulty is kept in DHGlobal.g_eStageGameMode and in the saved
 /// "hardmode", "heromode" and "hellmode" flags the chapter screens read. The chapter number saved
 /// as "cur_chap_normal" counts through the tiers, 1-5 normal, 6-10 hard, 11-15 hero and 16-20
@@ -139,15 +140,13 @@ public class DHWorldMapManager : MonoBehaviour
 		if (!(iChapter == 1 && iStage == 1) && !TPlayerPrefs.GetBool(Key("chap_" + strMode + "_" + iChapter + "_" + iStage), false))
 			return;
 
-		// 입장키 소모
-		int enterkey = TPlayerPrefs.GetInt(Key("enterkey"), 0);
-		if (enterkey < 1)
+		// 입장키 소모: DHStaminaTimer takes one key of this hero and starts its refill countdown again
+		if (!DHStaminaTimer.OnUseOn())
 		{
 			if (m_objNeedKeyPopup != null)
 				m_objNeedKeyPopup.SetActive(true);
 			return;
 		}
-		TPlayerPrefs.SetInt(Key("enterkey"), enterkey - 1);
 
 		if (m_objTutorialRing != null)
 			m_objTutorialRing.SetActive(false);

@@ -1,15 +1,251 @@
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 public class BootTests : GameTest
 {
+    public BootTests() { StartProgram(); }
+
+    static string Scene => SceneManager.GetActiveScene().name;
+
+    /// <summary>What a start of the program does to the game's own statics: TPlayerPrefs reads the save file once
+    /// per process (its table is static), and the first hero is the one selected.</summary>
+    protected static void StartProgram()
+    {
+        typeof(TPlayerPrefs).GetField("m_PlayerPreference", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Dictionary<string, string>());
+        TPlayerPrefs.Load("TPlayerPrefs");
+        DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
+        DHGlobal.m_LoadingSceneName = null;
+    }
+
+    /// <summary>Boots from the first scene, tapping through the warning and the title screen.</summary>
+    protected void BootToLobby()
+    {
+        Load(HostAssets.FirstScene);
+        Assert.True(RunUntil(() => Scene == "WarnningScene" || Scene == "DHTitleScene", 300));
+        if (Scene == "WarnningScene")
+        {
+            Engine.RunFrames(40);
+            Engine.Tap(new Vector2(10, 10));
+            Assert.True(RunUntil(() => Scene == "DHTitleScene", 600));
+        }
+        Engine.RunFrames(60);
+        Engine.Tap(new Vector2(10, 10));
+        Assert.True(RunUntil(() => Scene == "DHLobby", 600));
+        Engine.RunFrames(5);
+    }
+
+    static BWLobbyManager Lobby => Object.FindObjectOfType<BWLobbyManager>();
+
+    /// <summary>Types a name into the lobby's name field and confirms it: the server's name check, then its OK.</summary>
+    protected void EnterName(string name)
+    {
+        Lobby.m_objlLoginName.GetComponent<UIInput>().value = name;
+        HostInput.Click("GetLogInNameOK");
+        RunUntil(() => Lobby.m_objLoginCheckPopup.activeSelf, 300);
+        HostInput.Click("SuccessLogin");
+        Engine.RunFrames(1);
+    }
+
     [Fact]
     public void FirstSceneBootsThroughTheWarningToTheTitleScreen()
     {
         Load(HostAssets.FirstScene);
         Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "WarnningScene", 300));
+        Engine.RunFrames(40);
         Engine.Tap(new Vector2(10, 10));
         Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHTitleScene", 600));
+    }
+
+    [Fact]
+    public void TitleScreenKeepsTheServersEventAndATapOpensTheLobbyThroughTheAdLoader()
+    {
+        Server.EventIndex = 2;
+        Server.EventOnePlusOne = 1;
+        BootToLobby();
+        Assert.Equal(2, TPlayerPrefs.GetInt("s3_ievent", 0));
+        Assert.True(TPlayerPrefs.GetBool("event_1_plus_1", false));
+        Assert.Equal("DHLobby", DHGlobal.m_LoadingSceneName);
+        Assert.True(TPlayerPrefs.GetBool("Visitor", false));
+    }
+
+    [Fact]
+    public void AnOutdatedBuildStaysOnTheTitleScreenWithTheUpdateNotice()
+    {
+        TPlayerPrefs.SetBool("Visitor", true);
+        DHGlobal build = DHGlobal.Instance;
+        Object.DontDestroyOnLoad(build.gameObject);
+        build.BUNDLE_VERSION = 0;
+        Load(HostAssets.FirstScene);
+        Assert.True(RunUntil(() => Scene == "DHTitleScene", 300));
+        Engine.RunFrames(60);
+        Engine.Tap(new Vector2(10, 10));
+        Engine.RunFrames(200);
+        Assert.Equal("DHTitleScene", Scene);
+        Assert.True(Object.FindObjectOfType<DHTitleManager>().m_ObjTestPopUp.activeSelf);
+        HostInput.Click("OnExitGame");
+        Assert.True(Application.QuitRequested);
+    }
+
+    [Fact]
+    public void PlayerReportedToTheServerIsSentToTheFraudPage()
+    {
+        TPlayerPrefs.SetBool("Visitor", true);
+        TPlayerPrefs.SetString("PlayerName", "Reported");
+        string uuid = DHGlobal.GetUniqueID();
+        WWWForm report = new WWWForm();
+        report.AddField("uuid", uuid);
+        report.AddField("name", "Reported");
+        report.AddField("mem_id", 0);
+        report.AddField("lock_status", 1);
+        WWW www = new WWW(DHGlobal.Instance.GetURL(eURLMode.REGISTER_SKCHEAT_BLACKLIST), report);
+        Assert.True(RunUntil(() => www.isDone, 300));
+
+        Load(HostAssets.FirstScene);
+        Assert.True(RunUntil(() => Scene == "DHTitleScene", 300));
+        Engine.RunFrames(60);
+        Engine.Tap(new Vector2(10, 10));
+        Assert.True(RunUntil(() => Scene == "FraudScene" || Scene == "DHLobby", 600));
+        Assert.Equal("FraudScene", Scene);
+        Assert.True(TPlayerPrefs.GetBool("black_list", false));
+    }
+
+    [Fact]
+    public void NewHeroIsNamedAndTheFirstPlayGoesToTheIntro()
+    {
+        BootToLobby();
+        Assert.True(Lobby.m_objLogInPopuP.activeSelf);
+        EnterName("Hero7");
+        Assert.Equal("Hero7", TPlayerPrefs.GetString("PlayerName", ""));
+        Assert.Equal("Hero7", Lobby.m_uilbSelectedCharacter1.text);
+        Assert.False(string.IsNullOrEmpty(TPlayerPrefs.GetString("UserId", "")));
+        HostInput.Click("GotoVilleage");
+        Assert.True(RunUntil(() => Scene == "DHIntroScene", 600));
+        Assert.Equal("DHLobby", DHGlobal.m_PrevLoadingSceneName);
+    }
+
+    [Fact]
+    public void NamesOfTheWrongLengthOrNotInPlainLettersAreRefused()
+    {
+        BootToLobby();
+        foreach (string name in new[] { "ab", "abcdefghijklmnopqrstu", "Héros" })
+        {
+            Lobby.m_objlLoginName.GetComponent<UIInput>().value = name;
+            HostInput.Click("GetLogInNameOK");
+            Engine.RunFrames(30);
+            Assert.True(Lobby.m_objWrongCharacterPopup.activeSelf, name);
+            Assert.False(Lobby.m_objLoginCheckPopup.activeSelf, name);
+            HostInput.Click("WrongCharecterOK");
+        }
+        Assert.Equal("", TPlayerPrefs.GetString("PlayerName", ""));
+        HostInput.Click("GotoVilleage");
+        Engine.RunFrames(30);
+        Assert.Equal("DHLobby", Scene);
+    }
+
+    [Fact]
+    public void ANameAnotherPlayerHasIsRefusedByTheServer()
+    {
+        WWWForm login = new WWWForm();
+        login.AddField("name", "Taken");
+        login.AddField("uuid", "someone-else");
+        WWW www = new WWW(DHGlobal.Instance.GetURL(eURLMode.LOBBY_MODE), login);
+        Assert.True(RunUntil(() => www.isDone, 300));
+        BootToLobby();
+        EnterName("Taken");
+        Assert.Equal("", TPlayerPrefs.GetString("PlayerName", ""));
+        Assert.True(Lobby.m_objLogInPopuP.activeSelf);
+    }
+
+    [Fact]
+    public void TheFirstVisitToTownReportsTheLoginSoTheNameIsTaken()
+    {
+        BootToLobby();
+        EnterName("Hero7");
+        HostInput.Click("GotoVilleage");
+        Assert.True(RunUntil(() => Scene == "DHIntroScene", 600));
+        for (int i = 0; i < 40 && Scene == "DHIntroScene"; i++)
+        {
+            HostInput.Click("OnSkip");
+            Engine.Tap(new Vector2(10, 10));
+            Engine.RunFrames(30);
+        }
+        RunUntil(() => Scene == "DHTown_", 600); Assert.Equal("DHTown_", Scene);
+        Engine.RunFrames(60);
+        WWWForm check = new WWWForm();
+        check.AddField("name", "Hero7");
+        WWW www = new WWW(DHGlobal.Instance.GetURL(eURLMode.LOBBY_ID_CHECK), check);
+        Assert.True(RunUntil(() => www.isDone, 300));
+        Assert.Equal("1", www.text);
+    }
+
+    [Fact]
+    public void DeletingTheSlotClearsTheHero()
+    {
+        BootToLobby();
+        EnterName("Hero7");
+        HostInput.Click("BTN_DeleteSlot");
+        Assert.True(Lobby.m_objDeleteSlotPopup.activeSelf);
+        HostInput.Click("DeleteCheckedSlot");
+        Engine.RunFrames(2);
+        Assert.Equal("", TPlayerPrefs.GetString("PlayerName", ""));
+        Assert.Equal("Empty", Lobby.m_uilbSelectedCharacter1.text);
+        Assert.False(Lobby.m_objDeleteButton.activeSelf);
+    }
+
+    [Fact]
+    public void ASecondStartReadsTheHeroTheFirstSaved()
+    {
+        BootToLobby();
+        EnterName("Hero7");
+        TPlayerPrefs.SetEncryptGem(1234);
+        HostInput.Click("GotoVilleage");
+        Assert.True(RunUntil(() => Scene == "DHIntroScene", 600));
+        Assert.True(System.IO.File.Exists(System.IO.Path.Combine(SaveFolder, "binary_bw.dat")));
+
+        Engine.Reset();
+        HostAssets.Register();
+        StartProgram();
+        Assert.Equal("Hero7", TPlayerPrefs.GetString("PlayerName", ""));
+        Load(HostAssets.FirstScene);
+        Assert.True(RunUntil(() => Scene != "DHLogo", 300));
+        Assert.Equal("DHTitleScene", Scene);
+        BootToLobby();
+        Assert.Equal("Hero7", Lobby.m_uilbSelectedCharacter1.text);
+        Assert.False(Lobby.m_objLogInPopuP.activeSelf);
+        Assert.Equal(1234, TPlayerPrefs.GetEncryptGem());
+    }
+
+    [Fact]
+    public void GooglePlaySignInFailsAndTheLobbyStaysOnTheGuestPath()
+    {
+        BootToLobby();
+        Engine.RunFrames(30);
+        Assert.False(DHGlobal.Instance.Authenticated);
+        Assert.False(DHGlobal.Instance.Authenticating);
+        HostInput.Click("LoadData");
+        HostInput.Click("OnGuestLogin");
+        Assert.Equal(0, TPlayerPrefs.GetInt("UseLogin", -1));
+        Assert.False(Lobby.m_objloadSlot.activeSelf);
+        Assert.True(Lobby.m_objLogInPopuP.activeSelf);
+        Assert.Equal("", TPlayerPrefs.GetString("Myid", ""));
+    }
+
+    [Fact]
+    public void ChoosingACountryKeepsItsCodeAndName()
+    {
+        BootToLobby();
+        Assert.Equal("USA", TPlayerPrefs.GetString("countrycode", ""));
+        Assert.Equal((int)eLangugage.ENGLISH, TPlayerPrefs.GetInt("language", -1));
+        HostInput.Click("SelectCountryBtn");
+        Engine.RunFrames(120);
+        HostInput.Click("SelectCountry", "KOR");
+        HostInput.Click("OnExit_NationPP");
+        Assert.Equal("KOR", TPlayerPrefs.GetString("countrycode", ""));
+        Assert.Equal(DHCountry.GetCountryName("KOR"), TPlayerPrefs.GetString("countryName", ""));
+        Assert.NotEqual(DHCountry.GetCountryName("USA"), TPlayerPrefs.GetString("countryName", ""));
+        Assert.False(Lobby.m_objNationCodeList.activeSelf);
     }
 }

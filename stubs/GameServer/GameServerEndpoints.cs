@@ -61,6 +61,8 @@ namespace GameServer
 		public void AddMail(int memberId, int gem) { lock (gate) Enqueue(mail, memberId, "gem=" + gem); }
 		/// <summary>A PvP season reward (PVP_REWARD).</summary>
 		public void AddPvpReward(string name, int gem, int gold, int key) { lock (gate) Enqueue(pvpRewards, name, "gem=" + gem + "&gold=" + gold + "&key=" + key); }
+		/// <summary>How many reports of one kind arrived (e.g. "verify_market_in_app").</summary>
+		public int ReportCount(string what) { lock (gate) return reports.TryGetValue(what, out List<Form> list) ? list.Count : 0; }
 		#endregion
 
 		Dictionary<string, Func<Form, string>> Endpoints()

@@ -1,6 +1,6 @@
 // Stand-in for Unity's Android bridge (AndroidJNI, AndroidJavaClass, AndroidJavaObject) (the engine is not
 // rebuilt): there is no Java VM, so every call returns its type's empty value (0, null, or a blank Java object
-// for AndroidJavaObject results, so chained calls keep answering empty values).
+// for AndroidJavaObject results, so chained calls keep answering empty values), except the device's android_id.
 using System;
 
 namespace UnityEngine
@@ -16,6 +16,7 @@ namespace UnityEngine
     {
         public AndroidJavaObject(string className, params object[] args) { }
         internal AndroidJavaObject() { }
+        internal string m_ClassName;
         internal static T Empty<T>()
         {
             if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject();
@@ -24,13 +25,23 @@ namespace UnityEngine
         public void Call(string methodName, params object[] args) { }
         public T Call<T>(string methodName, params object[] args) { return Empty<T>(); }
         public void CallStatic(string methodName, params object[] args) { }
-        public T CallStatic<T>(string methodName, params object[] args) { return Empty<T>(); }
+        public T CallStatic<T>(string methodName, params object[] args)
+        {
+            // Settings.Secure.getString(resolver, "android_id"): the device's id, 16 hex digits, fixed for this machine.
+            if (m_ClassName == "android.provider.Settings$Secure" && methodName == "getString" && typeof(T) == typeof(string) && args.Length == 2 && (args[1] as string) == "android_id")
+            {
+                ulong hash = 14695981039346656037UL;
+                foreach (char c in Environment.MachineName + "/" + Environment.UserName) hash = (hash ^ c) * 1099511628211UL;
+                return (T)(object)hash.ToString("x16");
+            }
+            return Empty<T>();
+        }
         public T GetStatic<T>(string fieldName) { return Empty<T>(); }
         public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) { }
+        public AndroidJavaClass(string className) { m_ClassName = className; }
     }
 }

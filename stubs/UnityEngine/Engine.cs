@@ -31,6 +31,11 @@ namespace UnityEngine
         /// <summary>"TypeName.fieldName" → further components the placeholder object of that field carries (e.g. a
         /// GameObject field whose object the game asks for a UITexture).</summary>
         public static Dictionary<string, Type[]> PlaceholderComponents = new Dictionary<string, Type[]>();
+        /// <summary>Class → the tag a scene gives the objects that carry it (e.g. the manager object tagged "UIManager").</summary>
+        public static Dictionary<Type, string> Tags = new Dictionary<Type, string>();
+        /// <summary>"TypeName.fieldName" → the start class of the same scene whose object that field refers to (a
+        /// GameObject field gets the object, a component field its component), as a scene links its objects.</summary>
+        public static Dictionary<string, Type> SceneLinks = new Dictionary<string, Type>();
         /// <summary>How deep placeholders of the game's own component types get their fields filled in turn.</summary>
         public static int PlaceholderDepth = 3;
     }
@@ -279,6 +284,8 @@ namespace UnityEngine
                     if (req != null && go.GetComponent(req) == null) AddComponent(go, req, sendMessages);
             Component c = Create(go, type);
             if (c == null) return null;
+            string tag;
+            if (AssetTable.Tags.TryGetValue(type, out tag)) go.tag = tag;
             if (sendMessages && s_Suppress == 0 && go.activeInHierarchy && c is Behaviour)
                 Activate((Behaviour)c);
             return c;

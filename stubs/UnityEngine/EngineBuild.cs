@@ -200,7 +200,8 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!IsUnitySerialized(f) || f.GetCustomAttribute<HideInInspector>() != null) continue;
+                    // A hidden field keeps a value only where the asset table gives it one (set before it was hidden).
+                    if (!IsUnitySerialized(f) || (f.GetCustomAttribute<HideInInspector>() != null && !AssetTable.PlaceholderComponents.ContainsKey(ct.Name + "." + f.Name))) continue;
                     Type ft = f.FieldType;
                     string key1 = ct.Name + "." + f.Name, key2 = t.Name + "." + f.Name;
                     bool inactive = AssetTable.Inactive.Contains(key1) || AssetTable.Inactive.Contains(key2);
@@ -312,8 +313,27 @@ namespace UnityEngine
             if (!AssetTable.Scenes.TryGetValue(name, out types)) return;
             List<GameObject> made = new List<GameObject>();
             foreach (Type t in types) made.Add(Build(t.Name, new[] { t }, false));
+            LinkSceneObjects(made);
             foreach (GameObject g in made)
                 if (!g.m_Destroyed) ActivateTree(g.transform);
+        }
+
+        /// <summary>Points the fields listed in AssetTable.SceneLinks at the scene's start objects, before any wakes.</summary>
+        static void LinkSceneObjects(List<GameObject> made)
+        {
+            if (AssetTable.SceneLinks.Count == 0) return;
+            foreach (GameObject root in made)
+                foreach (Transform t in Hierarchy(root.transform))
+                    foreach (Component c in t.m_GameObject.m_Components)
+                        for (Type ct = c.GetType(); ct != null && ct.Assembly != s_StubAssembly; ct = ct.BaseType)
+                            foreach (FieldInfo f in ct.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                            {
+                                Type target;
+                                if (!AssetTable.SceneLinks.TryGetValue(c.GetType().Name + "." + f.Name, out target)
+                                    && !AssetTable.SceneLinks.TryGetValue(ct.Name + "." + f.Name, out target)) continue;
+                                GameObject holder = made.Find(g => g.GetComponent(target) != null);
+                                if (holder != null) f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)holder : holder.GetComponent(f.FieldType));
+                            }
         }
     }
 }

@@ -90,7 +90,14 @@ namespace UnityEngine
             bool wantsGo = type.IsAssignableFrom(typeof(GameObject));
             Type[] comps;
             if (wantsGo && AssetTable.Prefabs.TryGetValue(path, out comps))
-                return EngineCore.Build(name, comps, true);
+            {
+                GameObject go = EngineCore.Build(name, comps, true);
+                // a table entry "<path>/<child>" is a child object of the prefab with that name (e.g. the hero's model)
+                foreach (KeyValuePair<string, Type[]> entry in AssetTable.Prefabs)
+                    if (entry.Key.StartsWith(path + "/") && entry.Key.IndexOf('/', path.Length + 1) < 0)
+                        EngineCore.Build(entry.Key.Substring(path.Length + 1), entry.Value, true).transform.SetParent(go.transform, false);
+                return go;
+            }
             if (wantsText)
             {
                 string file = FindFile(path);

@@ -1,0 +1,228 @@
+using System.Collections.Generic;
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using Xunit;
+
+public class InventoryTests : GameTest
+{
+    /// <summary>Opens the inventory of the female archer (level 10) holding the given items.</summary>
+    DHInventoryPopup_Manager OpenInventory(int gold, params PartsItem[] helmets)
+    {
+        DHGlobal.g_CurrentPlayerIndex = PLAYER.FEMALE_ARCHER;
+        ObscuredPrefs.SetInt("p_lv_1", 10);
+        TPlayerPrefs.SetEncryptGold(gold);
+        DHGlobal global = SingltonBase<DHGlobal>.Instance;
+        Object.DontDestroyOnLoad(global.gameObject); // kept across scenes, as the boot's SingltonObject keeps it
+        global.g_InventoryState = eInventoryState.NONE;
+        global.g_bKeyLock = false;
+        global.bDelayTime = false;
+        global.g_Aquired_SlotList = new Aquired_SlotList();
+        global.g_Aquired_SlotList.SlotPartItem_Helmet.AddRange(helmets);
+        global.fMountOfExpArr.Clear();
+        Load("DHInventoryScene");
+        return Object.FindObjectOfType<DHInventoryPopup_Manager>();
+    }
+
+    static PartsItem Helmet(int level)
+    {
+        SingltonBase<DHGlobal>.Instance.LoadCSVData();
+        return DHUtility.OnCreateBasicPartsItem(level, eParts.HELMET);
+    }
+
+    static List<PartsItem> Helmets { get { return SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Helmet; } }
+
+    /// <summary>The player picks an entry of the helmet list.</summary>
+    static void PickHelmet(int index)
+    {
+        GameObject entry = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/Item"));
+        entry.GetComponent<DHItem>().m_Parts = eParts.HELMET;
+        entry.GetComponent<DHItem>().m_ListSlotIndex = index;
+        UICamera.Click(entry);
+        Engine.RunFrames(1);
+    }
+
+    [Fact]
+    public void SellingAnItemAddsItsPriceToTheGold()
+    {
+        PartsItem helmet = Helmet(1);
+        OpenInventory(100, helmet);
+        PickHelmet(0);
+        HostInput.Click("OnSellPart_UIGrid");
+        HostInput.Click("OnSellingDone");
+        Assert.Equal(100 + helmet.Price, TPlayerPrefs.GetEncryptGold());
+        Assert.Empty(Helmets);
+    }
+
+    [Fact]
+    public void EquippingAndUnequippingMovesTheItemBetweenTheBagAndTheSlot()
+    {
+        PartsItem helmet = Helmet(3);
+        OpenInventory(0, helmet);
+        PickHelmet(0);
+        HostInput.Click("OnAttachPartsToSlot");
+        Assert.Equal(3, TPlayerPrefs.GetInt("hm_index_1", 0));
+        Assert.Empty(Helmets);
+
+        HostInput.Click("OnSlot_Helmet");
+        Engine.RunFrames(1);
+        HostInput.Click("OnDetachParts_Slot");
+        Assert.Equal(0, TPlayerPrefs.GetInt("hm_index_1", 0));
+        Assert.Equal(3, Assert.Single(Helmets).Item_Index);
+    }
+
+    [Fact]
+    public void AnItemAboveTheHerosLevelIsNotEquipped()
+    {
+        PartsItem helmet = Helmet(1);
+        helmet.iEquipLimitLV = 11;
+        DHInventoryPopup_Manager inventory = OpenInventory(0, helmet);
+        PickHelmet(0);
+        HostInput.Click("OnAttachPartsToSlot");
+        Assert.Equal(0, TPlayerPrefs.GetInt("hm_index_1", 0));
+        Assert.Single(Helmets);
+        Assert.True(inventory.m_objLevelLimit.activeSelf);
+    }
+
+    [Fact]
+    public void SellAllSellsEveryItemAndSellSelectedOnlyThePickedOnes()
+    {
+        PartsItem first = Helmet(1), second = Helmet(2), third = Helmet(3);
+        OpenInventory(0, first, second, third);
+        HostInput.Click("OnSellSellected");
+        PickHelmet(1);
+        HostInput.Click("OnSellAllSlotItem");
+        HostInput.Click("OkSellAllSlotItem");
+        Assert.Equal(second.Price, TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(new[] { first, third }, Helmets);
+
+        HostInput.Click("OnSellAllSlotItem");
+        HostInput.Click("OkSellAllSlotItem");
+        Assert.Equal(first.Price + second.Price + third.Price, TPlayerPrefs.GetEncryptGold());
+        Assert.Empty(Helmets);
+    }
+
+    [Fact]
+    public void OpeningASlotCosts1000UntilFourAreOpenThen5000()
+    {
+        DHInventoryPopup_Manager inventory = OpenInventory(0);
+        DHOpenSlot popup = inventory.m_PopUp_SlotOpen.GetComponent<DHOpenSlot>();
+        inventory.OpenSlot();
+        Assert.Equal("1000", popup.m_uiPrice.text);
+        TPlayerPrefs.SetInt("OpenSlot", 4);
+        inventory.OpenSlot();
+        Assert.Equal("5000", popup.m_uiPrice.text);
+    }
+
+    /// <summary>Opens the reinforce popup of the first helmet and feeds it the second as material.</summary>
+    static void ReinforceFirstHelmetWithSecond()
+    {
+        PickHelmet(0);
+        HostInput.Click("OnMakeStrong_UIGrid");
+        PickHelmet(1);
+        Engine.RunFrames(15);
+    }
+
+    [Fact]
+    public void ReinforcingWithGoldRaisesTheLevelAndUsesUpTheMaterial()
+    {
+        PartsItem target = Helmet(1), material = Helmet(3);
+        OpenInventory(1000, target, material);
+        ReinforceFirstHelmetWithSecond();
+        HostInput.Click("OnMakeReInfoceItem");
+        Engine.RunFrames(40);
+        Assert.Equal(1000 - 2 * material.Price, TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(1, Assert.Single(Helmets).Item_StrongLv);
+    }
+
+    [Fact]
+    public void ReinforcingIsRefusedWhenTheGoldIsShort()
+    {
+        PartsItem target = Helmet(1), material = Helmet(3);
+        DHInventoryPopup_Manager inventory = OpenInventory(2 * material.Price, target, material);
+        ReinforceFirstHelmetWithSecond();
+        HostInput.Click("OnMakeReInfoceItem");
+        Engine.RunFrames(40);
+        Assert.True(inventory.m_PopUp_GotoShop.activeSelf);
+        Assert.Equal(2 * material.Price, TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(0, Helmets[0].Item_StrongLv);
+        Assert.Equal(2, Helmets.Count);
+    }
+
+    [Fact]
+    public void SpecialPowerUpPaysInStones()
+    {
+        PartsItem target = Helmet(1), material = Helmet(3);
+        OpenInventory(0, target, material);
+        TPlayerPrefs.SetInt("mystone", 5);
+        ReinforceFirstHelmetWithSecond();
+        HostInput.Click("OnSP_PowerUpPopUp");
+        HostInput.Click("OnSpeciaPowerUpWarnOK");
+        Engine.RunFrames(40);
+        Assert.Equal(4, TPlayerPrefs.GetInt("mystone", 0));
+        Assert.Equal(1, Assert.Single(Helmets).Item_StrongLv);
+    }
+
+    [Fact]
+    public void ClassUpOfAFullyReinforcedItemChargesGoldAndRaisesItsClass()
+    {
+        PartsItem helmet = Helmet(1);
+        helmet.Item_StrongLv = 5;
+        int cost = DHReInforce.GetReInforceNeedGold(eItemClass.C, 5);
+        OpenInventory(cost + 100, helmet);
+        PickHelmet(0);
+        HostInput.Click("OnMakeStrong_UIGrid");
+        Engine.RunFrames(1);
+        HostInput.Click("OnMakeClassUp");
+        Assert.Equal(100, TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(eItemClass.B, Helmets[0].item_Grade);
+    }
+
+    /// <summary>The warrior (level 12) in the town, wearing a helmet of defence 10, at the smithy.</summary>
+    static DHSmithyManager OpenSmithy(int gold, int stones)
+    {
+        DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
+        ObscuredPrefs.SetInt("p_lv_0", 12);
+        TPlayerPrefs.SetBool("tutor_Intro", true);
+        TPlayerPrefs.SetBool("tutor_town", true);
+        TPlayerPrefs.SetEncryptGold(gold);
+        TPlayerPrefs.SetInt("mystone", stones);
+        TPlayerPrefs.SetBool("ON_SETUP", true); // a warrior set up before, not a new profile
+        SingltonBase<DHGlobal>.Instance.g_bSetUpDone = true;
+        TPlayerPrefs.SetInt("W_HM_Index", 1);
+        TPlayerPrefs.SetString("W_HM_ItemName", "hm_1");
+        TPlayerPrefs.SetFloat("W_HM_Def", 10);
+        SceneManagerLoad("DHTown_");
+        HostInput.Click("OnSlot_Helmet");
+        return Object.FindObjectOfType<DHSmithyManager>();
+    }
+
+    static void SceneManagerLoad(string scene)
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+        Engine.RunFrames(5);
+    }
+
+    [Fact]
+    public void SmithyUpgradeChargesGoldAndAStoneAboveLevelTenAndAppliesTheBonus()
+    {
+        OpenSmithy(1000, 2);
+        HostInput.Click("Ok_StartStrong");
+        Engine.RunFrames(30);
+        Assert.Equal(1000 - (80 + 89), TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(1, TPlayerPrefs.GetInt("mystone", 0));
+        Assert.Equal(2, TPlayerPrefs.GetInt("CN_HM_GY", 0));
+        HostInput.Click("Ok_StartApply");
+        Assert.True(TPlayerPrefs.GetFloat("W_HM_Def_GY", 0) > 0);
+    }
+
+    [Fact]
+    public void SmithyRefusesWhenTheGoldIsShort()
+    {
+        DHSmithyManager smithy = OpenSmithy(168, 2);
+        HostInput.Click("Ok_StartStrong");
+        Engine.RunFrames(30);
+        Assert.Equal(168, TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(2, TPlayerPrefs.GetInt("mystone", 0));
+        Assert.Equal(smithy.GetComponent<DHTownLoadText>().GetList(eTownTxt.NEED_GOLD), smithy.m_uiResultMes.text);
+    }
+}

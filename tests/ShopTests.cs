@@ -1,0 +1,114 @@
+using UnityEngine;
+using Xunit;
+
+public class ShopTests : GameTest
+{
+    [Fact]
+    public void GemsBuyGold()
+    {
+        TPlayerPrefs.SetEncryptGem(100);
+        TPlayerPrefs.SetEncryptGold(0);
+        DHGlobal.m_PrevLoadingSceneName = "DHInventoryScene";
+        DHGlobal.m_LoadingSceneName = "DHItemShop";
+        DHGlobal.g_bSceneLoading = false;
+        Load("DHItemShop");
+        HostInput.Click("OnBuyGoldItem", "20");
+        HostInput.Click("OnBuyItemOk");
+        Engine.RunFrames(5);
+        Assert.Equal(80, TPlayerPrefs.GetEncryptGem());
+        Assert.Equal(5000, TPlayerPrefs.GetEncryptGold());
+        HostInput.Click("OnExitItemShop");
+        Assert.Equal("DHInventoryScene", DHGlobal.m_LoadingSceneName);
+    }
+
+    [Fact]
+    public void GoldBuysHealingPotions()
+    {
+        TPlayerPrefs.SetEncryptGold(2000);
+        TPlayerPrefs.SetInt("h_potion", 0);
+        Load("DHItemShop");
+        HostInput.Click("OnBuyPotionGold", "1200");
+        HostInput.Click("OnBuyItemOk");
+        Engine.RunFrames(5);
+        Assert.Equal(800, TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(10, TPlayerPrefs.GetInt("h_potion", 0));
+    }
+
+    [Fact]
+    public void TooFewGemsRefuseTheGoldPurchase()
+    {
+        TPlayerPrefs.SetEncryptGem(10);
+        TPlayerPrefs.SetEncryptGold(0);
+        Load("DHItemShop");
+        HostInput.Click("OnBuyGoldItem", "20");
+        DHItemShopPopUpManager popup = Object.FindObjectOfType<DHItemShopPopUpManager>();
+        Assert.True(popup.objNoLessGem.activeSelf);
+        Assert.False(popup.objCanYouBuy_PopUp.activeSelf);
+        Assert.Equal(10, TPlayerPrefs.GetEncryptGem());
+        Assert.Equal(0, TPlayerPrefs.GetEncryptGold());
+    }
+
+    [Fact]
+    public void PremiumWeaponBoxSpendsGemsForThreeWeapons()
+    {
+        DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
+        TPlayerPrefs.SetEncryptGem(300);
+        Load("DHItemShop");
+        int weapons = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP.Count;
+        HostInput.Click("OnPremiumRndBox_WP", "80");
+        HostInput.Click("OnRndEqipItemOk");
+        Engine.RunFrames(60);
+        Assert.Equal(220, TPlayerPrefs.GetEncryptGem());
+        Assert.Equal(weapons + 3, SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP.Count);
+    }
+
+    [Fact]
+    public void UnpaidGemPurchaseGrantsNothing()
+    {
+        TPlayerPrefs.SetEncryptGem(50);
+        Load("DHItemShop");
+        HostInput.Click("OnBuyGemItem", "1000");
+        HostInput.Click("OnBuyItemOk");
+        Engine.RunFrames(5);
+        Assert.Equal(50, TPlayerPrefs.GetEncryptGem());
+        Assert.True(Object.FindObjectOfType<DHItemShopPopUpManager>().objItemBuyFail.activeSelf);
+    }
+
+    [Fact]
+    public void PaidGemPurchaseIsRefusedByTheServerReceiptCheck()
+    {
+        TPlayerPrefs.SetEncryptGem(50);
+        Load("DHItemShop");
+        Prime31.GoogleIAB.TestPurchasePaid = true;
+        try
+        {
+            HostInput.Click("OnBuyGemItem", "1000");
+            HostInput.Click("OnBuyItemOk");
+            DHItemShopPopUpManager popup = Object.FindObjectOfType<DHItemShopPopUpManager>();
+            Assert.True(RunUntil(() => popup.objItemBuyFail.activeSelf));
+        }
+        finally { Prime31.GoogleIAB.TestPurchasePaid = false; }
+        Assert.Equal(1, Server.ReportCount("verify_market_in_app"));
+        Assert.Equal(50, TPlayerPrefs.GetEncryptGem());
+    }
+
+    [Fact]
+    public void FreeGemAdIsNeverReadySoNoReward()
+    {
+        TPlayerPrefs.SetEncryptGem(50);
+        Load("DHItemShop");
+        HostInput.Click("OnFreeBtn_Gem", "1");
+        Engine.RunFrames(5);
+        Assert.Equal(50, TPlayerPrefs.GetEncryptGem());
+        Assert.True(Object.FindObjectOfType<AdManager>().objPopUp.activeSelf);
+    }
+
+    [Fact]
+    public void NoAdsStopsInterstitialRequests()
+    {
+        TPlayerPrefs.SetBool("noadsok", true);
+        Load("DHItemShop");
+        Assert.Null(SingltonBase<DHGlobal>.Instance.interstitial);
+        Assert.False(Object.FindObjectOfType<DHItemShopManager>().m_uiadsPrice.enabled);
+    }
+}

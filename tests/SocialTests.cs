@@ -1,0 +1,144 @@
+using System;
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using Object = UnityEngine.Object;
+
+/// <summary>Helpers of the social and server tests.</summary>
+public abstract class SocialTest : GameTest
+{
+    /// <summary>Builds a panel that no scene of this source names, as a scene holds it (placeholders, companions).</summary>
+    protected static GameObject Place(params Type[] components)
+    {
+        AssetTable.Prefabs["Panel/" + components[0].Name] = components;
+        GameObject panel = (GameObject)Object.Instantiate(Resources.Load("Panel/" + components[0].Name, typeof(GameObject)));
+        Engine.RunFrames(1);
+        return panel;
+    }
+
+    /// <summary>The warrior's progress, uploaded by the game's own rank save (SAVE_RANK_DATA).</summary>
+    protected static void SaveRank(string name, int chapter)
+    {
+        DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
+        TPlayerPrefs.SetString("PlayerName", name);
+        ObscuredPrefs.SetInt("p_lv_0", 7);
+        TPlayerPrefs.SetInt("Reachchpter", chapter);
+        TPlayerPrefs.SetInt("W_HM_Index", 2);
+        DHGlobal.Instance.StartCoroutine(DHGlobal.Instance.IESaveDataToServer());
+        Engine.RunFrames(5);
+    }
+
+    protected static T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
+}
+
+public class SocialTests : SocialTest
+{
+    [Fact]
+    public void WorldRankListsASavedPlayerAndVisitsHim()
+    {
+        SaveRank("Hero", 23);
+        DHGlobal.m_PrevLoadingSceneName = "DHWorldMap";
+        Load("DHRankScene");
+        Assert.True(RunUntil(() => Find<DHWorldRankElement>() != null, 200));
+        Assert.Equal("Hero", Find<DHWorldRankElement>().m_uiName.text);
+        Assert.Equal(((int)TPlayerPrefs.GetFloat("W_TotalAtk")).ToString(), Find<DHWorldRankElement>().m_uiAtk_Value.text);
+        Assert.Equal("1", Find<DHRankmanager>().m_uiMyRank.text);
+
+        HostInput.Click("OnVisit", "0");
+        Engine.RunFrames(1);
+        DHVisitFriendManager visit = Find<DHVisitFriendManager>();
+        Assert.Equal("Hero", visit.m_uiName.text);
+        Assert.Equal(DHGlobal.s_ScriptCSVPool.ItemHelmet[2].strUIName, visit.m_sprHelmet.spriteName);
+
+        HostInput.Click("onExitRankView");
+        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHShortLoaderScene", 10));
+        Assert.Equal("DHWorldMap", DHGlobal.m_LoadingSceneName);
+    }
+
+    [Fact]
+    public void WorldRankFallsBackToTheCachedListWhenTheServerIsUnreachable()
+    {
+        SaveRank("Hero", 23);
+        Load("DHRankScene");
+        Assert.True(RunUntil(() => Find<DHWorldRankElement>() != null, 200));
+
+        WWW.GameServerUrl = "http://127.0.0.1:1";
+        Load("DHRankScene");
+        Assert.True(RunUntil(() => Find<DHWorldRankElement>() != null, 200));
+        Assert.Equal("Hero", DHGlobal.Instance.PlayerLists[0].strPlayerName);
+        Assert.Equal("Slot_ClassA", Find<DHRankmanager>().m_uiPoint.spriteName);
+    }
+
+    [Fact]
+    public void GooglePlayButtonsTakeTheNotSignedInPath()
+    {
+        Load("DHLobby");
+        HostInput.Click("OpenGooglLeaderBoard");
+        HostInput.Click("OpenGoogleAchieve");
+        HostInput.Click("OnGoogleLogin");
+        Engine.RunFrames(1);
+        Assert.False(DHGlobal.Instance.Authenticated);
+        Assert.False(DHGlobal.Instance.Authenticating);
+        Assert.NotEqual(1, TPlayerPrefs.GetInt("UseLogin", 0));
+        Assert.Equal(string.Empty, TPlayerPrefs.GetString("MyName", string.Empty));
+        Assert.True(Find<BWLobbyManager>().m_objGoogleNOTLogin.activeSelf);
+    }
+
+    [Fact]
+    public void OptionPanelStoresSoundAndVibrationAndTheSoundManagerFollows()
+    {
+        TPlayerPrefs.SetBool("ON_SND_BGM", true);
+        Load("DHLobby");
+        AudioSource bgm = Array.Find(Find<DHUISoundManager>().GetComponentsInChildren<AudioSource>(), s => s.loop);
+        Assert.True(bgm.isPlaying);
+        DHLobbyMenuOption option = Place(typeof(DHLobbyMenuOption)).GetComponent<DHLobbyMenuOption>();
+        Assert.True(option.m_BGSound.GetComponent<UIToggle>().value);
+
+        option.m_BGSound.GetComponent<UIToggle>().value = false;
+        HostInput.Click("OnSettinfBGSnd");
+        option.m_Vibration.GetComponent<UIToggle>().value = true;
+        HostInput.Click("ON_VIB_ON");
+        HostInput.Click("BTN_ExitOption");
+
+        Assert.False(TPlayerPrefs.GetBool("ON_SND_BGM", true));
+        Assert.False(bgm.isPlaying);
+        Assert.True(TPlayerPrefs.GetBool("ON_VIB_ON", false));
+        Assert.False(option.m_OptionMenu.activeSelf);
+    }
+
+    [Fact]
+    public void ShareAndQuitFromTheLobby()
+    {
+        Load("DHLobby");
+        BWLobbyManager lobby = Find<BWLobbyManager>();
+        HostInput.Click("OnShareEvent");
+        Engine.RunFrames(15);
+        Assert.True(lobby.GetComponent<Share>().m_ShowSharePhoto.activeSelf);
+        HostInput.Click("OnShare");
+        Assert.False(lobby.GetComponent<Share>().m_ShowSharePhoto.activeSelf);
+
+        HostInput.Click("OnExitGame");
+        Engine.RunFrames(1);
+        Assert.True(lobby.m_NotReadyPopUp.activeSelf);
+        HostInput.Click("OnExitLogIn");
+        Assert.True(RunUntil(() => Application.QuitRequested, 150));
+    }
+
+    [Fact]
+    public void ConnectionNoticeShowsWhileOfflineAndClosesOnRetry()
+    {
+        Application.InternetReachabilitySetting = NetworkReachability.NotReachable;
+        try
+        {
+            DHWifiManager wifi = Place(typeof(DHWifiManager)).GetComponent<DHWifiManager>();
+            wifi.gameObject.SetActive(false);
+            wifi.gameObject.SetActive(true);
+            Assert.True(wifi.m_objPopUpWifi.activeSelf);
+            Application.InternetReachabilitySetting = NetworkReachability.ReachableViaLocalAreaNetwork;
+            HostInput.Click("OnCheckInternet");
+            Assert.False(wifi.m_objPopUpWifi.activeSelf);
+        }
+        finally { Application.InternetReachabilitySetting = NetworkReachability.ReachableViaLocalAreaNetwork; }
+    }
+}

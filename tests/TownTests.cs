@@ -1,0 +1,175 @@
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class TownTests : GameTest
+{
+    /// <summary>The game's globals as the boot leaves them (a new profile is set up there), then the warrior.</summary>
+    static void Warrior()
+    {
+        _ = SingltonBase<DHGlobal>.Instance;
+        DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
+    }
+
+    /// <summary>A hero who has seen the intro and finished the town tutorial, standing in the town.</summary>
+    void LoadTown(bool tutorDone = true)
+    {
+        Warrior();
+        TPlayerPrefs.SetBool("tutor_Intro", true);
+        TPlayerPrefs.SetBool("tutor_town", tutorDone);
+        Load("DHTown_");
+        Engine.RunFrames(5);
+    }
+
+    /// <summary>A HUD button of the scene (its eID), pressed and released through PNGUIEventManager.</summary>
+    protected static void PressHudButton(eID id)
+    {
+        GameObject button = new GameObject(id.ToString());
+        DHUIButtonMessage message = button.AddComponent<DHUIButtonMessage>();
+        message.m_eID = id;
+        message.m_EVentType = eEventType.BUTTON;
+        Engine.RunFrames(1);
+        UICamera.Press(button, true);
+        UICamera.Press(button, false);
+        Engine.RunFrames(1);
+    }
+
+    static string Scene() { return SceneManager.GetActiveScene().name; }
+
+    [Fact]
+    public void IntroStoryTappedThroughMarksItSeenAndGoesToTown()
+    {
+        Warrior();
+        TPlayerPrefs.SetBool("tutor_Intro", false);
+        Load("DHIntroScene");
+        for (int i = 0; i < 80 && Scene() != "DHTown_"; i++)
+        {
+            Engine.Tap(new Vector2(10, 10));
+            Engine.RunFrames(20);
+        }
+        Assert.Equal("DHTown_", Scene());
+        Assert.True(TPlayerPrefs.GetBool("tutor_Intro", false));
+    }
+
+    [Fact]
+    public void MailBoxNavAtThePostOfficeOpensTheMailBoxPopup()
+    {
+        LoadTown();
+        SingltonBase<DHGlobal>.Instance.g_bInsideMailBox = true;
+        HostInput.Click("GotoPostOfficeNav");
+        Engine.RunFrames(2);
+        Assert.True(Object.FindObjectOfType<DHTownUIManager>().m_objMailBox.activeSelf);
+    }
+
+    [Fact]
+    public void ShopAndInventoryButtonsJumpFromTown()
+    {
+        LoadTown();
+        PressHudButton(eID.GOTO_ITEMSHOP_GOLD);
+        Assert.True(RunUntil(() => Scene() == "DHItemShop", 30));
+
+        LoadTown();
+        PressHudButton(eID.WANT_TO_INVENTORY);
+        Assert.True(RunUntil(() => Scene() == "DHInventoryScene", 30));
+        Assert.Equal("DHTown_", DHGlobal.m_BackToSceneName);
+    }
+
+    [Fact]
+    public void PetStoreOpensFromLevelFiveOnly()
+    {
+        LoadTown();
+        SingltonBase<DHGlobal>.Instance.g_bInsidePetStore = true;
+        HostInput.Click("GotoPetStoreNav");
+        GameObject popup = Object.FindObjectOfType<DHTownUIManager>().m_objPetStorePopup;
+        Assert.True(popup.activeSelf);
+
+        ObscuredPrefs.SetInt("p_lv_0", 4);
+        PressHudButton(eID.GOTO_PETSTORE);
+        Engine.RunFrames(5);
+        Assert.False(popup.activeSelf);
+        Assert.Equal("DHTown_", Scene());
+
+        ObscuredPrefs.SetInt("p_lv_0", 5);
+        PressHudButton(eID.GOTO_PETSTORE);
+        Assert.True(RunUntil(() => Scene() == "BWPetStoreScene", 30));
+    }
+
+    [Fact]
+    public void TownTutorialTalksToANewHeroAndEndsOnTheWayToTheWorldMap()
+    {
+        LoadTown(false);
+        DHTutorial_Town tutorial = Object.FindObjectOfType<DHTutorial_Town>();
+        System.Func<string, bool> talking = line => tutorial.m_PubTalk.text != null && tutorial.m_PubTalk.text.StartsWith(line);
+        Assert.True(RunUntil(() => talking("Sara: town tutorial line 0"), 30));
+        Engine.Tap(Vector2.zero);
+        Assert.True(RunUntil(() => talking("Warrior: town tutorial line 1"), 30));
+
+        // page 1 points at the item shop icon and waits for its nav button
+        Assert.True(Object.FindObjectOfType<DHTownUIManager>().m_objTutorialFinger.activeSelf);
+        Engine.Tap(Vector2.zero);
+        Engine.RunFrames(30);
+        Assert.True(talking("Warrior: town tutorial line 1"));
+        HostInput.Click("GotoItemShopNav");
+        Engine.RunFrames(10);
+        Engine.Tap(Vector2.zero);
+        Assert.True(RunUntil(() => talking("Sara: town tutorial line 2"), 30));
+
+        PressHudButton(eID.GOTO_WORLDMAP);
+        Assert.True(TPlayerPrefs.GetBool("tutor_town", false));
+        Assert.True(RunUntil(() => Scene() == "DHWorldMap", 60));
+    }
+
+    void LoadWorldMap(int keys)
+    {
+        Warrior();
+        TPlayerPrefs.SetInt("enterkey", keys);
+        // TPlayerPrefs keeps its keys in a static table across tests: start from the normal tier
+        foreach (string key in new[] { "hardmode", "heromode", "hellmode", "open_hmode" })
+            TPlayerPrefs.SetBool(key, false);
+        Load("DHWorldMap");
+        Engine.RunFrames(2);
+    }
+
+    [Fact]
+    public void OpenStageSpendsAnEntryKeyAndLoadsIt()
+    {
+        LoadWorldMap(3);
+        HostInput.Click("OnSelectStage", "1_1");
+        Assert.Equal(2, TPlayerPrefs.GetInt("enterkey", 0));
+        Assert.Equal(1, TPlayerPrefs.GetInt("cur_chap_normal", 0));
+        Assert.Equal(1, TPlayerPrefs.GetInt("cur_stag_normal", 0));
+        Assert.Equal("chap_normal_1_2", SingltonBase<DHGlobal>.Instance.m_NextChapterOpenName);
+        Assert.Equal("DHChapter1_1", DHGlobal.m_LoadingSceneName);
+        Assert.True(RunUntil(() => Scene() == "DHLoaderScene", 5));
+    }
+
+    [Fact]
+    public void LockedStageOrNoEntryKeyIsRefused()
+    {
+        LoadWorldMap(1);
+        HostInput.Click("OnSelectStage", "1_2");
+        Assert.Equal(1, TPlayerPrefs.GetInt("enterkey", 0));
+
+        TPlayerPrefs.SetInt("enterkey", 0);
+        HostInput.Click("OnSelectStage", "1_1");
+        Engine.RunFrames(2);
+        Assert.True(Object.FindObjectOfType<DHWorldMapManager>().m_objNeedKeyPopup.activeSelf);
+        Assert.Equal("DHWorldMap", Scene());
+    }
+
+    [Fact]
+    public void HardModeOpensOnlyAfterTheNormalTierIsCleared()
+    {
+        LoadWorldMap(1);
+        HostInput.Click("OnSelectMode", "HARD");
+        Assert.False(TPlayerPrefs.GetBool("hardmode", false));
+
+        TPlayerPrefs.SetBool("open_hmode", true);
+        HostInput.Click("OnSelectMode", "HARD");
+        Assert.True(TPlayerPrefs.GetBool("hardmode", false));
+        HostInput.Click("OnSelectStage", "1_1");
+        Assert.Equal(6, TPlayerPrefs.GetInt("cur_chap_normal", 0));
+        Assert.Equal("chap_hard_1_2", SingltonBase<DHGlobal>.Instance.m_NextChapterOpenName);
+    }
+}
