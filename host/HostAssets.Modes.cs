@@ -18,7 +18,7 @@ public static partial class HostAssets
         ArrayLength("DHBossRaidSlot.sprLevelOfBg", 2);
         ArrayLength("DHBossRaidSlot.sprPhoto", 2);
 
-        // Crack of time: the lobby with its rank list, and the battle.
+        // Crack of time: the lobby, and the battle (the dungeon root builds the hero, its pool and sounds).
         Scene("DHCrackOfTimeLobby", "DHCrackOfTimeLobby");
         Companion("DHCrackOfTimeLobby", "DHInfiniteLobbyLoadText");
         Scene("CrackOfTime_Scene", "DHCrackOfTimeManager", "CrackOfTimeEnemyManager", "DHUIManager", "DHDungueonManager");
@@ -26,6 +26,7 @@ public static partial class HostAssets
         // Explore mode: the level select.
         Scene("ExploreModeLobby", "EXploreChapter");
         Companion("EXploreChapter", "DHExploreChpLoadText");
+        PlaceholderComponent("EXploreChapter.m_UIGridManager", "UIGridExploreStep");
 
         // PvP: lobby, matchmaking, battle.
         Scene("PVP_LobbyScene", "PvpLobbyManager");

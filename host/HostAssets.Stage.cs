@@ -22,6 +22,10 @@ public static partial class HostAssets
             PlaceholderComponent("BWUIManagerBase." + button, "DHUIButtonMessage", "UnityEngine.BoxCollider");
         PlaceholderComponent("BWUIManagerBase.m_Joystic", "BWJoystics");
         PlaceholderComponent("DHUIManager.m_BackGroundTrans", "UnityEngine.BoxCollider");
+        PlaceholderComponent("BWUIManagerBase.m_PauseMenu", "DHPausePopUp");
+        PlaceholderComponent("DHUIManager.m_PointEffect", "PNGNumEffect");
+        // The boss maps' talk screen.
+        PlaceholderComponent("DHUIManager.m_objTalkManager", "DHInGameTalkCH1_6_Manager");
         ArrayLength("DHButtoneBase.m_objMessage", 4);
         PlaceholderComponent("DHButtoneBase.m_objMessage", "UISprite");
     }

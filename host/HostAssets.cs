@@ -41,13 +41,19 @@ public static partial class HostAssets
         Scene("FraudScene", "DHFraudPage");
         Scene("DHLobby", "BWLobbyManager");
         Companion("DHLoaderScene", "DHLoagingTipLoadText");
-        Companion("BWLobbyManager", "DHLobbyLoadText", "Share", "UIScrollView");
-        Companion("DHTitleManager", "DHTitleLoadText");
-        PlaceholderComponent("DHTitleManager.m_ObjTestPopUp", "DHworldMap_NotiPopUp");
-        PlaceholderComponent("DHTitleManager.m_QuitPopup", "DHworldMap_NotiPopUp");
         PlaceholderComponent("DHLoaderScene.m_LoaderBg", "UITexture");
         ArrayLength("DHWarning.strWarnMessage", 4);
         ArrayLength("DHWarning.strPressMessage", 4);
+
+        // The title: its texts, the update notice and the quit popup.
+        Companion("DHTitleManager", "DHTitleLoadText");
+        PlaceholderComponent("DHTitleManager.m_ObjTestPopUp", "DHworldMap_NotiPopUp");
+        PlaceholderComponent("DHTitleManager.m_QuitPopup", "DHworldMap_NotiPopUp");
+
+        // The lobby: its texts, the share picture, the country list's scroll view (the list grid's parent),
+        // the shown hero on its turntable (the display prefabs carry the gear with the body's materials),
+        // the name entry, the popups and the buttons they lock.
+        Companion("BWLobbyManager", "DHLobbyLoadText", "Share", "UIScrollView");
         ArrayLength("BWLobbyManager.m_UIPrice", 6);
         PlaceholderComponent("BWLobbyManager.m_PivotCharacter", "DHRotationMenu");
         Prefab("Prefab/Players/display_warrior", "DHPlayerEquiptment");
@@ -63,6 +69,8 @@ public static partial class HostAssets
         PlaceholderComponent("BWLobbyManager.m_objDeleteButton", "UnityEngine.BoxCollider");
         PlaceholderComponent("BWLobbyManager.m_objPlayButton", "UnityEngine.BoxCollider");
         PlaceholderComponent("BWLobbyManager.m_objEmptyButton", "UnityEngine.BoxCollider");
+        // The country list: a grid of rows made from the NTCodeElement prefab, each check box a button
+        // (SelectCountry, the country's code as the click parameter).
         PlaceholderComponent("BWLobbyManager.m_objUICountry", "DHUIGrid_CountryCode", "UIGrid");
         Prefab("Prefab/UIGrid/NTCodeElement", "DHNTCodeElement");
         PlaceholderComponent("DHNTCodeElement.m_sprCheckBox", "LVUIEventListener");
@@ -98,7 +106,8 @@ public static partial class HostAssets
         List<Type> types = new List<Type>();
         foreach (string name in names)
         {
-            Type type = typeof(DHGlobal).Assembly.GetType(name) ?? typeof(UIWidget).Assembly.GetType(name);
+            Type type = typeof(DHGlobal).Assembly.GetType(name) ?? typeof(UIWidget).Assembly.GetType(name)
+                ?? typeof(UIWidget).Assembly.GetType("UnityEngine." + name);
             if (type != null) types.Add(type);
         }
         return types.ToArray();

@@ -30,4 +30,12 @@ public static class HostInput
             Object.Destroy(button);
         return true;
     }
+
+    /// <summary>Types text into the first active text field (UIInput), as the player's keyboard would.</summary>
+    public static void Type(string text)
+    {
+        UIInput[] fields = Object.FindObjectsOfType<UIInput>();
+        if (fields.Length > 0)
+            fields[0].value = text;
+    }
 }

@@ -4,6 +4,7 @@
 //   tap                a touch for one frame
 //   click <name> [p]   a tap on the button with that name or click parameter (p: the button's click parameter),
 //                      through the game's own listeners
+//   type <text>        types text into the text field on screen
 //   frames <n>         run n frames
 //   quit
 using System;
@@ -53,6 +54,10 @@ public static class Program
                     HostInput.Click(button[0], button.Length > 1 ? button[1] : null);
                     Engine.RunFrames(1);
                     break;
+                case "type":
+                    HostInput.Type(words.Length > 1 ? words[1] : string.Empty);
+                    Engine.RunFrames(1);
+                    break;
                 case "frames":
                     int n;
                     Engine.RunFrames(words.Length > 1 && int.TryParse(words[1], out n) ? n : 1);
@@ -61,7 +66,7 @@ public static class Program
                     Engine.SendApplicationQuit();
                     return;
                 default:
-                    output.WriteLine("[host] commands: tap | click <name> | frames <n> | quit");
+                    output.WriteLine("[host] commands: tap | click <name> [param] | type <text> | frames <n> | quit");
                     break;
             }
         }

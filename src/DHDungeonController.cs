@@ -2558,7 +2558,8 @@ public class DHDungeonController : DHControlBase
 
         if(SceneName == "DHItemShop")
         {
-            StartCoroutine(SingltonBase<DHGlobal>.Instance.IECheckBlackList());
+            // Run on DHGlobal, which outlives this scene, so the check is not cut off by the scene change.
+            SingltonBase<DHGlobal>.Instance.StartCoroutine(SingltonBase<DHGlobal>.Instance.IECheckBlackList());
         }
 
         OnEventSound(this.gameObject, eID.BUTTON_PRESS);
@@ -2574,7 +2575,8 @@ public class DHDungeonController : DHControlBase
     {
         if(SceneName == "DHItemShop")
         {
-            StartCoroutine(SingltonBase<DHGlobal>.Instance.IECheckBlackList());
+            // Run on DHGlobal, which outlives this scene, so the check is not cut off by the scene change.
+            SingltonBase<DHGlobal>.Instance.StartCoroutine(SingltonBase<DHGlobal>.Instance.IECheckBlackList());
         }
 
         OnEventSound(this.gameObject, eID.BUTTON_PRESS);

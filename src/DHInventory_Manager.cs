@@ -8,8 +8,9 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// reaches it through m_objInventoryManager. It shows the worn equipment slots, the player's
 /// assets and stats, rebuilds the equipment lists (the DHUIGrid_* lists in m_UIGridList) and routes
 /// a click on a list item ("OnChangeEquipment", posted by DHItem with its GameObject): in sell
-/// selection mode the click toggles the item's check mark, otherwise the item popup opens.
-/// Slot data come from the same keys as the smithy: "W_HM_*" for the warrior, "hm_*_&lt;i&gt;" for
+/// selection mode the click toggles the item's check mark, while the reinforce popup is open it
+/// picks the item as material, otherwise the item popup opens; a click on a worn slot opens its
+/// slot popup. Slot data come from the same keys as the smithy: "W_HM_*" for the warrior, "hm_*_&lt;i&gt;" for
 /// the other hero. Atlases are indexed like the smithy's: 0 weapon, 1 helmet, 2 shoulder,
 /// 3 armor, 4 shield, 5 foot, 6 ring, 7 necklace, 8 wing.
 /// </summary>

@@ -492,6 +492,8 @@ public class DHPopUp_PetManager : MonoBehaviour, ISoundMessage {
 	void OnChangePetEquipment(GameObject targetObj)
 	{
 		eParts InPart= targetObj.GetComponent<DHItem_Pet>().m_Parts;
+		// The chosen item is the one the equip button (OnAttachedWeapon) attaches.
+		m_PartsItem = targetObj.GetComponent<DHItem_Pet>().m_PartsItem;
 		
 		switch (InPart)
 		{

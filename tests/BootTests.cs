@@ -78,15 +78,19 @@ public class BootTests : GameTest
         DHGlobal build = DHGlobal.Instance;
         Object.DontDestroyOnLoad(build.gameObject);
         build.BUNDLE_VERSION = 0;
-        Load(HostAssets.FirstScene);
-        Assert.True(RunUntil(() => Scene == "DHTitleScene", 300));
-        Engine.RunFrames(60);
-        Engine.Tap(new Vector2(10, 10));
-        Engine.RunFrames(200);
-        Assert.Equal("DHTitleScene", Scene);
-        Assert.True(Object.FindObjectOfType<DHTitleManager>().m_ObjTestPopUp.activeSelf);
-        HostInput.Click("OnExitGame");
-        Assert.True(Application.QuitRequested);
+        try
+        {
+            Load(HostAssets.FirstScene);
+            Assert.True(RunUntil(() => Scene == "DHTitleScene", 300));
+            Engine.RunFrames(60);
+            Engine.Tap(new Vector2(10, 10));
+            Engine.RunFrames(200);
+            Assert.Equal("DHTitleScene", Scene);
+            Assert.True(Object.FindObjectOfType<DHTitleManager>().m_ObjTestPopUp.activeSelf);
+            HostInput.Click("OnExitGame");
+            Assert.True(Application.QuitRequested);
+        }
+        finally { build.BUNDLE_VERSION = 5; }
     }
 
     [Fact]
@@ -124,6 +128,22 @@ public class BootTests : GameTest
         HostInput.Click("GotoVilleage");
         Assert.True(RunUntil(() => Scene == "DHIntroScene", 600));
         Assert.Equal("DHLobby", DHGlobal.m_PrevLoadingSceneName);
+    }
+
+    [Fact]
+    public void AnArcherIsNamedInHerOwnSlotAndGoesStraightToTown()
+    {
+        BootToLobby();
+        HostInput.Click("select_archer");
+        Assert.Equal(PLAYER.FEMALE_ARCHER, DHGlobal.g_CurrentPlayerIndex);
+        Assert.Equal((int)PLAYER.FEMALE_ARCHER, TPlayerPrefs.GetInt("selectedPlayer", -1));
+        Assert.True(Lobby.m_objLogInPopuP.activeSelf);
+        EnterName("Archer1");
+        Assert.Equal("Archer1", TPlayerPrefs.GetString("curPlayername_" + (int)PLAYER.FEMALE_ARCHER, ""));
+        Assert.Equal("", TPlayerPrefs.GetString("PlayerName", ""));
+        HostInput.Click("GotoVilleage");
+        Assert.Equal("DHTown_", DHGlobal.m_LoadingSceneName);
+        Assert.True(RunUntil(() => Scene == "DHTown_", 600));
     }
 
     [Fact]
@@ -172,13 +192,26 @@ public class BootTests : GameTest
             Engine.Tap(new Vector2(10, 10));
             Engine.RunFrames(30);
         }
-        RunUntil(() => Scene == "DHTown_", 600); Assert.Equal("DHTown_", Scene);
+        Assert.True(RunUntil(() => Scene == "DHTown_", 600));
         Engine.RunFrames(60);
         WWWForm check = new WWWForm();
         check.AddField("name", "Hero7");
         WWW www = new WWW(DHGlobal.Instance.GetURL(eURLMode.LOBBY_ID_CHECK), check);
         Assert.True(RunUntil(() => www.isDone, 300));
         Assert.Equal("1", www.text);
+    }
+
+    [Fact]
+    public void APlayerPastTheTownTutorialGetsAMemberIdFromTheServer()
+    {
+        BootToLobby();
+        EnterName("Hero7");
+        TPlayerPrefs.SetBool("tutor_Intro", true);
+        TPlayerPrefs.SetBool("tutor_town", true);
+        HostInput.Click("GotoVilleage");
+        Assert.True(RunUntil(() => Scene == "DHTown_", 600));
+        Assert.True(RunUntil(() => TPlayerPrefs.GetInt("mem_id", 0) > 0, 120));
+        Assert.Equal("member_id:" + TPlayerPrefs.GetInt("mem_id", 0), Object.FindObjectOfType<DHMemberIDCheck>().m_uiMemId.text);
     }
 
     [Fact]

@@ -1,7 +1,9 @@
 // What each test starts from: a fresh engine, its own save folder, the host's asset table and the stand-in
 // for the game's server. The engine is one process-wide state, so the tests run one at a time.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using GameServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -20,6 +22,10 @@ public abstract class GameTest : IDisposable
         Directory.CreateDirectory(SaveFolder);
         Application.PersistentDataPathOverride = SaveFolder;
         Engine.Reset();
+        UnityEngine.Random.InitState(1);
+        // the game's save table is read once per process: each test starts from its own empty save
+        typeof(TPlayerPrefs).GetField("m_PlayerPreference", BindingFlags.NonPublic | BindingFlags.Static)
+            .SetValue(null, new Dictionary<string, string>());
         Server = GameServerStandIn.Start();
         WWW.GameServerUrl = Server.Url;
         HostAssets.Register();

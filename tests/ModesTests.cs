@@ -16,7 +16,13 @@ public class ModesTests : GameTest
         DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
         DHGlobal.m_LoadingSceneName = null;
         DHGlobal.g_bSceneLoading = false;
-        System.Console.SetOut(new System.IO.StreamWriter("/tmp/modes_dbg.log", true) { AutoFlush = true }); //DBG
+        Engine.FrameStep = 1f / 30f;
+    }
+
+    public override void Dispose()
+    {
+        Engine.FrameStep = 1f / 30f;
+        base.Dispose();
     }
 
     static string Scene => SceneManager.GetActiveScene().name;
@@ -31,7 +37,14 @@ public class ModesTests : GameTest
     public void BossRaidWithTwoCompanionsGoesToTheBossScene()
     {
         Load("DHBossRaidLobby");
-        SingltonBase<DHGlobal>.Instance.g_BossStageIndex = 7;
+        // The attack button of boss stage 7's row in the stage list.
+        GameObject row = new GameObject("BossRaid_Element");
+        row.AddComponent<BossRaidList>().StageIndex = 7;
+        GameObject attack = new GameObject("Attack");
+        attack.transform.parent = row.transform;
+        attack.AddComponent<DHBossStageOnClick>();
+        UICamera.Click(attack);
+        Assert.True(Object.FindObjectOfType<DHBossRaidLobbyManager>().m_Select_Friends.activeSelf);
         PickCompanion(1);
         PickCompanion(2);
         HostInput.Click("OnGotoBossRaid");
@@ -56,7 +69,10 @@ public class ModesTests : GameTest
     public void ExploreModeStartsARandomChapterStage()
     {
         Load("ExploreModeLobby");
+        HostInput.Click("OnSelectLv", "3");
         HostInput.Click("OnGotoExplore");
+        Assert.Equal(3, TPlayerPrefs.GetInt("ExploreLv", 0));
+        Assert.Equal(15, SingltonBase<DHGlobal>.Instance.m_iGameLevel);
         Assert.Equal(1, TPlayerPrefs.GetInt("adven_cnt", 0));
         Assert.True(TPlayerPrefs.GetBool("ExplodeWorking", false));
         Assert.Equal(eGameMode.EXPLORE_FOR_PET, SingltonBase<DHGlobal>.Instance.g_eGameMode);
@@ -126,14 +142,23 @@ public class ModesTests : GameTest
     }
 
     [Fact]
-    public void CrackOfTimeEndsBackInTownAndCountsTheRun()
+    public void CrackOfTimeRecordRunIsSavedAndEndsInTown()
     {
+        Load("DHCrackOfTimeLobby");
+        HostInput.Click("OnGotoCrackOfTime");
+        Engine.RunFrames(2);
+        Assert.Equal("TimeAttackLvScene", Scene);
+        // The level select (its manager is not in the source) leaves the chosen step and starts the battle.
+        TPlayerPrefs.SetString("PlayerName", "Hero7");
+        TPlayerPrefs.SetInt("TimeAtkLv", 3);
         Load("CrackOfTime_Scene");
-        Engine.RunFrames(10);
+        SingltonBase<DHGlobal>.Instance.m_CountOfMonsterKill = 12;
         PressBackToLobby();
-        Assert.True(RunUntil(() => Scene == "DHTown_" || Scene == "DHLoaderScene", 60));
+        Assert.True(RunUntil(() => Scene == "DHLoaderScene", 200));
         Assert.Equal("DHTown_", DHGlobal.m_LoadingSceneName);
         Assert.Equal(1, TPlayerPrefs.GetInt("m_iJoinTimeAttackCount", 0));
+        Assert.Equal(3, TPlayerPrefs.GetInt("TimeAtkLv_Last", 0));
+        Assert.Equal(12, TPlayerPrefs.GetInt("tm_killcount", 0));
     }
 
     [Fact]
@@ -149,6 +174,7 @@ public class ModesTests : GameTest
     [Fact]
     public void PvpBattleEndsWithAResult()
     {
+        // The opponent as matchmaking leaves it; the 90 s round ends on the clock if no one falls.
         TPlayerPrefs.SetInt("pvp_lv", 4);
         TPlayerPrefs.SetInt("pvp_hp_lv", 280);
         Load("PVP_BattleScene");
@@ -160,10 +186,10 @@ public class ModesTests : GameTest
     [Fact]
     public void EntryKeyRegeneratesOneEvery600SecondsUpToTwenty()
     {
-        TPlayerPrefs.SetInt("enterkey", 18);
         Load("DHItemShop");
-        // Back from the background with a full 600 s countdown to the next key.
+        // Back from the background with 18 keys and a full 600 s countdown to the next one.
         Engine.SendApplicationPause(true);
+        TPlayerPrefs.SetInt("enterkey", 18);
         TPlayerPrefs.SetInt("Keytime", 600);
         Engine.SendApplicationPause(false);
         Engine.FrameStep = 1f;
@@ -173,5 +199,43 @@ public class ModesTests : GameTest
         Assert.Equal(19, TPlayerPrefs.GetInt("enterkey", 0));
         Engine.RunFrames(1800);
         Assert.Equal(20, TPlayerPrefs.GetInt("enterkey", 0));
+    }
+
+    [Fact]
+    public void EntryKeysComeBackForTheTimeAwayAfterAPause()
+    {
+        Load("DHItemShop");
+        Engine.SendApplicationPause(true);
+        // Paused 20 minutes ago (stored as seconds since 2015-01-01) with a full countdown and 10 keys.
+        int now = (int)(System.DateTime.Now.ToLocalTime() - new System.DateTime(2015, 1, 1).ToLocalTime()).TotalSeconds;
+        TPlayerPrefs.SetInt("PauseTime", now - 1200);
+        TPlayerPrefs.SetInt("Keytime", 600);
+        TPlayerPrefs.SetInt("enterkey", 10);
+        Engine.SendApplicationPause(false);
+        Assert.Equal(12, TPlayerPrefs.GetInt("enterkey", 0));
+    }
+
+    /// <summary>Another player's rank snapshot, as their game uploads it (SAVE_RANK_DATA).</summary>
+    void SaveOtherPlayersRank(string name, int level)
+    {
+        using (var http = new System.Net.Http.HttpClient())
+        {
+            var form = new System.Net.Http.FormUrlEncodedContent(new Dictionary<string, string>
+                { { "name", name }, { "player_lv", level.ToString() }, { "hm_lv", "1" }, { "wp_lv", "1" }, { "atk_score", "90" }, { "def_score", "40" }, { "hp", "250" } });
+            http.PostAsync(Server.Url + "/db_bloodwarrior/aos/SaveScoreWorldRank_AOS.php", form).Result.EnsureSuccessStatusCode();
+        }
+    }
+
+    [Fact]
+    public void PvpMatchmakingPicksAnotherPlayersSavedSnapshot()
+    {
+        SaveOtherPlayersRank("RivalA", 1);
+        SaveOtherPlayersRank("RivalB", 2);
+        TPlayerPrefs.SetString("PlayerName", "Hero7");
+        Load("PVP_EnterScene");
+        Assert.True(RunUntil(() => Scene == "PVP_BattleScene", 900));
+        Assert.Equal("RivalB", TPlayerPrefs.GetString("pvp_nm_lv", ""));
+        Assert.Equal(2, TPlayerPrefs.GetInt("pvp_lv", 0));
+        Assert.Equal(90f, TPlayerPrefs.GetFloat("pvp_total_atk", 0f));
     }
 }

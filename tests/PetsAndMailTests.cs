@@ -1,4 +1,5 @@
 using System.Linq;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -61,11 +62,22 @@ public class PetsAndMailTests : GameTest
     }
 
     [Fact]
-    public void PetLevelsUpAndIsSold()
+    public void PetLevelsUpWearsAWeaponAndIsSold()
     {
         TPlayerPrefs.SetEncryptGold(100);
         OpenPetStore();
+        Global.g_Aquired_SlotList.SlotPartItem_WP.Clear();
+        PartsItem sword = DHUtility.OnCreateBasicPartsItem(30, eParts.WEAPON);
+        Global.g_Aquired_SlotList.SlotPartItem_WP.Add(sword);
         Pet bear = Global.PetStoreSlot[0];
+
+        HostInput.Click("OnShowPetInventory");
+        Engine.RunFrames(1);
+        UICamera.Click(Object.FindObjectOfType<DHItem_Pet>().gameObject);
+        HostInput.Click("OnAttachedWeapon");
+        Assert.Equal(sword.Item_Name, bear.Attached_ItemWP_Name);
+        Assert.Equal((int)sword.Item_Atk, bear.ItemWP_Atk);
+        Assert.Empty(Global.g_Aquired_SlotList.SlotPartItem_WP);
         HostInput.Click("LevelUp_Reinforce");
         HostInput.Click("OnReinforce_Pet");
         Engine.RunFrames(40);
@@ -75,10 +87,6 @@ public class PetsAndMailTests : GameTest
         Assert.Empty(Global.PetStoreSlot);
         Assert.Equal(100 + bear.Selling_NeedCoin, TPlayerPrefs.GetEncryptGold());
     }
-}
-public class MailTests : GameTest
-{
-    static DHGlobal Global => SingltonBase<DHGlobal>.Instance;
 
     void LoadTown()
     {
@@ -107,22 +115,122 @@ public class MailTests : GameTest
         Assert.Empty(Global.g_MailBoxList.g_MailBoxElementList);
         Assert.Null(Object.FindObjectOfType<DHPostItem>());
     }
-}
 
-public class SkillTests : GameTest
-{
+    [Fact]
+    public void CompletedMissionSendsItsRewardToTheMailbox()
+    {
+        DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
+        Global.g_eGameMode = eGameMode.SINGLE;
+        Global.g_eStageGameMode = eMode.NORMAL;
+        Global.g_bPetJoin = false;
+        TPlayerPrefs.SetInt("cur_chap_normal", 1);
+        TPlayerPrefs.SetInt("cur_stag_normal", 1);
+        Global.m_NextChapterOpenName = "chap_normal_1_2";
+        int mission = (int)eMISSION_NAME.WorldMode_Ranking;
+        Load("DHChapter1_1");
+        Engine.RunFrames(60);
+        TPlayerPrefs.SetInt("ms_all_" + mission + "_0", DHGlobal.s_ScriptCSVPool.MissionTables[mission].totalCount - 1);
+        Global.g_MailBoxList.g_MailBoxElementList.Clear();
+        DungeonDLL.DHNotificationCenter.instance.PostNotification("OnMessageToPlayer", eID.VICTORY_STAGE);
+        Assert.True(RunUntil(() => Global.g_MailBoxList.g_MailBoxElementList.Count > 0, 300));
+        MailBox_Element mail = Global.g_MailBoxList.g_MailBoxElementList[0];
+        Assert.Equal(eMISSION_NAME.WorldMode_Ranking, mail.MissionName);
+        Assert.Equal(ePostRewardType.GOLD, mail.RewardType);
+        Assert.Equal(DHGlobal.s_ScriptCSVPool.MissionTables[mission].rd_gold, mail.iVlaue);
+    }
+
+    /// <summary>Types a code into a town panel's input and presses its button.</summary>
+    static void Enter<T>(string button, string text) where T : Component
+    {
+        Object.FindObjectOfType<T>().GetComponentInChildren<UIInput>(true).label.text = text;
+        HostInput.Click(button);
+    }
+
+    [Fact]
+    public void CouponCodeMailsItsGemsOnceAndUnknownCodesAreRefused()
+    {
+        Server.AddCoupon("NORM1234", "nor", 30);
+        TPlayerPrefs.SetInt("mem_id", 7);
+        LoadTown();
+        Global.g_MailBoxList.g_MailBoxElementList.Clear();
+        DHTownLoadText text = Object.FindObjectOfType<DHCouponCheck>().m_objManager.GetComponent<DHTownLoadText>();
+        UILabel state = Object.FindObjectOfType<DHCouponCheck>().m_uiStateMsg;
+
+        Enter<DHCouponCheck>("OnCouponNum", "NORM1234");
+        Assert.True(RunUntil(() => Global.g_MailBoxList.g_MailBoxElementList.Count == 1, 120));
+        MailBox_Element mail = Global.g_MailBoxList.g_MailBoxElementList[0];
+        Assert.Equal(eMISSION_NAME.COUPONE_REWARD_FACEBOOK, mail.MissionName);
+        Assert.Equal(30, mail.iVlaue);
+
+        Enter<DHCouponCheck>("OnCouponNum", "NORM1234");
+        Assert.True(RunUntil(() => state.text == text.GetList(eTownTxt.THIS_NUMBER_USED_ALEADY), 120));
+        Enter<DHCouponCheck>("OnCouponNum", "FAKE0000");
+        Assert.True(RunUntil(() => state.text == text.GetList(eTownTxt.THIS_NUMBER_DOES_NOT_EXIST), 120));
+        Assert.Single(Global.g_MailBoxList.g_MailBoxElementList);
+    }
+
+    [Fact]
+    public void ServerGiftsPushGiftsServerMailAndPvpRewardsArriveAsMail()
+    {
+        TPlayerPrefs.SetInt("mem_id", 7);
+        TPlayerPrefs.SetString("PlayerName", "Hero");
+        TPlayerPrefs.SetBool("NetReceiveDone", false);
+        TPlayerPrefs.SetBool("PushEventchk", true);
+        Server.AddGift(7, 30);
+        Server.AddPushGift(7, "g", 20);
+        Server.AddMail(7, 15);
+        Server.AddPvpReward("Hero", 5, 100, 2);
+        Global.g_MailBoxList.g_MailBoxElementList.Clear();
+        LoadTown();
+        Assert.True(RunUntil(() => Global.g_MailBoxList.g_MailBoxElementList.Count == 6, 200));
+        var mails = Global.g_MailBoxList.g_MailBoxElementList;
+        Assert.Equal(new[] { 30, 20, 15, 5 }.OrderBy(v => v), mails.Where(m => m.RewardType == ePostRewardType.GEM).Select(m => m.iVlaue).OrderBy(v => v));
+        Assert.Contains(mails, m => m.MissionName == eMISSION_NAME.PVP_REWARD_GOLD && m.iVlaue == 100);
+        Assert.Contains(mails, m => m.MissionName == eMISSION_NAME.PVP_REWARD_KEY && m.iVlaue == 2);
+        Assert.True(TPlayerPrefs.GetBool("NetReceiveDone"));
+    }
+
+    [Fact]
+    public void RestoreByPasswordUnknownToTheServerChangesNothing()
+    {
+        LoadTown();
+        ObscuredPrefs.SetInt("p_lv_0", 3);
+        TPlayerPrefs.SetEncryptGem(10);
+        Enter<DHGiftCheck>("OnGiftBtn", "secret");
+        UILabel state = Object.FindObjectOfType<DHGiftCheck>().m_uiStateMsg;
+        Assert.True(RunUntil(() => state.text == "Connect Error", 120));
+        Assert.Equal(3, (int)ObscuredPrefs.GetInt("p_lv_0"));
+        Assert.Equal(10, TPlayerPrefs.GetEncryptGem());
+    }
+
+    [Fact]
+    public void GemRefundAndMasterKeyPanelsStayClosed()
+    {
+        TPlayerPrefs.SetEncryptGem(500);
+        SceneManager.LoadScene("DHTown_");
+        Engine.RunFrames(1);
+        DHRefundCheck refund = Object.FindObjectOfType<DHRefundCheck>();
+        DHMasterCheck master = Object.FindObjectOfType<DHMasterCheck>();
+        Engine.RunFrames(30);
+        Assert.False(refund.m_Button.activeSelf);
+        Assert.False(refund.uiobjIInput.activeSelf);
+        Assert.False(master.gameObject.activeSelf);
+        Assert.False(master.m_Button.activeSelf);
+        Assert.Equal(500, TPlayerPrefs.GetEncryptGem());
+    }
+
     void OpenSkillRoom(int gold, int gem)
     {
         DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
         SingltonBase<DHGlobal>.Instance.LoadCSVData();
-        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("p_lv_0", 30);
+        ObscuredPrefs.SetInt("p_lv_0", 30);
         TPlayerPrefs.SetEncryptGold(gold);
         TPlayerPrefs.SetEncryptGem(gem);
         Load("SkillScene");
         HostInput.Click("OnSkillOne", "1");
     }
 
-    static int SkillLevel => CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("act_skill_1");
+    static int SkillLevel => ObscuredPrefs.GetInt("act_skill_1");
 
     [Fact]
     public void SkillIsLearnedForGoldThenUpgradedForGems()

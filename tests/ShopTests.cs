@@ -63,6 +63,21 @@ public class ShopTests : GameTest
     }
 
     [Fact]
+    public void GeneralEquipmentBoxSpendsGoldForOnePick()
+    {
+        DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
+        TPlayerPrefs.SetEncryptGold(3000);
+        Load("DHItemShop");
+        Aquired_SlotList slots = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList;
+        int items = Count(slots);
+        HostInput.Click("OnRndNormalequip", "2500");
+        HostInput.Click("OnRndSelecOneEquip", "1");
+        Engine.RunFrames(60);
+        Assert.Equal(500, TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(items + 1, Count(slots));
+    }
+
+    [Fact]
     public void UnpaidGemPurchaseGrantsNothing()
     {
         TPlayerPrefs.SetEncryptGem(50);
@@ -107,8 +122,20 @@ public class ShopTests : GameTest
     public void NoAdsStopsInterstitialRequests()
     {
         TPlayerPrefs.SetBool("noadsok", true);
-        Load("DHItemShop");
-        Assert.Null(SingltonBase<DHGlobal>.Instance.interstitial);
-        Assert.False(Object.FindObjectOfType<DHItemShopManager>().m_uiadsPrice.enabled);
+        try
+        {
+            Load("DHItemShop");
+            Assert.Null(SingltonBase<DHGlobal>.Instance.interstitial);
+            Assert.False(Object.FindObjectOfType<DHItemShopManager>().m_uiadsPrice.enabled);
+        }
+        finally { TPlayerPrefs.SetBool("noadsok", false); }
+    }
+
+    /// <summary>Pieces of equipment the player holds, over all slots.</summary>
+    protected static int Count(Aquired_SlotList s)
+    {
+        return s.SlotPartItem_Helmet.Count + s.SlotPartItem_Soulder.Count + s.SlotPartItem_Pants.Count + s.SlotPartItem_WP.Count
+            + s.SlotPartItem_Shield.Count + s.SlotPartItem_Necklare.Count + s.SlotPartItem_Ring.Count + s.SlotPartItem_Foot.Count
+            + s.SlotPartItem_Wing.Count;
     }
 }

@@ -21,6 +21,8 @@ public abstract class SocialTest : GameTest
     protected static void SaveRank(string name, int chapter)
     {
         DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
+        DHGlobal.Instance.LoadCSVData();
+        Engine.RunFrames(1);
         TPlayerPrefs.SetString("PlayerName", name);
         ObscuredPrefs.SetInt("p_lv_0", 7);
         TPlayerPrefs.SetInt("Reachchpter", chapter);
@@ -39,10 +41,11 @@ public class SocialTests : SocialTest
     {
         SaveRank("Hero", 23);
         DHGlobal.m_PrevLoadingSceneName = "DHWorldMap";
+        DHGlobal.g_bSceneLoading = false;
         Load("DHRankScene");
         Assert.True(RunUntil(() => Find<DHWorldRankElement>() != null, 200));
         Assert.Equal("Hero", Find<DHWorldRankElement>().m_uiName.text);
-        Assert.Equal(((int)TPlayerPrefs.GetFloat("W_TotalAtk")).ToString(), Find<DHWorldRankElement>().m_uiAtk_Value.text);
+        Assert.Equal("Lv.7", Find<DHWorldRankElement>().m_uiLv.text);
         Assert.Equal("1", Find<DHRankmanager>().m_uiMyRank.text);
 
         HostInput.Click("OnVisit", "0");
@@ -108,6 +111,28 @@ public class SocialTests : SocialTest
     }
 
     [Fact]
+    public void PauseMenuSwitchesMusicAndControlsAndResetsData()
+    {
+        DHGlobal.Instance.LoadCSVData();
+        Load("DHTown_");
+        Assert.True(TPlayerPrefs.GetBool("ON_SND_BGM", false));
+        Assert.Equal(0, TPlayerPrefs.GetInt("SelectedControler", -1));
+        Assert.Equal(0.5f, TPlayerPrefs.GetFloat("zcam", 0f));
+
+        Press(eID.FX_BG_ON_OFF);
+        Press(eID.SELECTED_TOUCH);
+        Assert.False(TPlayerPrefs.GetBool("ON_SND_BGM", true));
+        Assert.Equal(CONTROLTYPE.TOUCH, DHGlobal.Instance.g_SelectedControler);
+
+        // The reset empties the slots and pets in play; the saved data stays (TPlayerPrefs.DeleteAll is left empty).
+        Assert.NotEmpty(DHGlobal.Instance.PetStoreSlot);
+        Press(eID.RESET_DATA);
+        Assert.Empty(DHGlobal.Instance.PetStoreSlot);
+        Assert.Empty(DHGlobal.Instance.g_Aquired_SlotList.SlotPartItem_WP);
+        Assert.False(TPlayerPrefs.GetBool("ON_SND_BGM", true));
+    }
+
+    [Fact]
     public void ShareAndQuitFromTheLobby()
     {
         Load("DHLobby");
@@ -126,7 +151,7 @@ public class SocialTests : SocialTest
     }
 
     [Fact]
-    public void ConnectionNoticeShowsWhileOfflineAndClosesOnRetry()
+    public void ConnectionNoticeShowsWhileOfflineAndClosesOnItsButton()
     {
         Application.InternetReachabilitySetting = NetworkReachability.NotReachable;
         try
@@ -135,10 +160,21 @@ public class SocialTests : SocialTest
             wifi.gameObject.SetActive(false);
             wifi.gameObject.SetActive(true);
             Assert.True(wifi.m_objPopUpWifi.activeSelf);
-            Application.InternetReachabilitySetting = NetworkReachability.ReachableViaLocalAreaNetwork;
             HostInput.Click("OnCheckInternet");
             Assert.False(wifi.m_objPopUpWifi.activeSelf);
         }
         finally { Application.InternetReachabilitySetting = NetworkReachability.ReachableViaLocalAreaNetwork; }
+    }
+
+    /// <summary>Presses and releases a HUD button (the scene's DHUIButtonMessage with that id).</summary>
+    static void Press(eID id)
+    {
+        DHUIButtonMessage button = new GameObject(id.ToString()).AddComponent<DHUIButtonMessage>();
+        button.m_eID = id;
+        button.m_EVentType = eEventType.BUTTON;
+        Engine.RunFrames(1);
+        UICamera.Press(button.gameObject, true);
+        UICamera.Press(button.gameObject, false);
+        Object.Destroy(button.gameObject);
     }
 }

@@ -5,10 +5,10 @@ using Xunit;
 
 public class TownTests : GameTest
 {
-    /// <summary>The game's globals as the boot leaves them (a new profile is set up there), then the warrior.</summary>
+    /// <summary>The game's globals as the boot leaves them (kept across scenes), then the warrior.</summary>
     static void Warrior()
     {
-        _ = SingltonBase<DHGlobal>.Instance;
+        Object.DontDestroyOnLoad(SingltonBase<DHGlobal>.Instance.gameObject); // as the boot's SingltonObject keeps it
         DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
     }
 
@@ -63,11 +63,26 @@ public class TownTests : GameTest
     }
 
     [Fact]
+    public void WorldGateNavOpensItsPopupWhoseButtonGoesToTheWorldMap()
+    {
+        LoadTown();
+        SingltonBase<DHGlobal>.Instance.g_gInsideWorldmap = true;
+        HostInput.Click("GotoWorldMapNav");
+        Engine.RunFrames(2);
+        Assert.True(Object.FindObjectOfType<DHTownUIManager>().m_objWorldMapPopup.activeSelf);
+        HostInput.Click("OnGotoWorldMap");
+        Assert.True(RunUntil(() => Scene() == "DHWorldMap", 30));
+    }
+
+    [Fact]
     public void ShopAndInventoryButtonsJumpFromTown()
     {
         LoadTown();
+        TPlayerPrefs.SetBool("black_list", true);
         PressHudButton(eID.GOTO_ITEMSHOP_GOLD);
         Assert.True(RunUntil(() => Scene() == "DHItemShop", 30));
+        // the way to the shop asks the server's black list again: this player is not on it
+        Assert.True(RunUntil(() => !TPlayerPrefs.GetBool("black_list", true), 60));
 
         LoadTown();
         PressHudButton(eID.WANT_TO_INVENTORY);

@@ -469,8 +469,8 @@ namespace UnityEngine
 
         internal static void RunFrame()
         {
-            // a frame lasts its step of real time while a web request is under way, so replies arrive as frames pass
-            WWW.WaitForPending(Engine.FrameStep);
+            // a web request under way is answered before the next frame
+            WWW.WaitForPending(10f);
             s_InFrame = true;
             s_Phase = 0;
             try
@@ -511,6 +511,8 @@ namespace UnityEngine
         internal static void Reset()
         {
             foreach (GameObject g in Roots()) DestroyNow(g);
+            // objects whose parent is not a running root (e.g. put under a prefab template) end as well
+            foreach (GameObject g in s_Objects.ToArray()) DestroyNow(g);
             s_Objects.Clear();
             s_Behaviours.Clear();
             s_Coroutines.Clear();

@@ -78,6 +78,7 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random s_Rng = new System.Random();
+        public static void InitState(int seed) { s_Rng = new System.Random(seed); }
         /// <summary>Integer range: min inclusive, max exclusive (returns min when max &lt;= min).</summary>
         public static int Range(int min, int max) { return max <= min ? min : s_Rng.Next(min, max); }
         /// <summary>Float range: both ends inclusive.</summary>

@@ -41,12 +41,17 @@ namespace UnityEngine
         static int s_Pending;
         static readonly System.Threading.ManualResetEventSlim s_Answered = new System.Threading.ManualResetEventSlim(false);
 
-        /// <summary>Waits up to the given real time for a web request under way to be answered.</summary>
+        /// <summary>Waits until the web requests under way are answered, at most the given real time: the only
+        /// server reached is on this machine, so its replies arrive within a frame whatever the machine's speed.</summary>
         internal static void WaitForPending(float seconds)
         {
-            if (System.Threading.Volatile.Read(ref s_Pending) == 0) return;
-            s_Answered.Reset();
-            if (System.Threading.Volatile.Read(ref s_Pending) > 0) s_Answered.Wait(TimeSpan.FromSeconds(seconds));
+            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+            TimeSpan left;
+            while (System.Threading.Volatile.Read(ref s_Pending) > 0 && (left = end - DateTime.UtcNow) > TimeSpan.Zero)
+            {
+                s_Answered.Reset();
+                if (System.Threading.Volatile.Read(ref s_Pending) > 0) s_Answered.Wait(left);
+            }
         }
         // No proxy: only loopback hosts are ever asked.
         static readonly HttpClient s_Client = new HttpClient(new SocketsHttpHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(30) };
