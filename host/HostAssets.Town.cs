@@ -36,8 +36,12 @@ public static partial class HostAssets
         Prefab("Prefab/Players/Player/Player", "UnityEngine.Animation");
         Prefab("Prefab/Players/Player_Female_Archer", "DHPlayerManager");
         Prefab("Prefab/Players/Player_Female_Archer/Player", "UnityEngine.Animation");
-        PlaceholderComponent("DHPlayerManager.AnimPlayer", "DHPlayerEquiptment");
+        PlaceholderComponent("DHPlayerManager.AnimPlayer", "DHPlayerEquiptment", "UnityEngine.Animation");
+        PlaceholderComponent("DHPlayerManager.m_PlaneFxManager", "UnityEngine.MeshRenderer");
         PlaceholderComponent("DHPlaneFXManager.m_LefttTransform", "UnityEngine.MeshRenderer");
+        PlaceholderComponent("DHPlayerAnimation.m_objAnimatonClip", "UnityEngine.Animation");
+        PlaceholderComponent("DHPlaneFXManager.m_LefttTransform", "UnityEngine.MeshRenderer");
+        PlaceholderComponent("DHPlayerAnimation.m_objAnimatonClip", "UnityEngine.Animation");
         PlaceholderComponent("DHPlaneFXManager.objWhirlWindFX", "DHWhirlWindDustPos");
         Prefab("Prefab/MainCamera", "PNGFollowCamera");
         PlaceholderComponent("PNGFollowCamera.m_MainCamera", "UnityEngine.Camera", "SpaceDistortion");
