@@ -40,6 +40,8 @@ public static partial class HostAssets
         Scene("DHShortLoaderScene", "DHLoaderScene");
         Scene("FraudScene", "DHFraudPage");
         Scene("DHLobby", "BWLobbyManager");
+        // the cheat manager that SingltonObject keeps across scenes
+        PlaceholderComponent("SingltonObject.CheatManager", "DHCheckHackingApp");
         Companion("DHLoaderScene", "DHLoagingTipLoadText");
         PlaceholderComponent("DHLoaderScene.m_LoaderBg", "UITexture");
         ArrayLength("DHWarning.strWarnMessage", 4);

@@ -94,6 +94,40 @@ public class BootTests : GameTest
     }
 
     [Fact]
+    public void TheSkillTableCheckLocksOutATamperedTableAndLeavesAnHonestOneAlone()
+    {
+        BootToLobby();
+        Assert.Equal(0, Server.ReportCount("Skill_Cheat_Detect"));
+        Assert.False(TPlayerPrefs.GetBool("black_list", false));
+
+        // a table edited to make the first skill free
+        string table = Resources.Load<TextAsset>("CSV/CSVSkillActiveTable").text;
+        string[] lines = table.Split('\n');
+        string[] cells = lines[1].Split('\t');
+        cells[4] = "0";
+        lines[1] = string.Join("\t", cells);
+        DHGlobal.s_ScriptCSVPool.SkillActiveTable.register(string.Join("\n", lines));
+        try
+        {
+            StartProgram();
+            TPlayerPrefs.SetString("PlayerName", "Cheater");
+            TPlayerPrefs.SetString("uuid", DHGlobal.GetUniqueID());
+            Load(HostAssets.FirstScene);
+            Assert.True(RunUntil(() => Scene == "DHTitleScene", 300));
+            Engine.RunFrames(60);
+            Engine.Tap(new Vector2(10, 10));
+            Assert.True(RunUntil(() => Scene == "FraudScene" || Scene == "DHLobby", 600));
+            Assert.Equal("FraudScene", Scene);
+            Assert.Equal(1, Server.ReportCount("Skill_Cheat_Detect"));
+            Assert.True(TPlayerPrefs.GetBool("black_list", false));
+        }
+        finally
+        {
+            DHGlobal.s_ScriptCSVPool.SkillActiveTable.register(table);
+        }
+    }
+
+    [Fact]
     public void PlayerReportedToTheServerIsSentToTheFraudPage()
     {
         TPlayerPrefs.SetBool("Visitor", true);
