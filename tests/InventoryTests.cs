@@ -163,6 +163,20 @@ public class InventoryTests : GameTest
     }
 
     [Fact]
+    public void SpecialPowerUpIsRefusedWithoutStones()
+    {
+        PartsItem target = Helmet(1), material = Helmet(3);
+        OpenInventory(0, target, material);
+        ReinforceFirstHelmetWithSecond();
+        HostInput.Click("OnSP_PowerUpPopUp");
+        Engine.RunFrames(40);
+        DHInventoryPopup_Manager popups = Object.FindObjectOfType<DHInventoryPopup_Manager>();
+        Assert.True(popups.m_PopUp_GotoShop.activeSelf);
+        Assert.False(popups.m_PopUpSpecialPowerUp.activeSelf);
+        Assert.Equal(0, TPlayerPrefs.GetInt("mystone", 0));
+    }
+
+    [Fact]
     public void ClassUpOfAFullyReinforcedItemChargesGoldAndRaisesItsClass()
     {
         PartsItem helmet = Helmet(1);
