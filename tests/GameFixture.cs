@@ -46,6 +46,19 @@ public abstract class GameTest : IDisposable
         return condition();
     }
 
+    /// <summary>Presses and releases a HUD button of the scene (a DHUIButtonMessage with that id), as a touch does.</summary>
+    protected static void PressHudButton(eID id)
+    {
+        DHUIButtonMessage button = new GameObject(id.ToString()).AddComponent<DHUIButtonMessage>();
+        button.m_eID = id;
+        button.m_EVentType = eEventType.BUTTON;
+        Engine.RunFrames(1);
+        UICamera.Press(button.gameObject, true);
+        UICamera.Press(button.gameObject, false);
+        Engine.RunFrames(1);
+        UnityEngine.Object.Destroy(button.gameObject);
+    }
+
     public virtual void Dispose()
     {
         Engine.Reset();

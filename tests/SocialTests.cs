@@ -119,14 +119,14 @@ public class SocialTests : SocialTest
         Assert.Equal(0, TPlayerPrefs.GetInt("SelectedControler", -1));
         Assert.Equal(0.5f, TPlayerPrefs.GetFloat("zcam", 0f));
 
-        Press(eID.FX_BG_ON_OFF);
-        Press(eID.SELECTED_TOUCH);
+        PressHudButton(eID.FX_BG_ON_OFF);
+        PressHudButton(eID.SELECTED_TOUCH);
         Assert.False(TPlayerPrefs.GetBool("ON_SND_BGM", true));
         Assert.Equal(CONTROLTYPE.TOUCH, DHGlobal.Instance.g_SelectedControler);
 
         // The reset empties the slots and pets in play; the saved data stays (TPlayerPrefs.DeleteAll is left empty).
         Assert.NotEmpty(DHGlobal.Instance.PetStoreSlot);
-        Press(eID.RESET_DATA);
+        PressHudButton(eID.RESET_DATA);
         Assert.Empty(DHGlobal.Instance.PetStoreSlot);
         Assert.Empty(DHGlobal.Instance.g_Aquired_SlotList.SlotPartItem_WP);
         Assert.False(TPlayerPrefs.GetBool("ON_SND_BGM", true));
@@ -166,15 +166,4 @@ public class SocialTests : SocialTest
         finally { Application.InternetReachabilitySetting = NetworkReachability.ReachableViaLocalAreaNetwork; }
     }
 
-    /// <summary>Presses and releases a HUD button (the scene's DHUIButtonMessage with that id).</summary>
-    static void Press(eID id)
-    {
-        DHUIButtonMessage button = new GameObject(id.ToString()).AddComponent<DHUIButtonMessage>();
-        button.m_eID = id;
-        button.m_EVentType = eEventType.BUTTON;
-        Engine.RunFrames(1);
-        UICamera.Press(button.gameObject, true);
-        UICamera.Press(button.gameObject, false);
-        Object.Destroy(button.gameObject);
-    }
 }

@@ -30,19 +30,6 @@ public class StageTests : GameTest
         return Object.FindObjectOfType<DHDungeonController>();
     }
 
-    /// <summary>Presses and releases a HUD button of the given id, as the scene's button would send it.</summary>
-    protected void PressButton(eID id)
-    {
-        GameObject button = new GameObject(id.ToString());
-        DHUIButtonMessage message = button.AddComponent<DHUIButtonMessage>();
-        message.m_eID = id;
-        message.m_EVentType = eEventType.BUTTON;
-        Engine.RunFrames(1);
-        UICamera.Press(button, true);
-        UICamera.Press(button, false);
-        Object.Destroy(button);
-    }
-
     [Fact]
     public void ClearingAStageOpensTheNextAndCountsTheWorldModeClear()
     {
@@ -107,13 +94,13 @@ public class StageTests : GameTest
         EnterStage(1, 1);
         TPlayerPrefs.SetEncryptGem(1);
         TPlayerPrefs.SetInt("checkgem", 1);
-        PressButton(eID.REVIVAL_PLAYER_INGAME);
+        PressHudButton(eID.REVIVAL_PLAYER_INGAME);
         Assert.Equal(1, TPlayerPrefs.GetEncryptGem());
         Assert.False(TPlayerPrefs.GetBool("Revival", false));
 
         TPlayerPrefs.SetEncryptGem(5);
         TPlayerPrefs.SetInt("checkgem", 5);
-        PressButton(eID.REVIVAL_PLAYER_INGAME);
+        PressHudButton(eID.REVIVAL_PLAYER_INGAME);
         Assert.Equal(3, TPlayerPrefs.GetEncryptGem());
         Assert.Equal(3, TPlayerPrefs.GetInt("checkgem", 0));
         Assert.True(TPlayerPrefs.GetBool("Revival", false));
@@ -150,7 +137,7 @@ public class StageTests : GameTest
         hud = Object.FindObjectOfType<BWUIManagerBase>();
         Assert.True(hud.m_AutoAttackBtn.activeSelf);
 
-        PressButton(eID.AUTO_ATTACK);
+        PressHudButton(eID.AUTO_ATTACK);
         Assert.True(SingltonBase<DHGlobal>.Instance.g_bAUTO_ATTACK_WORKING);
         Assert.True(TPlayerPrefs.GetBool("useAutoBefore", false));
     }
@@ -170,7 +157,7 @@ public class StageTests : GameTest
         Assert.Equal(1f, hud.m_MonsterSlider.value);
         Assert.True(hud.m_BackGroundTrans.GetComponent<BoxCollider>().enabled);
 
-        PressButton(eID.UNLIMITED_MODE_START);
+        PressHudButton(eID.UNLIMITED_MODE_START);
         Assert.True(SingltonBase<DHGlobal>.Instance.m_bInvincibleState);
     }
 }

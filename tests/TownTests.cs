@@ -22,19 +22,6 @@ public class TownTests : GameTest
         Engine.RunFrames(5);
     }
 
-    /// <summary>A HUD button of the scene (its eID), pressed and released through PNGUIEventManager.</summary>
-    protected static void PressHudButton(eID id)
-    {
-        GameObject button = new GameObject(id.ToString());
-        DHUIButtonMessage message = button.AddComponent<DHUIButtonMessage>();
-        message.m_eID = id;
-        message.m_EVentType = eEventType.BUTTON;
-        Engine.RunFrames(1);
-        UICamera.Press(button, true);
-        UICamera.Press(button, false);
-        Engine.RunFrames(1);
-    }
-
     static string Scene() { return SceneManager.GetActiveScene().name; }
 
     [Fact]
