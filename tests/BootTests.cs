@@ -37,6 +37,17 @@ public class BootTests : GameTest
         Engine.RunFrames(5);
     }
 
+    /// <summary>A returning player boots to the title screen and taps it: the scene it ends on, the lobby or the fraud page.</summary>
+    string BootPastTheTitle()
+    {
+        Load(HostAssets.FirstScene);
+        Assert.True(RunUntil(() => Scene == "DHTitleScene", 300));
+        Engine.RunFrames(60);
+        Engine.Tap(new Vector2(10, 10));
+        Assert.True(RunUntil(() => Scene == "FraudScene" || Scene == "DHLobby", 600));
+        return Scene;
+    }
+
     static BWLobbyManager Lobby => Object.FindObjectOfType<BWLobbyManager>();
 
     /// <summary>Types a name into the lobby's name field and confirms it: the server's name check, then its OK.</summary>
@@ -112,12 +123,7 @@ public class BootTests : GameTest
             StartProgram();
             TPlayerPrefs.SetString("PlayerName", "Cheater");
             TPlayerPrefs.SetString("uuid", DHGlobal.GetUniqueID());
-            Load(HostAssets.FirstScene);
-            Assert.True(RunUntil(() => Scene == "DHTitleScene", 300));
-            Engine.RunFrames(60);
-            Engine.Tap(new Vector2(10, 10));
-            Assert.True(RunUntil(() => Scene == "FraudScene" || Scene == "DHLobby", 600));
-            Assert.Equal("FraudScene", Scene);
+            Assert.Equal("FraudScene", BootPastTheTitle());
             Assert.Equal(1, Server.ReportCount("Skill_Cheat_Detect"));
             Assert.True(TPlayerPrefs.GetBool("black_list", false));
         }
@@ -141,12 +147,7 @@ public class BootTests : GameTest
         WWW www = new WWW(DHGlobal.Instance.GetURL(eURLMode.REGISTER_SKCHEAT_BLACKLIST), report);
         Assert.True(RunUntil(() => www.isDone, 300));
 
-        Load(HostAssets.FirstScene);
-        Assert.True(RunUntil(() => Scene == "DHTitleScene", 300));
-        Engine.RunFrames(60);
-        Engine.Tap(new Vector2(10, 10));
-        Assert.True(RunUntil(() => Scene == "FraudScene" || Scene == "DHLobby", 600));
-        Assert.Equal("FraudScene", Scene);
+        Assert.Equal("FraudScene", BootPastTheTitle());
         Assert.True(TPlayerPrefs.GetBool("black_list", false));
     }
 
