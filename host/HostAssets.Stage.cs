@@ -21,7 +21,13 @@ public static partial class HostAssets
         foreach (string button in new[] { "m_Attack_Basic", "m_Attack_LandTremor", "m_Attack_Whilwing", "m_Attack_shield", "m_PowerMoveUp_BTN", "m_CountAttack", "m_FuriousAttack" })
             PlaceholderComponent("BWUIManagerBase." + button, "DHUIButtonMessage", "UnityEngine.BoxCollider");
         PlaceholderComponent("BWUIManagerBase.m_Joystic", "BWJoystics");
-        PlaceholderComponent("DHUIManager.m_BackGroundTrans", "UnityEngine.BoxCollider");
+        // the rage gauge (a touch on it when full) and the auto-attack button, shown where auto attack is offered
+        HudButton("DHUIManager.m_BackGroundTrans", eID.UNLIMITED_MODE_START);
+        HudButton("BWUIManagerBase.m_AutoAttackBtn", eID.AUTO_ATTACK);
+        // the revive offer
+        for (int chapter = 1; chapter <= 10; chapter++)
+            for (int stage = 1; stage <= 9; stage++)
+                HudButtons("DHChapter" + chapter + "_" + stage, eID.REVIVAL_PLAYER_INGAME);
         PlaceholderComponent("BWUIManagerBase.m_PauseMenu", "DHPausePopUp");
         PlaceholderComponent("DHUIManager.m_PointEffect", "PNGNumEffect");
         // The boss maps' talk screen.

@@ -28,6 +28,10 @@ public static partial class HostAssets
         Inactive("DHTownUIManager.m_objPortal");
         Inactive("DHTownUIManager.m_objWorldMapPopup");
         Inactive("DHTownUIManager.m_objPetStorePopup");
+        // The town menu's entries: the item shop, the pet store, the inventory and the world map.
+        HudButtons("DHTown_", eID.GOTO_ITEMSHOP_DEFAULT, eID.GOTO_PETSTORE, eID.WANT_TO_INVENTORY, eID.GOTO_WORLDMAP);
+        // The town HUD's options: background music, touch control, data reset.
+        HudButtons("DHTown_", eID.FX_BG_ON_OFF, eID.SELECTED_TOUCH, eID.RESET_DATA);
         Companion("DHTutorial_Town", "DTutorialTownLoadText");
         AssetTable.SceneLinks["DHTutorial_Town.m_ObjTutorialManger"] = typeof(DHTownUIManager);
 

@@ -40,7 +40,9 @@ public static partial class HostAssets
         Scene("DHShortLoaderScene", "DHLoaderScene");
         Scene("FraudScene", "DHFraudPage");
         Scene("DHLobby", "BWLobbyManager");
-        // the cheat manager that SingltonObject keeps across scenes
+        // the prefabs whose instances SingltonObject keeps across scenes; the cheat manager carries DHCheckHackingApp
+        foreach (string prefab in new[] { "PEF", "CameraEffect", "CheatManager", "DHHUD", "NetWorkReview", "GameConfig", "QualityCheck" })
+            AssetTable.PrefabFields.Add("SingltonObject." + prefab);
         PlaceholderComponent("SingltonObject.CheatManager", "DHCheckHackingApp");
         Companion("DHLoaderScene", "DHLoagingTipLoadText");
         PlaceholderComponent("DHLoaderScene.m_LoaderBg", "UITexture");
@@ -99,6 +101,30 @@ public static partial class HostAssets
 
     /// <summary>The components of a prefab that the game loads by path.</summary>
     static void Prefab(string path, params string[] components) { AssetTable.Prefabs[path] = Types(components); }
+
+    /// <summary>A HUD button on a scene's placeholder object ("Type.field"): a DHUIButtonMessage with its id.</summary>
+    static void HudButton(string field, eID id)
+    {
+        PlaceholderComponent(field, "DHUIButtonMessage", "UnityEngine.BoxCollider");
+        Value(field + "/DHButtoneBase.m_eID", id);
+        Value(field + "/DHButtoneBase.m_EVentType", eEventType.BUTTON);
+    }
+
+    /// <summary>HUD buttons that a scene holds: each a DHUIButtonMessage with its id, pressed by a touch.</summary>
+    static void HudButtons(string scene, params eID[] ids)
+    {
+        List<SceneObject> objects;
+        if (!AssetTable.SceneObjects.TryGetValue(scene, out objects))
+            AssetTable.SceneObjects[scene] = objects = new List<SceneObject>();
+        foreach (eID id in ids)
+        {
+            SceneObject button = new SceneObject { Name = id.ToString(), Components = new[] { typeof(DHUIButtonMessage), typeof(BoxCollider) } };
+            button.Values["m_eID"] = id;
+            button.Values["m_EVentType"] = eEventType.BUTTON;
+            objects.RemoveAll(o => o.Name == button.Name);
+            objects.Add(button);
+        }
+    }
 
     /// <summary>A placeholder object of a scene that starts inactive ("Type.field").</summary>
     static void Inactive(string field) { AssetTable.Inactive.Add(field); }

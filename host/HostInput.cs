@@ -1,30 +1,39 @@
-// The player's taps on buttons. A button is found by its name or its click parameter among the active objects,
-// and clicked the way NGUI delivers a click (UICamera.Click → OnClick → the game's own listeners). The scenes are
-// not written, so a button that the scene would hold and that is not there is made as the scene would have it:
-// an object of that name with the game's click relay (LVUIEventListener), carrying the given click parameter.
+// The player's taps on buttons. A button is found among the objects of the scene by its name or its click
+// parameter, or, for a HUD button, by its id (DHButtoneBase.m_eID, e.g. REVIVAL_PLAYER_INGAME), and tapped the way
+// NGUI delivers a tap: OnPress(true), OnPress(false), then OnClick, which the game's own listeners take. A button
+// that is on a closed popup or screen (not active) can't be tapped. The scenes are not written, so a named button
+// that the scene would hold and that is not there at all is made as the scene would have it: an object of that
+// name with the game's click relay (LVUIEventListener), carrying the given click parameter.
 using UnityEngine;
 
 public static class HostInput
 {
+    /// <summary>Taps the button; false when it is there but not on screen.</summary>
     public static bool Click(string name, string param = null)
     {
         GameObject button = null;
-        foreach (LVUIEventListener listener in Object.FindObjectsOfType<LVUIEventListener>())
-        {
-            if (listener.m_OnClickParam == name || (listener.gameObject.name == name && (param == null || listener.m_OnClickParam == param)))
-            {
-                button = listener.gameObject;
-                break;
-            }
-        }
+        foreach (DHButtoneBase hud in Engine.FindInScenes<DHButtoneBase>())
+            if (param == null && hud.m_eID.ToString() == name && (button == null || hud.gameObject.activeInHierarchy))
+                button = hud.gameObject;
+        foreach (LVUIEventListener listener in Engine.FindInScenes<LVUIEventListener>())
+            if (button == null || !button.activeInHierarchy)
+                if (listener.m_OnClickParam == name || (listener.gameObject.name == name && (param == null || listener.m_OnClickParam == param)))
+                    button = listener.gameObject;
         if (button == null && param == null)
             button = GameObject.Find(name);
+        if (button != null && (!button.activeInHierarchy || (button.GetComponent<Collider>() != null && !button.GetComponent<Collider>().enabled)))
+        {
+            System.Console.WriteLine("[host] " + name + " is not on screen");
+            return false;
+        }
         bool made = button == null;
         if (made)
         {
             button = new GameObject(name);
             button.AddComponent<LVUIEventListener>().m_OnClickParam = param;
         }
+        UICamera.Press(button, true);
+        UICamera.Press(button, false);
         UICamera.Click(button);
         if (made)
             Object.Destroy(button);

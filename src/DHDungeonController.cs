@@ -1850,8 +1850,11 @@ public class DHDungeonController : DHControlBase
 
 
             case eID.GOTO_CRACK_OF_TIME_LOBBY:
+                if (e.m_EventState == eEventState.RELEASE)
+                {
                 DungeonDLL.DHNotificationCenter.instance.PostNotification("CractOfTimeState", eID.GOTO_CRACK_OF_TIME_LOBBY);
                 OnEventBtnToUIManager(this.gameObject, eID.GOTO_CRACK_OF_TIME_LOBBY);
+                }
                 break;
 
             case eID.MULTI_PUASE_MENU:
@@ -2095,6 +2098,8 @@ public class DHDungeonController : DHControlBase
                 break;
 
             case eID.WANT_TO_INVENTORY:
+                if (e.m_EventState != eEventState.RELEASE)
+                    break;
                 UnPauseGame();
                 // From town the inventory returns to town; elsewhere it returns to the world map.
                 if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.TOWN)

@@ -48,6 +48,8 @@ public class SingltonObject : SingltonBase<SingltonObject>
 		{
 			return;
 		}
+		// This object holds DHGlobal and the persistent instances, so it outlives scene loads too.
+		Object.DontDestroyOnLoad(base.gameObject);
 		runInstance = gameObject;
 		runDirectorInstance = gameObject2;
 		// Every spawned object outlives scene changes, so Start must run once per session or

@@ -14,6 +14,8 @@ public class BootTests : GameTest
     /// per process (its table is static), and the first hero is the one selected.</summary>
     protected static void StartProgram()
     {
+        Engine.SendApplicationQuit();
+        Engine.Reset();
         typeof(TPlayerPrefs).GetField("m_PlayerPreference", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Dictionary<string, string>());
         TPlayerPrefs.Load("TPlayerPrefs");
         DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
@@ -86,12 +88,11 @@ public class BootTests : GameTest
     public void AnOutdatedBuildStaysOnTheTitleScreenWithTheUpdateNotice()
     {
         TPlayerPrefs.SetBool("Visitor", true);
+        StartGame();
         DHGlobal build = DHGlobal.Instance;
-        Object.DontDestroyOnLoad(build.gameObject);
         build.BUNDLE_VERSION = 0;
         try
         {
-            Load(HostAssets.FirstScene);
             Assert.True(RunUntil(() => Scene == "DHTitleScene", 300));
             Engine.RunFrames(60);
             Engine.Tap(new Vector2(10, 10));

@@ -46,17 +46,10 @@ public abstract class GameTest : IDisposable
         return condition();
     }
 
-    /// <summary>Presses and releases a HUD button of the scene (a DHUIButtonMessage with that id), as a touch does.</summary>
-    protected static void PressHudButton(eID id)
+    /// <summary>Starts the game at its first scene, whose SingltonObject keeps the game's globals across scene loads.</summary>
+    protected void StartGame()
     {
-        DHUIButtonMessage button = new GameObject(id.ToString()).AddComponent<DHUIButtonMessage>();
-        button.m_eID = id;
-        button.m_EVentType = eEventType.BUTTON;
-        Engine.RunFrames(1);
-        UICamera.Press(button.gameObject, true);
-        UICamera.Press(button.gameObject, false);
-        Engine.RunFrames(1);
-        UnityEngine.Object.Destroy(button.gameObject);
+        Load(HostAssets.FirstScene);
     }
 
     public virtual void Dispose()

@@ -5,6 +5,8 @@ using Xunit;
 
 public class InventoryTests : GameTest
 {
+    public InventoryTests() { StartGame(); }
+
     /// <summary>Opens the inventory of the female archer (level 10) holding the given items.</summary>
     DHInventoryPopup_Manager OpenInventory(int gold, params PartsItem[] helmets)
     {
@@ -12,7 +14,6 @@ public class InventoryTests : GameTest
         ObscuredPrefs.SetInt("p_lv_1", 10);
         TPlayerPrefs.SetEncryptGold(gold);
         DHGlobal global = SingltonBase<DHGlobal>.Instance;
-        Object.DontDestroyOnLoad(global.gameObject); // kept across scenes, as the boot's SingltonObject keeps it
         global.g_InventoryState = eInventoryState.NONE;
         global.g_bKeyLock = false;
         global.bDelayTime = false;

@@ -119,14 +119,14 @@ public class SocialTests : SocialTest
         Assert.Equal(0, TPlayerPrefs.GetInt("SelectedControler", -1));
         Assert.Equal(0.5f, TPlayerPrefs.GetFloat("zcam", 0f));
 
-        PressHudButton(eID.FX_BG_ON_OFF);
-        PressHudButton(eID.SELECTED_TOUCH);
+        HostInput.Click("FX_BG_ON_OFF");
+        HostInput.Click("SELECTED_TOUCH");
         Assert.False(TPlayerPrefs.GetBool("ON_SND_BGM", true));
         Assert.Equal(CONTROLTYPE.TOUCH, DHGlobal.Instance.g_SelectedControler);
 
         // The reset empties the slots and pets in play; the saved data stays (TPlayerPrefs.DeleteAll is left empty).
         Assert.NotEmpty(DHGlobal.Instance.PetStoreSlot);
-        PressHudButton(eID.RESET_DATA);
+        HostInput.Click("RESET_DATA");
         Assert.Empty(DHGlobal.Instance.PetStoreSlot);
         Assert.Empty(DHGlobal.Instance.g_Aquired_SlotList.SlotPartItem_WP);
         Assert.False(TPlayerPrefs.GetBool("ON_SND_BGM", true));

@@ -9,7 +9,7 @@ public class StageTests : GameTest
     /// <summary>A warrior made in the lobby (level 1); the boot scene keeps the game's globals across scene loads.</summary>
     protected void Warrior()
     {
-        Object.DontDestroyOnLoad(SingltonBase<DHGlobal>.Instance.gameObject);
+        StartGame();
         DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
         if (ObscuredPrefs.GetInt("p_lv_0") < 1)
             ObscuredPrefs.SetInt("p_lv_0", 1);
@@ -94,13 +94,13 @@ public class StageTests : GameTest
         EnterStage(1, 1);
         TPlayerPrefs.SetEncryptGem(1);
         TPlayerPrefs.SetInt("checkgem", 1);
-        PressHudButton(eID.REVIVAL_PLAYER_INGAME);
+        HostInput.Click("REVIVAL_PLAYER_INGAME");
         Assert.Equal(1, TPlayerPrefs.GetEncryptGem());
         Assert.False(TPlayerPrefs.GetBool("Revival", false));
 
         TPlayerPrefs.SetEncryptGem(5);
         TPlayerPrefs.SetInt("checkgem", 5);
-        PressHudButton(eID.REVIVAL_PLAYER_INGAME);
+        HostInput.Click("REVIVAL_PLAYER_INGAME");
         Assert.Equal(3, TPlayerPrefs.GetEncryptGem());
         Assert.Equal(3, TPlayerPrefs.GetInt("checkgem", 0));
         Assert.True(TPlayerPrefs.GetBool("Revival", false));
@@ -137,7 +137,7 @@ public class StageTests : GameTest
         hud = Object.FindObjectOfType<BWUIManagerBase>();
         Assert.True(hud.m_AutoAttackBtn.activeSelf);
 
-        PressHudButton(eID.AUTO_ATTACK);
+        HostInput.Click("AUTO_ATTACK");
         Assert.True(SingltonBase<DHGlobal>.Instance.g_bAUTO_ATTACK_WORKING);
         Assert.True(TPlayerPrefs.GetBool("useAutoBefore", false));
     }
@@ -157,7 +157,7 @@ public class StageTests : GameTest
         Assert.Equal(1f, hud.m_MonsterSlider.value);
         Assert.True(hud.m_BackGroundTrans.GetComponent<BoxCollider>().enabled);
 
-        PressHudButton(eID.UNLIMITED_MODE_START);
+        HostInput.Click("UNLIMITED_MODE_START");
         Assert.True(SingltonBase<DHGlobal>.Instance.m_bInvincibleState);
     }
 }

@@ -6,9 +6,9 @@ using Xunit;
 public class TownTests : GameTest
 {
     /// <summary>The game's globals as the boot leaves them (kept across scenes), then the warrior.</summary>
-    static void Warrior()
+    void Warrior()
     {
-        Object.DontDestroyOnLoad(SingltonBase<DHGlobal>.Instance.gameObject); // as the boot's SingltonObject keeps it
+        StartGame();
         DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
     }
 
@@ -66,15 +66,18 @@ public class TownTests : GameTest
     {
         LoadTown();
         TPlayerPrefs.SetBool("black_list", true);
-        PressHudButton(eID.GOTO_ITEMSHOP_GOLD);
+        HostInput.Click("GOTO_ITEMSHOP_DEFAULT");
         Assert.True(RunUntil(() => Scene() == "DHItemShop", 30));
         // the way to the shop asks the server's black list again: this player is not on it
         Assert.True(RunUntil(() => !TPlayerPrefs.GetBool("black_list", true), 60));
 
         LoadTown();
-        PressHudButton(eID.WANT_TO_INVENTORY);
+        DHGlobal global = SingltonBase<DHGlobal>.Instance;
+        HostInput.Click("WANT_TO_INVENTORY");
         Assert.True(RunUntil(() => Scene() == "DHInventoryScene", 30));
-        Assert.Equal("DHTown_", DHGlobal.m_BackToSceneName);
+        HostInput.Click("OnExitGame");
+        Assert.True(RunUntil(() => Scene() == "DHTown_", 60));
+        Assert.Same(global, SingltonBase<DHGlobal>.Instance);
     }
 
     [Fact]
@@ -87,13 +90,13 @@ public class TownTests : GameTest
         Assert.True(popup.activeSelf);
 
         ObscuredPrefs.SetInt("p_lv_0", 4);
-        PressHudButton(eID.GOTO_PETSTORE);
+        HostInput.Click("GOTO_PETSTORE");
         Engine.RunFrames(5);
         Assert.False(popup.activeSelf);
         Assert.Equal("DHTown_", Scene());
 
         ObscuredPrefs.SetInt("p_lv_0", 5);
-        PressHudButton(eID.GOTO_PETSTORE);
+        HostInput.Click("GOTO_PETSTORE");
         Assert.True(RunUntil(() => Scene() == "BWPetStoreScene", 30));
     }
 
@@ -117,7 +120,7 @@ public class TownTests : GameTest
         Engine.Tap(Vector2.zero);
         Assert.True(RunUntil(() => talking("Sara: town tutorial line 2"), 30));
 
-        PressHudButton(eID.GOTO_WORLDMAP);
+        HostInput.Click("GOTO_WORLDMAP");
         Assert.True(TPlayerPrefs.GetBool("tutor_town", false));
         Assert.True(RunUntil(() => Scene() == "DHWorldMap", 60));
     }

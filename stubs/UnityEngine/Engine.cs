@@ -22,6 +22,8 @@ namespace UnityEngine
         public static Dictionary<Type, Type[]> Companions = new Dictionary<Type, Type[]>();
         /// <summary>"TypeName.fieldName" → length of a placeholder array field (default 0).</summary>
         public static Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
+        /// <summary>"TypeName.fieldName" of fields that hold a prefab: their placeholder is an asset, not a scene object.</summary>
+        public static HashSet<string> PrefabFields = new HashSet<string>();
         /// <summary>"TypeName.fieldName" of placeholder objects that start inactive.</summary>
         public static HashSet<string> Inactive = new HashSet<string>();
         /// <summary>"TypeName.fieldName" → the value a scene or prefab gives that serialized field (text, numbers,
@@ -36,8 +38,19 @@ namespace UnityEngine
         /// <summary>"TypeName.fieldName" → the start class of the same scene whose object that field refers to (a
         /// GameObject field gets the object, a component field its component), as a scene links its objects.</summary>
         public static Dictionary<string, Type> SceneLinks = new Dictionary<string, Type>();
+        /// <summary>Scene name → further objects the scene holds beside its start classes (e.g. HUD buttons), each with
+        /// its components and the values the scene gives their fields.</summary>
+        public static Dictionary<string, List<SceneObject>> SceneObjects = new Dictionary<string, List<SceneObject>>();
         /// <summary>How deep placeholders of the game's own component types get their fields filled in turn.</summary>
         public static int PlaceholderDepth = 3;
+    }
+
+    /// <summary>An object of a scene: its name, its components and the values of their fields ("field" → value).</summary>
+    public sealed class SceneObject
+    {
+        public string Name;
+        public Type[] Components;
+        public Dictionary<string, object> Values = new Dictionary<string, object>();
     }
 
     public static class Engine
@@ -50,6 +63,14 @@ namespace UnityEngine
         public static void RunFrames(int n) { for (int i = 0; i < n; i++) EngineCore.RunFrame(); }
         /// <summary>A touch at a screen position: pressed in the next frame, released in the frame after.</summary>
         public static void Tap(Vector2 screenPos) { Input.QueueTap(screenPos); }
+        /// <summary>The components of type T on the objects of the loaded scenes, active or not (prefabs left out).</summary>
+        public static List<T> FindInScenes<T>() where T : Component
+        {
+            List<Component> found = new List<Component>();
+            foreach (GameObject root in EngineCore.Roots())
+                if (!root.m_IsAsset) EngineCore.CollectInChildren(root.transform, typeof(T), true, found, false);
+            return found.ConvertAll(c => (T)c);
+        }
         /// <summary>Sends OnApplicationPause(paused) to every running script, as Unity does when the app is paused/resumed.</summary>
         public static void SendApplicationPause(bool paused) { EngineCore.SendToAll("OnApplicationPause", paused); }
         /// <summary>Sends OnApplicationQuit to every running script and saves PlayerPrefs.</summary>

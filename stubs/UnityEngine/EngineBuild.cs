@@ -193,7 +193,10 @@ namespace UnityEngine
             return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters;
         }
 
-        internal static void FillPlaceholders(Component c, int depth)
+        /// <param name="paths">the "Type.field" keys (by the owner's class and by the field's declaring class) of the
+        /// placeholder that holds c, if any: Values["Type.field/Type.field"] is a value given to that one
+        /// placeholder's component.</param>
+        internal static void FillPlaceholders(Component c, int depth, string[] paths = null)
         {
             Type ct = c.GetType();
             for (Type t = ct; t != null && t.Assembly != s_StubAssembly; t = t.BaseType)
@@ -205,10 +208,11 @@ namespace UnityEngine
                     Type ft = f.FieldType;
                     string key1 = ct.Name + "." + f.Name, key2 = t.Name + "." + f.Name;
                     bool inactive = AssetTable.Inactive.Contains(key1) || AssetTable.Inactive.Contains(key2);
-                    object given;
+                    object given = null;
                     int n;
                     bool hasLength = AssetTable.ArrayLengths.TryGetValue(key1, out n) || AssetTable.ArrayLengths.TryGetValue(key2, out n);
-                    if (AssetTable.Values.TryGetValue(key1, out given) || AssetTable.Values.TryGetValue(key2, out given))
+                    if ((paths != null && Array.Exists(paths, p => AssetTable.Values.TryGetValue(p + "/" + key1, out given) || AssetTable.Values.TryGetValue(p + "/" + key2, out given)))
+                        || AssetTable.Values.TryGetValue(key1, out given) || AssetTable.Values.TryGetValue(key2, out given))
                     {
                         if (given == null || ft.IsInstanceOfType(given)) f.SetValue(c, given);
                         else Debug.LogError("AssetTable.Values[" + key1 + "]: a " + given.GetType().Name + " does not fit a " + ft.Name + " field");
@@ -238,9 +242,21 @@ namespace UnityEngine
 
         static object MakePlaceholder(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2)
         {
+            bool prefab = AssetTable.PrefabFields.Contains(key1) || AssetTable.PrefabFields.Contains(key2);
+            bool wasBuilding = s_BuildingAsset;
+            s_BuildingAsset |= prefab;
+            try { return MakePlaceholderObject(owner, name, type, depth, inactive, key1, key2, prefab); }
+            finally { s_BuildingAsset = wasBuilding; }
+        }
+
+        static object MakePlaceholderObject(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2, bool prefab)
+        {
             GameObject child = new GameObject(name);
-            child.transform.m_Parent = owner.transform;
-            owner.transform.m_Children.Add(child.transform);
+            if (!prefab)
+            {
+                child.transform.m_Parent = owner.transform;
+                owner.transform.m_Children.Add(child.transform);
+            }
             if (inactive) child.m_ActiveSelf = false;
             Type[] extra;
             if (AssetTable.PlaceholderComponents.TryGetValue(key1, out extra) || AssetTable.PlaceholderComponents.TryGetValue(key2, out extra))
@@ -248,7 +264,7 @@ namespace UnityEngine
                 {
                     if (child.GetComponent(t) != null) continue;
                     Component e = AddComponent(child, t, false);
-                    if (e != null && t.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth) FillPlaceholders(e, depth + 1);
+                    if (e != null && t.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth) FillPlaceholders(e, depth + 1, new[] { key1, key2 });
                 }
             if (type == typeof(GameObject)) return child;
             if (type == typeof(Transform)) return child.transform;
@@ -257,7 +273,7 @@ namespace UnityEngine
             Component c = AddComponent(child, type, false);
             if (c != null && type.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth)
             {
-                FillPlaceholders(c, depth + 1);
+                FillPlaceholders(c, depth + 1, new[] { key1, key2 });
                 AddCompanions(child, type, depth + 1);
             }
             return c;
@@ -313,6 +329,19 @@ namespace UnityEngine
             if (!AssetTable.Scenes.TryGetValue(name, out types)) return;
             List<GameObject> made = new List<GameObject>();
             foreach (Type t in types) made.Add(Build(t.Name, new[] { t }, false));
+            List<SceneObject> objects;
+            if (AssetTable.SceneObjects.TryGetValue(name, out objects))
+                foreach (SceneObject o in objects)
+                {
+                    GameObject go = Build(o.Name, o.Components, false);
+                    foreach (Component c in go.m_Components)
+                        foreach (KeyValuePair<string, object> v in o.Values)
+                        {
+                            FieldInfo f = c.GetType().GetField(v.Key);
+                            if (f != null) f.SetValue(c, v.Value);
+                        }
+                    made.Add(go);
+                }
             LinkSceneObjects(made);
             foreach (GameObject g in made)
                 if (!g.m_Destroyed) ActivateTree(g.transform);
