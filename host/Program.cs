@@ -2,6 +2,7 @@
 // scene holds, which components a prefab has where the game reaches for one), starts the stand-in for the
 // game's server, loads the first scene and runs frames, reading a player's input from standard input:
 //   tap                a touch for one frame
+//   back               the device's back key (Escape) down for one frame
 //   click <name> [p]   a tap on the button with that name or click parameter (p: the button's click parameter),
 //                      through the game's own listeners
 //   type <text>        types text into the text field on screen
@@ -44,6 +45,10 @@ public static class Program
                     Engine.Tap(new Vector2(Screen.width / 2f, Screen.height / 2f));
                     Engine.RunFrames(2);
                     break;
+                case "back":
+                    Input.QueueKey(KeyCode.Escape);
+                    Engine.RunFrames(2);
+                    break;
                 case "click":
                     if (words.Length < 2)
                     {
@@ -66,7 +71,7 @@ public static class Program
                     Engine.SendApplicationQuit();
                     return;
                 default:
-                    output.WriteLine("[host] commands: tap | click <name> [param] | type <text> | frames <n> | quit");
+                    output.WriteLine("[host] commands: tap | back | click <name> [param] | type <text> | frames <n> | quit");
                     break;
             }
         }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's Input (the engine is not rebuilt): no touch, key or mouse input unless the host sends a
 // tap (Engine.Tap): then one frame has the touch pressed (TouchPhase.Began, mouse button 0 down) and the next
-// frame has it released (TouchPhase.Ended, mouse button 0 up).
+// frame has it released (TouchPhase.Ended, mouse button 0 up); or a key (QueueKey, the device's back key is
+// Escape): then one frame has it down.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -22,10 +23,16 @@ namespace UnityEngine
         static Vector2? s_Pressed;       // touch pressed this frame
         static Vector2? s_Released;      // touch released this frame
         static Vector3 s_MousePosition;
+        static readonly Queue<KeyCode> s_Keys = new Queue<KeyCode>();
+        static KeyCode s_KeyDown;        // key pressed this frame
+
+        /// <summary>The host's key press (the back key is Escape): down for the next frame only.</summary>
+        public static void QueueKey(KeyCode key) { s_Keys.Enqueue(key); }
 
         internal static void QueueTap(Vector2 pos) { s_Taps.Enqueue(pos); }
         internal static void BeginFrame()
         {
+            s_KeyDown = s_Keys.Count > 0 ? s_Keys.Dequeue() : KeyCode.None;
             if (s_Pressed.HasValue) { s_Released = s_Pressed; s_Pressed = null; }
             else
             {
@@ -33,7 +40,7 @@ namespace UnityEngine
                 if (s_Taps.Count > 0) { s_Pressed = s_Taps.Dequeue(); s_MousePosition = s_Pressed.Value; }
             }
         }
-        internal static void Reset() { s_Taps.Clear(); s_Pressed = null; s_Released = null; s_MousePosition = Vector3.zero; }
+        internal static void Reset() { s_Taps.Clear(); s_Pressed = null; s_Released = null; s_MousePosition = Vector3.zero; s_Keys.Clear(); s_KeyDown = KeyCode.None; }
 
         public static Vector3 mousePosition { get { return s_MousePosition; } }
         public static int touchCount { get { return s_Pressed.HasValue || s_Released.HasValue ? 1 : 0; } }
@@ -49,7 +56,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return button == 0 && s_Pressed.HasValue; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_Pressed.HasValue; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && s_Released.HasValue; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKeyDown(string name) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return key != KeyCode.None && key == s_KeyDown; }
+        public static bool GetKeyDown(string name) { return s_KeyDown != KeyCode.None && name == s_KeyDown.ToString().ToLowerInvariant(); }
     }
 }
