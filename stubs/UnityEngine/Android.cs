@@ -1,15 +1,21 @@
 // Stand-in for Unity's Android bridge (AndroidJNI, AndroidJavaClass, AndroidJavaObject) (the engine is not
 // rebuilt): there is no Java VM, so every call returns its type's empty value (0, null, or a blank Java object
-// for AndroidJavaObject results, so chained calls keep answering empty values), except the device's android_id.
+// for AndroidJavaObject results, so chained calls keep answering empty values), except the device's android_id and
+// its SDK level (android.os.Build.VERSION.SDK_INT: env var ANDROID_SDK_INT; default 0, below the runtime-permission
+// level 23).
 using System;
 
 namespace UnityEngine
 {
     public static class AndroidJNI
     {
-        public static IntPtr FindClass(string name) { return IntPtr.Zero; }
-        public static IntPtr GetStaticFieldID(IntPtr clazz, string name, string sig) { return IntPtr.Zero; }
-        public static int GetStaticIntField(IntPtr clazz, IntPtr fieldID) { return 0; }
+        /// <summary>What android.os.Build.VERSION.SDK_INT answers (env var ANDROID_SDK_INT; default 0).</summary>
+        public static int SdkIntSetting = int.TryParse(Environment.GetEnvironmentVariable("ANDROID_SDK_INT"), out int sdk) ? sdk : 0;
+        static readonly IntPtr s_Version = new IntPtr(1), s_SdkInt = new IntPtr(2);
+
+        public static IntPtr FindClass(string name) { return name == "android.os.Build$VERSION" ? s_Version : IntPtr.Zero; }
+        public static IntPtr GetStaticFieldID(IntPtr clazz, string name, string sig) { return clazz == s_Version && name == "SDK_INT" ? s_SdkInt : IntPtr.Zero; }
+        public static int GetStaticIntField(IntPtr clazz, IntPtr fieldID) { return clazz == s_Version && fieldID == s_SdkInt ? SdkIntSetting : 0; }
     }
 
     public class AndroidJavaObject : IDisposable

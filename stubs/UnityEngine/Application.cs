@@ -1,6 +1,7 @@
 // Stand-in for Unity's Application, PlayerPrefs, Screen, SystemInfo and Handheld (the engine is not rebuilt):
 // persistentDataPath comes from a setting; PlayerPrefs is a real key-value store kept in a file there, so saved
-// progress survives a restart; Quit sets a flag the host reads; the device answers as an Android phone.
+// progress survives a restart; Quit sets a flag the host reads; the device answers as an Android phone whose system
+// language is a setting (env var UNITY_SYSTEM_LANGUAGE, a SystemLanguage name such as Korean; default English).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,8 +27,9 @@ namespace UnityEngine
         public static string PersistentDataPathOverride;
         /// <summary>Set by Application.Quit; the host reads it.</summary>
         public static bool QuitRequested;
-        /// <summary>What Application.systemLanguage answers (a setting; default English).</summary>
-        public static SystemLanguage SystemLanguageSetting = SystemLanguage.English;
+        /// <summary>What Application.systemLanguage answers (env var UNITY_SYSTEM_LANGUAGE; default English).</summary>
+        public static SystemLanguage SystemLanguageSetting =
+            Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE"), true, out SystemLanguage language) ? language : SystemLanguage.English;
         /// <summary>What Application.internetReachability answers (settable for tests).</summary>
         public static NetworkReachability InternetReachabilitySetting = NetworkReachability.ReachableViaLocalAreaNetwork;
 
