@@ -17,7 +17,7 @@ public static partial class HostAssets
             }
 
         // The battle HUD: each skill button carries its message (icon, highlight, cover, grey icon).
-        Companion("DHUIManager", "DHInGameLoadText", "BWMissionLoadText");
+        Companion("DHUIManager", "DHInGameLoadText", "BWMissionLoadText", "Share");
         foreach (string button in new[] { "m_Attack_Basic", "m_Attack_LandTremor", "m_Attack_Whilwing", "m_Attack_shield", "m_PowerMoveUp_BTN", "m_CountAttack", "m_FuriousAttack" })
             PlaceholderComponent("BWUIManagerBase." + button, "DHUIButtonMessage", "UnityEngine.BoxCollider");
         PlaceholderComponent("BWUIManagerBase.m_Joystic", "BWJoystics");

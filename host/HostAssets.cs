@@ -47,6 +47,13 @@ public static partial class HostAssets
         ArrayLength("DHWarning.strWarnMessage", 4);
         ArrayLength("DHWarning.strPressMessage", 4);
 
+        // The fraud page: the title's texts and its notice popup.
+        Companion("DHFraudPage", "DHTitleLoadText");
+        PlaceholderComponent("DHFraudPage.m_objFraudManager", "DHworldMap_NotiPopUp");
+        // The runtime permission the boot scene asks for (from SDK 23 on): storage, where the share picture goes.
+        Value("PermissionTest.permissions", new[] { "android.permission.WRITE_EXTERNAL_STORAGE" });
+        Value("PermissionTest.needPermissions", new[] { "android.permission.WRITE_EXTERNAL_STORAGE" });
+
         // The title: its texts, the update notice and the quit popup.
         Companion("DHTitleManager", "DHTitleLoadText");
         PlaceholderComponent("DHTitleManager.m_ObjTestPopUp", "DHworldMap_NotiPopUp");
@@ -76,6 +83,7 @@ public static partial class HostAssets
         PlaceholderComponent("BWLobbyManager.m_objUICountry", "DHUIGrid_CountryCode", "UIGrid");
         Prefab("Prefab/UIGrid/NTCodeElement", "DHNTCodeElement");
         PlaceholderComponent("DHNTCodeElement.m_sprCheckBox", "LVUIEventListener");
+        AssetTable.Names["DHNTCodeElement.m_sprCheckBox"] = "SelectCountry";
     }
 
     /// <summary>A scene and its start classes: one object for each.</summary>

@@ -21,8 +21,8 @@ public class DHWifiManager : MonoBehaviour {
 	private float ft;
 	private bool m_Working=false;
 	
-	// Use this for initialization
-	void Start () {
+	// Set up before OnEnable's first check, which shows the notice while offline.
+	void Awake () {
 		
 		m_DHWifiZoneLoadText = gameObject.GetComponent<DHWifiZoneLoadText>();
 

@@ -24,6 +24,8 @@ namespace UnityEngine
         public static Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
         /// <summary>"TypeName.fieldName" of placeholder objects that start inactive.</summary>
         public static HashSet<string> Inactive = new HashSet<string>();
+        /// <summary>"TypeName.fieldName" → the name a scene or prefab gives that placeholder object (default: the field's name).</summary>
+        public static Dictionary<string, string> Names = new Dictionary<string, string>();
         /// <summary>"TypeName.fieldName" → the value a scene or prefab gives that serialized field (text, numbers,
         /// string arrays...), set when the component is built from this table. A string array listed only in
         /// ArrayLengths gets that many empty strings.</summary>

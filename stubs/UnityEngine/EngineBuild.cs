@@ -238,7 +238,8 @@ namespace UnityEngine
 
         static object MakePlaceholder(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2)
         {
-            GameObject child = new GameObject(name);
+            string given;
+            GameObject child = new GameObject(AssetTable.Names.TryGetValue(key1, out given) || AssetTable.Names.TryGetValue(key2, out given) ? given : name);
             child.transform.m_Parent = owner.transform;
             owner.transform.m_Children.Add(child.transform);
             if (inactive) child.m_ActiveSelf = false;
