@@ -26,13 +26,21 @@ public static partial class HostAssets
         AddTo(AssetTable.Companions, Types(new[] { "BWLobbyManager" }), "Share");
         AddTo(AssetTable.PlaceholderComponents, new[] { "BWLobbyManager.m_objlLoginName" }, "UIInput", "UILabel");
 
-        // Panels that no scene of this source names: the option panel (its toggles), the connection notice
-        // (its texts and popup) and the coupon entry (the town's texts and an input).
+        // The connection notice (its texts and popup) sits where the PvP lobby and the town's stage entry panel
+        // hold it.
+        Companion("DHWifiManager", "DHWifiZoneLoadText");
+        PlaceholderComponent("DHWifiManager.m_objPopUpWifi", "DHPausePopUp");
+        PlaceholderComponent("PvpLobbyManager.m_objWifiZone_LoadText", "DHWifiZoneLoadText", "DHWifiManager");
+        PlaceholderComponent("DHTownJoinGame.m_objWifiZone", "DHWifiZoneLoadText", "DHWifiManager");
+
+        // Panels that no scene of this source names: the option panel (its toggles), the Google Play rank view
+        // (its panel, the player's own row, the rows) and the coupon entry (the town's texts and an input).
         PlaceholderComponent("DHLobbyMenuOption.m_BGSound", "UIToggle");
         PlaceholderComponent("DHLobbyMenuOption.m_FXSound", "UIToggle");
         PlaceholderComponent("DHLobbyMenuOption.m_Vibration", "UIToggle");
-        Companion("DHWifiManager", "DHWifiZoneLoadText");
-        PlaceholderComponent("DHWifiManager.m_objPopUpWifi", "DHPausePopUp");
+        Companion("DHGPGUIGrid", "UIPanel");
+        PlaceholderComponent("DHGPGUIGrid.m_objMyRank", "GMyRank");
+        Prefab("Prefab/UIGrid/WorldRankElement", "DHElelementGPG");
         PlaceholderComponent("DHCouponCheck.m_objManager", "DHTownLoadText");
         PlaceholderComponent("DHCouponCheck.uiobjIInput", "UIInput", "UILabel");
     }

@@ -501,23 +501,68 @@ public partial class DHGlobal : SingltonBase<DHGlobal> {
     }
 
     /// <summary>
-    /// DHGPGUIGrid's all-time, today and week tabs. Leaderboard scores come only for a signed-in
-    /// player, and the stand-in never signs in, so nothing is loaded: g_LoadingRankDone stays false
-    /// and the grid shows only the rank keys already stored once its wait ends.
+    /// DHGPGUIGrid's all-time, today and week tabs: the top 100 of the attack leaderboard (the one
+    /// PostToLeaderboard posts to) for that time span, loaded through the active Social platform into
+    /// the keys the grid reads (RankMax, Rank_i, RankName_i, RankScore_i, ThisIndexIsMe_i, MyRank,
+    /// MyScore) and g_UIPhoto. A player who is not signed in gets no scores: the list is empty.
     /// </summary>
     public void OnShowLoadScore()
     {
-        g_LoadingRankDone = false;
+        LoadScores(TimeScope.AllTime);
     }
 
     public void OnShowLoadScoreDTOAY()
     {
-        g_LoadingRankDone = false;
+        LoadScores(TimeScope.Today);
     }
 
     public void OnShowLoadScoreWEEK()
     {
+        LoadScores(TimeScope.Week);
+    }
+
+    void LoadScores(TimeScope timeScope)
+    {
         g_LoadingRankDone = false;
+        ILeaderboard board = Social.CreateLeaderboard();
+        board.id = "LEADERBOARD_ID_1";
+        board.timeScope = timeScope;
+        board.range = new UnityEngine.SocialPlatforms.Range(1, 100);
+        board.LoadScores((bool success) => {
+            if (!success)
+            {
+                Debug.LogWarning("Leaderboard scores not loaded, auth = " + Authenticated);
+                TPlayerPrefs.SetInt("RankMax", 0);
+                g_LoadingRankDone = true;
+                return;
+            }
+            IScore[] scores = board.scores;
+            string[] userIDs = new string[scores.Length];
+            TPlayerPrefs.SetInt("RankMax", scores.Length);
+            for (int i = 0; i < scores.Length; i++)
+            {
+                userIDs[i] = scores[i].userID;
+                TPlayerPrefs.SetInt("Rank_" + i, scores[i].rank);
+                TPlayerPrefs.SetLong("RankScore_" + i, scores[i].value);
+                TPlayerPrefs.SetBool("ThisIndexIsMe_" + i, scores[i].userID == Social.localUser.id);
+            }
+            if (board.localUserScore != null)
+            {
+                TPlayerPrefs.SetInt("MyRank", board.localUserScore.rank);
+                TPlayerPrefs.SetLong("MyScore", board.localUserScore.value);
+            }
+            Social.LoadUsers(userIDs, (IUserProfile[] users) => {
+                g_UIPhoto = new Texture2D[board.range.count];
+                foreach (IUserProfile user in users)
+                {
+                    int index = Array.IndexOf(userIDs, user.id);
+                    if (index < 0) continue;
+                    TPlayerPrefs.SetString("RankName_" + index, user.userName);
+                    g_UIPhoto[index] = user.image;
+                }
+                g_LoadingRankDone = true;
+            });
+        });
     }
 
     public void PostToLeaderboard()

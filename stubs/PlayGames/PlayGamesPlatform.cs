@@ -1,6 +1,6 @@
 // Stand-in for Google Play Games' PlayGamesPlatform (GooglePlayGames): there are no Play services here, so the player
 // is never signed in. Activate makes it Unity's Social.Active platform; sign-in, reports and loads call back
-// with failure or nothing, and the local user is empty.
+// with failure or nothing (a leaderboard's scores never load), and the local user is empty.
 using System;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -37,6 +37,23 @@ namespace GooglePlayGames
 		public ILocalUser localUser
 		{
 			get { return user; }
+		}
+
+		public ILeaderboard CreateLeaderboard()
+		{
+			return new Leaderboard();
+		}
+
+		public void LoadScores(ILeaderboard board, Action<bool> callback)
+		{
+			if (callback != null)
+				callback(false);
+		}
+
+		public void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback)
+		{
+			if (callback != null)
+				callback(new IUserProfile[0]);
 		}
 
 		public void IncrementAchievement(string achievementID, int steps, Action<bool> callback)

@@ -1,5 +1,6 @@
 // Stand-in for Unity's Social API and UnityEngine.SocialPlatforms (the engine is not rebuilt): the default
-// platform has no signed-in player: Authenticate and every Report*/Load* call back with failure / nothing.
+// platform has no signed-in player: Authenticate and every Report*/Load* call back with failure / nothing, and a
+// leaderboard's scores never load.
 // A sign-in plugin stand-in may set Social.Active to its own platform.
 using System;
 
@@ -29,9 +30,45 @@ namespace UnityEngine.SocialPlatforms
         string id { get; set; }
         string title { get; }
     }
+    public enum TimeScope { Today = 0, Week = 1, AllTime = 2 }
+    public struct Range
+    {
+        public int from, count;
+        public Range(int fromValue, int valueCount) { from = fromValue; count = valueCount; }
+    }
+    public interface IScore
+    {
+        long value { get; }
+        string userID { get; }
+        int rank { get; }
+    }
+    public interface ILeaderboard
+    {
+        string id { get; set; }
+        TimeScope timeScope { get; set; }
+        Range range { get; set; }
+        IScore[] scores { get; }
+        IScore localUserScore { get; }
+        void LoadScores(Action<bool> callback);
+    }
+
+    /// <summary>A leaderboard as Social.CreateLeaderboard makes it: the active platform loads its scores.</summary>
+    public class Leaderboard : ILeaderboard
+    {
+        public string id { get; set; }
+        public TimeScope timeScope { get; set; } = TimeScope.AllTime;
+        public Range range { get; set; } = new Range(1, 10);
+        public IScore[] scores { get; internal set; } = new IScore[0];
+        public IScore localUserScore { get; internal set; }
+        public void LoadScores(Action<bool> callback) { Social.Active.LoadScores(this, callback); }
+    }
+
     public interface ISocialPlatform
     {
         ILocalUser localUser { get; }
+        ILeaderboard CreateLeaderboard();
+        void LoadScores(ILeaderboard board, Action<bool> callback);
+        void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback);
         void ReportProgress(string achievementID, double progress, Action<bool> callback);
         void ReportScore(long score, string board, Action<bool> callback);
         void LoadAchievements(Action<IAchievement[]> callback);
@@ -55,6 +92,9 @@ namespace UnityEngine.SocialPlatforms
         }
         readonly ILocalUser m_User = new LocalUser();
         public ILocalUser localUser { get { return m_User; } }
+        public ILeaderboard CreateLeaderboard() { return new Leaderboard(); }
+        public void LoadScores(ILeaderboard board, Action<bool> callback) { if (callback != null) callback(false); }
+        public void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback) { if (callback != null) callback(new IUserProfile[0]); }
         public void ReportProgress(string achievementID, double progress, Action<bool> callback) { if (callback != null) callback(false); }
         public void ReportScore(long score, string board, Action<bool> callback) { if (callback != null) callback(false); }
         public void LoadAchievements(Action<IAchievement[]> callback) { if (callback != null) callback(new IAchievement[0]); }
@@ -80,6 +120,8 @@ namespace UnityEngine
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
         public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
         public static void LoadAchievements(Action<IAchievement[]> callback) { Active.LoadAchievements(callback); }
+        public static ILeaderboard CreateLeaderboard() { return Active.CreateLeaderboard(); }
+        public static void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback) { Active.LoadUsers(userIDs, callback); }
         public static void ShowAchievementsUI() { Active.ShowAchievementsUI(); }
         public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
         internal static void Reset() { s_Active = null; }
