@@ -149,6 +149,58 @@ public class BootTests : GameTest
 
         Assert.Equal("FraudScene", BootPastTheTitle());
         Assert.True(TPlayerPrefs.GetBool("black_list", false));
+
+        // the page shows its notice and reports the visit: a second report of the same player is his second
+        Engine.RunFrames(30);
+        Assert.True(Object.FindObjectOfType<DHFraudPage>().m_objFraudManager.activeSelf);
+        WWWForm visit = new WWWForm();
+        visit.AddField("name", "Reported");
+        visit.AddField("member_id", TPlayerPrefs.GetInt("mem_id", 0));
+        visit.AddField("uuid", TPlayerPrefs.GetString("uuid", string.Empty));
+        www = new WWW(DHGlobal.Instance.GetURL(eURLMode.ADD_BLACKLIST_COUNT), visit);
+        Assert.True(RunUntil(() => www.isDone, 300));
+        Assert.Equal("2", www.text);
+    }
+
+    [Fact]
+    public void TheBackKeyOpensAndClosesTheTitlesQuitPopup()
+    {
+        Load(HostAssets.FirstScene);
+        Assert.True(RunUntil(() => Scene == "WarnningScene", 300));
+        Engine.RunFrames(40);
+        Engine.Tap(new Vector2(10, 10));
+        Assert.True(RunUntil(() => Scene == "DHTitleScene", 600));
+        Engine.RunFrames(60);
+        DHTitleManager title = Object.FindObjectOfType<DHTitleManager>();
+        Input.QueueKey(KeyCode.Escape);
+        Engine.RunFrames(30);
+        Assert.True(title.m_QuitPopup.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        Input.QueueKey(KeyCode.Escape);
+        Engine.RunFrames(2);
+        Assert.False(title.m_QuitPopup.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void AKoreanDeviceAtSdk23AsksForItsPermissionAndNamesTheHeroInHangul()
+    {
+        Application.SystemLanguageSetting = SystemLanguage.Korean;
+        AndroidJNI.SdkIntSetting = 23;
+        try
+        {
+            BootToLobby();
+            Assert.True(TPlayerPrefs.GetBool("ios23", false));
+            Assert.Equal((int)eLangugage.HANGLE, TPlayerPrefs.GetInt("language", -1));
+            Assert.Equal("KOR", TPlayerPrefs.GetString("countrycode", ""));
+            EnterName("용감한전사");
+            Assert.Equal("용감한전사", TPlayerPrefs.GetString("PlayerName", ""));
+        }
+        finally
+        {
+            Application.SystemLanguageSetting = SystemLanguage.English;
+            AndroidJNI.SdkIntSetting = 0;
+        }
     }
 
     [Fact]
@@ -309,7 +361,7 @@ public class BootTests : GameTest
         Assert.Equal((int)eLangugage.ENGLISH, TPlayerPrefs.GetInt("language", -1));
         HostInput.Click("SelectCountryBtn");
         Engine.RunFrames(120);
-        HostInput.Click("SelectCountry", "KOR");
+        HostInput.Click("KOR");
         HostInput.Click("OnExit_NationPP");
         Assert.Equal("KOR", TPlayerPrefs.GetString("countrycode", ""));
         Assert.Equal(DHCountry.GetCountryName("KOR"), TPlayerPrefs.GetString("countryName", ""));

@@ -156,9 +156,8 @@ public class SocialTests : SocialTest
         Application.InternetReachabilitySetting = NetworkReachability.NotReachable;
         try
         {
-            DHWifiManager wifi = Place(typeof(DHWifiManager)).GetComponent<DHWifiManager>();
-            wifi.gameObject.SetActive(false);
-            wifi.gameObject.SetActive(true);
+            Load("PVP_LobbyScene");
+            DHWifiManager wifi = Find<DHWifiManager>();
             Assert.True(wifi.m_objPopUpWifi.activeSelf);
             HostInput.Click("OnCheckInternet");
             Assert.False(wifi.m_objPopUpWifi.activeSelf);
@@ -166,4 +165,36 @@ public class SocialTests : SocialTest
         finally { Application.InternetReachabilitySetting = NetworkReachability.ReachableViaLocalAreaNetwork; }
     }
 
+    [Fact]
+    public void ShareInAStageFreezesTheFightUntilThePictureIsShared()
+    {
+        DHGlobal.Instance.LoadCSVData();
+        Load("DHChapter1_1");
+        Engine.RunFrames(60);
+        Share share = Find<DHUIManager>().GetComponent<Share>();
+        HostInput.Click("OnShareEvent");
+        Engine.RunFrames(15);
+        Assert.True(share.m_ShowSharePhoto.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        HostInput.Click("OnShare");
+        HostInput.Click("OnShareExit");
+        Assert.False(share.m_ShowSharePhoto.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void GooglePlayRankViewShowsAnEmptyListWhenTheScoresDoNotLoad()
+    {
+        DHGPGUIGrid view = Place(typeof(DHGPGUIGrid)).GetComponent<DHGPGUIGrid>();
+        Assert.True(DHGlobal.Instance.g_LoadingRankDone);
+        Assert.Equal(0, TPlayerPrefs.GetInt("RankMax", -1));
+        Engine.RunFrames(5);
+        DHElelementGPG row = Find<DHElelementGPG>();
+        Assert.Equal("", row.m_uiName.text);
+        Assert.False(view.m_LoadingBar.enabled);
+
+        DHGlobal.Instance.g_LoadingRankDone = false;
+        HostInput.Click("OnWeekend");
+        Assert.True(DHGlobal.Instance.g_LoadingRankDone);
+    }
 }
