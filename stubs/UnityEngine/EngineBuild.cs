@@ -251,7 +251,8 @@ namespace UnityEngine
 
         static object MakePlaceholderObject(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2, bool prefab)
         {
-            GameObject child = new GameObject(name);
+            string given;
+            GameObject child = new GameObject(AssetTable.Names.TryGetValue(key1, out given) || AssetTable.Names.TryGetValue(key2, out given) ? given : name);
             if (!prefab)
             {
                 child.transform.m_Parent = owner.transform;
