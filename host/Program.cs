@@ -17,11 +17,15 @@ public static class Program
 {
     public static int Main(string[] args)
     {
-        using (GameServerStandIn server = GameServerStandIn.Start())
+        // the server stand-in's state: env var GAME_SERVER_STATE, or a file beside the saves
+        string state = Environment.GetEnvironmentVariable("GAME_SERVER_STATE");
+        if (string.IsNullOrEmpty(state)) state = Path.Combine(Application.persistentDataPath, "game_server.json");
+        using (GameServerStandIn server = GameServerStandIn.Start(0, state))
         {
             WWW.GameServerUrl = server.Url;
             Console.WriteLine("[host] game server stand-in at " + server.Url);
             Console.WriteLine("[host] saves in " + Application.persistentDataPath);
+            Console.WriteLine("[host] server state in " + state);
             HostAssets.Register();
             SceneManager.LoadScene(HostAssets.FirstScene);
             Engine.RunFrames(1);

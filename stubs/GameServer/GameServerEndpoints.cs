@@ -1,7 +1,7 @@
 // Stand-in for the game's own server (not rebuilt): the endpoints of DHGlobal.GetURL that a caller in src/ reaches,
 // each answering in the format its caller parses, computed from what it was sent and from what was saved to it
-// (kept in memory). What it has no record of, it answers as for a new player. Purchase verification refuses; the
-// restore, refund, black-list and coupon checks pass nothing that the real server would refuse.
+// (kept as GameServerState.cs says). What it has no record of, it answers as for a new player. Purchase
+// verification refuses; the restore, refund, black-list and coupon checks pass nothing that the real server would refuse.
 // Not served (no caller reaches them): SAVE_PVP_RANK, LOAD_EXPLORE_LOBBY, LOBBY_MODE_DEL, STAGE_CHECK,
 // UPDATE_URL_LINK (IELoadVersion is never started), CHECK_MASTER_KEY_VALUE, CHECK_REWARD_USER.
 using System;
@@ -16,53 +16,29 @@ namespace GameServer
 
 		// Event settings answered by CHECK_EVENT (DHTitleManager.IEAds_EventCheck): no event by default.
 		/// <summary>s3_ievent: 0 = no event, 1..8 = the lobby's event texts.</summary>
-		public int EventIndex { get; set; }
-		public string EventStartMonth { get; set; } = "0";
-		public string EventStartDay { get; set; } = "0";
-		public string EventEndMonth { get; set; } = "0";
-		public string EventEndDay { get; set; } = "0";
+		public int EventIndex { get => s.eventIndex; set => s.eventIndex = value; }
+		public string EventStartMonth { get => s.eventStartMonth; set => s.eventStartMonth = value; }
+		public string EventStartDay { get => s.eventStartDay; set => s.eventStartDay = value; }
+		public string EventEndMonth { get => s.eventEndMonth; set => s.eventEndMonth = value; }
+		public string EventEndDay { get => s.eventEndDay; set => s.eventEndDay = value; }
 		/// <summary>Above 0 turns the shop's 1+1 event on.</summary>
-		public int EventOnePlusOne { get; set; }
+		public int EventOnePlusOne { get => s.eventOnePlusOne; set => s.eventOnePlusOne = value; }
 		/// <summary>The current build's version, sent last in the event reply (default: the game's DHGlobal.BUNDLE_VERSION, 5).</summary>
-		public int CurrentVersion { get; set; } = 5;
+		public int CurrentVersion { get => s.currentVersion; set => s.currentVersion = value; }
 
-		// Saved rows are the forms as the game posted them. Characters are told apart by name (LOBBY_ID_CHECK keeps
-		// names unique); a row sent before a name was chosen is kept under "uuid:" + uuid.
-		readonly Dictionary<string, Form> logins = new Dictionary<string, Form>(StringComparer.OrdinalIgnoreCase);
-		int lastMemberId;
-		readonly Dictionary<string, Form> worldRanks = new Dictionary<string, Form>(StringComparer.OrdinalIgnoreCase);
-		readonly Dictionary<string, Form> timeAttackRanks = new Dictionary<string, Form>(StringComparer.OrdinalIgnoreCase);
-		readonly Dictionary<string, Form> exploreRanks = new Dictionary<string, Form>(StringComparer.OrdinalIgnoreCase);
-		readonly Dictionary<string, Form> skillTables = new Dictionary<string, Form>(StringComparer.OrdinalIgnoreCase);
-		// Character → the day, week and month of its last mission reset.
-		readonly Dictionary<string, int[]> missionPeriods = new Dictionary<string, int[]>(StringComparer.OrdinalIgnoreCase);
-		// Character → the PvP season (weeks from Tuesday) its PvP table belongs to.
-		readonly Dictionary<string, int> pvpSeasons = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
-		readonly List<Form> blackList = new List<Form>();
-		readonly Dictionary<string, int> fraudPageVisits = new Dictionary<string, int>();
-		readonly Dictionary<string, (string kind, int value)> coupons = new Dictionary<string, (string, int)>();
-		readonly HashSet<string> couponsUsed = new HashSet<string>();
-		// Waiting gifts, each as the "key=value" pair its caller reads; handed out one per check.
-		readonly Dictionary<int, Queue<string>> gifts = new Dictionary<int, Queue<string>>();
-		readonly Dictionary<int, Queue<string>> pushGifts = new Dictionary<int, Queue<string>>();
-		readonly Dictionary<int, Queue<string>> mail = new Dictionary<int, Queue<string>>();
-		readonly Dictionary<string, Queue<string>> pvpRewards = new Dictionary<string, Queue<string>>(StringComparer.OrdinalIgnoreCase);
-		// Reports no answer reads back (purchases, gem totals, ads, shop counts, cheat reports, missions done).
-		readonly Dictionary<string, List<Form>> reports = new Dictionary<string, List<Form>>();
-
-		#region for tests: what the server's operators would put in
+		#region for tests: what the server's operators would put in (a run writes it in the state file)
 		/// <summary>Registers a coupon: kind is the reply key the game knows (p1, p2, fb, nor, c50, sp, pr), value the gems.</summary>
-		public void AddCoupon(string code, string kind, int value) { lock (gate) coupons[code] = (kind, value); }
+		public void AddCoupon(string code, string kind, int value) { lock (gate) s.coupons[code] = new Coupon { kind = kind, gems = value }; }
 		/// <summary>A gem gift for GIFT_ITEM_CHECK.</summary>
-		public void AddGift(int memberId, int gem) { lock (gate) Enqueue(gifts, memberId, "gem=" + gem); }
+		public void AddGift(int memberId, int gem) { lock (gate) Enqueue(s.gifts, memberId, "gem=" + gem); }
 		/// <summary>A push gift for CHECK_PUSH_GIFT: kind "g" (value = gems) or "e" (value = equipment 1..4).</summary>
-		public void AddPushGift(int memberId, string kind, int value) { lock (gate) Enqueue(pushGifts, memberId, kind + "=" + value); }
+		public void AddPushGift(int memberId, string kind, int value) { lock (gate) Enqueue(s.pushGifts, memberId, kind + "=" + value); }
 		/// <summary>A gem gift in the server mail box (CHECK_SERVER_MAIL_BOX).</summary>
-		public void AddMail(int memberId, int gem) { lock (gate) Enqueue(mail, memberId, "gem=" + gem); }
+		public void AddMail(int memberId, int gem) { lock (gate) Enqueue(s.mail, memberId, "gem=" + gem); }
 		/// <summary>A PvP season reward (PVP_REWARD).</summary>
-		public void AddPvpReward(string name, int gem, int gold, int key) { lock (gate) Enqueue(pvpRewards, name, "gem=" + gem + "&gold=" + gold + "&key=" + key); }
+		public void AddPvpReward(string name, int gem, int gold, int key) { lock (gate) Enqueue(s.pvpRewards, name, "gem=" + gem + "&gold=" + gold + "&key=" + key); }
 		/// <summary>How many reports of one kind arrived (e.g. "verify_market_in_app").</summary>
-		public int ReportCount(string what) { lock (gate) return reports.TryGetValue(what, out List<Form> list) ? list.Count : 0; }
+		public int ReportCount(string what) { lock (gate) return s.reports.TryGetValue(what, out List<Form> list) ? list.Count : 0; }
 		#endregion
 
 		Dictionary<string, Func<Form, string>> Endpoints()
@@ -71,36 +47,36 @@ namespace GameServer
 			{
 				{ Dir + "LoadEvent.php", CheckEvent },
 				{ Dir + "AddLoginTable.php", AddLogin },
-				{ Dir + "LoginID_Check.php", f => logins.ContainsKey(f.S("name")) ? "1" : "0" },
-				{ Dir + "Receive_Member_Id.php", f => (++lastMemberId).ToString() },
+				{ Dir + "LoginID_Check.php", f => s.logins.ContainsKey(f.S("name")) ? "1" : "0" },
+				{ Dir + "Receive_Member_Id.php", f => (++s.lastMemberId).ToString() },
 				{ Dir + "AddMemIdToLoginTable.php", AddMemberId },
-				{ Dir + "SaveSkillActivePassiveTable.php", f => Save(skillTables, f) },
-				{ Dir + "aos/SaveScoreWorldRank_AOS.php", f => Save(worldRanks, f) },
+				{ Dir + "SaveSkillActivePassiveTable.php", f => Save(s.skillTables, f) },
+				{ Dir + "aos/SaveScoreWorldRank_AOS.php", f => Save(s.worldRanks, f) },
 				{ Dir + "aos/LoadScoreWorldRank_AOS.php", LoadWorldRanks },
 				{ Dir + "LoadWorldRank_MyRank.php", f => MyRank(WorldOrder(), f.S("name")) },
-				{ Dir + "aos/SaveTimeAttackRank_AOS.php", f => Save(timeAttackRanks, f) },
+				{ Dir + "aos/SaveTimeAttackRank_AOS.php", f => Save(s.timeAttackRanks, f) },
 				{ Dir + "aos/LoadTimeAttack_RankList_AOS.php", LoadTimeAttackRanks },
 				{ Dir + "LoadTimeAttack_MyRank.php", f => MyRank(TimeAttackOrder(), f.S("name")) },
-				{ Dir + "aos/Load_TimeAttack_PlayerRank_AOS.php", f => Visit(timeAttackRanks, f.S("name"), "kill_count") },
-				{ Dir + "aos/SaveExploreModeRank_AOS.php", f => Save(exploreRanks, f) },
-				{ Dir + "aos/Load_Explore_SelectedPlayerView_AOS.php", f => Visit(exploreRanks, f.S("name"), "cleartime") },
+				{ Dir + "aos/Load_TimeAttack_PlayerRank_AOS.php", f => Visit(s.timeAttackRanks, f.S("name"), "kill_count") },
+				{ Dir + "aos/SaveExploreModeRank_AOS.php", f => Save(s.exploreRanks, f) },
+				{ Dir + "aos/Load_Explore_SelectedPlayerView_AOS.php", f => Visit(s.exploreRanks, f.S("name"), "cleartime") },
 				{ Dir + "CheckMyPvPInfo.php", CheckPvpTable },
-				{ Dir + "LoadScorePvpRank.php", f => string.Empty },
-				{ Dir + "LoadPVP_MyRank.php", f => f.S("name") },
+				{ Dir + "LoadScorePvpRank.php", LoadPvpRanks },
+				{ Dir + "LoadPVP_MyRank.php", f => MyRank(PvpOrder(), f.S("name")) },
 				{ Dir + "LoadPVPPlayerBetween.php", f => Opponents(r => Math.Abs(r.I("player_lv") - f.I("mylv")), 5) },
 				{ Dir + "LoadPVPPlayerBetweenByAttackV.php", f => Opponents(r => Math.Abs(r.I("atk_score") - f.I("Attack")), f.I("Attack") / 5) },
 				{ Dir + "aos/Load_Selected_PVP_Player_AOS.php", SelectPvpPlayer },
 				{ Dir + "Load_PVP_PlayerDetailShow.php", PvpPlayerDetail },
-				{ Dir + "Check_PVP_Reward.php", f => Dequeue(pvpRewards, f.S("name")) ?? "error" },
-				{ Dir + "Check_ServerMailBox.php", f => Dequeue(mail, f.I("member_id")) ?? string.Empty },
-				{ Dir + "ReceiveGiftItem.php", f => Dequeue(gifts, f.I("member_id")) ?? string.Empty },
-				{ Dir + "check_push_event.php", f => Dequeue(pushGifts, f.I("member_id")) ?? string.Empty },
+				{ Dir + "Check_PVP_Reward.php", f => Dequeue(s.pvpRewards, f.S("name")) ?? "error" },
+				{ Dir + "Check_ServerMailBox.php", f => Dequeue(s.mail, f.I("member_id")) ?? string.Empty },
+				{ Dir + "ReceiveGiftItem.php", f => Dequeue(s.gifts, f.I("member_id")) ?? string.Empty },
+				{ Dir + "check_push_event.php", f => Dequeue(s.pushGifts, f.I("member_id")) ?? string.Empty },
 				{ Dir + "Check_Coupon_Number.php", CheckCoupon },
 				{ Dir + "Check_Mission_Status.php", CheckMissions },
 				{ Dir + "ResetMission.php", ResetMission },
 				{ Dir + "AddMissionDone.php", f => Report("AddMissionDone", f, "1") },
 				{ Dir + "CheckBlackList.php", CheckBlackList },
-				{ Dir + "AddBlackListUser.php", f => { blackList.Add(f); return "1"; } },
+				{ Dir + "AddBlackListUser.php", f => { s.blackList.Add(f); return "1"; } },
 				{ Dir + "AddBlackListCountTable.php", CountFraudPageVisit },
 				{ Dir + "Skill_Cheat_Detect.php", f => Report("Skill_Cheat_Detect", f, "1") },
 				// No restore record is ever kept for a character, so a restore by password finds none.
@@ -142,7 +118,7 @@ namespace GameServer
 		// LOBBY_MODE: the login snapshot (uuid, name, gems, gold, level, progress, device ...).
 		string AddLogin(Form f)
 		{
-			Form row = Row(logins, Who(f));
+			Form row = Row(s.logins, Who(f));
 			foreach (KeyValuePair<string, string> field in f)
 				row[field.Key] = field.Value;
 			return "1";
@@ -151,7 +127,7 @@ namespace GameServer
 		// ADD_MEM_ID_TO_LOGINTABLE: member_id, uuid, name.
 		string AddMemberId(Form f)
 		{
-			Form row = Row(logins, Who(f));
+			Form row = Row(s.logins, Who(f));
 			row["uuid"] = f.S("uuid");
 			row["name"] = f.S("name");
 			row["mem_id"] = f.S("member_id");
@@ -176,7 +152,7 @@ namespace GameServer
 		// World rank: furthest chapter first, then the shorter time, then attack.
 		List<Form> WorldOrder()
 		{
-			return worldRanks.Values.OrderByDescending(r => r.I("best_chp")).ThenBy(r => r.I("best_second"))
+			return s.worldRanks.Values.OrderByDescending(r => r.I("best_chp")).ThenBy(r => r.I("best_second"))
 				.ThenByDescending(r => r.I("atk_score")).ToList();
 		}
 
@@ -192,7 +168,7 @@ namespace GameServer
 		// Time attack: highest step first, then the most kills.
 		List<Form> TimeAttackOrder()
 		{
-			return timeAttackRanks.Values.OrderByDescending(r => r.I("chpter")).ThenByDescending(r => r.I("kill_count")).ToList();
+			return s.timeAttackRanks.Values.OrderByDescending(r => r.I("chpter")).ThenByDescending(r => r.I("kill_count")).ToList();
 		}
 
 		// UIGridInfiteRank.ReceiveData: "name:hm_lv:player_lv:kill_count:chpter:country_code:player_type$" per record.
@@ -222,8 +198,25 @@ namespace GameServer
 		// "name:level" records joined by '$', nearest first.
 		string Opponents(Func<Form, int> distance, int within)
 		{
-			return string.Join("$", worldRanks.Values.Where(r => distance(r) <= within).OrderBy(distance).Take(30)
+			return string.Join("$", s.worldRanks.Values.Where(r => distance(r) <= within).OrderBy(distance).Take(30)
 				.Select(r => Fields(r, "name", "player_lv")));
+		}
+
+		// PvP rank: the characters that opened a PvP table this season (CHECK_PVP_MYTABLE), in that order, with the
+		// helmet, level and country of their rank save. The game reports no PvP result to any endpoint (SAVE_PVP_RANK
+		// has no caller), so no row holds points, wins or losses and they are answered as 0.
+		List<Form> PvpOrder()
+		{
+			int season = Season();
+			return s.pvpSeasons.Where(p => p.Value == season && !p.Key.StartsWith("uuid:"))
+				.Select(p => s.worldRanks.TryGetValue(p.Key, out Form r) ? r : new Form { ["name"] = p.Key }).ToList();
+		}
+
+		// DHPVPRank_UIGRID.ReceiveData: "name:hm_lv:player_lv:total_points:nwin:nlose:country_code$" per record.
+		string LoadPvpRanks(Form f)
+		{
+			return string.Concat(PvpOrder().Take(50).Select(r =>
+				Fields(r, "name", "hm_lv", "player_lv", "total_points", "nwin", "nlose", "country_code") + "$"));
 		}
 
 		// PvpLobbyEnterManager.SetEquipment: 0 name, 1-8 gear, 9 level, 10 attack, 11 defence, 12 life, 13 pet,
@@ -231,7 +224,7 @@ namespace GameServer
 		string SelectPvpPlayer(Form f)
 		{
 			Form r;
-			if (!worldRanks.TryGetValue(f.S("name"), out r))
+			if (!s.worldRanks.TryGetValue(f.S("name"), out r))
 				return string.Empty;
 			return Fields(r, "name", "hm_lv", "sh_lv", "pt_lv", "sd_lv", "ft_lv", "rg_lv", "nk_lv", "wp_lv", "player_lv", "atk_score",
 				"def_score", "hp", "pet", "wg_lv", "country_code", "player_type");
@@ -242,7 +235,7 @@ namespace GameServer
 		string PvpPlayerDetail(Form f)
 		{
 			Form r;
-			if (!worldRanks.TryGetValue(f.S("name"), out r))
+			if (!s.worldRanks.TryGetValue(f.S("name"), out r))
 				return string.Empty;
 			return Fields(r, "name", "hm_lv", "sh_lv", "pt_lv", "sd_lv", "ft_lv", "rg_lv", "nk_lv", "wp_lv", "wg_lv", "def_score",
 				"atk_score", "pet", "country_code", "player_lv", "hp", "best_chp", "player_type");
@@ -252,25 +245,27 @@ namespace GameServer
 		// season locally); a new one "0"; one of this season "1".
 		string CheckPvpTable(Form f)
 		{
-			int season = (DateTime.Now.Date - new DateTime(2015, 1, 6)).Days / 7; // 2015-01-06 was a Tuesday
+			int season = Season();
 			string who = Who(f);
 			int seen;
-			bool known = pvpSeasons.TryGetValue(who, out seen);
-			pvpSeasons[who] = season;
+			bool known = s.pvpSeasons.TryGetValue(who, out seen);
+			s.pvpSeasons[who] = season;
 			return !known ? "0" : seen < season ? "-1" : "1";
 		}
+
+		static int Season() { return (DateTime.Now.Date - new DateTime(2015, 1, 6)).Days / 7; } // 2015-01-06 was a Tuesday
 
 		// DHCouponCheck: "kind=gems" when accepted, value -1 = no such coupon, -2 = already used by this member.
 		string CheckCoupon(Form f)
 		{
 			string code = f.S("coupon_num");
-			(string kind, int value) coupon;
-			if (!coupons.TryGetValue(code, out coupon))
+			Coupon coupon;
+			if (!s.coupons.TryGetValue(code, out coupon))
 				return "coupon=-1";
 			string user = f.I("member_id") > 0 ? f.S("member_id") : Who(f);
-			if (!couponsUsed.Add(code + "|" + user))
+			if (!s.couponsUsed.Add(code + "|" + user))
 				return coupon.kind + "=-2";
-			return coupon.kind + "=" + coupon.value;
+			return coupon.kind + "=" + coupon.gems;
 		}
 
 		// Today's day, week (from Monday) and month numbers.
@@ -287,8 +282,8 @@ namespace GameServer
 		{
 			int[] now = Periods();
 			int[] last;
-			if (!missionPeriods.TryGetValue(Who(f), out last))
-				missionPeriods[Who(f)] = last = (int[])now.Clone();
+			if (!s.missionPeriods.TryGetValue(Who(f), out last))
+				s.missionPeriods[Who(f)] = last = (int[])now.Clone();
 			return "d=" + (last[0] < now[0] ? 1 : 0) + "&w=" + (last[1] < now[1] ? 1 : 0) + "&m=" + (last[2] < now[2] ? 1 : 0);
 		}
 
@@ -300,8 +295,8 @@ namespace GameServer
 				return "0";
 			int[] now = Periods();
 			int[] last;
-			if (!missionPeriods.TryGetValue(Who(f), out last))
-				missionPeriods[Who(f)] = last = (int[])now.Clone();
+			if (!s.missionPeriods.TryGetValue(Who(f), out last))
+				s.missionPeriods[Who(f)] = last = (int[])now.Clone();
 			last[type - 1] = now[type - 1];
 			return "1";
 		}
@@ -311,7 +306,7 @@ namespace GameServer
 		{
 			string uuid = f.S("uuid");
 			int memberId = f.I("mem_id");
-			return blackList.Count(r => r.I("lock_status") > 0
+			return s.blackList.Count(r => r.I("lock_status") > 0
 				&& ((uuid.Length > 0 && r.S("uuid") == uuid) || (memberId > 0 && r.I("mem_id") == memberId))).ToString();
 		}
 
@@ -320,16 +315,16 @@ namespace GameServer
 		{
 			string who = f.S("uuid") + "|" + f.S("name") + "|" + f.S("member_id");
 			int count;
-			fraudPageVisits.TryGetValue(who, out count);
-			fraudPageVisits[who] = ++count;
+			s.fraudPageVisits.TryGetValue(who, out count);
+			s.fraudPageVisits[who] = ++count;
 			return count.ToString();
 		}
 
 		string Report(string what, Form f, string reply)
 		{
 			List<Form> list;
-			if (!reports.TryGetValue(what, out list))
-				reports[what] = list = new List<Form>();
+			if (!s.reports.TryGetValue(what, out list))
+				s.reports[what] = list = new List<Form>();
 			list.Add(f);
 			return reply;
 		}

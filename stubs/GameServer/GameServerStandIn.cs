@@ -1,8 +1,8 @@
 // Stand-in for the game's own server (the PHP endpoints of DHGlobal.GetURL under
 // http://game-server.example/db_bloodwarrior/), which can't be had and is not rebuilt: a small HTTP server on
 // 127.0.0.1 that the host and the tests start. The Unity stand-in's WWW sends the game-server.example host here.
-// This file: start/stop, the listener, dispatch by path and reading the posted form. The endpoints and the state
-// they keep are in GameServerEndpoints.cs.
+// This file: start/stop, the listener, dispatch by path and reading the posted form. The endpoints are in
+// GameServerEndpoints.cs, the state they keep and its file in GameServerState.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,15 +23,17 @@ namespace GameServer
 		/// <summary>Base URL, e.g. "http://127.0.0.1:12345"; the game's paths (/db_bloodwarrior/...) go after it.</summary>
 		public string Url { get; }
 
-		GameServerStandIn(HttpListener listener, string url)
+		GameServerStandIn(HttpListener listener, string url, string stateFile)
 		{
 			this.listener = listener;
 			Url = url;
 			endpoints = Endpoints();
+			LoadState(stateFile);
 		}
 
-		/// <summary>Starts listening on 127.0.0.1 at the given port (0 = a free one).</summary>
-		public static GameServerStandIn Start(int port = 0)
+		/// <summary>Starts listening on 127.0.0.1 at the given port (0 = a free one), keeping its state in the given
+		/// file (null = in memory only, starting empty).</summary>
+		public static GameServerStandIn Start(int port = 0, string stateFile = null)
 		{
 			for (int attempt = 0; ; attempt++)
 			{
@@ -49,7 +51,7 @@ namespace GameServer
 					l.Close();
 					continue;
 				}
-				var server = new GameServerStandIn(l, url);
+				var server = new GameServerStandIn(l, url, stateFile);
 				Task.Run(server.Serve);
 				return server;
 			}
@@ -99,7 +101,10 @@ namespace GameServer
 				{
 					Form form = ReadForm(context.Request);
 					lock (gate)
+					{
 						reply = endpoint(form);
+						SaveState();
+					}
 				}
 				response.StatusCode = reply == null ? 404 : 200;
 				byte[] body = Encoding.UTF8.GetBytes(reply ?? "not found");

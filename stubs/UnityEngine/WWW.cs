@@ -1,7 +1,8 @@
 // Stand-in for Unity's WWW, WWWForm and Ping (the engine is not rebuilt): WWW does real HTTP with HttpClient in
 // the background; the game server's host name game-server.example is mapped to the URL in env var GAME_SERVER_URL
 // (or WWW.GameServerUrl); loopback hosts are reached as they are; every other host fails with
-// "Cannot resolve destination host" and no traffic is sent. Ping never contacts anything.
+// "Cannot resolve destination host" and no traffic is sent. A request starts when the WWW is made, as in Unity.
+// Ping answers from Application.internetReachability and never contacts anything.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -141,13 +142,11 @@ namespace UnityEngine
 
     public sealed class Ping
     {
-        readonly int m_Time;
-        public Ping(string address)
-        {
-            System.Net.IPAddress a;
-            m_Time = System.Net.IPAddress.TryParse(address, out a) && System.Net.IPAddress.IsLoopback(a) ? 0 : -1;
-        }
-        public bool isDone { get { return true; } }
-        public int time { get { return m_Time; } }
+        // Answered from Application.internetReachability: done at once when the device has a network, never done
+        // when it has none (the callers then time out); no address is ever contacted.
+        readonly bool m_Done = Application.internetReachability != NetworkReachability.NotReachable;
+        public Ping(string address) { }
+        public bool isDone { get { return m_Done; } }
+        public int time { get { return m_Done ? 0 : -1; } }
     }
 }
