@@ -1329,8 +1329,7 @@ public partial class DHItemShopPopUpManager : ISoundMessage
     /// <summary>
     /// Reports purchases, if any were counted, and then loads the short loader scene with the
     /// previous scene as its target. Nothing happens while DHGlobal.g_bSceneLoading is set. The
-    /// report coroutine runs on this object, so it lives only as long as this object does through
-    /// the scene change.
+    /// report coroutine runs on DHGlobal, which outlives the scene change.
     /// </summary>
     private void OnExitItemShop()
     {
@@ -1341,7 +1340,7 @@ public partial class DHItemShopPopUpManager : ISoundMessage
         }
         if (this.bExstCheck())
         {
-            base.StartCoroutine("IESendSeverBuyItem");
+            SingltonBase<DHGlobal>.Instance.StartCoroutine(this.IESendSeverBuyItem());
         }
         // Each known origin sets m_PrevLoadingSceneName to "DHItemShop" before loading. Only the
         // town route also sets m_bJustBackOut. The default route goes to the town and leaves
