@@ -1,4 +1,5 @@
 // The host's asset table for this part of the game (see HostAssets.cs).
+using UnityEngine;
 public static partial class HostAssets
 {
     static partial void RegisterStage()
@@ -11,28 +12,70 @@ public static partial class HostAssets
             for (int stage = 1; stage <= 9; stage++)
             {
                 if (stage == 9)
-                    Scene("DHChapter" + chapter + "_" + stage, "BWStageBossManager", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
+                    Scene("DHChapter" + chapter + "_" + stage, "BWStageBossManager", "DHBossCameraSetup", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
                 else
                     Scene("DHChapter" + chapter + "_" + stage, "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
             }
 
         // The battle HUD: each skill button carries its message (icon, highlight, cover, grey icon).
         Companion("DHUIManager", "DHInGameLoadText", "BWMissionLoadText");
-        foreach (string button in new[] { "m_Attack_Basic", "m_Attack_LandTremor", "m_Attack_Whilwing", "m_Attack_shield", "m_PowerMoveUp_BTN", "m_CountAttack", "m_FuriousAttack" })
+        HudButton("BWUIManagerBase.m_Attack_Basic", eID.ATTACK_HOR_RIGHT);
+        foreach (string button in new[] { "m_Attack_LandTremor", "m_Attack_Whilwing", "m_Attack_shield", "m_PowerMoveUp_BTN", "m_CountAttack", "m_FuriousAttack" })
             PlaceholderComponent("BWUIManagerBase." + button, "DHUIButtonMessage", "UnityEngine.BoxCollider");
         PlaceholderComponent("BWUIManagerBase.m_Joystic", "BWJoystics");
         // the rage gauge (a touch on it when full) and the auto-attack button, shown where auto attack is offered
         HudButton("DHUIManager.m_BackGroundTrans", eID.UNLIMITED_MODE_START);
         HudButton("BWUIManagerBase.m_AutoAttackBtn", eID.AUTO_ATTACK);
-        // the revive offer
+        // The result board: exit, once more, the gem revive (offered on a loss) and the not-enough-gems popup whose touch leads to the shop.
+        PlaceholderComponent("DHUIManager.m_ResultBoard", "UIGameResult");
+        PlaceholderComponent("PVPUIManager.m_ResultBoard", "UIGameResult");
+        HudButton("UIGameResult.m_objExit", eID.GOTO_MENU);
+        HudButton("UIGameResult.m_objOnceMore", eID.RESTART_GAME);
+        HudButton("UIGameResult.m_objRevive", eID.REVIVAL_PLAYER_INGAME);
+        HudButton("UIGameResult.m_objNeedGemPopup", eID.GOTO_ITEMSHOP_GEM);
+        // the clear screen after the last stage of a tier
+        Scene("DHClearMode", "DHClearMode");
+        // the provisional revive offer, kept on screen until a loss can be reached from the fight
         for (int chapter = 1; chapter <= 10; chapter++)
             for (int stage = 1; stage <= 9; stage++)
                 HudButtons("DHChapter" + chapter + "_" + stage, eID.REVIVAL_PLAYER_INGAME);
         PlaceholderComponent("BWUIManagerBase.m_PauseMenu", "DHPausePopUp");
+        // the hero is found by tag on the first frame (the camera that draws him greys out on his death)
+        Value("DHUIManager.target", null);
+
+        // The enemy line: one area whose trigger (where the hero starts) opens it; its spawn point sends a
+        // wave of dead men, then the champion boss, whose death wins the stage.
+        AssetTable.SceneLinks["DHEnemyPosManager.m_DHUIManager"] = typeof(DHUIManager);
+        ArrayLength("DHEnemyPosManager.m_EnemyFactory", 2);
+        PlaceholderComponent("DHEnemyPosManager.m_EnemyFactory", "EPFactory", "UnityEngine.BoxCollider");
+        Value("DHEnemyPosManager.m_EnemyFactory/BoxCollider.isTrigger", true);
+        Value("DHEnemyPosManager.m_EnemyFactory/BoxCollider.size", new Vector3(20f, 10f, 20f));
+        Value("EPFactory.nRepeat", 2);
+        Value("EPFactory.WallCenter", null);
+        ArrayLength("EPFactory.m_EnemyPos", 1);
+        PlaceholderComponent("EPFactory.m_EnemyPos", "EFElement");
+        Value("EFElementBase.PoolManager", null);
+        Value("EFElementBase.Type_1", EnemyType.DEADMAN);
+        Value("EFElementBase.Type_2", EnemyType.CHAMP_BOSS_DEADMAN);
+        // each enemy's animation, its body (the child the game finds by name) and its health gauge
+        Prefab("Prefab/Enemy/Enemy_Deadman", "DHEnemy_DeadMan", "DHEnemyAnimation", "UnityEngine.Animation");
+        Value("DHEnemyAnimation.m_EnemyType", EnemyType.DEADMAN);
+        Prefab("Prefab/Enemy/E_ChampBoss_DeadMan", "DHBoss_Champ_DeadMan", "DHChampBossAnimation", "UnityEngine.Animation");
+        Value("DHChampBossAnimation.m_EnemyType", EnemyType.CHAMP_BOSS_DEADMAN);
+        PlaceholderComponent("EnemyAIBase.objSkinMeshRender", "UnityEngine.SkinnedMeshRenderer");
+        Prefab("Prefab/Enemy/enemygauge", "EnemyGauge", "UISlider");
+        // the gold a dead enemy drops
+        Prefab("Prefab/FX/Obj_Coin", "DHCoin");
+        // the game camera greys out on the hero's death (the town's camera entry plus that effect)
+        PlaceholderComponent("PNGFollowCamera.m_MainCamera", "UnityEngine.Camera", "SpaceDistortion", "GrayscaleEffect");
         PlaceholderComponent("DHUIManager.m_PointEffect", "PNGNumEffect");
         // The boss maps' talk screen.
-        PlaceholderComponent("DHUIManager.m_objTalkManager", "DHInGameTalkCH1_6_Manager");
+        PlaceholderComponent("DHUIManager.m_objTalkManager", "DHInGameTalkCH1_6_Manager", "DHBossStageLoadText");
+        // the boss maps' talk camera, found by its tag
+        AssetTable.Tags[typeof(DHBossCameraSetup)] = "Boss_TalkCam";
         ArrayLength("DHButtoneBase.m_objMessage", 4);
+        // the arrows that point at enemies off screen
+        ArrayLength("DHUIManager.m_spriteArrow", 10);
         PlaceholderComponent("DHButtoneBase.m_objMessage", "UISprite");
     }
 }

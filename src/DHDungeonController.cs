@@ -2202,15 +2202,10 @@ public class DHDungeonController : DHControlBase
 
                     ResetAbility();
 
-                    // OnEventEnemy is dereferenced without a null check here, unlike the
-                    // message-driven revive path.
-                    if (OnEventEnemy.GetInvocationList().Length > 0)
+                    // With no enemy left, nothing is subscribed to OnEventEnemy.
+                    if (OnEventEnemy != null && OnEventEnemy.GetInvocationList().Length > 0)
                     {
                         OnEventEnemy(this.gameObject, eID.REVIVAL_PLAYER_INGAME);
-                    }
-                    else
-                    {
-                        Debug.LogError("OnEventEnemy.GetInvocationList().Length:" + OnEventEnemy.GetInvocationList().Length);
                     }
 
 

@@ -161,6 +161,11 @@ public class DHWorldMapManager : MonoBehaviour
 			SingltonBase<DHGlobal>.Instance.m_NextChapterOpenName = Key("chap_" + strMode + "_" + (iChapter + 1) + "_1");
 
 		SingltonBase<DHGlobal>.Instance.g_eGameMode = eGameMode.SINGLE;
+		// The potions in stock go into the stage; DHGlobal.AddRestOfMana_HP puts back what is left.
+		SingltonBase<DHGlobal>.Instance.g_iHPotionCount += TPlayerPrefs.GetInt("h_potion", 0);
+		SingltonBase<DHGlobal>.Instance.g_iManaCount += TPlayerPrefs.GetInt("m_potion", 0);
+		TPlayerPrefs.SetInt("h_potion", 0);
+		TPlayerPrefs.SetInt("m_potion", 0);
 		TPlayerPrefs.Save();
 		MoveScene("DHChapter" + iChapter + "_" + iStage);
 	}

@@ -107,13 +107,20 @@ public class StageTests : GameTest
     }
 
     [Fact]
-    public void APotionHealsAQuarterAndWaitsForItsBottle()
+    public void APotionInStockIsTakenIntoTheStageHealsAQuarterAndWaitsForItsBottle()
     {
-        EnterStage(1, 1);
+        // two potions bought in the shop; the world map's stage launch takes the stock into the stage
+        Warrior();
+        TPlayerPrefs.SetInt("enterkey", 1);
+        TPlayerPrefs.SetInt("h_potion", 2);
+        Load("DHWorldMap");
+        HostInput.Click("OnSelectStage", "1_1");
+        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHChapter1_1", 600));
+        Engine.RunFrames(60);
+        Assert.Equal(0, TPlayerPrefs.GetInt("h_potion", 0));
         DHGlobal global = SingltonBase<DHGlobal>.Instance;
         float max = DHCharacterInfo.g_fGetHealth();
         global.g_CharactorInfo.fHP = max / 2;
-        global.g_iHPotionCount = 2;
 
         HostInput.Click("OnAddPotion");
         Assert.Equal(1, global.g_iHPotionCount);

@@ -265,6 +265,7 @@ namespace UnityEngine
                     if (child.GetComponent(t) != null) continue;
                     Component e = AddComponent(child, t, false);
                     if (e != null && t.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth) FillPlaceholders(e, depth + 1, new[] { key1, key2 });
+                    else if (e != null) SetGivenProperties(e, key1, key2);
                 }
             if (type == typeof(GameObject)) return child;
             if (type == typeof(Transform)) return child.transform;
@@ -277,6 +278,19 @@ namespace UnityEngine
                 AddCompanions(child, type, depth + 1);
             }
             return c;
+        }
+
+        /// <summary>An engine component on a placeholder gets the property values given to that placeholder
+        /// (Values["Type.field/Type.property"], e.g. a collider that is a trigger).</summary>
+        static void SetGivenProperties(Component e, string key1, string key2)
+        {
+            foreach (PropertyInfo p in e.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
+            {
+                object given;
+                if (p.CanWrite && (AssetTable.Values.TryGetValue(key1 + "/" + e.GetType().Name + "." + p.Name, out given)
+                    || AssetTable.Values.TryGetValue(key2 + "/" + e.GetType().Name + "." + p.Name, out given)))
+                    p.SetValue(e, given);
+            }
         }
 
         static void AddCompanions(GameObject go, Type owner, int depth)
