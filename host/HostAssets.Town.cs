@@ -32,13 +32,29 @@ public static partial class HostAssets
         HudButtons("DHTown_", eID.GOTO_ITEMSHOP_DEFAULT, eID.GOTO_PETSTORE, eID.WANT_TO_INVENTORY, eID.GOTO_WORLDMAP);
         // The town HUD's options: background music, touch control, data reset.
         HudButtons("DHTown_", eID.FX_BG_ON_OFF, eID.SELECTED_TOUCH, eID.RESET_DATA);
+        // The town's places: each a trigger zone (its script and a box collider) around the point the nav buttons
+        // walk the hero to, set on a circle around the start point so that the way to one passes by no other.
+        string[,] places = { { "DHGotoShop", "m_ItemShopPoint" }, { "DHGateToWorld", "m_PortalPoint" }, { "DHGotoPetStore", "m_PetStorePoint" },
+            { "DHGotoMailBox", "m_PostOfficePoint" }, { "DHGotoInventory", "m_InventoryPoint" }, { "DHGotoMission", "m_MissionPoint" },
+            { "DHGotoWorldMap", "m_GateToWorld" }, { "DHGotoGachar", "m_GacharPoint" } };
+        for (int i = 0; i < places.GetLength(0); i++)
+        {
+            SceneObject zone = new SceneObject { Name = places[i, 0], Components = Types(new[] { places[i, 0], "UnityEngine.BoxCollider" }) };
+            zone.Values["position"] = new Vector3(10f * Mathf.Cos(i * Mathf.PI / 4f), 0f, 10f * Mathf.Sin(i * Mathf.PI / 4f));
+            zone.Values["isTrigger"] = true;
+            zone.Values["size"] = new Vector3(2f, 20f, 2f);
+            AssetTable.SceneObjects["DHTown_"].RemoveAll(o => o.Name == zone.Name);
+            AssetTable.SceneObjects["DHTown_"].Add(zone);
+            AssetTable.SceneLinks["DHTownManager." + places[i, 1]] = zone.Components[0];
+        }
+        Inactive("DHTownUIManager.m_objSmithyPopup");
         Companion("DHTutorial_Town", "DTutorialTownLoadText");
         AssetTable.SceneLinks["DHTutorial_Town.m_ObjTutorialManger"] = typeof(DHTownUIManager);
 
-        // The hero (its model is the child named "Player") and the camera that follows it.
-        Prefab("Prefab/Players/Player", "DHPlayerManager");
+        // The hero (its model is the child named "Player", its walk a NavMeshAgent) and the camera that follows it.
+        Prefab("Prefab/Players/Player", "DHPlayerManager", "UnityEngine.NavMeshAgent");
         Prefab("Prefab/Players/Player/Player", "UnityEngine.Animation");
-        Prefab("Prefab/Players/Player_Female_Archer", "DHPlayerManager");
+        Prefab("Prefab/Players/Player_Female_Archer", "DHPlayerManager", "UnityEngine.NavMeshAgent");
         Prefab("Prefab/Players/Player_Female_Archer/Player", "UnityEngine.Animation");
         PlaceholderComponent("DHPlayerManager.AnimPlayer", "DHPlayerEquiptment", "UnityEngine.Animation");
         PlaceholderComponent("DHPlayerManager.m_PlaneFxManager", "UnityEngine.MeshRenderer");

@@ -24,6 +24,7 @@ public class DHTownUIManager : BWUIManagerBase
 	public GameObject m_objPortal;
 	public GameObject m_objWorldMapPopup;
 	public GameObject m_objPetStorePopup;
+	public GameObject m_objSmithyPopup;
 
 	// 아이콘
 	public GameObject m_objItemShopIcon;
@@ -56,6 +57,10 @@ public class DHTownUIManager : BWUIManagerBase
 		UpdateMyAsset();
 		LVEventListener.AddListener("OnReceiveMail", this);
 		DHNotificationCenter.instance.AddObserver(this, OnMessageToUIManager, "OnMessageToUIManager");
+		DHNotificationCenter.instance.AddObserver(this, ONMessageToNPC, "ONMessageToNPC");
+		// The hero put back at the door of the shop or the inventory it came from is not sent in again
+		// until it has stepped outside.
+		m_bBackAtDoor = DHGlobal.m_PrevLoadingSceneName == "DHItemShop" || DHGlobal.m_PrevLoadingSceneName == "DHInventoryScene";
 		// A hero who has not finished the town tutorial is talked through the town by Sara.
 		if (!TPlayerPrefs.GetBool("tutor_town", false))
 			StartCoroutine("IEStartTutorial");
@@ -74,16 +79,57 @@ public class DHTownUIManager : BWUIManagerBase
 	{
 		LVEventListener.RemoveListener("OnReceiveMail", this);
 		DHNotificationCenter.instance.RemoveObserver(this, "OnMessageToUIManager");
+		DHNotificationCenter.instance.RemoveObserver(this, "ONMessageToNPC");
+	}
+
+	bool m_bBackAtDoor;
+
+	/// <summary>
+	/// The shop and inventory zones (and their nav buttons once the hero is inside) call their keeper:
+	/// the hero goes in through the HUD's own GOTO_ITEMSHOP_DEFAULT and WANT_TO_INVENTORY. During the town
+	/// tutorial the hero only arrives and Sara talks on.
+	/// </summary>
+	void ONMessageToNPC(object obj)
+	{
+		eID eNoty = (eID)(int)obj;
+		if (eNoty == eID.WANT_TO_SHOP_OUTSIDE || eNoty == eID.WANT_TO_INVENTORY_OUTSIDE)
+			m_bBackAtDoor = false;
+		if (eNoty != eID.WANT_TO_SHOP && eNoty != eID.WANT_TO_INVENTORY)
+			return;
+		if (!TPlayerPrefs.GetBool("tutor_town", false))
+		{
+			if (eNoty == eID.WANT_TO_INVENTORY)
+				PostTutorialTalk(InTownTalk.SARA_ARRIVE_INVETORY);
+			return;
+		}
+		if (m_bBackAtDoor || DHGlobal.m_bJustBackOut)
+			return;
+		DHControl e = new DHControl();
+		e.m_eID = eNoty == eID.WANT_TO_SHOP ? eID.GOTO_ITEMSHOP_DEFAULT : eID.WANT_TO_INVENTORY;
+		e.m_EventType = eEventType.BUTTON;
+		e.m_EventState = eEventState.RELEASE;
+		SingltonBase<PNGUIEventManager>.Instance.MessageHander(e);
+	}
+
+	/// <summary>
+	/// Sara's talk when the hero arrives where the tutorial sent it (until "tutor_town" is set).
+	/// </summary>
+	void PostTutorialTalk(InTownTalk InTalk)
+	{
+		if (!TPlayerPrefs.GetBool("tutor_town", false))
+			DHNotificationCenter.instance.PostNotification("OnTownTutorialTalk", (int)InTalk);
 	}
 
 	/// <summary>
 	/// The pet store zone and its nav button open the pet store popup (its button, GOTO_PETSTORE, goes
-	/// to the store); leaving the zone closes it.
+	/// to the store), the smithy's zone and button the smithy; leaving the zone closes them, as it
+	/// closes the world map gate's popup.
 	/// </summary>
 	void OnMessageToUIManager(object obj)
 	{
 		eID eNoty = (eID)(int)obj;
-		if (eNoty == eID.PETSTORE_POPUP_OPEN || eNoty == eID.PETSTORE_POPUP_CLOSE)
+		if (eNoty == eID.PETSTORE_POPUP_OPEN || eNoty == eID.PETSTORE_POPUP_CLOSE || eNoty == eID.OPEN_GACHA_POPUP
+			|| eNoty == eID.CLOSE_GACHA_POPUP || eNoty == eID.WORLDMAP_POPUP_CLOSE)
 			OnEventBtn(gameObject, eNoty);
 	}
 
@@ -93,6 +139,7 @@ public class DHTownUIManager : BWUIManagerBase
 		{
 			case eID.MAIL_BOX_OPEN:
 				m_objMailBox.SetActive(true);
+				PostTutorialTalk(InTownTalk.SARA_ARRIVE_MAIL_BOX);
 				break;
 			case eID.MAIL_BOX_CLOSE:
 				m_objMailBox.SetActive(false);
@@ -100,6 +147,7 @@ public class DHTownUIManager : BWUIManagerBase
 				break;
 			case eID.MISSSION_OPEN:
 				m_objMissionList.SetActive(true);
+				PostTutorialTalk(InTownTalk.SARA_ARRIVE_MISSION);
 				break;
 			case eID.MISSIONT_CLOSE:
 				m_objMissionList.SetActive(false);
@@ -107,15 +155,28 @@ public class DHTownUIManager : BWUIManagerBase
 				break;
 			case eID.PORTAL_GAME_OPEN:
 				m_objPortal.SetActive(true);
+				PostTutorialTalk(InTownTalk.SARA_OPEN_PORTAL_GATE);
 				break;
 			case eID.PROTAL_GAME_CLOSE:
 				m_objPortal.SetActive(false);
 				break;
 			case eID.WORLDMAP_POPUP_OPEN:
 				m_objWorldMapPopup.SetActive(true);
+				PostTutorialTalk(InTownTalk.SARA__ARRIVE_WORLDMAP);
+				break;
+			case eID.WORLDMAP_POPUP_CLOSE:
+				m_objWorldMapPopup.SetActive(false);
 				break;
 			case eID.PETSTORE_POPUP_OPEN:
 				m_objPetStorePopup.SetActive(true);
+				PostTutorialTalk(InTownTalk.SARA_ARRIVE_PET_SHOP);
+				break;
+			case eID.OPEN_GACHA_POPUP:
+				m_objSmithyPopup.SetActive(true);
+				break;
+			case eID.CLOSE_GACHA_POPUP:
+				m_objSmithyPopup.SetActive(false);
+				UpdateMyAsset();
 				break;
 			case eID.PETSTORE_POPUP_CLOSE:
 				m_objPetStorePopup.SetActive(false);

@@ -39,26 +39,42 @@ public class TownTests : GameTest
         Assert.True(TPlayerPrefs.GetBool("tutor_Intro", false));
     }
 
-    [Fact]
-    public void MailBoxNavAtThePostOfficeOpensTheMailBoxPopup()
+    /// <summary>Taps a nav button and runs frames until the hero has walked into that place and it opened.</summary>
+    bool Walk(string nav, System.Func<bool> opened)
     {
-        LoadTown();
-        SingltonBase<DHGlobal>.Instance.g_bInsideMailBox = true;
-        HostInput.Click("GotoPostOfficeNav");
-        Engine.RunFrames(2);
-        Assert.True(Object.FindObjectOfType<DHTownUIManager>().m_objMailBox.activeSelf);
+        HostInput.Click(nav);
+        return RunUntil(opened, 300);
     }
 
     [Fact]
-    public void WorldGateNavOpensItsPopupWhoseButtonGoesToTheWorldMap()
+    public void NavButtonsWalkTheHeroIntoEachPlaceThatOpensItsPopup()
     {
         LoadTown();
-        SingltonBase<DHGlobal>.Instance.g_gInsideWorldmap = true;
-        HostInput.Click("GotoWorldMapNav");
-        Engine.RunFrames(2);
-        Assert.True(Object.FindObjectOfType<DHTownUIManager>().m_objWorldMapPopup.activeSelf);
+        DHTownUIManager ui = Object.FindObjectOfType<DHTownUIManager>();
+        Assert.True(Walk("GotoPostOfficeNav", () => ui.m_objMailBox.activeSelf));
+        Assert.True(Walk("GotoMissionNav", () => ui.m_objMissionList.activeSelf));
+        Assert.True(Walk("OnGotoSmith", () => ui.m_objSmithyPopup.activeSelf));
+        Assert.True(Walk("GotoPortalNav", () => ui.m_objPortal.activeSelf));
+        Assert.False(ui.m_objSmithyPopup.activeSelf);
+        Assert.True(Walk("GotoWorldMapNav", () => ui.m_objWorldMapPopup.activeSelf));
         HostInput.Click("OnGotoWorldMap");
         Assert.True(RunUntil(() => Scene() == "DHWorldMap", 30));
+    }
+
+    [Fact]
+    public void WalkingIntoTheShopOrTheInventoryGoesInAndComesBackAtTheDoor()
+    {
+        LoadTown();
+        Assert.True(Walk("GotoItemShopNav", () => Scene() == "DHItemShop"));
+        HostInput.Click("OnExitItemShop");
+        Assert.True(RunUntil(() => Scene() == "DHTown_", 60));
+        Engine.RunFrames(30);
+        Assert.Equal("DHTown_", Scene());
+        Assert.True(Walk("GotoInvetoryNav", () => Scene() == "DHInventoryScene"));
+        HostInput.Click("OnExitGame");
+        Assert.True(RunUntil(() => Scene() == "DHTown_", 60));
+        Engine.RunFrames(30);
+        Assert.Equal("DHTown_", Scene());
     }
 
     [Fact]

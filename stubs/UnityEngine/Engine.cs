@@ -45,7 +45,8 @@ namespace UnityEngine
         public static int PlaceholderDepth = 3;
     }
 
-    /// <summary>An object of a scene: its name, its components and the values of their fields ("field" → value).</summary>
+    /// <summary>An object of a scene: its name, its components and the values of their fields or properties ("field" → value;
+    /// e.g. "position" places its Transform, "isTrigger" and "size" shape its collider).</summary>
     public sealed class SceneObject
     {
         public string Name;

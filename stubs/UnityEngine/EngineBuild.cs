@@ -338,7 +338,9 @@ namespace UnityEngine
                         foreach (KeyValuePair<string, object> v in o.Values)
                         {
                             FieldInfo f = c.GetType().GetField(v.Key);
+                            PropertyInfo p = f == null ? c.GetType().GetProperty(v.Key) : null;
                             if (f != null) f.SetValue(c, v.Value);
+                            else if (p != null && p.CanWrite && p.PropertyType.IsInstanceOfType(v.Value)) p.SetValue(c, v.Value);
                         }
                     made.Add(go);
                 }
