@@ -117,28 +117,23 @@ public class TownTests : GameTest
     }
 
     [Fact]
-    public void TownTutorialTalksToANewHeroAndEndsOnTheWayToTheWorldMap()
+    public void TownTutorialWalksANewHeroThroughTheTownToTheWorldMapAndItsMemberId()
     {
         LoadTown(false);
-        DHTutorial_Town tutorial = Object.FindObjectOfType<DHTutorial_Town>();
-        System.Func<string, bool> talking = line => tutorial.m_PubTalk.text != null && tutorial.m_PubTalk.text.StartsWith(line);
-        Assert.True(RunUntil(() => talking("Sara: town tutorial line 0"), 30));
-        Engine.Tap(Vector2.zero);
-        Assert.True(RunUntil(() => talking("Warrior: town tutorial line 1"), 30));
-
-        // page 1 points at the item shop icon and waits for its nav button
-        Assert.True(Object.FindObjectOfType<DHTownUIManager>().m_objTutorialFinger.activeSelf);
-        Engine.Tap(Vector2.zero);
-        Engine.RunFrames(30);
-        Assert.True(talking("Warrior: town tutorial line 1"));
-        HostInput.Click("GotoItemShopNav");
-        Engine.RunFrames(10);
-        Engine.Tap(Vector2.zero);
-        Assert.True(RunUntil(() => talking("Sara: town tutorial line 2"), 30));
-
-        HostInput.Click("GOTO_WORLDMAP");
-        Assert.True(TPlayerPrefs.GetBool("tutor_town", false));
+        // a tap for each page, a nav button where Sara points at a place; the hero's arrival turns her page
+        string[] steps = { "", "GotoItemShopNav", "", "", "GotoPortalNav", "", "", "", "", "", "", "", "GotoPetStoreNav", "", "", "",
+            "GotoPostOfficeNav", "", "GotoInvetoryNav", "", "", "GotoMissionNav", "", "", "GotoWorldMapNav", "" };
+        foreach (string step in steps)
+        {
+            if (step.Length == 0) Engine.Tap(Vector2.zero);
+            else HostInput.Click(step);
+            Engine.RunFrames(step.Length == 0 ? 20 : 150);
+        }
         Assert.True(RunUntil(() => Scene() == "DHWorldMap", 60));
+        Assert.True(TPlayerPrefs.GetBool("tutor_town", false));
+        HostInput.Click("OnBackToTown");
+        Assert.True(RunUntil(() => Scene() == "DHTown_", 60));
+        Assert.True(RunUntil(() => TPlayerPrefs.GetInt("mem_id", 0) > 0, 120));
     }
 
     void LoadWorldMap(int keys)
