@@ -1,4 +1,5 @@
 // The host's asset table for this part of the game (see HostAssets.cs).
+using System.Linq;
 using UnityEngine;
 
 public static partial class HostAssets
@@ -48,6 +49,28 @@ public static partial class HostAssets
             AssetTable.SceneLinks["DHTownManager." + places[i, 1]] = zone.Components[0];
         }
         Inactive("DHTownUIManager.m_objSmithyPopup");
+        // The town menu's icons are its nav buttons (the tutorial switches an icon's collider off once used);
+        // beside them the smithy, the ranking and the defence battlefield.
+        string[,] icons = { { "m_objItemShopIcon", "GotoItemShopNav" }, { "m_objPortalIcon", "GotoPortalNav" }, { "m_objPetIcon", "GotoPetStoreNav" },
+            { "m_objMailBoxIcon", "GotoPostOfficeNav" }, { "m_objInventoryIcon", "GotoInvetoryNav" }, { "m_objMissionIcon", "GotoMissionNav" },
+            { "m_objWorldMapIcon", "GotoWorldMapNav" } };
+        for (int i = 0; i < icons.GetLength(0); i++)
+            Button("DHTownUIManager." + icons[i, 0], icons[i, 1]);
+        Buttons("DHTown_", "OnGotoSmith", "GotoHeroRank", "GotoDefenceMode");
+        // The portal menu: the challenge panel with its locks, and its three buttons on it.
+        PlaceholderComponent("DHTownUIManager.m_objPortal", "DHJoinWorldMode");
+        AssetTable.SceneLinks["DHJoinWorldMode.m_UIGameManager"] = typeof(DHTownUIManager);
+        Button("DHTownUIManager.m_objTimeAttackBtn", "OnTimeAttackMode", "m_objPortal");
+        Button("DHTownUIManager.m_objExploreBtn", "OnExploreMode", "m_objPortal");
+        Button("DHTownUIManager.m_objBossRaidBtn", "OnBossRaidMode", "m_objPortal");
+        // The mission board: the daily, weekly, monthly and achievement lists (one grid here, as the scene's tabs
+        // are not written), rows made from the Item_Mission prefab, with the mission texts.
+        string[] grids = { "DHDayMissionUIGrid", "DHWeekendMissionUIGrid", "DHMonthMissionUIGrid", "DHAchieveMissionUIGrid", "DHAchieveMissionUIGrid2",
+            "DHAchieveMissionUIGrid3", "DHAchieveMissionUIGrid4", "DHAchieveMissionUIGrid5", "DHAchieveMissionUIGrid6", "DHAchieveMissionUIGrid7" };
+        PlaceholderComponent("DHTownUIManager.m_objMissionList", grids.Concat(new[] { "UIGrid" }).ToArray());
+        foreach (string grid in grids)
+            PlaceholderComponent(grid + ".m_objInventoryManager", "BWMissionLoadText");
+        Prefab("Prefab/UIGrid/Item_Mission", "BWMissionItem");
         Companion("DHTutorial_Town", "DTutorialTownLoadText");
         AssetTable.SceneLinks["DHTutorial_Town.m_ObjTutorialManger"] = typeof(DHTownUIManager);
 
@@ -78,6 +101,27 @@ public static partial class HostAssets
         Companion("DHTutorial_Worldmap", "DHWorldMapTutorialLoadTxt");
         AssetTable.SceneLinks["DHTutorial_Worldmap.m_Manager"] = typeof(DHWorldMapManager);
         ArrayLength("BWChapterBase.m_Chapter", 9);
+        // its skill icon and its PvP entry
+        Buttons("DHWorldMap", "OnGotoSkill", "OnGotoPvp");
         PlaceholderComponent("BWChapterBase.m_Chapter", "UISprite", "UIButton", "LVUIEventListener");
+    }
+
+    /// <summary>A scene's placeholder object ("Type.field") as a button of that click name, on the given placeholder of the same owner.</summary>
+    static void Button(string field, string click, string onField = null)
+    {
+        PlaceholderComponent(field, "LVUIEventListener", "UnityEngine.BoxCollider");
+        AssetTable.PlaceholderNames[field] = click;
+        if (onField != null) AssetTable.PlaceholderParents[field] = onField;
+    }
+
+    /// <summary>Buttons that a scene holds: each an object of that click name with the game's click relay.</summary>
+    static void Buttons(string scene, params string[] clicks)
+    {
+        if (!AssetTable.SceneObjects.ContainsKey(scene)) AssetTable.SceneObjects[scene] = new System.Collections.Generic.List<SceneObject>();
+        foreach (string click in clicks)
+        {
+            AssetTable.SceneObjects[scene].RemoveAll(o => o.Name == click);
+            AssetTable.SceneObjects[scene].Add(new SceneObject { Name = click, Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }) });
+        }
     }
 }

@@ -44,6 +44,8 @@ public class DHTownManager : MonoBehaviour {
 		LVEventListener.AddListener("GotoInvetoryNav", this);		
 		LVEventListener.AddListener("GotoMissionNav", this);		
 		LVEventListener.AddListener("GotoWorldMapNav", this);
+		LVEventListener.AddListener("GotoHeroRank", this);
+		LVEventListener.AddListener("GotoDefenceMode", this);
 		
 		SingltonBase<DHGlobal>.Instance.m_bGameExit = false;
 		
@@ -93,6 +95,10 @@ public class DHTownManager : MonoBehaviour {
 	{
 		int iCurPlayer = (int)DHGlobal.g_CurrentPlayerIndex;
 		bool bMissionDone = false;
+		// the "clear all" counters follow the daily, weekly and monthly missions done so far
+		DHMissionManager.OnDayMissionCheck();
+		DHMissionManager.OnWeekMissionCheck();
+		DHMissionManager.OnMonthMissionCheck();
 
 		// Mission counters are keyed per player slot as "ms_all_<id>_<slot>"; ids 4, 8 and 13 map
 		// to server mission numbers 1, 2 and 3 with thresholds 3, 4 and 4.
@@ -434,6 +440,8 @@ public class DHTownManager : MonoBehaviour {
 		LVEventListener.RemoveListener("GotoInvetoryNav", this);		
 		LVEventListener.RemoveListener("GotoMissionNav", this);		
 		LVEventListener.RemoveListener("GotoWorldMapNav", this);
+		LVEventListener.RemoveListener("GotoHeroRank", this);
+		LVEventListener.RemoveListener("GotoDefenceMode", this);
 
 		m_objMissionlanguage = null;
 		m_BWMissionLoadText = null;
@@ -669,6 +677,29 @@ public class DHTownManager : MonoBehaviour {
 			DungeonDLL.DHNotificationCenter.instance.PostNotification("OnTownTutorialTalk", InTownTalk.SARA_TOUCH_WORLMAP);	
 		}
 	}
+	/// <summary>
+	/// The town menu's HERO_RANK entry: the ranking, which comes back to the town.
+	/// </summary>
+	void GotoHeroRank()
+	{
+		MoveScene("DHRankScene");
+	}
+
+	/// <summary>
+	/// The town menu's DEFENCE_MODE entry: the defence battlefield's stage list (GDStageManager).
+	/// </summary>
+	void GotoDefenceMode()
+	{
+		MoveScene("DefStageListScene");
+	}
+
+	void MoveScene(string SceneName)
+	{
+		DHGlobal.m_PrevLoadingSceneName = DHGlobal.m_LoadingSceneName;
+		DHGlobal.m_LoadingSceneName = SceneName;
+		UnityEngine.SceneManagement.SceneManager.LoadScene("DHLoaderScene");
+	}
+
 	IEnumerator OnStarGet(Vector3 InVec)
 	{
 		yield return new WaitForEndOfFrame();

@@ -56,6 +56,9 @@ public class DHTownUIManager : BWUIManagerBase
 			m_objTutorialFinger.SetActive(false);
 		UpdateMyAsset();
 		LVEventListener.AddListener("OnReceiveMail", this);
+		LVEventListener.AddListener("OnTimeAttackMode", this);
+		LVEventListener.AddListener("OnExploreMode", this);
+		LVEventListener.AddListener("OnBossRaidMode", this);
 		DHNotificationCenter.instance.AddObserver(this, OnMessageToUIManager, "OnMessageToUIManager");
 		DHNotificationCenter.instance.AddObserver(this, ONMessageToNPC, "ONMessageToNPC");
 		// The hero put back at the door of the shop or the inventory it came from is not sent in again
@@ -78,6 +81,9 @@ public class DHTownUIManager : BWUIManagerBase
 	protected override void OnExitDestroy()
 	{
 		LVEventListener.RemoveListener("OnReceiveMail", this);
+		LVEventListener.RemoveListener("OnTimeAttackMode", this);
+		LVEventListener.RemoveListener("OnExploreMode", this);
+		LVEventListener.RemoveListener("OnBossRaidMode", this);
 		DHNotificationCenter.instance.RemoveObserver(this, "OnMessageToUIManager");
 		DHNotificationCenter.instance.RemoveObserver(this, "ONMessageToNPC");
 	}
@@ -146,6 +152,10 @@ public class DHTownUIManager : BWUIManagerBase
 				UpdateMyAsset();
 				break;
 			case eID.MISSSION_OPEN:
+				// the board's "clear all" rows count the missions done so far
+				DHMissionManager.OnDayMissionCheck();
+				DHMissionManager.OnWeekMissionCheck();
+				DHMissionManager.OnMonthMissionCheck();
 				m_objMissionList.SetActive(true);
 				PostTutorialTalk(InTownTalk.SARA_ARRIVE_MISSION);
 				break;
@@ -209,9 +219,37 @@ public class DHTownUIManager : BWUIManagerBase
 		if (m_objTutorialFinger != null)
 			m_objTutorialFinger.SetActive(false);
 		TPlayerPrefs.SetBool("tutor_town", true);
+		MoveScene("DHWorldMap");
+	}
+
+	/// <summary>
+	/// The portal menu's buttons (m_objPortal carries DHJoinWorldMode): time attack and the boss raid
+	/// open with a score on stage 1-9, explore with one on 5-9; a mode is refused while the panel
+	/// shows its lock, the boss raid also while its cooldown ("BossRaidLimitTime") runs.
+	/// </summary>
+	void OnTimeAttackMode()
+	{
+		if (!m_objPortal.GetComponent<DHJoinWorldMode>().m_Lock_TimeAttack.activeSelf)
+			MoveScene("DHCrackOfTimeLobby");
+	}
+
+	void OnExploreMode()
+	{
+		if (!m_objPortal.GetComponent<DHJoinWorldMode>().m_Lock_ExploreMode.activeSelf)
+			MoveScene("ExploreModeLobby");
+	}
+
+	void OnBossRaidMode()
+	{
+		if (!m_objPortal.GetComponent<DHJoinWorldMode>().m_Lock_BossRaidMode.activeSelf && TPlayerPrefs.GetInt("BossRaidLimitTime", 0) <= 0)
+			MoveScene("DHBossRaidLobby");
+	}
+
+	void MoveScene(string SceneName)
+	{
 		OnEventSound(gameObject, eID.BUTTON_PRESS);
 		DHGlobal.m_PrevLoadingSceneName = DHGlobal.m_LoadingSceneName;
-		DHGlobal.m_LoadingSceneName = "DHWorldMap";
+		DHGlobal.m_LoadingSceneName = SceneName;
 		SceneManager.LoadScene("DHLoaderScene");
 	}
 

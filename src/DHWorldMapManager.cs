@@ -37,6 +37,8 @@ public class DHWorldMapManager : MonoBehaviour
 		LVEventListener.AddListener("OnSelectStage", this);
 		LVEventListener.AddListener("OnSelectMode", this);
 		LVEventListener.AddListener("OnBackToTown", this);
+		LVEventListener.AddListener("OnGotoSkill", this);
+		LVEventListener.AddListener("OnGotoPvp", this);
 
 		if (m_objTutorialRing != null)
 			m_objTutorialRing.SetActive(false);
@@ -59,6 +61,24 @@ public class DHWorldMapManager : MonoBehaviour
 		LVEventListener.RemoveListener("OnSelectStage", this);
 		LVEventListener.RemoveListener("OnSelectMode", this);
 		LVEventListener.RemoveListener("OnBackToTown", this);
+		LVEventListener.RemoveListener("OnGotoSkill", this);
+		LVEventListener.RemoveListener("OnGotoPvp", this);
+	}
+
+	/// <summary>
+	/// Progress is saved when going to background or quitting, as DHUIManagerBase does.
+	/// </summary>
+	void OnApplicationPause(bool pauseStatus)
+	{
+		if (pauseStatus)
+			SingltonBase<DHGlobal>.Instance.SaveDataAll();
+		DHStaminaTimer.OnPauseTimer(pauseStatus);
+		DHMissionManager.OnMissionPauseTimer(pauseStatus);
+	}
+
+	void OnApplicationQuit()
+	{
+		SingltonBase<DHGlobal>.Instance.SaveDataAll();
 	}
 
 	/// <summary>
@@ -168,6 +188,23 @@ public class DHWorldMapManager : MonoBehaviour
 	void OnBackToTown()
 	{
 		MoveScene("DHTown_");
+	}
+
+	/// <summary>
+	/// The skill icon (SKILL_ICON_TITLE): the skill room, which comes back here.
+	/// </summary>
+	void OnGotoSkill()
+	{
+		MoveScene("SkillScene");
+	}
+
+	/// <summary>
+	/// The PvP entry: the PvP lobby, which exits back here. No lock of PvP is named in the game
+	/// (PVP_LOCK_MSG has no caller), so it always opens.
+	/// </summary>
+	void OnGotoPvp()
+	{
+		MoveScene("PVP_EnterScene");
 	}
 
 	void MoveScene(string SceneName)

@@ -100,10 +100,8 @@ public class TownTests : GameTest
     public void PetStoreOpensFromLevelFiveOnly()
     {
         LoadTown();
-        SingltonBase<DHGlobal>.Instance.g_bInsidePetStore = true;
-        HostInput.Click("GotoPetStoreNav");
         GameObject popup = Object.FindObjectOfType<DHTownUIManager>().m_objPetStorePopup;
-        Assert.True(popup.activeSelf);
+        Assert.True(Walk("GotoPetStoreNav", () => popup.activeSelf));
 
         ObscuredPrefs.SetInt("p_lv_0", 4);
         HostInput.Click("GOTO_PETSTORE");
@@ -134,6 +132,69 @@ public class TownTests : GameTest
         HostInput.Click("OnBackToTown");
         Assert.True(RunUntil(() => Scene() == "DHTown_", 60));
         Assert.True(RunUntil(() => TPlayerPrefs.GetInt("mem_id", 0) > 0, 120));
+    }
+
+    [Fact]
+    public void PortalRefusesTheLockedModesOfANewHeroAndOpensThemAfterStageOneNine()
+    {
+        LoadTown();
+        DHTownUIManager ui = Object.FindObjectOfType<DHTownUIManager>();
+        Assert.True(Walk("GotoPortalNav", () => ui.m_objPortal.activeSelf));
+        foreach (string mode in new[] { "OnBossRaidMode", "OnTimeAttackMode", "OnExploreMode" })
+            HostInput.Click(mode);
+        Engine.RunFrames(10);
+        Assert.Equal("DHTown_", Scene());
+
+        TPlayerPrefs.SetInt("curr_normal_score1_9", 100);
+        TPlayerPrefs.SetInt("BossRaidLimitTime", 60);
+        LoadTown();
+        ui = Object.FindObjectOfType<DHTownUIManager>();
+        Assert.True(Walk("GotoPortalNav", () => ui.m_objPortal.activeSelf));
+        HostInput.Click("OnBossRaidMode");
+        Engine.RunFrames(10);
+        Assert.Equal("DHTown_", Scene());
+        HostInput.Click("OnTimeAttackMode");
+        Assert.True(RunUntil(() => Scene() == "DHCrackOfTimeLobby", 60));
+    }
+
+    [Fact]
+    public void RankAndDefenceFromTheTownMenuAndSkillsAndPvpFromTheWorldMapComeBack()
+    {
+        LoadTown();
+        foreach (string[] entry in new[] { new[] { "GotoHeroRank", "DHRankScene", "onExitRankView", "DHTown_" },
+            new[] { "GotoDefenceMode", "DefStageListScene", "OnBackToTown", "DHTown_" }, new[] { "GotoWorldMapNav", "", "OnGotoWorldMap", "DHWorldMap" },
+            new[] { "OnGotoSkill", "SkillScene", "OnExitPetStore", "DHWorldMap" }, new[] { "OnGotoPvp", "PVP_EnterScene", "OnExitToLobby", "PVP_LobbyScene" },
+            new[] { "onExitPvpLobby", "", "", "DHWorldMap" } })
+        {
+            if (entry[1].Length > 0) Assert.True(HostInput.Click(entry[0]) && RunUntil(() => Scene() == entry[1], 120), entry[0]);
+            else Walk(entry[0], () => false);
+            if (entry[2].Length > 0) HostInput.Click(entry[2]);
+            Assert.True(RunUntil(() => Scene() == entry[3], 120), entry[2]);
+        }
+    }
+
+    [Fact]
+    public void MissionBoardListsItsMissionsAndCountsTheDailyOnesDone()
+    {
+        LoadTown();
+        for (int i = 1; i <= 3; i++)
+            TPlayerPrefs.SetInt("ms_all_" + i + "_0", 100);
+        DHTownUIManager ui = Object.FindObjectOfType<DHTownUIManager>();
+        Assert.True(Walk("GotoMissionNav", () => ui.m_objMissionList.activeSelf));
+        Engine.RunFrames(2);
+        Assert.True(ui.m_objMissionList.GetComponentsInChildren<BWMissionItem>().Length >= 4);
+        Assert.Equal(3, TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.DayMission_Clear + "_0", 0));
+    }
+
+    [Fact]
+    public void WorldMapSavesTheGemsWhenTheGameIsPutAwayOrQuit()
+    {
+        LoadWorldMap(1);
+        TPlayerPrefs.SetEncryptGem(77);
+        Engine.SendApplicationQuit();
+        typeof(TPlayerPrefs).GetField("m_PlayerPreference", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+            .SetValue(null, new System.Collections.Generic.Dictionary<string, string>());
+        Assert.Equal(77, TPlayerPrefs.GetEncryptGem());
     }
 
     void LoadWorldMap(int keys)

@@ -33,6 +33,11 @@ namespace UnityEngine
         /// <summary>"TypeName.fieldName" → further components the placeholder object of that field carries (e.g. a
         /// GameObject field whose object the game asks for a UITexture).</summary>
         public static Dictionary<string, Type[]> PlaceholderComponents = new Dictionary<string, Type[]>();
+        /// <summary>"TypeName.fieldName" → the name a scene gives that placeholder object (e.g. a button named after its click).</summary>
+        public static Dictionary<string, string> PlaceholderNames = new Dictionary<string, string>();
+        /// <summary>"TypeName.fieldName" → the field of the same owner whose placeholder, made before it, is its parent
+        /// (e.g. a button on its popup).</summary>
+        public static Dictionary<string, string> PlaceholderParents = new Dictionary<string, string>();
         /// <summary>Class → the tag a scene gives the objects that carry it (e.g. the manager object tagged "UIManager").</summary>
         public static Dictionary<Type, string> Tags = new Dictionary<Type, string>();
         /// <summary>"TypeName.fieldName" → the start class of the same scene whose object that field refers to (a

@@ -251,11 +251,15 @@ namespace UnityEngine
 
         static object MakePlaceholderObject(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2, bool prefab)
         {
-            GameObject child = new GameObject(name);
+            string given, parentField;
+            GameObject child = new GameObject(AssetTable.PlaceholderNames.TryGetValue(key1, out given) || AssetTable.PlaceholderNames.TryGetValue(key2, out given) ? given : name);
             if (!prefab)
             {
-                child.transform.m_Parent = owner.transform;
-                owner.transform.m_Children.Add(child.transform);
+                Transform parent = owner.transform;
+                if (AssetTable.PlaceholderParents.TryGetValue(key1, out parentField) || AssetTable.PlaceholderParents.TryGetValue(key2, out parentField))
+                    parent = (owner.GetType().GetField(parentField, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner) as GameObject).transform;
+                child.transform.m_Parent = parent;
+                parent.m_Children.Add(child.transform);
             }
             if (inactive) child.m_ActiveSelf = false;
             Type[] extra;
