@@ -5,7 +5,7 @@ using DungeonDLL;
 /// <summary>
 /// Town HUD. DHDungeonController finds it as the scene's BWUIManagerBase and sends the town
 /// popups through OnEventBtn (mail box, mission list, portal menu, world map gate; the pet store
-/// popup also comes as "OnMessageToUIManager"). It also keeps
+/// and smithy popups come as "OnMessageToUIManager"), and takes the portal menu's buttons. It also keeps
 /// the gold and gem labels, plays UI sounds through the town sound manager, and runs the guide
 /// steps of the town tutorial (DHTutorial_Town): a pointer over the icon to tap next, and the
 /// icons whose colliders are switched off once they were used. A mail row's button (named
