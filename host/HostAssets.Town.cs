@@ -1,4 +1,5 @@
 // The host's asset table for this part of the game (see HostAssets.cs).
+using System.Linq;
 using UnityEngine;
 
 public static partial class HostAssets
@@ -32,13 +33,51 @@ public static partial class HostAssets
         HudButtons("DHTown_", eID.GOTO_ITEMSHOP_DEFAULT, eID.GOTO_PETSTORE, eID.WANT_TO_INVENTORY, eID.GOTO_WORLDMAP);
         // The town HUD's options: background music, touch control, data reset.
         HudButtons("DHTown_", eID.FX_BG_ON_OFF, eID.SELECTED_TOUCH, eID.RESET_DATA);
+        // The town's places: each a trigger zone (its script and a box collider) around the point the nav buttons
+        // walk the hero to, set on a circle around the start point so that the way to one passes by no other.
+        string[,] places = { { "DHGotoShop", "m_ItemShopPoint" }, { "DHGateToWorld", "m_PortalPoint" }, { "DHGotoPetStore", "m_PetStorePoint" },
+            { "DHGotoMailBox", "m_PostOfficePoint" }, { "DHGotoInventory", "m_InventoryPoint" }, { "DHGotoMission", "m_MissionPoint" },
+            { "DHGotoWorldMap", "m_GateToWorld" }, { "DHGotoGachar", "m_GacharPoint" } };
+        for (int i = 0; i < places.GetLength(0); i++)
+        {
+            SceneObject zone = new SceneObject { Name = places[i, 0], Components = Types(new[] { places[i, 0], "UnityEngine.BoxCollider" }) };
+            zone.Values["position"] = new Vector3(10f * Mathf.Cos(i * Mathf.PI / 4f), 0f, 10f * Mathf.Sin(i * Mathf.PI / 4f));
+            zone.Values["isTrigger"] = true;
+            zone.Values["size"] = new Vector3(2f, 20f, 2f);
+            AssetTable.SceneObjects["DHTown_"].RemoveAll(o => o.Name == zone.Name);
+            AssetTable.SceneObjects["DHTown_"].Add(zone);
+            AssetTable.SceneLinks["DHTownManager." + places[i, 1]] = zone.Components[0];
+        }
+        Inactive("DHTownUIManager.m_objSmithyPopup");
+        // The town menu's icons are its nav buttons (the tutorial switches an icon's collider off once used);
+        // beside them the smithy, the ranking and the defence battlefield.
+        string[,] icons = { { "m_objItemShopIcon", "GotoItemShopNav" }, { "m_objPortalIcon", "GotoPortalNav" }, { "m_objPetIcon", "GotoPetStoreNav" },
+            { "m_objMailBoxIcon", "GotoPostOfficeNav" }, { "m_objInventoryIcon", "GotoInvetoryNav" }, { "m_objMissionIcon", "GotoMissionNav" },
+            { "m_objWorldMapIcon", "GotoWorldMapNav" } };
+        for (int i = 0; i < icons.GetLength(0); i++)
+            Button("DHTownUIManager." + icons[i, 0], icons[i, 1]);
+        Buttons("DHTown_", "OnGotoSmith", "GotoHeroRank", "GotoDefenceMode");
+        // The portal menu: the challenge panel with its locks, and its three buttons on it.
+        PlaceholderComponent("DHTownUIManager.m_objPortal", "DHJoinWorldMode");
+        AssetTable.SceneLinks["DHJoinWorldMode.m_UIGameManager"] = typeof(DHTownUIManager);
+        Button("DHTownUIManager.m_objTimeAttackBtn", "OnTimeAttackMode", "m_objPortal");
+        Button("DHTownUIManager.m_objExploreBtn", "OnExploreMode", "m_objPortal");
+        Button("DHTownUIManager.m_objBossRaidBtn", "OnBossRaidMode", "m_objPortal");
+        // The mission board: the daily, weekly, monthly and achievement lists (one grid here, as the scene's tabs
+        // are not written), rows made from the Item_Mission prefab, with the mission texts.
+        string[] grids = { "DHDayMissionUIGrid", "DHWeekendMissionUIGrid", "DHMonthMissionUIGrid", "DHAchieveMissionUIGrid", "DHAchieveMissionUIGrid2",
+            "DHAchieveMissionUIGrid3", "DHAchieveMissionUIGrid4", "DHAchieveMissionUIGrid5", "DHAchieveMissionUIGrid6", "DHAchieveMissionUIGrid7" };
+        PlaceholderComponent("DHTownUIManager.m_objMissionList", grids.Concat(new[] { "UIGrid" }).ToArray());
+        foreach (string grid in grids)
+            PlaceholderComponent(grid + ".m_objInventoryManager", "BWMissionLoadText");
+        Prefab("Prefab/UIGrid/Item_Mission", "BWMissionItem");
         Companion("DHTutorial_Town", "DTutorialTownLoadText");
         AssetTable.SceneLinks["DHTutorial_Town.m_ObjTutorialManger"] = typeof(DHTownUIManager);
 
-        // The hero (its model is the child named "Player") and the camera that follows it.
-        Prefab("Prefab/Players/Player", "DHPlayerManager");
+        // The hero (its model is the child named "Player", its walk a NavMeshAgent) and the camera that follows it.
+        Prefab("Prefab/Players/Player", "DHPlayerManager", "UnityEngine.NavMeshAgent");
         Prefab("Prefab/Players/Player/Player", "UnityEngine.Animation");
-        Prefab("Prefab/Players/Player_Female_Archer", "DHPlayerManager");
+        Prefab("Prefab/Players/Player_Female_Archer", "DHPlayerManager", "UnityEngine.NavMeshAgent");
         Prefab("Prefab/Players/Player_Female_Archer/Player", "UnityEngine.Animation");
         PlaceholderComponent("DHPlayerManager.AnimPlayer", "DHPlayerEquiptment", "UnityEngine.Animation");
         PlaceholderComponent("DHPlayerManager.m_PlaneFxManager", "UnityEngine.MeshRenderer");
@@ -62,6 +101,27 @@ public static partial class HostAssets
         Companion("DHTutorial_Worldmap", "DHWorldMapTutorialLoadTxt");
         AssetTable.SceneLinks["DHTutorial_Worldmap.m_Manager"] = typeof(DHWorldMapManager);
         ArrayLength("BWChapterBase.m_Chapter", 9);
+        // its skill icon and its PvP entry
+        Buttons("DHWorldMap", "OnGotoSkill", "OnGotoPvp");
         PlaceholderComponent("BWChapterBase.m_Chapter", "UISprite", "UIButton", "LVUIEventListener");
+    }
+
+    /// <summary>A scene's placeholder object ("Type.field") as a button of that click name, on the given placeholder of the same owner.</summary>
+    static void Button(string field, string click, string onField = null)
+    {
+        PlaceholderComponent(field, "LVUIEventListener", "UnityEngine.BoxCollider");
+        AssetTable.PlaceholderNames[field] = click;
+        if (onField != null) AssetTable.PlaceholderParents[field] = onField;
+    }
+
+    /// <summary>Buttons that a scene holds: each an object of that click name with the game's click relay.</summary>
+    static void Buttons(string scene, params string[] clicks)
+    {
+        if (!AssetTable.SceneObjects.ContainsKey(scene)) AssetTable.SceneObjects[scene] = new System.Collections.Generic.List<SceneObject>();
+        foreach (string click in clicks)
+        {
+            AssetTable.SceneObjects[scene].RemoveAll(o => o.Name == click);
+            AssetTable.SceneObjects[scene].Add(new SceneObject { Name = click, Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }) });
+        }
     }
 }

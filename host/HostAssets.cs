@@ -85,7 +85,7 @@ public static partial class HostAssets
         PlaceholderComponent("BWLobbyManager.m_objUICountry", "DHUIGrid_CountryCode", "UIGrid");
         Prefab("Prefab/UIGrid/NTCodeElement", "DHNTCodeElement");
         PlaceholderComponent("DHNTCodeElement.m_sprCheckBox", "LVUIEventListener");
-        AssetTable.Names["DHNTCodeElement.m_sprCheckBox"] = "SelectCountry";
+        AssetTable.PlaceholderNames["DHNTCodeElement.m_sprCheckBox"] = "SelectCountry";
     }
 
     /// <summary>A scene and its start classes: one object for each.</summary>

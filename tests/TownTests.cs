@@ -39,26 +39,42 @@ public class TownTests : GameTest
         Assert.True(TPlayerPrefs.GetBool("tutor_Intro", false));
     }
 
-    [Fact]
-    public void MailBoxNavAtThePostOfficeOpensTheMailBoxPopup()
+    /// <summary>Taps a nav button and runs frames until the hero has walked into that place and it opened.</summary>
+    bool Walk(string nav, System.Func<bool> opened)
     {
-        LoadTown();
-        SingltonBase<DHGlobal>.Instance.g_bInsideMailBox = true;
-        HostInput.Click("GotoPostOfficeNav");
-        Engine.RunFrames(2);
-        Assert.True(Object.FindObjectOfType<DHTownUIManager>().m_objMailBox.activeSelf);
+        HostInput.Click(nav);
+        return RunUntil(opened, 300);
     }
 
     [Fact]
-    public void WorldGateNavOpensItsPopupWhoseButtonGoesToTheWorldMap()
+    public void NavButtonsWalkTheHeroIntoEachPlaceThatOpensItsPopup()
     {
         LoadTown();
-        SingltonBase<DHGlobal>.Instance.g_gInsideWorldmap = true;
-        HostInput.Click("GotoWorldMapNav");
-        Engine.RunFrames(2);
-        Assert.True(Object.FindObjectOfType<DHTownUIManager>().m_objWorldMapPopup.activeSelf);
+        DHTownUIManager ui = Object.FindObjectOfType<DHTownUIManager>();
+        Assert.True(Walk("GotoPostOfficeNav", () => ui.m_objMailBox.activeSelf));
+        Assert.True(Walk("GotoMissionNav", () => ui.m_objMissionList.activeSelf));
+        Assert.True(Walk("OnGotoSmith", () => ui.m_objSmithyPopup.activeSelf));
+        Assert.True(Walk("GotoPortalNav", () => ui.m_objPortal.activeSelf));
+        Assert.False(ui.m_objSmithyPopup.activeSelf);
+        Assert.True(Walk("GotoWorldMapNav", () => ui.m_objWorldMapPopup.activeSelf));
         HostInput.Click("OnGotoWorldMap");
         Assert.True(RunUntil(() => Scene() == "DHWorldMap", 30));
+    }
+
+    [Fact]
+    public void WalkingIntoTheShopOrTheInventoryGoesInAndComesBackAtTheDoor()
+    {
+        LoadTown();
+        Assert.True(Walk("GotoItemShopNav", () => Scene() == "DHItemShop"));
+        HostInput.Click("OnExitItemShop");
+        Assert.True(RunUntil(() => Scene() == "DHTown_", 60));
+        Engine.RunFrames(30);
+        Assert.Equal("DHTown_", Scene());
+        Assert.True(Walk("GotoInvetoryNav", () => Scene() == "DHInventoryScene"));
+        HostInput.Click("OnExitGame");
+        Assert.True(RunUntil(() => Scene() == "DHTown_", 60));
+        Engine.RunFrames(30);
+        Assert.Equal("DHTown_", Scene());
     }
 
     [Fact]
@@ -84,10 +100,8 @@ public class TownTests : GameTest
     public void PetStoreOpensFromLevelFiveOnly()
     {
         LoadTown();
-        SingltonBase<DHGlobal>.Instance.g_bInsidePetStore = true;
-        HostInput.Click("GotoPetStoreNav");
         GameObject popup = Object.FindObjectOfType<DHTownUIManager>().m_objPetStorePopup;
-        Assert.True(popup.activeSelf);
+        Assert.True(Walk("GotoPetStoreNav", () => popup.activeSelf));
 
         ObscuredPrefs.SetInt("p_lv_0", 4);
         HostInput.Click("GOTO_PETSTORE");
@@ -101,28 +115,86 @@ public class TownTests : GameTest
     }
 
     [Fact]
-    public void TownTutorialTalksToANewHeroAndEndsOnTheWayToTheWorldMap()
+    public void TownTutorialWalksANewHeroThroughTheTownToTheWorldMapAndItsMemberId()
     {
         LoadTown(false);
-        DHTutorial_Town tutorial = Object.FindObjectOfType<DHTutorial_Town>();
-        System.Func<string, bool> talking = line => tutorial.m_PubTalk.text != null && tutorial.m_PubTalk.text.StartsWith(line);
-        Assert.True(RunUntil(() => talking("Sara: town tutorial line 0"), 30));
-        Engine.Tap(Vector2.zero);
-        Assert.True(RunUntil(() => talking("Warrior: town tutorial line 1"), 30));
-
-        // page 1 points at the item shop icon and waits for its nav button
-        Assert.True(Object.FindObjectOfType<DHTownUIManager>().m_objTutorialFinger.activeSelf);
-        Engine.Tap(Vector2.zero);
-        Engine.RunFrames(30);
-        Assert.True(talking("Warrior: town tutorial line 1"));
-        HostInput.Click("GotoItemShopNav");
-        Engine.RunFrames(10);
-        Engine.Tap(Vector2.zero);
-        Assert.True(RunUntil(() => talking("Sara: town tutorial line 2"), 30));
-
-        HostInput.Click("GOTO_WORLDMAP");
-        Assert.True(TPlayerPrefs.GetBool("tutor_town", false));
+        // a tap for each page, a nav button where Sara points at a place; the hero's arrival turns her page
+        string[] steps = { "", "GotoItemShopNav", "", "", "GotoPortalNav", "", "", "", "", "", "", "", "GotoPetStoreNav", "", "", "",
+            "GotoPostOfficeNav", "", "GotoInvetoryNav", "", "", "GotoMissionNav", "", "", "GotoWorldMapNav", "" };
+        foreach (string step in steps)
+        {
+            if (step.Length == 0) Engine.Tap(Vector2.zero);
+            else HostInput.Click(step);
+            Engine.RunFrames(step.Length == 0 ? 20 : 150);
+        }
         Assert.True(RunUntil(() => Scene() == "DHWorldMap", 60));
+        Assert.True(TPlayerPrefs.GetBool("tutor_town", false));
+        HostInput.Click("OnBackToTown");
+        Assert.True(RunUntil(() => Scene() == "DHTown_", 60));
+        Assert.True(RunUntil(() => TPlayerPrefs.GetInt("mem_id", 0) > 0, 120));
+    }
+
+    [Fact]
+    public void PortalRefusesTheLockedModesOfANewHeroAndOpensThemAfterStageOneNine()
+    {
+        LoadTown();
+        DHTownUIManager ui = Object.FindObjectOfType<DHTownUIManager>();
+        Assert.True(Walk("GotoPortalNav", () => ui.m_objPortal.activeSelf));
+        foreach (string mode in new[] { "OnBossRaidMode", "OnTimeAttackMode", "OnExploreMode" })
+            HostInput.Click(mode);
+        Engine.RunFrames(10);
+        Assert.Equal("DHTown_", Scene());
+
+        TPlayerPrefs.SetInt("curr_normal_score1_9", 100);
+        TPlayerPrefs.SetInt("BossRaidLimitTime", 60);
+        LoadTown();
+        ui = Object.FindObjectOfType<DHTownUIManager>();
+        Assert.True(Walk("GotoPortalNav", () => ui.m_objPortal.activeSelf));
+        HostInput.Click("OnBossRaidMode");
+        Engine.RunFrames(10);
+        Assert.Equal("DHTown_", Scene());
+        HostInput.Click("OnTimeAttackMode");
+        Assert.True(RunUntil(() => Scene() == "DHCrackOfTimeLobby", 60));
+    }
+
+    [Fact]
+    public void RankAndDefenceFromTheTownMenuAndSkillsAndPvpFromTheWorldMapComeBack()
+    {
+        LoadTown();
+        foreach (string[] entry in new[] { new[] { "GotoHeroRank", "DHRankScene", "onExitRankView", "DHTown_" },
+            new[] { "GotoDefenceMode", "DefStageListScene", "OnBackToTown", "DHTown_" }, new[] { "GotoWorldMapNav", "", "OnGotoWorldMap", "DHWorldMap" },
+            new[] { "OnGotoSkill", "SkillScene", "OnExitPetStore", "DHWorldMap" }, new[] { "OnGotoPvp", "PVP_EnterScene", "OnExitToLobby", "PVP_LobbyScene" },
+            new[] { "onExitPvpLobby", "", "", "DHWorldMap" } })
+        {
+            if (entry[1].Length > 0) Assert.True(HostInput.Click(entry[0]) && RunUntil(() => Scene() == entry[1], 120), entry[0]);
+            else Walk(entry[0], () => false);
+            if (entry[2].Length > 0) HostInput.Click(entry[2]);
+            Assert.True(RunUntil(() => Scene() == entry[3], 120), entry[2]);
+        }
+    }
+
+    [Fact]
+    public void MissionBoardListsItsMissionsAndCountsTheDailyOnesDone()
+    {
+        LoadTown();
+        for (int i = 1; i <= 3; i++)
+            TPlayerPrefs.SetInt("ms_all_" + i + "_0", 100);
+        DHTownUIManager ui = Object.FindObjectOfType<DHTownUIManager>();
+        Assert.True(Walk("GotoMissionNav", () => ui.m_objMissionList.activeSelf));
+        Engine.RunFrames(2);
+        Assert.True(ui.m_objMissionList.GetComponentsInChildren<BWMissionItem>().Length >= 4);
+        Assert.Equal(3, TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.DayMission_Clear + "_0", 0));
+    }
+
+    [Fact]
+    public void WorldMapSavesTheGemsWhenTheGameIsPutAwayOrQuit()
+    {
+        LoadWorldMap(1);
+        TPlayerPrefs.SetEncryptGem(77);
+        Engine.SendApplicationQuit();
+        typeof(TPlayerPrefs).GetField("m_PlayerPreference", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+            .SetValue(null, new System.Collections.Generic.Dictionary<string, string>());
+        Assert.Equal(77, TPlayerPrefs.GetEncryptGem());
     }
 
     void LoadWorldMap(int keys)

@@ -26,8 +26,6 @@ namespace UnityEngine
         public static HashSet<string> PrefabFields = new HashSet<string>();
         /// <summary>"TypeName.fieldName" of placeholder objects that start inactive.</summary>
         public static HashSet<string> Inactive = new HashSet<string>();
-        /// <summary>"TypeName.fieldName" → the name a scene or prefab gives that placeholder object (default: the field's name).</summary>
-        public static Dictionary<string, string> Names = new Dictionary<string, string>();
         /// <summary>"TypeName.fieldName" → the value a scene or prefab gives that serialized field (text, numbers,
         /// string arrays...), set when the component is built from this table. A string array listed only in
         /// ArrayLengths gets that many empty strings.</summary>
@@ -35,6 +33,11 @@ namespace UnityEngine
         /// <summary>"TypeName.fieldName" → further components the placeholder object of that field carries (e.g. a
         /// GameObject field whose object the game asks for a UITexture).</summary>
         public static Dictionary<string, Type[]> PlaceholderComponents = new Dictionary<string, Type[]>();
+        /// <summary>"TypeName.fieldName" → the name a scene gives that placeholder object (e.g. a button named after its click).</summary>
+        public static Dictionary<string, string> PlaceholderNames = new Dictionary<string, string>();
+        /// <summary>"TypeName.fieldName" → the field of the same owner whose placeholder, made before it, is its parent
+        /// (e.g. a button on its popup).</summary>
+        public static Dictionary<string, string> PlaceholderParents = new Dictionary<string, string>();
         /// <summary>Class → the tag a scene gives the objects that carry it (e.g. the manager object tagged "UIManager").</summary>
         public static Dictionary<Type, string> Tags = new Dictionary<Type, string>();
         /// <summary>"TypeName.fieldName" → the start class of the same scene whose object that field refers to (a
@@ -47,7 +50,8 @@ namespace UnityEngine
         public static int PlaceholderDepth = 3;
     }
 
-    /// <summary>An object of a scene: its name, its components and the values of their fields ("field" → value).</summary>
+    /// <summary>An object of a scene: its name, its components and the values of their fields or properties ("field" → value;
+    /// e.g. "position" places its Transform, "isTrigger" and "size" shape its collider).</summary>
     public sealed class SceneObject
     {
         public string Name;

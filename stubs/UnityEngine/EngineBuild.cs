@@ -251,12 +251,15 @@ namespace UnityEngine
 
         static object MakePlaceholderObject(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2, bool prefab)
         {
-            string given;
-            GameObject child = new GameObject(AssetTable.Names.TryGetValue(key1, out given) || AssetTable.Names.TryGetValue(key2, out given) ? given : name);
+            string given, parentField;
+            GameObject child = new GameObject(AssetTable.PlaceholderNames.TryGetValue(key1, out given) || AssetTable.PlaceholderNames.TryGetValue(key2, out given) ? given : name);
             if (!prefab)
             {
-                child.transform.m_Parent = owner.transform;
-                owner.transform.m_Children.Add(child.transform);
+                Transform parent = owner.transform;
+                if (AssetTable.PlaceholderParents.TryGetValue(key1, out parentField) || AssetTable.PlaceholderParents.TryGetValue(key2, out parentField))
+                    parent = (owner.GetType().GetField(parentField, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner) as GameObject).transform;
+                child.transform.m_Parent = parent;
+                parent.m_Children.Add(child.transform);
             }
             if (inactive) child.m_ActiveSelf = false;
             Type[] extra;
@@ -353,7 +356,9 @@ namespace UnityEngine
                         foreach (KeyValuePair<string, object> v in o.Values)
                         {
                             FieldInfo f = c.GetType().GetField(v.Key);
+                            PropertyInfo p = f == null ? c.GetType().GetProperty(v.Key) : null;
                             if (f != null) f.SetValue(c, v.Value);
+                            else if (p != null && p.CanWrite && p.PropertyType.IsInstanceOfType(v.Value)) p.SetValue(c, v.Value);
                         }
                     made.Add(go);
                 }
