@@ -18,10 +18,26 @@ public static partial class HostAssets
         ArrayLength("DHBossRaidSlot.sprLevelOfBg", 2);
         ArrayLength("DHBossRaidSlot.sprPhoto", 2);
 
-        // Crack of time: the lobby, and the battle (the dungeon root builds the hero, its pool and sounds).
+        // Crack of time: the lobby, the level select, and the battle (the dungeon root builds the hero, its pool
+        // and sounds). The lobby's object is the rank list's scroll view; the list's grid (its rows made from
+        // InfiteRankElement, each with its info button) points back at the lobby; the player view shows a visited
+        // player on a turntable.
         Scene("DHCrackOfTimeLobby", "DHCrackOfTimeLobby");
-        Companion("DHCrackOfTimeLobby", "DHInfiniteLobbyLoadText");
-        Scene("CrackOfTime_Scene", "DHCrackOfTimeManager", "CrackOfTimeEnemyManager", "DHUIManager", "DHDungueonManager");
+        Companion("DHCrackOfTimeLobby", "DHInfiniteLobbyLoadText", "UIScrollView", "UIPanel");
+        PlaceholderComponent("DHCrackOfTimeLobby.m_UIGridPannel", "UIGridInfiteRank", "UIGrid");
+        SceneLink("DHUIGridRankingBase.m_objCrackOfTimeLobby", "DHCrackOfTimeLobby");
+        Value("DHUIGridRankingBase.m_grid", null);
+        Prefab("Prefab/UIGrid/InfiteRankElement", "DHInfiteRank");
+        PlaceholderComponent("DHRankListBase.m_sprShowInfo", "UISprite", "LVUIEventListener");
+        PlaceholderComponent("DHCrackOfTimeLobby.m_objViewPlayer", "DHVisitTimeAttackPlayer", "DHRankLoadText");
+        PlaceholderComponent("DHVisitTimeAttackPlayer.m_objPlayer", "DHRotationMenu");
+        Scene("TimeAttackLvScene", "TimeAttackChapter");
+        Companion("TimeAttackChapter", "DHTimeAttackLoadTxt");
+        ArrayLength("TimeAttackChapter.m_uiSteps", 5);
+        Scene("CrackOfTime_Scene", "DHCrackOfTimeManager", "CrackOfTimeEnemyManager", "DHUIManager", "WayPointManager", "DHDungueonManager");
+        ArrayLength("CrackOfTimeEnemyManager.m_FXGround", 8);
+        // the result's "back" button (provisionally always on screen: the result board is not written yet)
+        HudButtons("CrackOfTime_Scene", eID.GOTO_CRACK_OF_TIME_LOBBY);
 
         // Explore mode: the level select.
         Scene("ExploreModeLobby", "EXploreChapter");

@@ -77,8 +77,8 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 		TPlayerPrefs.SetInt("tt_cr_gold",0);
 		// Both the shared and per-player keys are zeroed, because which pair is read depends on
 		// g_CurrentPlayerIndex.
-		TPlayerPrefs.SetInt("tt_cr_gem_"+ DHGlobal.g_CurrentPlayerIndex,0);
-		TPlayerPrefs.SetInt("tt_cr_gold_"+ DHGlobal.g_CurrentPlayerIndex,0);
+		TPlayerPrefs.SetInt("tt_cr_gem_"+ (int)DHGlobal.g_CurrentPlayerIndex,0);
+		TPlayerPrefs.SetInt("tt_cr_gold_"+ (int)DHGlobal.g_CurrentPlayerIndex,0);
 		
 		DHNotificationCenter.instance.AddObserver(this, new DHNotificationCenter.NTCFunction(CractOfTimeState), "CractOfTimeState");
 		isGameWorking = true;
@@ -271,9 +271,9 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 		}
 		else
 		{
-			int nTmpTime 		= 	TPlayerPrefs.GetInt("TimeAtkLv_" + DHGlobal.g_CurrentPlayerIndex , 0 );				//本次所选关卡	
-			int nTmpKill		=	TPlayerPrefs.GetInt("tm_killcount_" + DHGlobal.g_CurrentPlayerIndex , 0 );			//抵达该关卡时所需要杀死的怪物数量
-			int nLastTime 		= 	TPlayerPrefs.GetInt("TimeAtkLv_Last_" + DHGlobal.g_CurrentPlayerIndex , 0 );		//上次选择的关卡
+			int nTmpTime 		= 	TPlayerPrefs.GetInt("TimeAtkLv_" + (int)DHGlobal.g_CurrentPlayerIndex , 0 );				//本次所选关卡	
+			int nTmpKill		=	TPlayerPrefs.GetInt("tm_killcount_" + (int)DHGlobal.g_CurrentPlayerIndex , 0 );			//抵达该关卡时所需要杀死的怪物数量
+			int nLastTime 		= 	TPlayerPrefs.GetInt("TimeAtkLv_Last_" + (int)DHGlobal.g_CurrentPlayerIndex , 0 );		//上次选择的关卡
 			
 			if( nTmpTime == nLastTime  )//是否为上次选择的关卡	
 			{
@@ -506,7 +506,7 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 			}
 			else
 			{
-				_nLevel		=	TPlayerPrefs.GetInt( "TimeAtkLv_" + DHGlobal.g_CurrentPlayerIndex ,0 );
+				_nLevel		=	TPlayerPrefs.GetInt( "TimeAtkLv_" + (int)DHGlobal.g_CurrentPlayerIndex ,0 );
 			}
 			
 			// Stored level 0 (unset) maps to 1, so TimeAtkInfoTable is never indexed with 0 or
@@ -546,7 +546,7 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 				}
 				else
 				{
-					gem			=	TPlayerPrefs.GetInt( "tt_cr_gem_" + DHGlobal.g_CurrentPlayerIndex,0);
+					gem			=	TPlayerPrefs.GetInt( "tt_cr_gem_" + (int)DHGlobal.g_CurrentPlayerIndex,0);
 				}
 				gem				+=	SingltonBase<DHGlobal>.Instance.nCountOfGem;
 				
@@ -558,7 +558,7 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 				}
 				else
 				{
-					TPlayerPrefs.SetInt( "tt_cr_gem_" + DHGlobal.g_CurrentPlayerIndex, gem);
+					TPlayerPrefs.SetInt( "tt_cr_gem_" + (int)DHGlobal.g_CurrentPlayerIndex, gem);
 				}
 				
 				nTmpGem			+=	SingltonBase<DHGlobal>.Instance.nCountOfGem;
@@ -584,9 +584,9 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 				}
 				else
 				{
-					int gold		=	TPlayerPrefs.GetInt( "tt_cr_gold_" + DHGlobal.g_CurrentPlayerIndex ,0);
+					int gold		=	TPlayerPrefs.GetInt( "tt_cr_gold_" + (int)DHGlobal.g_CurrentPlayerIndex ,0);
 					gold			+=	SingltonBase<DHGlobal>.Instance.nCountOfGold;
-					TPlayerPrefs.SetInt( "tt_cr_gold_" + DHGlobal.g_CurrentPlayerIndex , gold );
+					TPlayerPrefs.SetInt( "tt_cr_gold_" + (int)DHGlobal.g_CurrentPlayerIndex , gold );
 				}
 				
 				int gold2 = TPlayerPrefs.GetEncryptGold() + SingltonBase<DHGlobal>.Instance.nCountOfGold;
@@ -613,7 +613,7 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 		}
 		else
 		{
-			_nLevel		=	TPlayerPrefs.GetInt( "TimeAtkLv_" + DHGlobal.g_CurrentPlayerIndex ,0);
+			_nLevel		=	TPlayerPrefs.GetInt( "TimeAtkLv_" + (int)DHGlobal.g_CurrentPlayerIndex ,0);
 		}
 		
 		if( _nLevel <= 0 )

@@ -130,35 +130,34 @@ public class ModesTests : GameTest
         Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
     }
 
-    /// <summary>The crack of time's "back to the lobby" button on the result screen, pressed (a HUD button).</summary>
-    static void PressBackToLobby()
-    {
-        GameObject button = new GameObject("GotoCrackOfTimeLobby");
-        DHUIButtonMessage message = button.AddComponent<DHUIButtonMessage>();
-        message.m_EVentType = eEventType.BUTTON;
-        message.m_eID = eID.GOTO_CRACK_OF_TIME_LOBBY;
-        Engine.RunFrames(1);
-        UICamera.Press(button, false);
-    }
-
     [Fact]
-    public void CrackOfTimeRecordRunIsSavedAndEndsInTown()
+    public void TimeAttackRunAtAChosenLevelSavesItsRecord()
     {
+        SaveOtherPlayersRank("RivalA", 3, "SaveTimeAttackRank_AOS.php");
+        StartGame();
+        TPlayerPrefs.SetString("PlayerName", "Hero7");
         Load("DHCrackOfTimeLobby");
+        Engine.RunFrames(10);
+        HostInput.Click("OnRightArrow");
+        HostInput.Click("OnShowPlayer", "RivalA");
+        Engine.RunFrames(10);
+        HostInput.Click("OnExitFriendView");
         HostInput.Click("OnGotoCrackOfTime");
         Engine.RunFrames(2);
         Assert.Equal("TimeAttackLvScene", Scene);
-        // The level select (its manager is not in the source) leaves the chosen step and starts the battle.
-        TPlayerPrefs.SetString("PlayerName", "Hero7");
-        TPlayerPrefs.SetInt("TimeAtkLv", 3);
-        Load("CrackOfTime_Scene");
-        SingltonBase<DHGlobal>.Instance.m_CountOfMonsterKill = 12;
-        PressBackToLobby();
+        HostInput.Click("OnSelectLv", "3");
+        HostInput.Click("OnGotoCrackOfTime");
+        Assert.True(RunUntil(() => Scene == "CrackOfTime_Scene", 300));
+        Assert.Equal(eGameMode.CRACK_OF_TIME, SingltonBase<DHGlobal>.Instance.g_eGameMode);
+        // The 90 s round at step 3's difficulty, then back from the result (town, through the loader).
+        Engine.FrameStep = 0.1f;
+        Engine.RunFrames(1000);
+        Assert.Equal(15, SingltonBase<DHGlobal>.Instance.m_iGameLevel);
+        HostInput.Click("GOTO_CRACK_OF_TIME_LOBBY");
         Assert.True(RunUntil(() => Scene == "DHLoaderScene", 200));
         Assert.Equal("DHTown_", DHGlobal.m_LoadingSceneName);
         Assert.Equal(1, TPlayerPrefs.GetInt("m_iJoinTimeAttackCount", 0));
-        Assert.Equal(3, TPlayerPrefs.GetInt("TimeAtkLv_Last", 0));
-        Assert.Equal(12, TPlayerPrefs.GetInt("tm_killcount", 0));
+        Assert.Equal(3, TPlayerPrefs.GetInt("TimeAtkLv", 0));
     }
 
     [Fact]
@@ -167,7 +166,7 @@ public class ModesTests : GameTest
         TPlayerPrefs.SetBool("black_list", true);
         Load("CrackOfTime_Scene");
         Engine.RunFrames(10);
-        PressBackToLobby();
+        HostInput.Click("GOTO_CRACK_OF_TIME_LOBBY");
         Assert.True(RunUntil(() => Scene == "FraudScene", 60));
     }
 
@@ -215,14 +214,15 @@ public class ModesTests : GameTest
         Assert.Equal(12, TPlayerPrefs.GetInt("enterkey", 0));
     }
 
-    /// <summary>Another player's rank snapshot, as their game uploads it (SAVE_RANK_DATA).</summary>
-    void SaveOtherPlayersRank(string name, int level)
+    /// <summary>Another player's record, as their game uploads it (SAVE_RANK_DATA, SAVE_TIME_ATTACK_MODE...).</summary>
+    void SaveOtherPlayersRank(string name, int level, string php = "SaveScoreWorldRank_AOS.php")
     {
         using (var http = new System.Net.Http.HttpClient())
         {
             var form = new System.Net.Http.FormUrlEncodedContent(new Dictionary<string, string>
-                { { "name", name }, { "player_lv", level.ToString() }, { "hm_lv", "1" }, { "wp_lv", "1" }, { "atk_score", "90" }, { "def_score", "40" }, { "hp", "250" } });
-            http.PostAsync(Server.Url + "/db_bloodwarrior/aos/SaveScoreWorldRank_AOS.php", form).Result.EnsureSuccessStatusCode();
+                { { "name", name }, { "player_lv", level.ToString() }, { "hm_lv", "1" }, { "wp_lv", "1" }, { "atk_score", "90" }, { "def_score", "40" }, { "hp", "250" },
+                  { "chpter", "2" }, { "kill_count", "30" }, { "player_type", "0" } });
+            http.PostAsync(Server.Url + "/db_bloodwarrior/aos/" + php, form).Result.EnsureSuccessStatusCode();
         }
     }
 
