@@ -39,8 +39,13 @@ public static partial class HostAssets
         // the result's "back" button (provisionally always on screen: the result board is not written yet)
         HudButtons("CrackOfTime_Scene", eID.GOTO_CRACK_OF_TIME_LOBBY);
 
-        // Explore mode: the level select.
-        Scene("ExploreModeLobby", "EXploreChapter");
+        // Explore mode: the lobby (its ranking's grid of ExploreRankElement rows, the visit view) and the level select.
+        Scene("ExploreModeLobby", "DHExploreModeLobby");
+        Companion("DHExploreModeLobby", "DHExploreLobbyLoadText");
+        PlaceholderComponent("DHExploreModeLobby.m_objViewPlayer", "DHVisitExploreModePlayer", "DHRankLoadText");
+        PlaceholderComponent("DHVisitExploreModePlayer.m_objPlayer", "DHRotationMenu");
+        Prefab("Prefab/UIGrid/ExploreRankElement", "DHExploreRank");
+        Scene("ExploreLvScene", "EXploreChapter");
         Companion("EXploreChapter", "DHExploreChpLoadText");
         PlaceholderComponent("EXploreChapter.m_UIGridManager", "UIGridExploreStep");
 

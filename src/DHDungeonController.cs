@@ -769,6 +769,8 @@ public class DHDungeonController : DHControlBase
         {
             Debug.Log("여기 지나면서 초기화 해준다.");
             DHMissionManager.TryExploreMode();
+            // the cleared level and its time go to the explore ranking (SAVE_EXPLORE_DATA)
+            StartCoroutine(SingltonBase<DHGlobal>.Instance.OnSendDataToServer(false));
             StartCoroutine("GameVictoryResult");
         }
         else if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

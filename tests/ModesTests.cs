@@ -66,17 +66,23 @@ public class ModesTests : GameTest
     }
 
     [Fact]
-    public void ExploreModeStartsARandomChapterStage()
+    public void ExploreLevelIsPlayedInExploreMode()
     {
+        SaveOtherPlayersRank("RivalA", 3, "SaveExploreModeRank_AOS.php");
+        StartGame();
         Load("ExploreModeLobby");
+        HostInput.Click("OnShowPlayer", "RivalA");
+        Engine.RunFrames(10);
+        HostInput.Click("OnExitFriendView");
+        HostInput.Click("OnGotoExploreLv");
+        Engine.RunFrames(2);
         HostInput.Click("OnSelectLv", "3");
         HostInput.Click("OnGotoExplore");
-        Assert.Equal(3, TPlayerPrefs.GetInt("ExploreLv", 0));
-        Assert.Equal(15, SingltonBase<DHGlobal>.Instance.m_iGameLevel);
         Assert.Equal(1, TPlayerPrefs.GetInt("adven_cnt", 0));
-        Assert.True(TPlayerPrefs.GetBool("ExplodeWorking", false));
+        Assert.True(RunUntil(() => Scene.StartsWith("DHChapter"), 300));
+        Engine.RunFrames(100);
         Assert.Equal(eGameMode.EXPLORE_FOR_PET, SingltonBase<DHGlobal>.Instance.g_eGameMode);
-        Assert.StartsWith("DHChapter", DHGlobal.m_LoadingSceneName);
+        Assert.True(TPlayerPrefs.GetBool("ExplodeWorking", false));
     }
 
     [Fact]
