@@ -9,8 +9,20 @@ public static partial class HostAssets
         Prefab("Prefab/UISoundManager", "DHUISoundManager");
 
         // Boss raid lobby: the chosen companions' slot panel and the notice popups.
+        // The lobby's object is the lists' scroll view: the boss stage list (its rows made from BossRaid_Element,
+        // each with its attack button) and the companion list (rows made from BossRaid_Friend, tapped to pick).
+        // The boss maps DHSingleBossBattle_N are built like the story stages.
         Scene("DHBossRaidLobby", "DHBossRaidLobbyManager");
-        Companion("DHBossRaidLobbyManager", "DHBossRaidLoadText");
+        Companion("DHBossRaidLobbyManager", "DHBossRaidLoadText", "UIScrollView", "UIPanel");
+        PlaceholderComponent("DHBossRaidLobbyManager.m_Select_BossStage", "DHUIGridBossRaidScene", "UIGrid");
+        Value("DHUIGridBossRaidScene.m_grid", null);
+        SceneLink("DHUIGridBossRaidScene.m_BossRaidLobbyManager", "DHBossRaidLobbyManager");
+        Prefab("Prefab/UIGrid/BossRaid_Element", "BossRaidList");
+        PlaceholderComponent("BossRaidList.m_objButton", "DHBossStageOnClick", "UnityEngine.BoxCollider");
+        PlaceholderComponent("DHBossRaidLobbyManager.m_Select_Friends", "DHUIGridBossRaidFriends");
+        Prefab("Prefab/UIGrid/BossRaid_Friend", "DHBossRaidFriend", "UnityEngine.BoxCollider");
+        for (int stage = 1; stage <= 15; stage++)
+            Scene("DHSingleBossBattle_" + stage, "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
         PlaceholderComponent("DHBossRaidLobbyManager.m_BossRaidLeft", "DHBossRaidSlot");
         PlaceholderComponent("DHBossRaidLobbyManager.m_PopUp", "DHworldMap_NotiPopUp");
         PlaceholderComponent("DHBossRaidLobbyManager.m_objExitGamePopUp", "DHworldMap_NotiPopUp");

@@ -187,6 +187,9 @@ public class DHBossRaidLobbyManager : MonoBehaviour,ISoundMessage
             SingltonBase<DHGlobal>.Instance.m_iGameLevel = DHGlobal.s_ScriptCSVPool.BossRaidTable[SingltonBase<DHGlobal>.Instance.g_BossStageIndex].gamePlayLv;
 
             string SceneName = DHGlobal.s_ScriptCSVPool.BossRaidTable[SingltonBase<DHGlobal>.Instance.g_BossStageIndex].BossSceneName;
+            // The raid is on: its mode for the boss map, and the wait until the next raid starts counting.
+            SingltonBase<DHGlobal>.Instance.g_eGameMode = eGameMode.SINGLE_BOSS_RAID;
+            DHStaminaTimer.SetBossRaidEnterTime();
             MoveScene(SceneName);
         }
         else

@@ -27,42 +27,26 @@ public class ModesTests : GameTest
 
     static string Scene => SceneManager.GetActiveScene().name;
 
-    /// <summary>A companion picked in the boss raid lobby's list, as its row announces it.</summary>
-    static void PickCompanion(int name)
-    {
-        DHNotificationCenter.instance.PostNotification("OnUpdateInfo", new PLAYER_LIST { playrname = name, PlayerLv = 10, bSelected = true });
-    }
-
     [Fact]
-    public void BossRaidWithTwoCompanionsGoesToTheBossScene()
+    public void BossRaidWithTwoPickedCompanionsGoesToTheBossScene()
     {
+        StartGame();
+        TPlayerPrefs.SetInt("max_normal_score1_9", 100);
         Load("DHBossRaidLobby");
-        // The attack button of boss stage 7's row in the stage list.
-        GameObject row = new GameObject("BossRaid_Element");
-        row.AddComponent<BossRaidList>().StageIndex = 7;
-        GameObject attack = new GameObject("Attack");
-        attack.transform.parent = row.transform;
-        attack.AddComponent<DHBossStageOnClick>();
-        UICamera.Click(attack);
+        // Only boss stage 1 is open: its attack button opens the companion list.
+        HostInput.Click("m_objButton");
         Assert.True(Object.FindObjectOfType<DHBossRaidLobbyManager>().m_Select_Friends.activeSelf);
-        PickCompanion(1);
-        PickCompanion(2);
+        HostInput.Click("Hero1");
         HostInput.Click("OnGotoBossRaid");
-        Assert.Equal("DHSingleBossBattle_7", DHGlobal.m_LoadingSceneName);
-        Assert.Equal(2, SingltonBase<DHGlobal>.Instance.PlayerLists.Count);
-        Assert.Equal(eMode.HERO, SingltonBase<DHGlobal>.Instance.g_eStageGameMode);
-    }
-
-    [Fact]
-    public void BossRaidRefusesWithOneCompanion()
-    {
-        Load("DHBossRaidLobby");
-        PickCompanion(1);
-        HostInput.Click("OnGotoBossRaid");
-        Engine.RunFrames(2);
-        Assert.Equal("DHBossRaidLobby", Scene);
         Assert.True(Object.FindObjectOfType<DHBossRaidLobbyManager>().m_PopUp.activeSelf);
-        Assert.Empty(SingltonBase<DHGlobal>.Instance.PlayerLists);
+        HostInput.Click("OnExiPopup");
+        HostInput.Click("Hero2");
+        HostInput.Click("OnGotoBossRaid");
+        Assert.True(RunUntil(() => Scene == "DHSingleBossBattle_1", 300));
+        Assert.Equal(eGameMode.SINGLE_BOSS_RAID, SingltonBase<DHGlobal>.Instance.g_eGameMode);
+        Assert.Equal(new[] { 1, 2 }, SingltonBase<DHGlobal>.Instance.PlayerLists.ConvertAll(p => p.playrname));
+        Assert.Equal(DHStaminaTimer.BOSS_RAID_LIMIT_TIME, TPlayerPrefs.GetInt("BossRaidLimitTime", 0));
+        Engine.RunFrames(300);
     }
 
     [Fact]
