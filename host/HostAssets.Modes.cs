@@ -65,16 +65,25 @@ public static partial class HostAssets
         Scene("PVP_LobbyScene", "PvpLobbyManager");
         Companion("PvpLobbyManager", "DHPvPRankLoadText");
         ArrayLength("PvpLobbyManager.m_uiEnters", 4);
+        PlaceholderComponent("PvpLobbyManager.m_objViewPlayer", "PVPVisitManager", "DHRankLoadText");
+        PlaceholderComponent("PVPVisitManager.m_PivotCharacter", "DHRotationMenu");
         Scene("PVP_EnterScene", "PvpLobbyEnterManager");
         Companion("PvpLobbyEnterManager", "DHPvPRankLoadText");
-        Prefab("Prefab/Players/PVPPlayer", "PVPPlayerManager");
-        Prefab("Prefab/Players/PVPPlayer_Female_Archer", "PVPPlayerManager");
-        PlaceholderComponent("PVPPlayerManager.AnimPlayer", "DHPlayerPVPEqupment");
+        Prefab("Prefab/Players/PVPPlayer", "PVPPlayerManager", "UnityEngine.BoxCollider");
+        Prefab("Prefab/Players/PVPPlayer_Female_Archer", "PVPPlayerManager", "UnityEngine.BoxCollider");
+        PlaceholderComponent("PVPPlayerManager.AnimPlayer", "DHPlayerPVPEqupment", "UnityEngine.Animation");
+        PlaceholderComponent("PVPPlayerManager.m_PlaneFxManager", "UnityEngine.MeshRenderer");
+        // the game camera greys the screen when the hero falls
+        AddTo(AssetTable.PlaceholderComponents, new[] { "PNGFollowCamera.m_MainCamera" }, "GrayscaleEffect");
         Value("DHPlayerPVPEqupment.m_Body", new Material((Shader)null));
         Value("DHPlayerPVPEqupment.m_BodyPants", new Material((Shader)null));
         Value("DHPlayerPVPEqupment.m_Foot", new Material((Shader)null));
         Scene("PVP_BattleScene", "DHDungueonManager");
         Prefab("Prefab/UIRoot_2d_PvpInGame", "PVPUIManager", "DHInGameLoadText");
+        Value("PVPUIManager.target", null);
+        // the joystick's cameras are the UI camera, found on its layer: no camera of their own
+        Value("BWJoystics.m_Camera", null);
+        Value("DHJoysticBase.m_colliderCamera", null);
 
         // Defence battlefield: the stage list and the battlefield.
         Scene("DefStageListScene", "GDStageManager");

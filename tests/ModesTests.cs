@@ -84,15 +84,23 @@ public class ModesTests : GameTest
     }
 
     [Fact]
-    public void PvpEntryByKeyMatchesAnOpponentAndStartsTheBattle()
+    public void PvpBattleByKeyEndsWithAResult()
     {
+        SaveOtherPlayersRank("RivalA", 1);
+        StartGame();
         TPlayerPrefs.SetInt("enterkey", 3);
         Load("PVP_LobbyScene");
+        HostInput.Click("OnVisit", "RivalA");
+        Engine.RunFrames(10);
+        HostInput.Click("OnExitFriendView");
         HostInput.Click("GotoPvpByKey");
         Assert.Equal(2, TPlayerPrefs.GetInt("enterkey", 0));
         Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
         Assert.True(RunUntil(() => Scene == "PVP_BattleScene", 900));
-        Assert.True(TPlayerPrefs.GetInt("pvp_lv", 0) > 0);
+        // the 90 s round ends on the clock if no one falls
+        Engine.FrameStep = 0.5f;
+        Assert.True(RunUntil(() => TPlayerPrefs.GetInt("pvp_0_nwin", 0) + TPlayerPrefs.GetInt("pvp_0_nlose", 0) == 1, 400));
+        Assert.True(TPlayerPrefs.GetInt("pvp_0_tscores", 0) > 0);
     }
 
     [Fact]
@@ -158,18 +166,6 @@ public class ModesTests : GameTest
         Engine.RunFrames(10);
         HostInput.Click("GOTO_CRACK_OF_TIME_LOBBY");
         Assert.True(RunUntil(() => Scene == "FraudScene", 60));
-    }
-
-    [Fact]
-    public void PvpBattleEndsWithAResult()
-    {
-        // The opponent as matchmaking leaves it; the 90 s round ends on the clock if no one falls.
-        TPlayerPrefs.SetInt("pvp_lv", 4);
-        TPlayerPrefs.SetInt("pvp_hp_lv", 280);
-        Load("PVP_BattleScene");
-        Engine.FrameStep = 0.5f;
-        Assert.True(RunUntil(() => TPlayerPrefs.GetInt("pvp_0_nwin", 0) + TPlayerPrefs.GetInt("pvp_0_nlose", 0) == 1, 400));
-        Assert.True(TPlayerPrefs.GetInt("pvp_0_tscores", 0) > 0);
     }
 
     [Fact]
