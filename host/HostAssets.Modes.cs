@@ -87,6 +87,9 @@ public static partial class HostAssets
 
         // Defence battlefield: the stage list and the battlefield.
         Scene("DefStageListScene", "GDStageManager");
-        Scene("DFBattlefield_1", "DFBattlefieldManger");
+        // The battlefield is built like a story stage (the dungeon root builds its pool, controller and sounds);
+        // the way back to town (provisionally always on screen, as the pause menu is not written).
+        Scene("DFBattlefield_1", "DFBattlefieldManger", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
+        HudButtons("DFBattlefield_1", eID.GOTO_MENU);
     }
 }

@@ -70,8 +70,9 @@ public class ModesTests : GameTest
     }
 
     [Fact]
-    public void DefenceStageListOpensOnlyUnlockedStages()
+    public void DefenceStageOneIsPlayedAndLeftForTown()
     {
+        StartGame();
         Load("DefStageListScene");
         HostInput.Click("OnStageNumber", "2");
         Engine.RunFrames(2);
@@ -80,7 +81,12 @@ public class ModesTests : GameTest
         Engine.RunFrames(2);
         Assert.Equal("DFBattlefield_1", Scene);
         Assert.Equal(1, TPlayerPrefs.GetInt("CurrentdFStage", 0));
+        Engine.RunFrames(300);
         Assert.Equal(eGameMode.DF_BATTLE_FIELD, SingltonBase<DHGlobal>.Instance.g_eGameMode);
+        Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
+        HostInput.Click("GOTO_MENU");
+        Assert.True(RunUntil(() => Scene == "DHLoaderScene", 60));
+        Assert.Equal("DHTown_", DHGlobal.m_LoadingSceneName);
     }
 
     [Fact]
