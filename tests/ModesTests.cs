@@ -57,6 +57,7 @@ public class ModesTests : GameTest
         Load("ExploreModeLobby");
         HostInput.Click("OnShowPlayer", "RivalA");
         Engine.RunFrames(10);
+        Assert.Equal("RivalA", Object.FindObjectOfType<DHVisitExploreModePlayer>().m_uiTitleName.text);
         HostInput.Click("OnExitFriendView");
         HostInput.Click("OnGotoExploreLv");
         Engine.RunFrames(2);
@@ -98,6 +99,7 @@ public class ModesTests : GameTest
         Load("PVP_LobbyScene");
         HostInput.Click("OnVisit", "RivalA");
         Engine.RunFrames(10);
+        Assert.Equal("RivalA", Object.FindObjectOfType<PVPVisitManager>().m_uiTitleName.text);
         HostInput.Click("OnExitFriendView");
         HostInput.Click("GotoPvpByKey");
         Assert.Equal(2, TPlayerPrefs.GetInt("enterkey", 0));
@@ -135,7 +137,7 @@ public class ModesTests : GameTest
     }
 
     [Fact]
-    public void TimeAttackRunAtAChosenLevelSavesItsRecord()
+    public void TimeAttackRunIsPlayedAtTheChosenStep()
     {
         SaveOtherPlayersRank("RivalA", 3, "SaveTimeAttackRank_AOS.php");
         StartGame();
@@ -143,8 +145,10 @@ public class ModesTests : GameTest
         Load("DHCrackOfTimeLobby");
         Engine.RunFrames(10);
         HostInput.Click("OnRightArrow");
+        Assert.Equal("(1/1)", Object.FindObjectOfType<DHCrackOfTimeLobby>().m_iuCounttext.text);
         HostInput.Click("OnShowPlayer", "RivalA");
         Engine.RunFrames(10);
+        Assert.Equal("RivalA", Object.FindObjectOfType<DHVisitTimeAttackPlayer>().m_uiTitleName.text);
         HostInput.Click("OnExitFriendView");
         HostInput.Click("OnGotoCrackOfTime");
         Engine.RunFrames(2);
