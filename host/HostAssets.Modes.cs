@@ -9,8 +9,20 @@ public static partial class HostAssets
         Prefab("Prefab/UISoundManager", "DHUISoundManager");
 
         // Boss raid lobby: the chosen companions' slot panel and the notice popups.
+        // The lobby's object is the lists' scroll view: the boss stage list (its rows made from BossRaid_Element,
+        // each with its attack button) and the companion list (rows made from BossRaid_Friend, tapped to pick).
+        // The boss maps DHSingleBossBattle_N are built like the story stages.
         Scene("DHBossRaidLobby", "DHBossRaidLobbyManager");
-        Companion("DHBossRaidLobbyManager", "DHBossRaidLoadText");
+        Companion("DHBossRaidLobbyManager", "DHBossRaidLoadText", "UIScrollView", "UIPanel");
+        PlaceholderComponent("DHBossRaidLobbyManager.m_Select_BossStage", "DHUIGridBossRaidScene", "UIGrid");
+        Value("DHUIGridBossRaidScene.m_grid", null);
+        SceneLink("DHUIGridBossRaidScene.m_BossRaidLobbyManager", "DHBossRaidLobbyManager");
+        Prefab("Prefab/UIGrid/BossRaid_Element", "BossRaidList");
+        PlaceholderComponent("BossRaidList.m_objButton", "DHBossStageOnClick", "UnityEngine.BoxCollider");
+        PlaceholderComponent("DHBossRaidLobbyManager.m_Select_Friends", "DHUIGridBossRaidFriends");
+        Prefab("Prefab/UIGrid/BossRaid_Friend", "DHBossRaidFriend", "UnityEngine.BoxCollider");
+        for (int stage = 1; stage <= 15; stage++)
+            Scene("DHSingleBossBattle_" + stage, "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
         PlaceholderComponent("DHBossRaidLobbyManager.m_BossRaidLeft", "DHBossRaidSlot");
         PlaceholderComponent("DHBossRaidLobbyManager.m_PopUp", "DHworldMap_NotiPopUp");
         PlaceholderComponent("DHBossRaidLobbyManager.m_objExitGamePopUp", "DHworldMap_NotiPopUp");
@@ -18,13 +30,34 @@ public static partial class HostAssets
         ArrayLength("DHBossRaidSlot.sprLevelOfBg", 2);
         ArrayLength("DHBossRaidSlot.sprPhoto", 2);
 
-        // Crack of time: the lobby, and the battle (the dungeon root builds the hero, its pool and sounds).
+        // Crack of time: the lobby, the level select, and the battle (the dungeon root builds the hero, its pool
+        // and sounds). The lobby's object is the rank list's scroll view; the list's grid (its rows made from
+        // InfiteRankElement, each with its info button) points back at the lobby; the player view shows a visited
+        // player on a turntable.
         Scene("DHCrackOfTimeLobby", "DHCrackOfTimeLobby");
-        Companion("DHCrackOfTimeLobby", "DHInfiniteLobbyLoadText");
-        Scene("CrackOfTime_Scene", "DHCrackOfTimeManager", "CrackOfTimeEnemyManager", "DHUIManager", "DHDungueonManager");
+        Companion("DHCrackOfTimeLobby", "DHInfiniteLobbyLoadText", "UIScrollView", "UIPanel");
+        PlaceholderComponent("DHCrackOfTimeLobby.m_UIGridPannel", "UIGridInfiteRank", "UIGrid");
+        SceneLink("DHUIGridRankingBase.m_objCrackOfTimeLobby", "DHCrackOfTimeLobby");
+        Value("DHUIGridRankingBase.m_grid", null);
+        Prefab("Prefab/UIGrid/InfiteRankElement", "DHInfiteRank");
+        PlaceholderComponent("DHRankListBase.m_sprShowInfo", "UISprite", "LVUIEventListener");
+        PlaceholderComponent("DHCrackOfTimeLobby.m_objViewPlayer", "DHVisitTimeAttackPlayer", "DHRankLoadText");
+        PlaceholderComponent("DHVisitTimeAttackPlayer.m_objPlayer", "DHRotationMenu");
+        Scene("TimeAttackLvScene", "TimeAttackChapter");
+        Companion("TimeAttackChapter", "DHTimeAttackLoadTxt");
+        ArrayLength("TimeAttackChapter.m_uiSteps", 5);
+        Scene("CrackOfTime_Scene", "DHCrackOfTimeManager", "CrackOfTimeEnemyManager", "DHUIManager", "WayPointManager", "DHDungueonManager");
+        ArrayLength("CrackOfTimeEnemyManager.m_FXGround", 8);
+        // the result's "back" button (provisionally always on screen: the result board is not written yet)
+        HudButtons("CrackOfTime_Scene", eID.GOTO_CRACK_OF_TIME_LOBBY);
 
-        // Explore mode: the level select.
-        Scene("ExploreModeLobby", "EXploreChapter");
+        // Explore mode: the lobby (its ranking's grid of ExploreRankElement rows, the visit view) and the level select.
+        Scene("ExploreModeLobby", "DHExploreModeLobby");
+        Companion("DHExploreModeLobby", "DHExploreLobbyLoadText");
+        PlaceholderComponent("DHExploreModeLobby.m_objViewPlayer", "DHVisitExploreModePlayer", "DHRankLoadText");
+        PlaceholderComponent("DHVisitExploreModePlayer.m_objPlayer", "DHRotationMenu");
+        Prefab("Prefab/UIGrid/ExploreRankElement", "DHExploreRank");
+        Scene("ExploreLvScene", "EXploreChapter");
         Companion("EXploreChapter", "DHExploreChpLoadText");
         PlaceholderComponent("EXploreChapter.m_UIGridManager", "UIGridExploreStep");
 
@@ -32,19 +65,31 @@ public static partial class HostAssets
         Scene("PVP_LobbyScene", "PvpLobbyManager");
         Companion("PvpLobbyManager", "DHPvPRankLoadText");
         ArrayLength("PvpLobbyManager.m_uiEnters", 4);
+        PlaceholderComponent("PvpLobbyManager.m_objViewPlayer", "PVPVisitManager", "DHRankLoadText");
+        PlaceholderComponent("PVPVisitManager.m_PivotCharacter", "DHRotationMenu");
         Scene("PVP_EnterScene", "PvpLobbyEnterManager");
         Companion("PvpLobbyEnterManager", "DHPvPRankLoadText");
-        Prefab("Prefab/Players/PVPPlayer", "PVPPlayerManager");
-        Prefab("Prefab/Players/PVPPlayer_Female_Archer", "PVPPlayerManager");
-        PlaceholderComponent("PVPPlayerManager.AnimPlayer", "DHPlayerPVPEqupment");
+        Prefab("Prefab/Players/PVPPlayer", "PVPPlayerManager", "UnityEngine.BoxCollider");
+        Prefab("Prefab/Players/PVPPlayer_Female_Archer", "PVPPlayerManager", "UnityEngine.BoxCollider");
+        PlaceholderComponent("PVPPlayerManager.AnimPlayer", "DHPlayerPVPEqupment", "UnityEngine.Animation");
+        PlaceholderComponent("PVPPlayerManager.m_PlaneFxManager", "UnityEngine.MeshRenderer");
+        // the game camera greys the screen when the hero falls
+        AddTo(AssetTable.PlaceholderComponents, new[] { "PNGFollowCamera.m_MainCamera" }, "GrayscaleEffect");
         Value("DHPlayerPVPEqupment.m_Body", new Material((Shader)null));
         Value("DHPlayerPVPEqupment.m_BodyPants", new Material((Shader)null));
         Value("DHPlayerPVPEqupment.m_Foot", new Material((Shader)null));
         Scene("PVP_BattleScene", "DHDungueonManager");
         Prefab("Prefab/UIRoot_2d_PvpInGame", "PVPUIManager", "DHInGameLoadText");
+        Value("PVPUIManager.target", null);
+        // the joystick's cameras are the UI camera, found on its layer: no camera of their own
+        Value("BWJoystics.m_Camera", null);
+        Value("DHJoysticBase.m_colliderCamera", null);
 
         // Defence battlefield: the stage list and the battlefield.
         Scene("DefStageListScene", "GDStageManager");
-        Scene("DFBattlefield_1", "DFBattlefieldManger");
+        // The battlefield is built like a story stage (the dungeon root builds its pool, controller and sounds);
+        // the way back to town (provisionally always on screen, as the pause menu is not written).
+        Scene("DFBattlefield_1", "DFBattlefieldManger", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
+        HudButtons("DFBattlefield_1", eID.GOTO_MENU);
     }
 }

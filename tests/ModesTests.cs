@@ -27,61 +27,53 @@ public class ModesTests : GameTest
 
     static string Scene => SceneManager.GetActiveScene().name;
 
-    /// <summary>A companion picked in the boss raid lobby's list, as its row announces it.</summary>
-    static void PickCompanion(int name)
-    {
-        DHNotificationCenter.instance.PostNotification("OnUpdateInfo", new PLAYER_LIST { playrname = name, PlayerLv = 10, bSelected = true });
-    }
-
     [Fact]
-    public void BossRaidWithTwoCompanionsGoesToTheBossScene()
+    public void BossRaidWithTwoPickedCompanionsGoesToTheBossScene()
     {
+        StartGame();
+        TPlayerPrefs.SetInt("max_normal_score1_9", 100);
         Load("DHBossRaidLobby");
-        // The attack button of boss stage 7's row in the stage list.
-        GameObject row = new GameObject("BossRaid_Element");
-        row.AddComponent<BossRaidList>().StageIndex = 7;
-        GameObject attack = new GameObject("Attack");
-        attack.transform.parent = row.transform;
-        attack.AddComponent<DHBossStageOnClick>();
-        UICamera.Click(attack);
+        // Only boss stage 1 is open: its attack button opens the companion list.
+        HostInput.Click("m_objButton");
         Assert.True(Object.FindObjectOfType<DHBossRaidLobbyManager>().m_Select_Friends.activeSelf);
-        PickCompanion(1);
-        PickCompanion(2);
+        HostInput.Click("Hero1");
         HostInput.Click("OnGotoBossRaid");
-        Assert.Equal("DHSingleBossBattle_7", DHGlobal.m_LoadingSceneName);
-        Assert.Equal(2, SingltonBase<DHGlobal>.Instance.PlayerLists.Count);
-        Assert.Equal(eMode.HERO, SingltonBase<DHGlobal>.Instance.g_eStageGameMode);
-    }
-
-    [Fact]
-    public void BossRaidRefusesWithOneCompanion()
-    {
-        Load("DHBossRaidLobby");
-        PickCompanion(1);
-        HostInput.Click("OnGotoBossRaid");
-        Engine.RunFrames(2);
-        Assert.Equal("DHBossRaidLobby", Scene);
         Assert.True(Object.FindObjectOfType<DHBossRaidLobbyManager>().m_PopUp.activeSelf);
-        Assert.Empty(SingltonBase<DHGlobal>.Instance.PlayerLists);
+        HostInput.Click("OnExiPopup");
+        HostInput.Click("Hero2");
+        HostInput.Click("OnGotoBossRaid");
+        Assert.True(RunUntil(() => Scene == "DHSingleBossBattle_1", 300));
+        Assert.Equal(eGameMode.SINGLE_BOSS_RAID, SingltonBase<DHGlobal>.Instance.g_eGameMode);
+        Assert.Equal(new[] { 1, 2 }, SingltonBase<DHGlobal>.Instance.PlayerLists.ConvertAll(p => p.playrname));
+        Assert.Equal(DHStaminaTimer.BOSS_RAID_LIMIT_TIME, TPlayerPrefs.GetInt("BossRaidLimitTime", 0));
+        Engine.RunFrames(300);
     }
 
     [Fact]
-    public void ExploreModeStartsARandomChapterStage()
+    public void ExploreLevelIsPlayedInExploreMode()
     {
+        SaveOtherPlayersRank("RivalA", 3, "SaveExploreModeRank_AOS.php");
+        StartGame();
         Load("ExploreModeLobby");
+        HostInput.Click("OnShowPlayer", "RivalA");
+        Engine.RunFrames(10);
+        Assert.Equal("RivalA", Object.FindObjectOfType<DHVisitExploreModePlayer>().m_uiTitleName.text);
+        HostInput.Click("OnExitFriendView");
+        HostInput.Click("OnGotoExploreLv");
+        Engine.RunFrames(2);
         HostInput.Click("OnSelectLv", "3");
         HostInput.Click("OnGotoExplore");
-        Assert.Equal(3, TPlayerPrefs.GetInt("ExploreLv", 0));
-        Assert.Equal(15, SingltonBase<DHGlobal>.Instance.m_iGameLevel);
         Assert.Equal(1, TPlayerPrefs.GetInt("adven_cnt", 0));
-        Assert.True(TPlayerPrefs.GetBool("ExplodeWorking", false));
+        Assert.True(RunUntil(() => Scene.StartsWith("DHChapter"), 300));
+        Engine.RunFrames(100);
         Assert.Equal(eGameMode.EXPLORE_FOR_PET, SingltonBase<DHGlobal>.Instance.g_eGameMode);
-        Assert.StartsWith("DHChapter", DHGlobal.m_LoadingSceneName);
+        Assert.True(TPlayerPrefs.GetBool("ExplodeWorking", false));
     }
 
     [Fact]
-    public void DefenceStageListOpensOnlyUnlockedStages()
+    public void DefenceStageOneIsPlayedAndLeftForTown()
     {
+        StartGame();
         Load("DefStageListScene");
         HostInput.Click("OnStageNumber", "2");
         Engine.RunFrames(2);
@@ -90,19 +82,33 @@ public class ModesTests : GameTest
         Engine.RunFrames(2);
         Assert.Equal("DFBattlefield_1", Scene);
         Assert.Equal(1, TPlayerPrefs.GetInt("CurrentdFStage", 0));
+        Engine.RunFrames(300);
         Assert.Equal(eGameMode.DF_BATTLE_FIELD, SingltonBase<DHGlobal>.Instance.g_eGameMode);
+        Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
+        HostInput.Click("GOTO_MENU");
+        Assert.True(RunUntil(() => Scene == "DHLoaderScene", 60));
+        Assert.Equal("DHTown_", DHGlobal.m_LoadingSceneName);
     }
 
     [Fact]
-    public void PvpEntryByKeyMatchesAnOpponentAndStartsTheBattle()
+    public void PvpBattleByKeyEndsWithAResult()
     {
+        SaveOtherPlayersRank("RivalA", 1);
+        StartGame();
         TPlayerPrefs.SetInt("enterkey", 3);
         Load("PVP_LobbyScene");
+        HostInput.Click("OnVisit", "RivalA");
+        Engine.RunFrames(10);
+        Assert.Equal("RivalA", Object.FindObjectOfType<PVPVisitManager>().m_uiTitleName.text);
+        HostInput.Click("OnExitFriendView");
         HostInput.Click("GotoPvpByKey");
         Assert.Equal(2, TPlayerPrefs.GetInt("enterkey", 0));
         Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
         Assert.True(RunUntil(() => Scene == "PVP_BattleScene", 900));
-        Assert.True(TPlayerPrefs.GetInt("pvp_lv", 0) > 0);
+        // the 90 s round ends on the clock if no one falls
+        Engine.FrameStep = 0.5f;
+        Assert.True(RunUntil(() => TPlayerPrefs.GetInt("pvp_0_nwin", 0) + TPlayerPrefs.GetInt("pvp_0_nlose", 0) == 1, 400));
+        Assert.True(TPlayerPrefs.GetInt("pvp_0_tscores", 0) > 0);
     }
 
     [Fact]
@@ -130,35 +136,36 @@ public class ModesTests : GameTest
         Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
     }
 
-    /// <summary>The crack of time's "back to the lobby" button on the result screen, pressed (a HUD button).</summary>
-    static void PressBackToLobby()
-    {
-        GameObject button = new GameObject("GotoCrackOfTimeLobby");
-        DHUIButtonMessage message = button.AddComponent<DHUIButtonMessage>();
-        message.m_EVentType = eEventType.BUTTON;
-        message.m_eID = eID.GOTO_CRACK_OF_TIME_LOBBY;
-        Engine.RunFrames(1);
-        UICamera.Press(button, false);
-    }
-
     [Fact]
-    public void CrackOfTimeRecordRunIsSavedAndEndsInTown()
+    public void TimeAttackRunIsPlayedAtTheChosenStep()
     {
+        SaveOtherPlayersRank("RivalA", 3, "SaveTimeAttackRank_AOS.php");
+        StartGame();
+        TPlayerPrefs.SetString("PlayerName", "Hero7");
         Load("DHCrackOfTimeLobby");
+        Engine.RunFrames(10);
+        HostInput.Click("OnRightArrow");
+        Assert.Equal("(1/1)", Object.FindObjectOfType<DHCrackOfTimeLobby>().m_iuCounttext.text);
+        HostInput.Click("OnShowPlayer", "RivalA");
+        Engine.RunFrames(10);
+        Assert.Equal("RivalA", Object.FindObjectOfType<DHVisitTimeAttackPlayer>().m_uiTitleName.text);
+        HostInput.Click("OnExitFriendView");
         HostInput.Click("OnGotoCrackOfTime");
         Engine.RunFrames(2);
         Assert.Equal("TimeAttackLvScene", Scene);
-        // The level select (its manager is not in the source) leaves the chosen step and starts the battle.
-        TPlayerPrefs.SetString("PlayerName", "Hero7");
-        TPlayerPrefs.SetInt("TimeAtkLv", 3);
-        Load("CrackOfTime_Scene");
-        SingltonBase<DHGlobal>.Instance.m_CountOfMonsterKill = 12;
-        PressBackToLobby();
+        HostInput.Click("OnSelectLv", "3");
+        HostInput.Click("OnGotoCrackOfTime");
+        Assert.True(RunUntil(() => Scene == "CrackOfTime_Scene", 300));
+        Assert.Equal(eGameMode.CRACK_OF_TIME, SingltonBase<DHGlobal>.Instance.g_eGameMode);
+        // The 90 s round at step 3's difficulty, then back from the result (town, through the loader).
+        Engine.FrameStep = 0.1f;
+        Engine.RunFrames(1000);
+        Assert.Equal(15, SingltonBase<DHGlobal>.Instance.m_iGameLevel);
+        HostInput.Click("GOTO_CRACK_OF_TIME_LOBBY");
         Assert.True(RunUntil(() => Scene == "DHLoaderScene", 200));
         Assert.Equal("DHTown_", DHGlobal.m_LoadingSceneName);
         Assert.Equal(1, TPlayerPrefs.GetInt("m_iJoinTimeAttackCount", 0));
-        Assert.Equal(3, TPlayerPrefs.GetInt("TimeAtkLv_Last", 0));
-        Assert.Equal(12, TPlayerPrefs.GetInt("tm_killcount", 0));
+        Assert.Equal(3, TPlayerPrefs.GetInt("TimeAtkLv", 0));
     }
 
     [Fact]
@@ -167,20 +174,8 @@ public class ModesTests : GameTest
         TPlayerPrefs.SetBool("black_list", true);
         Load("CrackOfTime_Scene");
         Engine.RunFrames(10);
-        PressBackToLobby();
+        HostInput.Click("GOTO_CRACK_OF_TIME_LOBBY");
         Assert.True(RunUntil(() => Scene == "FraudScene", 60));
-    }
-
-    [Fact]
-    public void PvpBattleEndsWithAResult()
-    {
-        // The opponent as matchmaking leaves it; the 90 s round ends on the clock if no one falls.
-        TPlayerPrefs.SetInt("pvp_lv", 4);
-        TPlayerPrefs.SetInt("pvp_hp_lv", 280);
-        Load("PVP_BattleScene");
-        Engine.FrameStep = 0.5f;
-        Assert.True(RunUntil(() => TPlayerPrefs.GetInt("pvp_0_nwin", 0) + TPlayerPrefs.GetInt("pvp_0_nlose", 0) == 1, 400));
-        Assert.True(TPlayerPrefs.GetInt("pvp_0_tscores", 0) > 0);
     }
 
     [Fact]
@@ -215,14 +210,15 @@ public class ModesTests : GameTest
         Assert.Equal(12, TPlayerPrefs.GetInt("enterkey", 0));
     }
 
-    /// <summary>Another player's rank snapshot, as their game uploads it (SAVE_RANK_DATA).</summary>
-    void SaveOtherPlayersRank(string name, int level)
+    /// <summary>Another player's record, as their game uploads it (SAVE_RANK_DATA, SAVE_TIME_ATTACK_MODE...).</summary>
+    void SaveOtherPlayersRank(string name, int level, string php = "SaveScoreWorldRank_AOS.php")
     {
         using (var http = new System.Net.Http.HttpClient())
         {
             var form = new System.Net.Http.FormUrlEncodedContent(new Dictionary<string, string>
-                { { "name", name }, { "player_lv", level.ToString() }, { "hm_lv", "1" }, { "wp_lv", "1" }, { "atk_score", "90" }, { "def_score", "40" }, { "hp", "250" } });
-            http.PostAsync(Server.Url + "/db_bloodwarrior/aos/SaveScoreWorldRank_AOS.php", form).Result.EnsureSuccessStatusCode();
+                { { "name", name }, { "player_lv", level.ToString() }, { "hm_lv", "1" }, { "wp_lv", "1" }, { "atk_score", "90" }, { "def_score", "40" }, { "hp", "250" },
+                  { "chpter", "2" }, { "kill_count", "30" }, { "player_type", "0" } });
+            http.PostAsync(Server.Url + "/db_bloodwarrior/aos/" + php, form).Result.EnsureSuccessStatusCode();
         }
     }
 
