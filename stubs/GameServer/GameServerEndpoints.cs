@@ -60,6 +60,7 @@ namespace GameServer
 				{ Dir + "aos/Load_TimeAttack_PlayerRank_AOS.php", f => Visit(s.timeAttackRanks, f.S("name"), "kill_count") },
 				{ Dir + "aos/SaveExploreModeRank_AOS.php", f => Save(s.exploreRanks, f) },
 				{ Dir + "aos/Load_Explore_SelectedPlayerView_AOS.php", f => Visit(s.exploreRanks, f.S("name"), "cleartime") },
+				{ Dir + "aos/LoadExploreMode_RankList_AOS.php", LoadExploreRanks },
 				{ Dir + "CheckMyPvPInfo.php", CheckPvpTable },
 				{ Dir + "LoadScorePvpRank.php", LoadPvpRanks },
 				{ Dir + "LoadPVP_MyRank.php", f => MyRank(PvpOrder(), f.S("name")) },
@@ -176,6 +177,14 @@ namespace GameServer
 		{
 			return string.Concat(TimeAttackOrder().Take(50).Select(r =>
 				Fields(r, "name", "hm_lv", "player_lv", "kill_count", "chpter", "country_code", "player_type") + "$"));
+		}
+
+		// Explore: the furthest level first, then the shortest clear time; "name:hm_lv:player_lv:cleartime:chpter:
+		// country_code:player_type$" per record (DHExploreModeLobby.ReceiveData).
+		string LoadExploreRanks(Form f)
+		{
+			return string.Concat(s.exploreRanks.Values.OrderByDescending(r => r.I("chpter")).ThenBy(r => r.I("cleartime")).Take(50).Select(r =>
+				Fields(r, "name", "hm_lv", "player_lv", "cleartime", "chpter", "country_code", "player_type") + "$"));
 		}
 
 		// DHVisitTimeAttackPlayer / DHVisitExploreModePlayer: 0 name, 1-8 gear, 9 level, 10 attack, 11 defence,
