@@ -433,7 +433,7 @@ public class DHDungeonController : DHControlBase
         if (DHGlobal.m_LoadingSceneName == null)
             DHGlobal.m_LoadingSceneName = "DHLobby";
         DHGlobal.m_PrevLoadingSceneName = DHGlobal.m_LoadingSceneName;
-        DHGlobal.m_LoadingSceneName = "DHItemShop";
+        DHGlobal.m_LoadingSceneName = "DHInventoryScene";
         SceneManager.LoadScene("DHLoaderScene");
     }
     public override void Initialize()

@@ -34,6 +34,8 @@ public partial class DHItemShopPopUpManager : ISoundMessage
     private int check_g_normal;
     private int check_g_normal_wing;
     private eParts[] m_InpartArr;
+    // The part of each armor atlas slot that the armor boxes draw from (1 to 5).
+    private static readonly eParts[] ArmorSlotParts = { eParts.WEAPON, eParts.HELMET, eParts.SHOULDER, eParts.ARMOR, eParts.SHIELD, eParts.FOOT };
     private eParts[] m_InPreVpartArr;
 
     /// <summary>
@@ -965,8 +967,10 @@ public partial class DHItemShopPopUpManager : ISoundMessage
             case eParts.HELMET:
                 this.check_e_amor1++;
                 UnityEngine.Debug.Log("addLevel>>>>>>>>>>>>>>>>>>>>>>>>>" + num);
-                // Range 1 to 5 covers the armor atlas slots 1 to 5, including slot 4, the shield.
+                // Range 1 to 5 covers the armor atlas slots 1 to 5, including slot 4, the shield;
+                // each slot drawn is turned into its part.
                 this.GetRandomEquipment(1, 6);
+                for (int i = 0; i < 3; i++) this.m_InpartArr[i] = ArmorSlotParts[(int)this.m_InpartArr[i]];
                 {
                     // For the archer, a shield result is swapped out. A roll above 40 (59 in 100)
                     // replaces it with a part from Range(1, 4), that is 1 to 3. Otherwise it
@@ -1118,9 +1122,9 @@ public partial class DHItemShopPopUpManager : ISoundMessage
             }
             for (int j = 0; j < 4; j++)
             {
-                m_InpartArr[0] = (eParts)UnityEngine.Random.Range(1, 6);
-                m_InpartArr[1] = (eParts)UnityEngine.Random.Range(1, 6);
-                m_InpartArr[2] = (eParts)UnityEngine.Random.Range(1, 6);
+                m_InpartArr[0] = ArmorSlotParts[UnityEngine.Random.Range(1, 6)];
+                m_InpartArr[1] = ArmorSlotParts[UnityEngine.Random.Range(1, 6)];
+                m_InpartArr[2] = ArmorSlotParts[UnityEngine.Random.Range(1, 6)];
             }
             for (int k = 0; k < 3; k++)
             {
@@ -1130,7 +1134,7 @@ public partial class DHItemShopPopUpManager : ISoundMessage
                     // streak of matches spreads across frames instead of blocking one.
                     while (this.m_InPreVpartArr[k] == m_InpartArr[k])
                     {
-                        m_InpartArr[k] = (eParts)UnityEngine.Random.Range(1, 6);
+                        m_InpartArr[k] = ArmorSlotParts[UnityEngine.Random.Range(1, 6)];
                         yield return new WaitForEndOfFrame();
                     }
                 }
