@@ -8,7 +8,7 @@ public static partial class HostAssets
         // carries its own script and sits under the popup manager, as the popups reach it by parent.
         Scene("DHInventoryScene", "DHInventoryPopup_Manager", "DHInventory_Manager");
         Companion("DHInventoryPopup_Manager", "Share");
-        Companion("DHInventory_Manager", "DHLoadInventroyText");
+        Companion("DHInventory_Manager", "DHLoadInventroyText", "UIPanel", "UIScrollView");
         UnityEngine.AssetTable.Tags[typeof(DHInventory_Manager)] = "UIManager";
         Value("DHPopUpBase.m_InventoryMananer", null); // found by the tag when a popup wakes
         foreach (string field in new[] { "DHInventoryPopup_Manager", "DHPopUp_SellEquipment", "DHPopUp_ClassUpDone" })
@@ -28,7 +28,22 @@ public static partial class HostAssets
         PlaceholderComponent("DHInventoryPopup_Manager.m_objExitGamePopUp", "DHworldMap_NotiPopUp");
         PlaceholderComponent("DHInventoryPopup_Manager.m_Anim_Equip", "DHFXSprite");
         PlaceholderComponent("DHPopUpBase.uilabel_LimitLv", "UnityEngine.Animation");
-        // An entry of the equipment lists (DHUIGrid_*), the button the player picks an item with.
+        // The equipment lists (m_UIGridList), one grid for each part, scrolling in the manager's panel; each
+        // finds its own grid and the manager, and its rows are made from the Item prefab: the button the
+        // player picks an item with.
+        string[] grids = { "DHUIGrid_Helmet", "DHUIGrid_Shoulder", "DHUIGrid_Pants", "DHUIGrid_Foot", "DHUIGrid_WP",
+            "DHUIGrid_Necklare", "DHUIGrid_Ring", "DHUIGrid_Shield", "DHUIGrid_Wing" };
+        eParts[] parts = { eParts.HELMET, eParts.SHOULDER, eParts.ARMOR, eParts.FOOT, eParts.WEAPON,
+            eParts.NECKLARE, eParts.RING, eParts.SHIELD, eParts.WING };
+        ArrayLength("DHInventory_Manager.m_UIGridList", grids.Length);
+        for (int i = 0; i < grids.Length; i++)
+        {
+            PlaceholderComponent("DHInventory_Manager.m_UIGridList_" + i, grids[i], "UIGrid");
+            foreach (string field in new[] { "m_grid", "m_PanelDragger" })
+                Value("DHInventory_Manager.m_UIGridList_" + i + "/DHUIGridBase." + field, null);
+            Value("DHInventory_Manager.m_UIGridList_" + i + "/DHUIGridBase.m_eParts", parts[i]);
+        }
+        UnityEngine.AssetTable.SceneLinks["DHUIGridBase.m_objInventoryManager"] = typeof(DHInventory_Manager);
         Prefab("Prefab/UIGrid/Item", "DHItem");
     }
 }

@@ -3,7 +3,8 @@
 // NGUI delivers a tap: OnPress(true), OnPress(false), then OnClick, which the game's own listeners take. A button
 // that is on a closed popup or screen (not active) can't be tapped. The scenes are not written, so a named button
 // that the scene would hold and that is not there at all is made as the scene would have it: an object of that
-// name with the game's click relay (LVUIEventListener), carrying the given click parameter.
+// name with the game's click relay (LVUIEventListener), carrying the given click parameter. A row of a list is
+// tapped by the list's class and the row's place: click DHUIGrid_WP 0.
 using UnityEngine;
 
 public static class HostInput
@@ -19,6 +20,12 @@ public static class HostInput
             if (button == null || !button.activeInHierarchy)
                 if (listener.m_OnClickParam == name || (listener.gameObject.name == name && (param == null || listener.m_OnClickParam == param)))
                     button = listener.gameObject;
+        int row;
+        if (button == null && param != null && int.TryParse(param, out row) && (button = Row(name, row)) == null)
+        {
+            System.Console.WriteLine("[host] " + name + " has no row " + param + " on screen");
+            return false;
+        }
         if (button == null && param == null)
             button = GameObject.Find(name);
         if (button != null && (!button.activeInHierarchy || (button.GetComponent<Collider>() != null && !button.GetComponent<Collider>().enabled)))
@@ -38,6 +45,18 @@ public static class HostInput
         if (made)
             Object.Destroy(button);
         return true;
+    }
+
+    /// <summary>Row n (from 0, as shown) of a list on screen named by its class (e.g. DHUIGrid_WP): the list's
+    /// children made from its row prefab.</summary>
+    static GameObject Row(string list, int n)
+    {
+        foreach (MonoBehaviour grid in Engine.FindInScenes<MonoBehaviour>())
+            if (grid.GetType().Name == list && grid.gameObject.activeInHierarchy)
+                foreach (Transform child in grid.transform)
+                    if (child.gameObject.activeInHierarchy && child.name.EndsWith("(Clone)") && n-- == 0)
+                        return child.gameObject;
+        return null;
     }
 
     /// <summary>Types text into the first active text field (UIInput), as the player's keyboard would.</summary>

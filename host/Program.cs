@@ -3,7 +3,7 @@
 // game's server, loads the first scene and runs frames, reading a player's input from standard input:
 //   tap                a touch for one frame
 //   click <name> [p]   a tap on the button with that name or click parameter (p: the button's click parameter),
-//                      through the game's own listeners
+//                      through the game's own listeners; click <list> <n> taps row n of a list (its class, e.g. DHUIGrid_WP)
 //   type <text>        types text into the text field on screen
 //   frames <n>         run n frames
 //   quit

@@ -351,7 +351,10 @@ public class DHInventory_Manager : MonoBehaviour
 		strongPopup.OnReinForce_PopUpInfo_Update(partsItem, item.m_ListSlotIndex);
 	}
 
-	private System.Collections.Generic.List<PartsItem> GetSlotList(eParts InPart)
+	/// <summary>
+	/// The bag list that holds the items of a part (null for a part no list holds).
+	/// </summary>
+	public static System.Collections.Generic.List<PartsItem> GetSlotList(eParts InPart)
 	{
 		Aquired_SlotList slots = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList;
 		switch (InPart)
@@ -369,6 +372,27 @@ public class DHInventory_Manager : MonoBehaviour
 		return null;
 	}
 
+	/// <summary>
+	/// The code of a part in the keys of its worn item ("HM" in "W_HM_Index"; null for a part
+	/// that is not worn).
+	/// </summary>
+	public static string PartCode(eParts InPart)
+	{
+		switch (InPart)
+		{
+			case eParts.HELMET:		return "HM";
+			case eParts.SHOULDER:	return "SH";
+			case eParts.ARMOR:		return "PT";
+			case eParts.FOOT:		return "FT";
+			case eParts.WEAPON:		return "WP";
+			case eParts.NECKLARE:	return "NK";
+			case eParts.RING:		return "RG";
+			case eParts.SHIELD:		return "SD";
+			case eParts.WING:		return "WG";
+		}
+		return null;
+	}
+
 	// Keys of a worn part: "W_<CODE>_<Name>" for the warrior, "<code>_<name>_<player index>" for
 	// the other hero (e.g. "W_HM_Index" and "hm_index_1"); the archer's shield slot holds her
 	// bow ("bow_index_1").
@@ -377,7 +401,7 @@ public class DHInventory_Manager : MonoBehaviour
 		return code == "SD" ? "bow" : code.ToLower();
 	}
 
-	private int GetSlotIndex(string code)
+	public int GetSlotIndex(string code)
 	{
 		return GetSlotInt(code, "Index", "index");
 	}
@@ -389,7 +413,7 @@ public class DHInventory_Manager : MonoBehaviour
 		return TPlayerPrefs.GetInt(PlayerCode(code) + "_" + playerName + "_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 	}
 
-	private float GetSlotFloat(string code, string warriorName, string playerName)
+	public float GetSlotFloat(string code, string warriorName, string playerName)
 	{
 		if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 			return TPlayerPrefs.GetFloat("W_" + code + "_" + warriorName, 0);

@@ -193,4 +193,102 @@ public class DHPopUpBase : MonoBehaviour
 		
 		return "inven_ring_empty";
 	}
+
+	/// <summary>
+	/// The warrior's worn item of a part, read from its "W_&lt;code&gt;_*" keys (the gem count from
+	/// "CN_&lt;code&gt;_GY"), the keys TPlayerPrefs and DHGlobal save for the warrior.
+	/// </summary>
+	protected static PartsItem LoadWarriorPart(eParts InPart, string code)
+	{
+		string key = "W_" + code + "_";
+		PartsItem item = new PartsItem();
+		item.InPart = InPart;
+		item.Item_Index = TPlayerPrefs.GetInt(key + "Index", 0);
+		item.Item_StrongLv = TPlayerPrefs.GetInt(key + "StrongLV", 0);
+		item.Item_Atk = TPlayerPrefs.GetFloat(key + "Atk", 0f);
+		item.Item_Def = TPlayerPrefs.GetFloat(key + "Def", 0f);
+		item.Item_CriDamageRatio = TPlayerPrefs.GetFloat(key + "cri_dmg", 0f);
+		item.Item_CritiRatio = TPlayerPrefs.GetFloat(key + "cri_ratio", 0f);
+		item.Item_Name = TPlayerPrefs.GetString(key + "ItemName", string.Empty);
+		item.Item_EquipValue = TPlayerPrefs.GetFloat(key + "EValue", 0f);
+		item.Item_Name_Content = TPlayerPrefs.GetString(key + "CTName", string.Empty);
+		item.item_Grade = (eItemClass)TPlayerPrefs.GetInt(key + "Grade", 0);
+		item.PowerUp = TPlayerPrefs.GetFloat(key + "P", 0f);
+		item.Price = TPlayerPrefs.GetInt(key + "Price", 0);
+		item.iNeedExp = TPlayerPrefs.GetInt(key + "Exp", 0);
+		item.Item_AddHP = TPlayerPrefs.GetFloat(key + "HPAdd", 0f);
+		item.fRecoveryHp = TPlayerPrefs.GetFloat(key + "GetBackHp", 0f);
+		item.iEquipLimitLV = TPlayerPrefs.GetInt(key + "LimitLv", 0);
+		item.iZone = TPlayerPrefs.GetInt(key + "ZONE", 0);
+		item.iAddExp = TPlayerPrefs.GetInt(key + "AddExp", 0);
+		item.fAtkSpeed = TPlayerPrefs.GetFloat(key + "Atk_spd", 0f);
+		item.fMoveSpeed = TPlayerPrefs.GetFloat(key + "Mv_spd", 0f);
+		item.fAtk_GY = TPlayerPrefs.GetFloat(key + "Atk_GY", 0f);
+		item.fDef_GY = TPlayerPrefs.GetFloat(key + "Def_GY", 0f);
+		item.iCN_GY = TPlayerPrefs.GetInt("CN_" + code + "_GY", 0);
+		return item;
+	}
+
+	/// <summary>
+	/// Saves an item as the warrior's worn item of a part, under the keys LoadWarriorPart reads.
+	/// </summary>
+	protected static void SaveWarriorPart(string code, PartsItem item)
+	{
+		string key = "W_" + code + "_";
+		TPlayerPrefs.SetInt(key + "Index", item.Item_Index);
+		TPlayerPrefs.SetInt(key + "StrongLV", item.Item_StrongLv);
+		TPlayerPrefs.SetFloat(key + "Atk", item.Item_Atk);
+		TPlayerPrefs.SetFloat(key + "Def", item.Item_Def);
+		TPlayerPrefs.SetFloat(key + "cri_dmg", item.Item_CriDamageRatio);
+		TPlayerPrefs.SetFloat(key + "cri_ratio", item.Item_CritiRatio);
+		TPlayerPrefs.SetString(key + "ItemName", item.Item_Name);
+		TPlayerPrefs.SetFloat(key + "EValue", item.Item_EquipValue);
+		TPlayerPrefs.SetString(key + "CTName", item.Item_Name_Content);
+		TPlayerPrefs.SetInt(key + "Grade", (int)item.item_Grade);
+		TPlayerPrefs.SetFloat(key + "P", item.PowerUp);
+		TPlayerPrefs.SetInt(key + "Price", item.Price);
+		TPlayerPrefs.SetInt(key + "Exp", item.iNeedExp);
+		TPlayerPrefs.SetFloat(key + "HPAdd", item.Item_AddHP);
+		TPlayerPrefs.SetFloat(key + "GetBackHp", item.fRecoveryHp);
+		TPlayerPrefs.SetInt(key + "LimitLv", item.iEquipLimitLV);
+		TPlayerPrefs.SetInt(key + "ZONE", item.iZone);
+		TPlayerPrefs.SetInt(key + "AddExp", item.iAddExp);
+		TPlayerPrefs.SetFloat(key + "Atk_spd", item.fAtkSpeed);
+		TPlayerPrefs.SetFloat(key + "Mv_spd", item.fMoveSpeed);
+		TPlayerPrefs.SetFloat(key + "Atk_GY", item.fAtk_GY);
+		TPlayerPrefs.SetFloat(key + "Def_GY", item.fDef_GY);
+		TPlayerPrefs.SetInt("CN_" + code + "_GY", item.iCN_GY);
+	}
+
+	/// <summary>
+	/// Fills the detail labels with an item: its stats (base plus the "_GY" bonus), name colour,
+	/// picture, class frame and reinforce level. The main stat is attack for a weapon, the larger
+	/// of attack and defence for a ring or wing, and defence for the rest; it is returned.
+	/// </summary>
+	protected float ShowPartInfo(eParts InParts, PartsItem item)
+	{
+		float fAtk = item.Item_Atk + item.fAtk_GY;
+		float fDef = item.Item_Def + item.fDef_GY;
+		uilabel_atk.text = InvenText.GetList(eTXT.ATK) + "+" + (int)fAtk;
+		uilabel_def.text = InvenText.GetList(eTXT.DEF) + "+" + (int)fDef;
+		uilabel_life.text = InvenText.GetList(eTXT.LIFE) + "+" + item.Item_AddHP;
+		uilabel_criti_dmg.text = InvenText.GetList(eTXT.CRITI_DAMEAGE) + "+" + item.Item_CriDamageRatio;
+		uilabel_criti_ratio.text = InvenText.GetList(eTXT.CRITICAL_CHANCE) + "+" + item.Item_CritiRatio;
+		uilabel_Recovery.text = InvenText.GetList(eTXT.RECOVERY_HP) + " [11ffff]Hp+" + item.fRecoveryHp;
+		uilabel_AtkSpeed.text = InvenText.GetList(eTXT.ATK_SPEED) + "+" + item.fAtkSpeed;
+		uilabel_MoveSpeed.text = InvenText.GetList(eTXT.MOVE_SPEED) + "+" + item.fMoveSpeed;
+		bool bAtkMain = InParts == eParts.WEAPON || ((InParts == eParts.RING || InParts == eParts.WING) && fAtk > fDef);
+		float fMain = bAtkMain ? fAtk : fDef;
+		uilabel_StateVale.text = InvenText.GetList(bAtkMain ? eTXT.ATK : eTXT.DEF) + "+" + DHReInforce.GetLimitDot(fMain);
+		uilabel_EquipName.text = item.Item_Name_Content;
+		uilabel_EquipName.color = DHReInforce.GetLevelColor(item.item_Grade);
+		m_MainSprite.atlas = m_InventoryMananer.GetAtals((int)InParts);
+		m_MainSprite.spriteName = item.Item_Name;
+		SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne = item.item_Grade;
+		m_ColorOfLevelBG.spriteName = DHReInforce.GetSprClassName(item.item_Grade, false);
+		uilabel_Poweruptxt.text = InvenText.GetList(item.Item_StrongLv >= iMAX + 1 ? eTXT.CLASS_UP : eTXT.REINFORCE);
+		uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + item.Item_StrongLv;
+		uilabel_lv.color = DHUtilityItem.GetLvColor(item.Item_StrongLv);
+		return fMain;
+	}
 }

@@ -66,6 +66,34 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 		}
 	}
 
+	/// <summary>
+	/// Takes the warrior's worn item of InParts off: it goes back to the bag list of its part, its
+	/// "W_*" keys are cleared (index 0, grade 1) and the slot, the list and the character info
+	/// are refreshed.
+	/// </summary>
+	protected override void OnWarriorDetach(eParts InParts)
+	{
+		DHInventoryPopup_Manager manager = transform.parent.GetComponent<DHInventoryPopup_Manager>();
+		manager.ResetCheckedIn();
+		OnSendMessageToEventProcess(DHPlayerEvent.Type.EQUIPMENT_CHANGE_PRESS);
+		string code = DHInventory_Manager.PartCode(InParts);
+		System.Collections.Generic.List<PartsItem> list = DHInventory_Manager.GetSlotList(InParts);
+		if (code != null && list != null)
+		{
+			list.Add(LoadWarriorPart(InParts, code));
+			PartsItem empty = new PartsItem();
+			empty.Item_Index = 0;
+			empty.Item_StrongLv = 0;
+			empty.Item_Name = (InParts == eParts.WEAPON) ? "WP_0" : "0";
+			empty.Item_Name_Content = string.Empty;
+			empty.item_Grade = (eItemClass)1;
+			SaveWarriorPart(code, empty);
+			m_InventoryMananer.UpdateSlotSpriteClass(InParts);
+			manager.OnExit_PopUp();
+		}
+		manager.RePreshCharacterInfo();
+	}
+
 	private void OnChangeOption_Slot()
 	{
 		OnSendMessageToEventProcess(DHPlayerEvent.Type.BUTTON_PRESS);

@@ -69,4 +69,29 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
                 break;
         }
     }
+
+    /// <summary>
+    /// Fills the popup for the warrior's worn item of InParts, read from its "W_*" keys. An empty
+    /// slot (index 0) leaves the labels as they were, as the archer's does.
+    /// </summary>
+    protected override void OnWarriorInfo(eParts InParts, int iLv)
+    {
+        objStrongUp.SetActive(true);
+        OnSliderGaugeInfo(eUpgradeFrom.SLOT, InParts, -1);
+        uilabel_Selltxt.text = InvenText.GetList(eTXT.REMOVE);
+        string code = DHInventory_Manager.PartCode(InParts);
+        if (code == null || TPlayerPrefs.GetInt("W_" + code + "_Index", 0) <= 0)
+            return;
+        PartsItem item = LoadWarriorPart(InParts, code);
+        ShowPartInfo(InParts, item);
+        uilabel_EquipName.text = PrintItemName(InParts, item.Item_Index);
+        m_ArrowUp_Down.spriteName = DHReInforce.GetStrClass(item.item_Grade);
+        m_uiZone.text = "[FFFFFF]" + item.iZone + "[FFCC00]   " + InvenText.GetList(eTXT.ZONE);
+        // Fully reinforced, the button turns to class up, hidden from grade 4 on.
+        bool bFull = item.Item_StrongLv >= iMAX + 1;
+        if (bFull && (int)item.item_Grade >= 4)
+            objStrongUp.SetActive(false);
+        else
+            m_StrongBG.spriteName = bFull ? "BTN_BOX" : "BTN_BOX_gRAY";
+    }
 }

@@ -30,6 +30,37 @@ public partial class DHPopUp_UIGrid : DHPopUpBase, ISoundMessage
     }
 
 
+    /// <summary>
+    /// Equips the picked bag item on the warrior: refused (the level-limit notice) when the item
+    /// needs a higher level; otherwise the worn item of that part, if any, goes back to the bag,
+    /// the picked one is saved under the warrior's "W_*" keys and leaves the bag.
+    /// </summary>
+    protected override void OnAttachPartsToSlot_Warrior()
+    {
+        OnSendMessageToEventProcess(DHPlayerEvent.Type.EQUIPMENT_CHANGE_PRESS);
+        DHInventoryPopup_Manager manager = transform.parent.GetComponent<DHInventoryPopup_Manager>();
+        string code = DHInventory_Manager.PartCode(eCurrentParts);
+        System.Collections.Generic.List<PartsItem> list = DHInventory_Manager.GetSlotList(eCurrentParts);
+        if (code != null && list != null)
+        {
+            PartsItem picked = list[iCurrentSlot_Index];
+            if (picked.iEquipLimitLV > PlayerLv)
+            {
+                uilabel_LimitLv.gameObject.GetComponent<Animation>().Play("ScaleInOutAnim");
+                manager.OnLevelLimit();
+                return;
+            }
+            if (TPlayerPrefs.GetInt("W_" + code + "_Index", 0) > 0)
+                list.Add(LoadWarriorPart(eCurrentParts, code));
+            SaveWarriorPart(code, picked);
+            picked.bSelectedForReInforce = false;
+            list.Remove(picked);
+            m_InventoryMananer.UpdateSlotSpriteClass(eCurrentParts);
+            manager.OnExit_PopUp();
+        }
+        manager.RePreshCharacterInfo();
+    }
+
     void OnAttachPartsToSlot() /*갖고 있는 파츠를 장착장소에 장착*/
     {
         // Any class other than WARRIOR, including FEMALE_ARCHER, takes the shared player path.

@@ -41,6 +41,34 @@ public partial class DHPopUp_UIGrid : DHPopUpBase, ISoundMessage
         OnWarriorInfo(InParts, ilv);
     }
 
+    /// <summary>
+    /// Fills the popup for the bag item at iLv of InParts (shown for either hero), with the
+    /// difference of its main stat to the worn item of that part and the level it needs.
+    /// </summary>
+    protected override void OnWarriorInfo(eParts InParts, int iLv)
+    {
+        System.Collections.Generic.List<PartsItem> list = DHInventory_Manager.GetSlotList(InParts);
+        if (list == null || iLv < 0 || iLv >= list.Count)
+            return;
+        PartsItem item = list[iLv];
+        OnSliderGaugeInfo(eUpgradeFrom.UIGRID, InParts, iLv);
+        uilabel_Selltxt.text = InvenText.GetList(eTXT.SELL);
+        uilabel_Equiptxt.text = InvenText.GetList(eTXT.EQUIP);
+        float fMain = ShowPartInfo(InParts, item);
+        string code = DHInventory_Manager.PartCode(InParts);
+        float fWorn = 0f;
+        if (m_InventoryMananer.GetSlotIndex(code) > 0)
+        {
+            bool bAtk = InParts == eParts.WEAPON || ((InParts == eParts.RING || InParts == eParts.WING) && item.Item_Atk + item.fAtk_GY > item.Item_Def + item.fDef_GY);
+            fWorn = bAtk ? m_InventoryMananer.GetSlotFloat(code, "Atk", "atk") + m_InventoryMananer.GetSlotFloat(code, "Atk_GY", "atk_gy")
+                : m_InventoryMananer.GetSlotFloat(code, "Def", "def") + m_InventoryMananer.GetSlotFloat(code, "Def_GY", "def_gy");
+        }
+        drawValueUpDown(fWorn, fMain);
+        m_ClassImage.spriteName = DHReInforce.GetStrClass(item.item_Grade);
+        m_uiZone.text = "[FFFFFF]" + item.iZone + "[FFCC00]   " + InvenText.GetList(eTXT.ZONE);
+        showEquipmentAttachLv(item.iEquipLimitLV);
+    }
+
     void OnSellPart_UIGrid()
     {
 		OnSendMessageToEventProcess( DHPlayerEvent.Type.BUTTON_PRESS);

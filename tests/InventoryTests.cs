@@ -32,13 +32,10 @@ public class InventoryTests : GameTest
 
     static List<PartsItem> Helmets { get { return SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Helmet; } }
 
-    /// <summary>The player picks an entry of the helmet list.</summary>
-    static void PickHelmet(int index)
+    /// <summary>The player taps a row of the helmet list.</summary>
+    static void PickHelmet(int row)
     {
-        GameObject entry = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/Item"));
-        entry.GetComponent<DHItem>().m_Parts = eParts.HELMET;
-        entry.GetComponent<DHItem>().m_ListSlotIndex = index;
-        UICamera.Click(entry);
+        Assert.True(HostInput.Click("DHUIGrid_Helmet", row.ToString()));
         Engine.RunFrames(1);
     }
 

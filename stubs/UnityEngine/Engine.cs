@@ -31,7 +31,8 @@ namespace UnityEngine
         /// ArrayLengths gets that many empty strings.</summary>
         public static Dictionary<string, object> Values = new Dictionary<string, object>();
         /// <summary>"TypeName.fieldName" → further components the placeholder object of that field carries (e.g. a
-        /// GameObject field whose object the game asks for a UITexture).</summary>
+        /// GameObject field whose object the game asks for a UITexture); "TypeName.fieldName_i" for element i of an
+        /// array field (also a path for Values).</summary>
         public static Dictionary<string, Type[]> PlaceholderComponents = new Dictionary<string, Type[]>();
         /// <summary>Class → the tag a scene gives the objects that carry it (e.g. the manager object tagged "UIManager").</summary>
         public static Dictionary<Type, string> Tags = new Dictionary<Type, string>();

@@ -258,13 +258,16 @@ namespace UnityEngine
                 owner.transform.m_Children.Add(child.transform);
             }
             if (inactive) child.m_ActiveSelf = false;
+            // an element of an array field also has a key of its own ("Type.field_i"), looked up first
+            string own = owner.GetType().Name + "." + name;
+            string[] paths = own == key1 ? new[] { key1, key2 } : new[] { own, key1, key2 };
             Type[] extra;
-            if (AssetTable.PlaceholderComponents.TryGetValue(key1, out extra) || AssetTable.PlaceholderComponents.TryGetValue(key2, out extra))
+            if (AssetTable.PlaceholderComponents.TryGetValue(own, out extra) || AssetTable.PlaceholderComponents.TryGetValue(key1, out extra) || AssetTable.PlaceholderComponents.TryGetValue(key2, out extra))
                 foreach (Type t in extra)
                 {
                     if (child.GetComponent(t) != null) continue;
                     Component e = AddComponent(child, t, false);
-                    if (e != null && t.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth) FillPlaceholders(e, depth + 1, new[] { key1, key2 });
+                    if (e != null && t.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth) FillPlaceholders(e, depth + 1, paths);
                 }
             if (type == typeof(GameObject)) return child;
             if (type == typeof(Transform)) return child.transform;
@@ -273,7 +276,7 @@ namespace UnityEngine
             Component c = AddComponent(child, type, false);
             if (c != null && type.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth)
             {
-                FillPlaceholders(c, depth + 1, new[] { key1, key2 });
+                FillPlaceholders(c, depth + 1, paths);
                 AddCompanions(child, type, depth + 1);
             }
             return c;
