@@ -21,7 +21,8 @@ public static class HostInput
                 if (listener.m_OnClickParam == name || (listener.gameObject.name == name && (param == null || listener.m_OnClickParam == param)))
                     button = listener.gameObject;
         int row;
-        if (button == null && param != null && int.TryParse(param, out row) && (button = Row(name, row)) == null)
+        bool list = false;
+        if (button == null && param != null && int.TryParse(param, out row) && (button = Row(name, row, out list)) == null && list)
         {
             System.Console.WriteLine("[host] " + name + " has no row " + param + " on screen");
             return false;
@@ -49,13 +50,17 @@ public static class HostInput
 
     /// <summary>Row n (from 0, as shown) of a list on screen named by its class (e.g. DHUIGrid_WP): the list's
     /// children made from its row prefab.</summary>
-    static GameObject Row(string list, int n)
+    static GameObject Row(string list, int n, out bool found)
     {
+        found = false;
         foreach (MonoBehaviour grid in Engine.FindInScenes<MonoBehaviour>())
             if (grid.GetType().Name == list && grid.gameObject.activeInHierarchy)
+            {
+                found = true;
                 foreach (Transform child in grid.transform)
                     if (child.gameObject.activeInHierarchy && child.name.EndsWith("(Clone)") && n-- == 0)
                         return child.gameObject;
+            }
         return null;
     }
 

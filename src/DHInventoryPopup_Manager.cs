@@ -70,6 +70,9 @@ public class DHInventoryPopup_Manager : MonoBehaviour, ISoundMessage
         LVEventListener.RemoveListener("OnSellingCancel", this);
         LVEventListener.RemoveListener("OnExitGame", this);
         LVEventListener.RemoveListener("OnCancelExit", this);
+        LVEventListener.RemoveListener("OpenSlot", this);
+        LVEventListener.RemoveListener("OnOpenSlotOk", this);
+        LVEventListener.RemoveListener("OnCloseSlotPopup", this);
     }
 
 	/// <summary>
@@ -97,6 +100,10 @@ public class DHInventoryPopup_Manager : MonoBehaviour, ISoundMessage
         LVEventListener.AddListener("OnSellingCancel", this);
         LVEventListener.AddListener("OnExitGame", this);
         LVEventListener.AddListener("OnCancelExit", this);
+        // The bag's open-slot button, and the open-slot popup's confirm and close.
+        LVEventListener.AddListener("OpenSlot", this);
+        LVEventListener.AddListener("OnOpenSlotOk", this);
+        LVEventListener.AddListener("OnCloseSlotPopup", this);
         Initialize();
 	}
 
@@ -1006,6 +1013,26 @@ public class DHInventoryPopup_Manager : MonoBehaviour, ISoundMessage
         }
         m_PopUp_SlotOpen.GetComponent<DHOpenSlot>().OnShowUI(DHText.GetList(eTXT.SLOT_OPEN_TITLE),DHText.GetList(eTXT.SLOT_OPEN_CONTENT)
             , DHText.GetList(eTXT.SLOT_OPEN_OK), strPrice);
+    }
+
+    /// <summary>
+    /// The open-slot popup is confirmed: the price it shows is paid in gold and "OpenSlot" counts
+    /// one more opened slot (DHGlobal.MaxSlotCheck gives the bag 10 more places for each). Short
+    /// of gold, nothing is paid and the gold notice opens instead.
+    /// </summary>
+    void OnOpenSlotOk()
+    {
+        int iPrice = int.Parse(m_PopUp_SlotOpen.GetComponent<DHOpenSlot>().m_uiPrice.text);
+        int iGold = TPlayerPrefs.GetEncryptGold();
+        if (iGold < iPrice)
+        {
+            OnGotoShopPopUp_GoldMoney();
+            return;
+        }
+        TPlayerPrefs.SetEncryptGold(iGold - iPrice);
+        TPlayerPrefs.SetInt("OpenSlot", TPlayerPrefs.GetInt("OpenSlot", 0) + 1);
+        m_PopUp_SlotOpen.SetActive(false);
+        m_objInventoryManager.GetComponent<DHInventory_Manager>().OnUpdateMyAsset();
     }
 
     void OnExitLevelLimit()

@@ -5,7 +5,11 @@ using Xunit;
 
 public class InventoryTests : GameTest
 {
-    public InventoryTests() { StartGame(); }
+    public InventoryTests()
+    {
+        DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
+        StartGame();
+    }
 
     /// <summary>Opens the inventory of the female archer (level 10) holding the given items.</summary>
     DHInventoryPopup_Manager OpenInventory(int gold, params PartsItem[] helmets)
@@ -32,12 +36,14 @@ public class InventoryTests : GameTest
 
     static List<PartsItem> Helmets { get { return SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Helmet; } }
 
-    /// <summary>The player taps a row of the helmet list.</summary>
-    static void PickHelmet(int row)
+    /// <summary>The player taps a row of a list (the popup it opens starts in the next frame).</summary>
+    static void Pick(string list, int row)
     {
-        Assert.True(HostInput.Click("DHUIGrid_Helmet", row.ToString()));
+        Assert.True(HostInput.Click(list, row.ToString()));
         Engine.RunFrames(1);
     }
+
+    static void PickHelmet(int row) { Pick("DHUIGrid_Helmet", row); }
 
     [Fact]
     public void SellingAnItemAddsItsPriceToTheGold()
@@ -100,15 +106,60 @@ public class InventoryTests : GameTest
     }
 
     [Fact]
-    public void OpeningASlotCosts1000UntilFourAreOpenThen5000()
+    public void OpeningABagSlotCosts1000UntilFourAreOpenThen5000AndIsRefusedWithoutTheGold()
     {
-        DHInventoryPopup_Manager inventory = OpenInventory(0);
+        DHInventoryPopup_Manager inventory = OpenInventory(1000);
         DHOpenSlot popup = inventory.m_PopUp_SlotOpen.GetComponent<DHOpenSlot>();
-        inventory.OpenSlot();
+        HostInput.Click("OpenSlot");
         Assert.Equal("1000", popup.m_uiPrice.text);
+        HostInput.Click("OnOpenSlotOk");
+        Assert.Equal(0, TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(1, TPlayerPrefs.GetInt("OpenSlot", 0));
+        Assert.False(inventory.m_PopUp_SlotOpen.activeSelf);
+
+        HostInput.Click("OpenSlot");
+        HostInput.Click("OnOpenSlotOk");
+        Assert.Equal(1, TPlayerPrefs.GetInt("OpenSlot", 0));
+        Assert.True(inventory.m_PopUp_GotoShop.activeSelf);
+
         TPlayerPrefs.SetInt("OpenSlot", 4);
-        inventory.OpenSlot();
+        TPlayerPrefs.SetEncryptGold(5000);
+        HostInput.Click("OpenSlot");
         Assert.Equal("5000", popup.m_uiPrice.text);
+        HostInput.Click("OnOpenSlotOk");
+        Assert.Equal(0, TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(5, TPlayerPrefs.GetInt("OpenSlot", 0));
+    }
+
+    static List<PartsItem> Weapons { get { return SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP; } }
+
+    /// <summary>A new warrior (level 10, his starter weapon worn) with a sword of the given level in his bag, in his inventory.</summary>
+    PartsItem OpenWarriorInventory(int level)
+    {
+        ObscuredPrefs.SetInt("p_lv_0", 10);
+        PartsItem sword = DHUtility.OnCreateBasicPartsItem(level, eParts.WEAPON);
+        Weapons.Add(sword);
+        Load("DHInventoryScene");
+        return sword;
+    }
+
+    [Fact]
+    public void TheWarriorWearsAWeaponFromHisBagAndTakesItOff()
+    {
+        PartsItem sword = OpenWarriorInventory(5);
+        Assert.Equal(1, TPlayerPrefs.GetInt("W_WP_Index", 0));
+        Pick("DHUIGrid_WP", 0);
+        HostInput.Click("OnAttachPartsToSlot");
+        Assert.Equal(5, TPlayerPrefs.GetInt("W_WP_Index", 0));
+        Assert.Equal(sword.Item_Atk, TPlayerPrefs.GetFloat("W_WP_Atk", 0));
+        Assert.Equal(1, Assert.Single(Weapons).Item_Index);
+
+        HostInput.Click("OnSlot_WP");
+        Engine.RunFrames(1);
+        Assert.Equal(sword.Item_Name, Object.FindObjectOfType<DHPopUp_Slot>().m_MainSprite.spriteName);
+        HostInput.Click("OnDetachParts_Slot");
+        Assert.Equal(0, TPlayerPrefs.GetInt("W_WP_Index", 0));
+        Assert.Equal(new[] { 1, 5 }, Weapons.ConvertAll(w => w.Item_Index));
     }
 
     /// <summary>Opens the reinforce popup of the first helmet and feeds it the second as material.</summary>

@@ -63,6 +63,28 @@ public class ShopTests : GameTest
     }
 
     [Fact]
+    public void EveryPaidArmourBoxGivesItsItems()
+    {
+        DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
+        StartGame();
+        TPlayerPrefs.SetEncryptGem(220);
+        Load("DHItemShop");
+        Aquired_SlotList slots = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList;
+        int items = Count(slots);
+        for (int i = 0; i < 2; i++)
+        {
+            HostInput.Click("OnPremRndBox_Armor", "80");
+            HostInput.Click("OnRndEqipItemOk");
+            Engine.RunFrames(60);
+            HostInput.Click("RndSelectOneBox_Armor", "30");
+            HostInput.Click("OnRndSelecOneEquip", "1");
+            Engine.RunFrames(60);
+        }
+        Assert.Equal(0, TPlayerPrefs.GetEncryptGem());
+        Assert.Equal(items + 8, Count(slots));
+    }
+
+    [Fact]
     public void GeneralEquipmentBoxSpendsGoldForOnePick()
     {
         DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
