@@ -32,9 +32,13 @@ public static partial class HostAssets
         Value("DHUIGridPetBase.m_grid", null);
         AssetTable.SceneLinks["DHUIGridPetBase.m_objPetyManager"] = typeof(DHPetStoreManager);
         Prefab("Prefab/UIGrid/PetItem", "DHItem_Pet");
+        // The owned pets' list (three to a page, paged by OnLeftMove/OnRightMove), scrolling in the store's panel:
+        // its rows are made from the PetElement prefab, each picking its pet (shown on the list's PetPosition).
+        PlaceholderComponent("DHPetStoreManager.m_pannelPetList", "DHUIGrid_PetList", "UIGrid");
+        Prefab("Prefab/UIGrid/PetElement", "DHPetItem");
         foreach (string pet in new[] { "bear_1", "boar_1", "boar_saddle", "crocodile_1", "crow_1", "eagle_1", "fox_1", "goat_1", "horse_saddle", "lion_1",
             "owl_1", "rhino_saddle", "rino_1", "spinosaurus_1", "stag_1", "tiger_saddle", "tyannosaurus_1", "velociraptor_1", "wolf_1", "wolf_saddle" })
-            Prefab("Prefab/Pets/" + pet, "DHPetEquipment");
+            Prefab("Prefab/Pets/" + pet, "DHPetEquipment", "UnityEngine.NavMeshAgent");
 
         // The town's mail box: the popup is the mail list's grid; its rows are made from the PostItem prefab,
         // each with its button (OnReceiveMail, the mail's mission name as the click parameter). The grid

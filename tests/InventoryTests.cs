@@ -162,6 +162,55 @@ public class InventoryTests : GameTest
         Assert.Equal(new[] { 1, 5 }, Weapons.ConvertAll(w => w.Item_Index));
     }
 
+    static string Scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
+
+    /// <summary>From the town into the inventory by its button: the same bag (the starter weapon), gear (the sword) and gold.</summary>
+    void EnterTheInventoryAndSeeTheSameBagGearAndGold()
+    {
+        HostInput.Click("WANT_TO_INVENTORY");
+        Assert.True(RunUntil(() => Scene == "DHInventoryScene", 30));
+        Assert.Equal(1, Assert.Single(Weapons).Item_Index);
+        Assert.True(HostInput.Click("DHUIGrid_WP", "0"));
+        Assert.Equal(5, TPlayerPrefs.GetInt("W_WP_Index", 0));
+        Assert.Equal("0", Object.FindObjectOfType<DHInventory_Manager>().m_Gold.text);
+        Assert.Equal(1, TPlayerPrefs.GetInt("OpenSlot", 0));
+    }
+
+    void LeaveForTheTown()
+    {
+        HostInput.Click("OnExitGame");
+        Assert.True(RunUntil(() => Scene == "DHTown_", 60));
+    }
+
+    [Fact]
+    public void TheBagGearAndGoldStayAfterGoingToTownAndBackAndAfterARestart()
+    {
+        TPlayerPrefs.SetBool("tutor_Intro", true);
+        TPlayerPrefs.SetBool("tutor_town", true);
+        TPlayerPrefs.SetEncryptGold(1000);
+        Load("DHTown_");
+        Weapons.Add(DHUtility.OnCreateBasicPartsItem(5, eParts.WEAPON));
+        HostInput.Click("WANT_TO_INVENTORY");
+        Assert.True(RunUntil(() => Scene == "DHInventoryScene", 30));
+        Pick("DHUIGrid_WP", 0);
+        HostInput.Click("OnAttachPartsToSlot");
+        HostInput.Click("OpenSlot");
+        HostInput.Click("OnOpenSlotOk");
+        LeaveForTheTown();
+        EnterTheInventoryAndSeeTheSameBagGearAndGold();
+        LeaveForTheTown();
+
+        // a restart: the program quits in the town and starts again from its save
+        Engine.SendApplicationQuit();
+        Engine.Reset();
+        typeof(TPlayerPrefs).GetField("m_PlayerPreference", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new Dictionary<string, string>());
+        TPlayerPrefs.Load("TPlayerPrefs");
+        HostAssets.Register();
+        StartGame();
+        Load("DHTown_");
+        EnterTheInventoryAndSeeTheSameBagGearAndGold();
+    }
+
     /// <summary>Opens the reinforce popup of the first helmet and feeds it the second as material.</summary>
     static void ReinforceFirstHelmetWithSecond()
     {

@@ -73,7 +73,7 @@ public class PetsAndMailTests : GameTest
 
         HostInput.Click("OnShowPetInventory");
         Engine.RunFrames(1);
-        UICamera.Click(Object.FindObjectOfType<DHItem_Pet>().gameObject);
+        Assert.True(HostInput.Click("DHUIGrid_WP_Pet", "0"));
         HostInput.Click("OnAttachedWeapon");
         Assert.Equal(sword.Item_Name, bear.Attached_ItemWP_Name);
         Assert.Equal((int)sword.Item_Atk, bear.ItemWP_Atk);
@@ -86,6 +86,39 @@ public class PetsAndMailTests : GameTest
         HostInput.Click("OnSubChrSellingDone");
         Assert.Empty(Global.PetStoreSlot);
         Assert.Equal(100 + bear.Selling_NeedCoin, TPlayerPrefs.GetEncryptGold());
+    }
+
+    [Fact]
+    public void ASecondPetIsPickedFromTheListWearsAWeaponAndTheListPages()
+    {
+        TPlayerPrefs.SetInt("crackdiamond", 21);
+        OpenPetStore();
+        for (int i = 0; i < 3; i++)
+        {
+            HostInput.Click("CreatePet");
+            HostInput.Click("OnRnd_PetAtkStyle");
+            HostInput.Click("OnMakeNewPet");
+            Engine.RunFrames(60);
+        }
+        Assert.Equal(4, Global.PetStoreSlot.Count);
+        DHPetStoreManager store = Object.FindObjectOfType<DHPetStoreManager>();
+        HostInput.Click("OnRightMove");
+        Assert.Equal("(2/2)", store.m_iuMaxGearCount.text);
+        HostInput.Click("OnLeftMove");
+        Assert.Equal("(1/2)", store.m_iuMaxGearCount.text);
+
+        // the list shows the newest pet first: the second pet is the third row
+        Assert.True(HostInput.Click("DHUIGrid_PetList", "2"));
+        Assert.Equal(1, Global.g_CurrentSelectedPetID);
+        Global.g_Aquired_SlotList.SlotPartItem_WP.Clear();
+        PartsItem sword = DHUtility.OnCreateBasicPartsItem(30, eParts.WEAPON);
+        Global.g_Aquired_SlotList.SlotPartItem_WP.Add(sword);
+        HostInput.Click("OnShowPetInventory");
+        Engine.RunFrames(1);
+        Assert.True(HostInput.Click("DHUIGrid_WP_Pet", "0"));
+        HostInput.Click("OnAttachedWeapon");
+        Assert.Equal(sword.Item_Name, Global.PetStoreSlot[1].Attached_ItemWP_Name);
+        Assert.NotEqual(sword.Item_Name, Global.PetStoreSlot[0].Attached_ItemWP_Name);
     }
 
     void LoadTown()
