@@ -31,7 +31,8 @@ namespace UnityEngine
         /// ArrayLengths gets that many empty strings.</summary>
         public static Dictionary<string, object> Values = new Dictionary<string, object>();
         /// <summary>"TypeName.fieldName" → further components the placeholder object of that field carries (e.g. a
-        /// GameObject field whose object the game asks for a UITexture).</summary>
+        /// GameObject field whose object the game asks for a UITexture); "TypeName.fieldName_i" for element i of an
+        /// array field (also a path for Values).</summary>
         public static Dictionary<string, Type[]> PlaceholderComponents = new Dictionary<string, Type[]>();
         /// <summary>"TypeName.fieldName" → the name a scene gives that placeholder object (e.g. a button named after its click).</summary>
         public static Dictionary<string, string> PlaceholderNames = new Dictionary<string, string>();
