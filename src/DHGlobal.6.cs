@@ -193,7 +193,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal> {
 				// Enum.Parse throws if the table's grade text is not an eItemClass name. In that
 				// case the remaining shield and weapon keys are never written.
 				TPlayerPrefs.SetInt("W_SD_Grade", (int)Enum.Parse(typeof(eItemClass), s_ScriptCSVPool.ItemShield[nNewIndex].strGrade));
-				TPlayerPrefs.SetFloat("W_SD_AtkSp", s_ScriptCSVPool.ItemShield[nNewIndex].fAtk_Speed);
+				TPlayerPrefs.SetFloat("W_SD_Atk_spd", s_ScriptCSVPool.ItemShield[nNewIndex].fAtk_Speed);
 				TPlayerPrefs.SetFloat("W_SD_Atk", s_ScriptCSVPool.ItemShield[nNewIndex].fAtk);
 				TPlayerPrefs.SetFloat("W_SD_Def", s_ScriptCSVPool.ItemShield[nNewIndex].fDef);
 				TPlayerPrefs.SetFloat("W_SD_HPAdd", s_ScriptCSVPool.ItemShield[nNewIndex].fAddHP);
@@ -203,7 +203,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal> {
 				TPlayerPrefs.SetString("W_SD_CTName", strName+s_ScriptCSVPool.ItemNameEndPoint[1].shield);
 				TPlayerPrefs.SetFloat("W_SD_GetBackHp", s_ScriptCSVPool.ItemShield[nNewIndex].fGetBackHP);
 				TPlayerPrefs.SetInt("W_SD_ZONE", s_ScriptCSVPool.ItemShield[nNewIndex].iZone);
-				TPlayerPrefs.SetFloat("W_SD_MVSpeed", s_ScriptCSVPool.ItemShield[nNewIndex].fMoveSpeed);
+				TPlayerPrefs.SetFloat("W_SD_Mv_spd", s_ScriptCSVPool.ItemShield[nNewIndex].fMoveSpeed);
 				TPlayerPrefs.SetInt("W_SD_Exp", s_ScriptCSVPool.ItemShield[nNewIndex].iNeedExp);
 				TPlayerPrefs.SetInt("W_SD_Price", s_ScriptCSVPool.ItemShield[nNewIndex].iPrice);
 				

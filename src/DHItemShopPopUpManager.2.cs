@@ -34,8 +34,8 @@ public partial class DHItemShopPopUpManager : ISoundMessage
     private int check_g_normal;
     private int check_g_normal_wing;
     private eParts[] m_InpartArr;
-    // The part of each armor atlas slot that the armor boxes draw from (1 to 5).
-    private static readonly eParts[] ArmorSlotParts = { eParts.WEAPON, eParts.HELMET, eParts.SHOULDER, eParts.ARMOR, eParts.SHIELD, eParts.FOOT };
+    // The part of each atlas slot that the boxes draw: 0 the weapon, 1 to 5 the armor, 6 and 7 the accessories.
+    private static readonly eParts[] AtlasSlotParts = { eParts.WEAPON, eParts.HELMET, eParts.SHOULDER, eParts.ARMOR, eParts.SHIELD, eParts.FOOT, eParts.NECKLARE, eParts.RING };
     private eParts[] m_InPreVpartArr;
 
     /// <summary>
@@ -774,6 +774,11 @@ public partial class DHItemShopPopUpManager : ISoundMessage
                 }
             }
         }
+        // each slot drawn is turned into its part
+        for (int i = 0; i < 3; i++)
+        {
+            this.m_InpartArr[i] = AtlasSlotParts[(int)this.m_InpartArr[i]];
+        }
     }
 
     /// <summary>
@@ -967,10 +972,8 @@ public partial class DHItemShopPopUpManager : ISoundMessage
             case eParts.HELMET:
                 this.check_e_amor1++;
                 UnityEngine.Debug.Log("addLevel>>>>>>>>>>>>>>>>>>>>>>>>>" + num);
-                // Range 1 to 5 covers the armor atlas slots 1 to 5, including slot 4, the shield;
-                // each slot drawn is turned into its part.
+                // Range 1 to 5 covers the armor atlas slots 1 to 5, including slot 4, the shield.
                 this.GetRandomEquipment(1, 6);
-                for (int i = 0; i < 3; i++) this.m_InpartArr[i] = ArmorSlotParts[(int)this.m_InpartArr[i]];
                 {
                     // For the archer, a shield result is swapped out. A roll above 40 (59 in 100)
                     // replaces it with a part from Range(1, 4), that is 1 to 3. Otherwise it
@@ -1122,9 +1125,9 @@ public partial class DHItemShopPopUpManager : ISoundMessage
             }
             for (int j = 0; j < 4; j++)
             {
-                m_InpartArr[0] = ArmorSlotParts[UnityEngine.Random.Range(1, 6)];
-                m_InpartArr[1] = ArmorSlotParts[UnityEngine.Random.Range(1, 6)];
-                m_InpartArr[2] = ArmorSlotParts[UnityEngine.Random.Range(1, 6)];
+                m_InpartArr[0] = AtlasSlotParts[UnityEngine.Random.Range(1, 6)];
+                m_InpartArr[1] = AtlasSlotParts[UnityEngine.Random.Range(1, 6)];
+                m_InpartArr[2] = AtlasSlotParts[UnityEngine.Random.Range(1, 6)];
             }
             for (int k = 0; k < 3; k++)
             {
@@ -1134,7 +1137,7 @@ public partial class DHItemShopPopUpManager : ISoundMessage
                     // streak of matches spreads across frames instead of blocking one.
                     while (this.m_InPreVpartArr[k] == m_InpartArr[k])
                     {
-                        m_InpartArr[k] = ArmorSlotParts[UnityEngine.Random.Range(1, 6)];
+                        m_InpartArr[k] = AtlasSlotParts[UnityEngine.Random.Range(1, 6)];
                         yield return new WaitForEndOfFrame();
                     }
                 }

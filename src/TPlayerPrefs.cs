@@ -143,7 +143,7 @@ public class TPlayerPrefs
         // integer value.
         TPlayerPrefs.SetInt( "W_SD_Grade", ( int )System.Enum.Parse( typeof( eItemClass ), DHGlobal.s_ScriptCSVPool.ItemShield[( int )itemindex_1].strGrade ) );
 
-        TPlayerPrefs.SetFloat( "W_SD_AtkSp", DHGlobal.s_ScriptCSVPool.ItemShield[( int )itemindex_1].fAtk_Speed );
+        TPlayerPrefs.SetFloat( "W_SD_Atk_spd", DHGlobal.s_ScriptCSVPool.ItemShield[( int )itemindex_1].fAtk_Speed );
         TPlayerPrefs.SetFloat( "W_SD_Atk", DHGlobal.s_ScriptCSVPool.ItemShield[( int )itemindex_1].fAtk );
         TPlayerPrefs.SetFloat( "W_SD_Def", DHGlobal.s_ScriptCSVPool.ItemShield[( int )itemindex_1].fDef );
         TPlayerPrefs.SetFloat( "W_SD_HPAdd", DHGlobal.s_ScriptCSVPool.ItemShield[( int )itemindex_1].fAddHP );
@@ -156,7 +156,7 @@ public class TPlayerPrefs
         TPlayerPrefs.SetString( "W_SD_CTName", curPlayerName + DHGlobal.s_ScriptCSVPool.ItemNameEndPoint[1].shield );
         TPlayerPrefs.SetFloat( "W_SD_GetBackHp", DHGlobal.s_ScriptCSVPool.ItemShield[( int )itemindex_1].fGetBackHP );
         TPlayerPrefs.SetInt( "W_SD_ZONE", DHGlobal.s_ScriptCSVPool.ItemShield[( int )itemindex_1].iZone );
-        TPlayerPrefs.SetFloat( "W_SD_MVSpeed", DHGlobal.s_ScriptCSVPool.ItemShield[( int )itemindex_1].fMoveSpeed );
+        TPlayerPrefs.SetFloat( "W_SD_Mv_spd", DHGlobal.s_ScriptCSVPool.ItemShield[( int )itemindex_1].fMoveSpeed );
         TPlayerPrefs.SetInt( "W_SD_Exp", DHGlobal.s_ScriptCSVPool.ItemShield[( int )itemindex_1].iNeedExp );
         TPlayerPrefs.SetInt( "W_SD_Price", DHGlobal.s_ScriptCSVPool.ItemShield[( int )itemindex_1].iPrice );
 

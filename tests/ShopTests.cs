@@ -63,15 +63,16 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void EveryPaidArmourBoxGivesItsItems()
+    public void EveryPaidBoxGivesItsItems()
     {
         DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
         StartGame();
-        TPlayerPrefs.SetEncryptGem(220);
+        TPlayerPrefs.SetEncryptGem(560);
+        TPlayerPrefs.SetEncryptGold(10000);
         Load("DHItemShop");
         Aquired_SlotList slots = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList;
         int items = Count(slots);
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < 4; i++)
         {
             HostInput.Click("OnPremRndBox_Armor", "80");
             HostInput.Click("OnRndEqipItemOk");
@@ -79,9 +80,16 @@ public class ShopTests : GameTest
             HostInput.Click("RndSelectOneBox_Armor", "30");
             HostInput.Click("OnRndSelecOneEquip", "1");
             Engine.RunFrames(60);
+            HostInput.Click("RndSeltOneBox_Acesry", "30");
+            HostInput.Click("OnRndSelecOneEquip", "1");
+            Engine.RunFrames(60);
+            HostInput.Click("OnRndNormalequip", "2500");
+            HostInput.Click("OnRndSelecOneEquip", "1");
+            Engine.RunFrames(60);
         }
         Assert.Equal(0, TPlayerPrefs.GetEncryptGem());
-        Assert.Equal(items + 8, Count(slots));
+        Assert.Equal(0, TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(items + 24, Count(slots));
     }
 
     [Fact]
