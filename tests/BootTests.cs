@@ -10,17 +10,7 @@ public class BootTests : GameTest
 
     static string Scene => SceneManager.GetActiveScene().name;
 
-    /// <summary>What a start of the program does to the game's own statics: TPlayerPrefs reads the save file once
-    /// per process (its table is static), and the first hero is the one selected.</summary>
-    protected static void StartProgram()
-    {
-        Engine.SendApplicationQuit();
-        Engine.Reset();
-        typeof(TPlayerPrefs).GetField("m_PlayerPreference", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Dictionary<string, string>());
-        TPlayerPrefs.Load("TPlayerPrefs");
-        DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
-        DHGlobal.m_LoadingSceneName = null;
-    }
+    protected static void StartProgram() { Restart(); }
 
     /// <summary>Boots from the first scene, tapping through the warning and the title screen.</summary>
     protected void BootToLobby()

@@ -46,6 +46,19 @@ public abstract class GameTest : IDisposable
         return condition();
     }
 
+    /// <summary>A restart of the program: it quits, and a new engine and the game's statics start again from the save
+    /// (TPlayerPrefs reads its file once per process), with the first hero selected.</summary>
+    protected static void Restart()
+    {
+        Engine.SendApplicationQuit();
+        Engine.Reset();
+        typeof(TPlayerPrefs).GetField("m_PlayerPreference", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Dictionary<string, string>());
+        TPlayerPrefs.Load("TPlayerPrefs");
+        DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
+        DHGlobal.m_LoadingSceneName = null;
+        HostAssets.Register();
+    }
+
     /// <summary>Starts the game at its first scene, whose SingltonObject keeps the game's globals across scene loads.</summary>
     protected void StartGame()
     {

@@ -201,11 +201,7 @@ public class InventoryTests : GameTest
         LeaveForTheTown();
 
         // a restart: the program quits in the town and starts again from its save
-        Engine.SendApplicationQuit();
-        Engine.Reset();
-        typeof(TPlayerPrefs).GetField("m_PlayerPreference", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new Dictionary<string, string>());
-        TPlayerPrefs.Load("TPlayerPrefs");
-        HostAssets.Register();
+        Restart();
         StartGame();
         Load("DHTown_");
         EnterTheInventoryAndSeeTheSameBagGearAndGold();

@@ -12,6 +12,7 @@ public class PetsAndMailTests : GameTest
     void OpenPetStore()
     {
         DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
+        StartGame();
         Global.LoadCSVData();
         Global.CreateBasicBear();
         Global.g_CurrentSelectedPetID = 0;
@@ -48,6 +49,15 @@ public class PetsAndMailTests : GameTest
         Assert.Equal(2, Global.PetStoreSlot.Count);
         Assert.Equal(ePetProperty.ATK, Global.PetStoreSlot[1].m_ePetProperty);
         Assert.Equal(1, TPlayerPrefs.GetInt("crackdiamond", 0));
+
+        // the new pet is kept in town and after a restart
+        HostInput.Click("OnExitPetStore");
+        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHTown_", 60));
+        Assert.Equal(2, Global.PetStoreSlot.Count);
+        Restart();
+        StartGame();
+        Load("DHTown_");
+        Assert.Equal(2, Global.PetStoreSlot.Count);
     }
 
     [Fact]

@@ -114,19 +114,11 @@ public class ServerTests : SocialTest
     /// stand-in keeping its state in the given file.</summary>
     void StartProgram(string state)
     {
+        Restart();
         if (started != null)
-        {
-            Engine.SendApplicationQuit();
             started.Dispose();
-        }
-        Engine.Reset();
-        typeof(TPlayerPrefs).GetField("m_PlayerPreference", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Dictionary<string, string>());
-        TPlayerPrefs.Load("TPlayerPrefs");
-        DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
-        DHGlobal.m_LoadingSceneName = null;
         started = GameServerStandIn.Start(0, state);
         WWW.GameServerUrl = started.Url;
-        HostAssets.Register();
     }
 
     /// <summary>Boots from the first scene, tapping through the warning and the title: the lobby or the fraud page.</summary>
