@@ -4,8 +4,9 @@ using Xunit;
 public class ShopTests : GameTest
 {
     [Fact]
-    public void GemsBuyGold()
+    public void GemsBuyGoldAndLeavingReportsThePurchase()
     {
+        StartGame();
         TPlayerPrefs.SetEncryptGem(100);
         TPlayerPrefs.SetEncryptGold(0);
         DHGlobal.m_PrevLoadingSceneName = "DHInventoryScene";
@@ -19,6 +20,7 @@ public class ShopTests : GameTest
         Assert.Equal(5000, TPlayerPrefs.GetEncryptGold());
         HostInput.Click("OnExitItemShop");
         Assert.Equal("DHInventoryScene", DHGlobal.m_LoadingSceneName);
+        Assert.True(RunUntil(() => Server.ReportCount("AddItemShop") == 1, 60));
     }
 
     [Fact]
