@@ -15,6 +15,9 @@ public static partial class HostAssets
                     Scene("DHChapter" + chapter + "_" + stage, "BWStageBossManager", "DHBossCameraSetup", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
                 else
                     Scene("DHChapter" + chapter + "_" + stage, "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
+                // the ground the hero lands on, its top at y = 0 where the enemies rise to
+                AssetTable.SceneObjects["DHChapter" + chapter + "_" + stage] = new System.Collections.Generic.List<SceneObject> { new SceneObject {
+                    Name = "Ground", Components = new[] { typeof(BoxCollider) }, Values = { { "center", new Vector3(0f, -0.5f, 0f) }, { "size", new Vector3(400f, 1f, 400f) }, { "tag", "ground" } } } };
             }
 
         // The battle HUD: each skill button carries its message (icon, highlight, cover, grey icon).
@@ -54,9 +57,29 @@ public static partial class HostAssets
         Value("EPFactory.WallCenter", null);
         ArrayLength("EPFactory.m_EnemyPos", 1);
         PlaceholderComponent("EPFactory.m_EnemyPos", "EFElement");
+        Value("EPFactory.m_EnemyPos/Transform.localPosition", new Vector3(0f, 0f, 4f));
         Value("EFElementBase.PoolManager", null);
         Value("EFElementBase.Type_1", EnemyType.DEADMAN);
         Value("EFElementBase.Type_2", EnemyType.CHAMP_BOSS_DEADMAN);
+        // every enemy prefab is tagged "enemy" (the hero's sword and aim look for it)
+        foreach (System.Type t in typeof(EnemyAIBase).Assembly.GetTypes())
+            if (t.IsSubclassOf(typeof(EnemyAIBase))) AssetTable.Tags[t] = "enemy";
+        // The warrior's model (DHPlayerManager.AnimPlayer, the child the pool names PlayerAnimation) receives its clips'
+        // events; the sword in its hand is a trigger box in front of him that hits what it overlaps while a swing has it on.
+        PlaceholderComponent("DHWarriorAnimFunction.m_PlayerSword", "DHSword", "UnityEngine.BoxCollider");
+        Value("DHWarriorAnimFunction.m_PlayerSword/BoxCollider.isTrigger", true);
+        Value("DHWarriorAnimFunction.m_PlayerSword/BoxCollider.center", new Vector3(0f, 1f, 0.9f));
+        Value("DHWarriorAnimFunction.m_PlayerSword/BoxCollider.size", new Vector3(2f, 2f, 1.8f));
+        AssetTable.ParentLinks.Add("DHSword.m_PlayerAnim");
+        Value("DHSword.m_RootTransform", null);
+        Value("DHSword.m_DHWarriorAnimFunction", null);
+        // The clips' events (names from CSVAnimationTable / CSVEnemyAnimationTable, row = animation id + 1): the
+        // warrior's swings turn the sword on and off (1 right, 2 combo, 3 back to front); an enemy's first attack hits.
+        ClipEvents("warrior_anim_" + ((int)AnimationID.ATK01 + 1), Event(0.3f, "OnPlayAttackOff", 1), Event(0.7f, "OnPlayAttackOff", 0));
+        ClipEvents("warrior_anim_" + ((int)AnimationID.COMBO_ATTAK1 + 1), Event(0.3f, "OnPlayAttackOff", 2), Event(0.7f, "OnPlayAttackOff", 0));
+        ClipEvents("warrior_anim_" + ((int)AnimationID.ATK02 + 1), Event(0.3f, "OnPlayAttackOff", 3), Event(0.7f, "OnPlayAttackOff", -3));
+        foreach (string enemy in new[] { "dead_man_", "champ_boss_deadman_" })
+            ClipEvents(enemy + ((int)EnemeyAnimtionID.ATTACK01 + 1), Event(0.5f, "OnEnemyHitPlayerSkill", 0));
         // each enemy's animation, its body (the child the game finds by name) and its health gauge
         Prefab("Prefab/Enemy/Enemy_Deadman", "DHEnemy_DeadMan", "DHEnemyAnimation", "UnityEngine.Animation");
         Value("DHEnemyAnimation.m_EnemyType", EnemyType.DEADMAN);
@@ -64,6 +87,13 @@ public static partial class HostAssets
         Value("DHChampBossAnimation.m_EnemyType", EnemyType.CHAMP_BOSS_DEADMAN);
         PlaceholderComponent("EnemyAIBase.objSkinMeshRender", "UnityEngine.SkinnedMeshRenderer");
         Prefab("Prefab/Enemy/enemygauge", "EnemyGauge", "UISlider");
+        // the blood that follows a sword's hit, and the hero's heat wave
+        Prefab("Prefab/FX/FX_FollowBlood", "DHSwing");
+        PlaceholderComponent("DHPlayerManager.m_objWave", "DHWave", "UnityEngine.MeshRenderer");
+        Prefab("Prefab/FX/BloodSprite", "UnityEngine.ParticleSystem");
+        Prefab("Prefab/Item/Purse", "DHPurse");
+        PlaceholderComponent("DHUIManager.m_PopUpCritical", "DHCritical");
+        PlaceholderComponent("DHBoss_Champ_DeadMan.OnFXAnimation", "UnityEngine.Animation");
         // the gold a dead enemy drops
         Prefab("Prefab/FX/Obj_Coin", "DHCoin");
         // the game camera greys out on the hero's death (the town's camera entry plus that effect)
@@ -78,4 +108,7 @@ public static partial class HostAssets
         ArrayLength("DHUIManager.m_spriteArrow", 10);
         PlaceholderComponent("DHButtoneBase.m_objMessage", "UISprite");
     }
+
+    static void ClipEvents(string clip, params AnimationEvent[] events) { AssetTable.ClipEvents[clip] = events; }
+    static AnimationEvent Event(float time, string function, int parameter) { return new AnimationEvent { time = time, functionName = function, intParameter = parameter }; }
 }

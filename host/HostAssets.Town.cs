@@ -76,10 +76,9 @@ public static partial class HostAssets
 
         // The hero (its model is the child named "Player", its walk a NavMeshAgent) and the camera that follows it.
         Prefab("Prefab/Players/Player", "DHPlayerManager", "UnityEngine.NavMeshAgent");
-        Prefab("Prefab/Players/Player/Player", "UnityEngine.Animation");
         Prefab("Prefab/Players/Player_Female_Archer", "DHPlayerManager", "UnityEngine.NavMeshAgent");
-        Prefab("Prefab/Players/Player_Female_Archer/Player", "UnityEngine.Animation");
-        PlaceholderComponent("DHPlayerManager.AnimPlayer", "DHPlayerEquiptment", "UnityEngine.Animation");
+        PlaceholderComponent("DHPlayerManager.AnimPlayer", "DHPlayerEquiptment", "UnityEngine.Animation", "DHWarriorAnimFunction");
+        AssetTable.PlaceholderNames["DHPlayerManager.AnimPlayer"] = "Player";
         PlaceholderComponent("DHPlayerManager.m_PlaneFxManager", "UnityEngine.MeshRenderer");
         PlaceholderComponent("DHPlaneFXManager.m_LefttTransform", "UnityEngine.MeshRenderer");
         PlaceholderComponent("DHPlayerAnimation.m_objAnimatonClip", "UnityEngine.Animation");

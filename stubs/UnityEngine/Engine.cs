@@ -46,6 +46,11 @@ namespace UnityEngine
         /// <summary>Scene name → further objects the scene holds beside its start classes (e.g. HUD buttons), each with
         /// its components and the values the scene gives their fields.</summary>
         public static Dictionary<string, List<SceneObject>> SceneObjects = new Dictionary<string, List<SceneObject>>();
+        /// <summary>"TypeName.fieldName" of fields of a placeholder's component that refer to the object holding that
+        /// placeholder (its parent), as a prefab's part refers up to its model.</summary>
+        public static HashSet<string> ParentLinks = new HashSet<string>();
+        /// <summary>Animation clip name → the events the clip's art carries (function, time, parameter).</summary>
+        public static Dictionary<string, AnimationEvent[]> ClipEvents = new Dictionary<string, AnimationEvent[]>();
         /// <summary>How deep placeholders of the game's own component types get their fields filled in turn.</summary>
         public static int PlaceholderDepth = 3;
     }
@@ -524,6 +529,7 @@ namespace UnityEngine
                 if (steps == 10) Time.s_FixedTime = Time.s_Time;
                 CallAll("Update");
                 NavMeshAgents.TickAll();
+                Animations.TickAll();
                 ResumeCoroutines(0);
                 RunInvokes();
                 CallAll("LateUpdate");
@@ -557,6 +563,7 @@ namespace UnityEngine
             Physics.Reset();
             Triggers.Reset();
             NavMeshAgents.Reset();
+            Animations.Reset();
             Social.Reset();
             Screen.sleepTimeout = 0;
             AudioListener.pause = false;

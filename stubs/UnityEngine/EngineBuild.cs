@@ -211,7 +211,12 @@ namespace UnityEngine
                     object given = null;
                     int n;
                     bool hasLength = AssetTable.ArrayLengths.TryGetValue(key1, out n) || AssetTable.ArrayLengths.TryGetValue(key2, out n);
-                    if ((paths != null && Array.Exists(paths, p => AssetTable.Values.TryGetValue(p + "/" + key1, out given) || AssetTable.Values.TryGetValue(p + "/" + key2, out given)))
+                    if ((AssetTable.ParentLinks.Contains(key1) || AssetTable.ParentLinks.Contains(key2)) && c.transform.m_Parent != null)
+                    {
+                        GameObject up = c.transform.m_Parent.gameObject;
+                        f.SetValue(c, ft == typeof(GameObject) ? up : ft == typeof(Transform) ? (object)up.transform : up.GetComponent(ft));
+                    }
+                    else if ((paths != null && Array.Exists(paths, p => AssetTable.Values.TryGetValue(p + "/" + key1, out given) || AssetTable.Values.TryGetValue(p + "/" + key2, out given)))
                         || AssetTable.Values.TryGetValue(key1, out given) || AssetTable.Values.TryGetValue(key2, out given))
                     {
                         if (given == null || ft.IsInstanceOfType(given)) f.SetValue(c, given);
@@ -262,6 +267,7 @@ namespace UnityEngine
                 parent.m_Children.Add(child.transform);
             }
             if (inactive) child.m_ActiveSelf = false;
+            SetGivenProperties(child.transform, key1, key2);
             Type[] extra;
             if (AssetTable.PlaceholderComponents.TryGetValue(key1, out extra) || AssetTable.PlaceholderComponents.TryGetValue(key2, out extra))
                 foreach (Type t in extra)

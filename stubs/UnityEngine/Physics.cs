@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics types (the engine is not rebuilt): no simulation of forces. Colliders keep their shape;
 // Physics.Raycast and OverlapSphere answer from the colliders that exist (as axis-aligned boxes in world space);
-// Rigidbody keeps its settings; CharacterController.Move moves its transform. Trigger events: Triggers.cs.
+// Rigidbody keeps its settings; CharacterController.Move moves its transform and lands on solid colliders below it.
+// Trigger events: Triggers.cs.
 using System;
 using System.Collections.Generic;
 
@@ -69,12 +70,26 @@ namespace UnityEngine
         public Vector3 velocity { get; private set; }
         internal override Vector3 LocalCenter { get { return center; } }
         internal override Vector3 LocalSize { get { return new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f); } }
+        /// <summary>Moves by motion; a fall stops on the top of a solid (not trigger) collider that the controller was
+        /// above, e.g. the ground, and only then is it grounded. Sideways it passes through.</summary>
         public CollisionFlags Move(Vector3 motion)
         {
+            Bounds before = bounds;
             transform.position += motion;
             velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
-            isGrounded = true;
-            return CollisionFlags.Below;
+            isGrounded = false;
+            foreach (Object o in EngineCore.FindObjectsOfType(typeof(Collider)))
+            {
+                Collider c = (Collider)o;
+                if (c.isTrigger || !c.enabled || !c.gameObject.activeInHierarchy || c.transform.root == transform.root) continue;
+                Bounds b = c.bounds, now = bounds;
+                if (now.max.x < b.min.x || now.min.x > b.max.x || now.max.z < b.min.z || now.min.z > b.max.z) continue;
+                float top = b.max.y;
+                if (before.min.y < top - 1e-3f || now.min.y > top + 1e-3f) continue;
+                transform.position += new Vector3(0f, top - now.min.y, 0f);
+                isGrounded = true;
+            }
+            return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
         }
     }
 
