@@ -26,6 +26,9 @@ public static partial class HostAssets
         foreach (string button in new[] { "m_Attack_LandTremor", "m_Attack_Whilwing", "m_Attack_shield", "m_PowerMoveUp_BTN", "m_CountAttack", "m_FuriousAttack" })
             PlaceholderComponent("BWUIManagerBase." + button, "DHUIButtonMessage", "UnityEngine.BoxCollider");
         PlaceholderComponent("BWUIManagerBase.m_Joystic", "BWJoystics");
+        // the joystick's cameras draw the UI layer, so the camera found for the hero's layer is the game camera
+        Value("BWJoystics.m_Camera/GameObject.layer", 5);
+        Value("BWJoystics.m_colliderCamera/GameObject.layer", 5);
         // the rage gauge (a touch on it when full) and the auto-attack button, shown where auto attack is offered
         HudButton("DHUIManager.m_BackGroundTrans", eID.UNLIMITED_MODE_START);
         HudButton("BWUIManagerBase.m_AutoAttackBtn", eID.AUTO_ATTACK);
@@ -38,10 +41,6 @@ public static partial class HostAssets
         HudButton("UIGameResult.m_objNeedGemPopup", eID.GOTO_ITEMSHOP_GEM);
         // the clear screen after the last stage of a tier
         Scene("DHClearMode", "DHClearMode");
-        // the provisional revive offer, kept on screen until a loss can be reached from the fight
-        for (int chapter = 1; chapter <= 10; chapter++)
-            for (int stage = 1; stage <= 9; stage++)
-                HudButtons("DHChapter" + chapter + "_" + stage, eID.REVIVAL_PLAYER_INGAME);
         PlaceholderComponent("BWUIManagerBase.m_PauseMenu", "DHPausePopUp");
         // the hero is found by tag on the first frame (the camera that draws him greys out on his death)
         Value("DHUIManager.target", null);
@@ -60,7 +59,10 @@ public static partial class HostAssets
         Value("EPFactory.m_EnemyPos/Transform.localPosition", new Vector3(0f, 0f, 4f));
         Value("EFElementBase.PoolManager", null);
         Value("EFElementBase.Type_1", EnemyType.DEADMAN);
-        Value("EFElementBase.Type_2", EnemyType.CHAMP_BOSS_DEADMAN);
+        // the last wave: the zombie middle boss, on the boss maps the champion
+        Value("EFElementBase.Type_2", EnemyType.MIDDLE_BOSS_DEADMAN);
+        for (int chapter = 1; chapter <= 10; chapter++)
+            AssetTable.SceneValues["DHChapter" + chapter + "_9"] = new System.Collections.Generic.Dictionary<string, object> { { "EFElementBase.Type_2", EnemyType.CHAMP_BOSS_DEADMAN } };
         // every enemy prefab is tagged "enemy" (the hero's sword and aim look for it)
         foreach (System.Type t in typeof(EnemyAIBase).Assembly.GetTypes())
             if (t.IsSubclassOf(typeof(EnemyAIBase))) AssetTable.Tags[t] = "enemy";
@@ -74,17 +76,20 @@ public static partial class HostAssets
         Value("DHSword.m_RootTransform", null);
         Value("DHSword.m_DHWarriorAnimFunction", null);
         // The clips' events (names from CSVAnimationTable / CSVEnemyAnimationTable, row = animation id + 1): the
-        // warrior's swings turn the sword on and off (1 right, 2 combo, 3 back to front); an enemy's first attack hits.
-        ClipEvents("warrior_anim_" + ((int)AnimationID.ATK01 + 1), Event(0.3f, "OnPlayAttackOff", 1), Event(0.7f, "OnPlayAttackOff", 0));
+        // warrior's opening swing steps up to a near enemy; the swings turn the sword on and off (1 right, 2 combo, 3 back
+        // to front); an enemy's first attack hits.
+        ClipEvents("warrior_anim_" + ((int)AnimationID.ATK01 + 1), Event(0.05f, "OnFrontMoveAccelator", 0), Event(0.3f, "OnPlayAttackOff", 1), Event(0.7f, "OnPlayAttackOff", 0));
         ClipEvents("warrior_anim_" + ((int)AnimationID.COMBO_ATTAK1 + 1), Event(0.3f, "OnPlayAttackOff", 2), Event(0.7f, "OnPlayAttackOff", 0));
         ClipEvents("warrior_anim_" + ((int)AnimationID.ATK02 + 1), Event(0.3f, "OnPlayAttackOff", 3), Event(0.7f, "OnPlayAttackOff", -3));
-        foreach (string enemy in new[] { "dead_man_", "champ_boss_deadman_" })
+        foreach (string enemy in new[] { "dead_man_", "middle_boss_deadman_", "champ_boss_deadman_" })
             ClipEvents(enemy + ((int)EnemeyAnimtionID.ATTACK01 + 1), Event(0.5f, "OnEnemyHitPlayerSkill", 0));
         // each enemy's animation, its body (the child the game finds by name) and its health gauge
         Prefab("Prefab/Enemy/Enemy_Deadman", "DHEnemy_DeadMan", "DHEnemyAnimation", "UnityEngine.Animation");
         Value("DHEnemyAnimation.m_EnemyType", EnemyType.DEADMAN);
         Prefab("Prefab/Enemy/E_ChampBoss_DeadMan", "DHBoss_Champ_DeadMan", "DHChampBossAnimation", "UnityEngine.Animation");
         Value("DHChampBossAnimation.m_EnemyType", EnemyType.CHAMP_BOSS_DEADMAN);
+        Prefab("Prefab/Enemy/DeadMan_Boss", "DHEnemy_MiddleBoss_Zombie", "DHMiddleBossAnimation", "UnityEngine.Animation");
+        Value("DHMiddleBossAnimation.m_EnemyType", EnemyType.MIDDLE_BOSS_DEADMAN);
         PlaceholderComponent("EnemyAIBase.objSkinMeshRender", "UnityEngine.SkinnedMeshRenderer");
         Prefab("Prefab/Enemy/enemygauge", "EnemyGauge", "UISlider");
         // the blood that follows a sword's hit, and the hero's heat wave
@@ -96,8 +101,15 @@ public static partial class HostAssets
         PlaceholderComponent("DHBoss_Champ_DeadMan.OnFXAnimation", "UnityEngine.Animation");
         // the gold a dead enemy drops
         Prefab("Prefab/FX/Obj_Coin", "DHCoin");
+        PlaceholderComponent("DHCoin.m_CoinTransform", "UnityEngine.SphereCollider");
+        Value("DHCoin.m_CoinTransform/SphereCollider.isTrigger", true);
         // the game camera greys out on the hero's death (the town's camera entry plus that effect)
         PlaceholderComponent("PNGFollowCamera.m_MainCamera", "UnityEngine.Camera", "SpaceDistortion", "GrayscaleEffect");
+        Value("PNGFollowCamera.m_MainCamera/GameObject.tag", "MainCamera");
+        // its warning looks (low health, boss)
+        ArrayLength("PNGFollowCamera.m_WarningMat", 2);
+        // the enemy line takes Camera.main at its start
+        Value("DHEnemyPosManager.m_MainCamera", null);
         PlaceholderComponent("DHUIManager.m_PointEffect", "PNGNumEffect");
         // The boss maps' talk screen.
         PlaceholderComponent("DHUIManager.m_objTalkManager", "DHInGameTalkCH1_6_Manager", "DHBossStageLoadText");

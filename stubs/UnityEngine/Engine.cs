@@ -24,6 +24,9 @@ namespace UnityEngine
         public static Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
         /// <summary>"TypeName.fieldName" of fields that hold a prefab: their placeholder is an asset, not a scene object.</summary>
         public static HashSet<string> PrefabFields = new HashSet<string>();
+        /// <summary>Scene name → values ("TypeName.fieldName" → value) that the objects built in that scene get before
+        /// those of Values (e.g. the enemies of one stage's spawn points).</summary>
+        public static Dictionary<string, Dictionary<string, object>> SceneValues = new Dictionary<string, Dictionary<string, object>>();
         /// <summary>"TypeName.fieldName" of placeholder objects that start inactive.</summary>
         public static HashSet<string> Inactive = new HashSet<string>();
         /// <summary>"TypeName.fieldName" → the value a scene or prefab gives that serialized field (text, numbers,

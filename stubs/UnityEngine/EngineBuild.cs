@@ -211,12 +211,14 @@ namespace UnityEngine
                     object given = null;
                     int n;
                     bool hasLength = AssetTable.ArrayLengths.TryGetValue(key1, out n) || AssetTable.ArrayLengths.TryGetValue(key2, out n);
+                    Dictionary<string, object> scene;
                     if ((AssetTable.ParentLinks.Contains(key1) || AssetTable.ParentLinks.Contains(key2)) && c.transform.m_Parent != null)
                     {
                         GameObject up = c.transform.m_Parent.gameObject;
                         f.SetValue(c, ft == typeof(GameObject) ? up : ft == typeof(Transform) ? (object)up.transform : up.GetComponent(ft));
                     }
-                    else if ((paths != null && Array.Exists(paths, p => AssetTable.Values.TryGetValue(p + "/" + key1, out given) || AssetTable.Values.TryGetValue(p + "/" + key2, out given)))
+                    else if ((AssetTable.SceneValues.TryGetValue(s_ActiveScene, out scene) && (scene.TryGetValue(key1, out given) || scene.TryGetValue(key2, out given)))
+                        || (paths != null && Array.Exists(paths, p => AssetTable.Values.TryGetValue(p + "/" + key1, out given) || AssetTable.Values.TryGetValue(p + "/" + key2, out given)))
                         || AssetTable.Values.TryGetValue(key1, out given) || AssetTable.Values.TryGetValue(key2, out given))
                     {
                         if (given == null || ft.IsInstanceOfType(given)) f.SetValue(c, given);
@@ -267,6 +269,7 @@ namespace UnityEngine
                 parent.m_Children.Add(child.transform);
             }
             if (inactive) child.m_ActiveSelf = false;
+            SetGivenProperties(child, key1, key2);
             SetGivenProperties(child.transform, key1, key2);
             Type[] extra;
             if (AssetTable.PlaceholderComponents.TryGetValue(key1, out extra) || AssetTable.PlaceholderComponents.TryGetValue(key2, out extra))
@@ -290,9 +293,10 @@ namespace UnityEngine
             return c;
         }
 
-        /// <summary>An engine component on a placeholder gets the property values given to that placeholder
-        /// (Values["Type.field/Type.property"], e.g. a collider that is a trigger).</summary>
-        static void SetGivenProperties(Component e, string key1, string key2)
+        /// <summary>An engine component on a placeholder, and the placeholder's GameObject and Transform, get the property
+        /// values given to that placeholder (Values["Type.field/Type.property"], e.g. a collider that is a trigger, the
+        /// layer of a UI camera, the place of a spawn point).</summary>
+        static void SetGivenProperties(object e, string key1, string key2)
         {
             foreach (PropertyInfo p in e.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
             {
