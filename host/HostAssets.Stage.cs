@@ -45,8 +45,9 @@ public static partial class HostAssets
         // the hero is found by tag on the first frame (the camera that draws him greys out on his death)
         Value("DHUIManager.target", null);
 
-        // The enemy line: one area whose trigger (where the hero starts) opens it; its spawn point sends a
-        // wave of dead men, then the champion boss, whose death wins the stage.
+        // The enemy lines: areas whose trigger (where the hero starts) opens them; each has three spawn points in front of
+        // the hero that send a wave of dead men, then two dead men and the boss (a zombie middle boss, on the boss maps the
+        // champion), whose death wins the stage.
         AssetTable.SceneLinks["DHEnemyPosManager.m_DHUIManager"] = typeof(DHUIManager);
         ArrayLength("DHEnemyPosManager.m_EnemyFactory", 2);
         PlaceholderComponent("DHEnemyPosManager.m_EnemyFactory", "EPFactory", "UnityEngine.BoxCollider");
@@ -54,15 +55,17 @@ public static partial class HostAssets
         Value("DHEnemyPosManager.m_EnemyFactory/BoxCollider.size", new Vector3(20f, 10f, 20f));
         Value("EPFactory.nRepeat", 2);
         Value("EPFactory.WallCenter", null);
-        ArrayLength("EPFactory.m_EnemyPos", 1);
+        ArrayLength("EPFactory.m_EnemyPos", 3);
         PlaceholderComponent("EPFactory.m_EnemyPos", "EFElement");
-        Value("EPFactory.m_EnemyPos/Transform.localPosition", new Vector3(0f, 0f, 4f));
+        Value("EPFactory.m_EnemyPos[0]/Transform.localPosition", new Vector3(0f, 0f, 5f));
+        Value("EPFactory.m_EnemyPos[1]/Transform.localPosition", new Vector3(-2f, 0f, 4f));
+        Value("EPFactory.m_EnemyPos[2]/Transform.localPosition", new Vector3(2f, 0f, 4f));
         Value("EFElementBase.PoolManager", null);
         Value("EFElementBase.Type_1", EnemyType.DEADMAN);
-        // the last wave: the zombie middle boss, on the boss maps the champion
-        Value("EFElementBase.Type_2", EnemyType.MIDDLE_BOSS_DEADMAN);
+        Value("EFElementBase.Type_2", EnemyType.DEADMAN);
+        Value("EPFactory.m_EnemyPos[0]/EFElementBase.Type_2", EnemyType.MIDDLE_BOSS_DEADMAN);
         for (int chapter = 1; chapter <= 10; chapter++)
-            AssetTable.SceneValues["DHChapter" + chapter + "_9"] = new System.Collections.Generic.Dictionary<string, object> { { "EFElementBase.Type_2", EnemyType.CHAMP_BOSS_DEADMAN } };
+            AssetTable.SceneValues["DHChapter" + chapter + "_9"] = new System.Collections.Generic.Dictionary<string, object> { { "EPFactory.m_EnemyPos[0]/EFElementBase.Type_2", EnemyType.CHAMP_BOSS_DEADMAN } };
         // every enemy prefab is tagged "enemy" (the hero's sword and aim look for it)
         foreach (System.Type t in typeof(EnemyAIBase).Assembly.GetTypes())
             if (t.IsSubclassOf(typeof(EnemyAIBase))) AssetTable.Tags[t] = "enemy";
@@ -75,14 +78,14 @@ public static partial class HostAssets
         AssetTable.ParentLinks.Add("DHSword.m_PlayerAnim");
         Value("DHSword.m_RootTransform", null);
         Value("DHSword.m_DHWarriorAnimFunction", null);
-        // The clips' events (names from CSVAnimationTable / CSVEnemyAnimationTable, row = animation id + 1): the
-        // warrior's opening swing steps up to a near enemy; the swings turn the sword on and off (1 right, 2 combo, 3 back
-        // to front); an enemy's first attack hits.
-        ClipEvents("warrior_anim_" + ((int)AnimationID.ATK01 + 1), Event(0.05f, "OnFrontMoveAccelator", 0), Event(0.3f, "OnPlayAttackOff", 1), Event(0.7f, "OnPlayAttackOff", 0));
-        ClipEvents("warrior_anim_" + ((int)AnimationID.COMBO_ATTAK1 + 1), Event(0.3f, "OnPlayAttackOff", 2), Event(0.7f, "OnPlayAttackOff", 0));
-        ClipEvents("warrior_anim_" + ((int)AnimationID.ATK02 + 1), Event(0.3f, "OnPlayAttackOff", 3), Event(0.7f, "OnPlayAttackOff", -3));
+        // The clips (names from CSVAnimationTable / CSVEnemyAnimationTable, row = animation id + 1) with their lengths and
+        // events: the warrior's opening swing steps up to a near enemy; his swings turn the sword on and off (1 right,
+        // 2 combo, 3 back to front); an enemy's first attack hits halfway through.
+        Clip("warrior_anim_" + ((int)AnimationID.ATK01 + 1), 0.6f, Event(0.05f, "OnFrontMoveAccelator", 0), Event(0.15f, "OnPlayAttackOff", 1), Event(0.45f, "OnPlayAttackOff", 0));
+        Clip("warrior_anim_" + ((int)AnimationID.COMBO_ATTAK1 + 1), 0.6f, Event(0.15f, "OnPlayAttackOff", 2), Event(0.45f, "OnPlayAttackOff", 0));
+        Clip("warrior_anim_" + ((int)AnimationID.ATK02 + 1), 0.6f, Event(0.15f, "OnPlayAttackOff", 3), Event(0.45f, "OnPlayAttackOff", -3));
         foreach (string enemy in new[] { "dead_man_", "middle_boss_deadman_", "champ_boss_deadman_" })
-            ClipEvents(enemy + ((int)EnemeyAnimtionID.ATTACK01 + 1), Event(0.5f, "OnEnemyHitPlayerSkill", 0));
+            Clip(enemy + ((int)EnemeyAnimtionID.ATTACK01 + 1), 2f, Event(1f, "OnEnemyHitPlayerSkill", 0));
         // each enemy's animation, its body (the child the game finds by name) and its health gauge
         Prefab("Prefab/Enemy/Enemy_Deadman", "DHEnemy_DeadMan", "DHEnemyAnimation", "UnityEngine.Animation");
         Value("DHEnemyAnimation.m_EnemyType", EnemyType.DEADMAN);
@@ -97,6 +100,11 @@ public static partial class HostAssets
         PlaceholderComponent("DHPlayerManager.m_objWave", "DHWave", "UnityEngine.MeshRenderer");
         Prefab("Prefab/FX/BloodSprite", "UnityEngine.ParticleSystem");
         Prefab("Prefab/Item/Purse", "DHPurse");
+        Prefab("Prefab/FX/FX_Purse", "DHPurseGhost");
+        PlaceholderComponent("BWUIManagerBase.Noti_MessageToPlayer", "DHNotiToPlayerInGame");
+        PlaceholderComponent("DHUIManager.m_FX_Sprite", "TweenScale");
+        // the hero's shouting double when the rage gauge is touched
+        PlaceholderComponent("DHPlayerManager.m_PlayerClone", "DHPlayerCloneMg");
         PlaceholderComponent("DHUIManager.m_PopUpCritical", "DHCritical");
         PlaceholderComponent("DHBoss_Champ_DeadMan.OnFXAnimation", "UnityEngine.Animation");
         // the gold a dead enemy drops
@@ -121,6 +129,6 @@ public static partial class HostAssets
         PlaceholderComponent("DHButtoneBase.m_objMessage", "UISprite");
     }
 
-    static void ClipEvents(string clip, params AnimationEvent[] events) { AssetTable.ClipEvents[clip] = events; }
+    static void Clip(string name, float length, params AnimationEvent[] events) { AssetTable.Clips[name] = new AnimationClip { name = name, length = length, events = events }; }
     static AnimationEvent Event(float time, string function, int parameter) { return new AnimationEvent { time = time, functionName = function, intParameter = parameter }; }
 }

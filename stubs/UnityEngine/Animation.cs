@@ -1,5 +1,5 @@
 // Stand-in for Unity's legacy Animation and AnimationState (the engine is not rebuilt): clips are known by name
-// (a name first asked for gets a clip of 1 s, with the events AssetTable.ClipEvents gives that name); Play/CrossFade
+// (a name first asked for gets the clip AssetTable.Clips gives that name, else a clip of 1 s); Play/CrossFade
 // start one, and it reports playing until its length of game time has passed. A clip's events are sent, as Unity
 // does, to the scripts on the Animation's object when the playing clip's time passes them (after Update).
 using System.Collections;
@@ -71,9 +71,9 @@ namespace UnityEngine
             AnimationState s;
             if (!m_States.TryGetValue(name, out s))
             {
-                AnimationClip c = clip != null && clip.name == name ? clip : new AnimationClip { name = name };
-                AnimationEvent[] given;
-                if (c.m_Events.Count == 0 && AssetTable.ClipEvents.TryGetValue(name, out given)) c.events = given;
+                AnimationClip c;
+                if (clip != null && clip.name == name) c = clip;
+                else if (!AssetTable.Clips.TryGetValue(name, out c)) c = new AnimationClip { name = name };
                 s = new AnimationState(this, c, name);
                 m_States[name] = s;
             }

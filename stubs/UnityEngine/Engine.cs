@@ -30,7 +30,8 @@ namespace UnityEngine
         /// <summary>"TypeName.fieldName" of placeholder objects that start inactive.</summary>
         public static HashSet<string> Inactive = new HashSet<string>();
         /// <summary>"TypeName.fieldName" → the value a scene or prefab gives that serialized field (text, numbers,
-        /// string arrays...), set when the component is built from this table. A string array listed only in
+        /// string arrays...), set when the component is built from this table; "Owner.field/Type.member" gives it to the
+        /// component on that one placeholder, "Owner.field[i]/Type.member" to the one element i of a placeholder array. A string array listed only in
         /// ArrayLengths gets that many empty strings.</summary>
         public static Dictionary<string, object> Values = new Dictionary<string, object>();
         /// <summary>"TypeName.fieldName" → further components the placeholder object of that field carries (e.g. a
@@ -52,8 +53,8 @@ namespace UnityEngine
         /// <summary>"TypeName.fieldName" of fields of a placeholder's component that refer to the object holding that
         /// placeholder (its parent), as a prefab's part refers up to its model.</summary>
         public static HashSet<string> ParentLinks = new HashSet<string>();
-        /// <summary>Animation clip name → the events the clip's art carries (function, time, parameter).</summary>
-        public static Dictionary<string, AnimationEvent[]> ClipEvents = new Dictionary<string, AnimationEvent[]>();
+        /// <summary>Animation clip name → the clip as its art has it (length, events); other names get a clip of 1 s.</summary>
+        public static Dictionary<string, AnimationClip> Clips = new Dictionary<string, AnimationClip>();
         /// <summary>How deep placeholders of the game's own component types get their fields filled in turn.</summary>
         public static int PlaceholderDepth = 3;
     }

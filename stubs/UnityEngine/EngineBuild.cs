@@ -217,9 +217,8 @@ namespace UnityEngine
                         GameObject up = c.transform.m_Parent.gameObject;
                         f.SetValue(c, ft == typeof(GameObject) ? up : ft == typeof(Transform) ? (object)up.transform : up.GetComponent(ft));
                     }
-                    else if ((AssetTable.SceneValues.TryGetValue(s_ActiveScene, out scene) && (scene.TryGetValue(key1, out given) || scene.TryGetValue(key2, out given)))
-                        || (paths != null && Array.Exists(paths, p => AssetTable.Values.TryGetValue(p + "/" + key1, out given) || AssetTable.Values.TryGetValue(p + "/" + key2, out given)))
-                        || AssetTable.Values.TryGetValue(key1, out given) || AssetTable.Values.TryGetValue(key2, out given))
+                    else if ((AssetTable.SceneValues.TryGetValue(s_ActiveScene, out scene) && Given(scene, paths, key1, key2, out given))
+                        || Given(AssetTable.Values, paths, key1, key2, out given))
                     {
                         if (given == null || ft.IsInstanceOfType(given)) f.SetValue(c, given);
                         else Debug.LogError("AssetTable.Values[" + key1 + "]: a " + given.GetType().Name + " does not fit a " + ft.Name + " field");
@@ -228,7 +227,7 @@ namespace UnityEngine
                     {
                         if (f.GetValue(c) != null) continue;
                         Array a = Array.CreateInstance(ft.GetElementType(), hasLength ? n : 0);
-                        for (int i = 0; i < a.Length; i++) a.SetValue(MakePlaceholder(c, f.Name + "_" + i, ft.GetElementType(), depth, inactive, key1, key2), i);
+                        for (int i = 0; i < a.Length; i++) a.SetValue(MakePlaceholder(c, f.Name + "_" + i, ft.GetElementType(), depth, inactive, key1, key2, i), i);
                         f.SetValue(c, a);
                     }
                     else if (ft.IsArray && ft.GetArrayRank() == 1 && hasLength)
@@ -247,17 +246,29 @@ namespace UnityEngine
             }
         }
 
-        static object MakePlaceholder(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2)
+        /// <summary>The value a table gives a field: to that field of the placeholder on one of the paths, else to it everywhere.</summary>
+        static bool Given(Dictionary<string, object> table, string[] paths, string key1, string key2, out object given)
+        {
+            object found = null;
+            bool got = (paths != null && Array.Exists(paths, p => table.TryGetValue(p + "/" + key1, out found) || table.TryGetValue(p + "/" + key2, out found)))
+                || table.TryGetValue(key1, out found) || table.TryGetValue(key2, out found);
+            given = found;
+            return got;
+        }
+
+        static object MakePlaceholder(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2, int index = -1)
         {
             bool prefab = AssetTable.PrefabFields.Contains(key1) || AssetTable.PrefabFields.Contains(key2);
             bool wasBuilding = s_BuildingAsset;
             s_BuildingAsset |= prefab;
-            try { return MakePlaceholderObject(owner, name, type, depth, inactive, key1, key2, prefab); }
+            try { return MakePlaceholderObject(owner, name, type, depth, inactive, key1, key2, prefab, index); }
             finally { s_BuildingAsset = wasBuilding; }
         }
 
-        static object MakePlaceholderObject(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2, bool prefab)
+        static object MakePlaceholderObject(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2, bool prefab, int index)
         {
+            // the values given to this placeholder: to the one element of an array ("Type.field[i]/...") before all of them
+            string[] paths = index >= 0 ? new[] { key1 + "[" + index + "]", key2 + "[" + index + "]", key1, key2 } : new[] { key1, key2 };
             string given, parentField;
             GameObject child = new GameObject(AssetTable.PlaceholderNames.TryGetValue(key1, out given) || AssetTable.PlaceholderNames.TryGetValue(key2, out given) ? given : name);
             if (!prefab)
@@ -269,16 +280,16 @@ namespace UnityEngine
                 parent.m_Children.Add(child.transform);
             }
             if (inactive) child.m_ActiveSelf = false;
-            SetGivenProperties(child, key1, key2);
-            SetGivenProperties(child.transform, key1, key2);
+            SetGivenProperties(child, paths);
+            SetGivenProperties(child.transform, paths);
             Type[] extra;
             if (AssetTable.PlaceholderComponents.TryGetValue(key1, out extra) || AssetTable.PlaceholderComponents.TryGetValue(key2, out extra))
                 foreach (Type t in extra)
                 {
                     if (child.GetComponent(t) != null) continue;
                     Component e = AddComponent(child, t, false);
-                    if (e != null && t.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth) FillPlaceholders(e, depth + 1, new[] { key1, key2 });
-                    else if (e != null) SetGivenProperties(e, key1, key2);
+                    if (e != null && t.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth) FillPlaceholders(e, depth + 1, paths);
+                    else if (e != null) SetGivenProperties(e, paths);
                 }
             if (type == typeof(GameObject)) return child;
             if (type == typeof(Transform)) return child.transform;
@@ -287,7 +298,7 @@ namespace UnityEngine
             Component c = AddComponent(child, type, false);
             if (c != null && type.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth)
             {
-                FillPlaceholders(c, depth + 1, new[] { key1, key2 });
+                FillPlaceholders(c, depth + 1, paths);
                 AddCompanions(child, type, depth + 1);
             }
             return c;
@@ -296,13 +307,12 @@ namespace UnityEngine
         /// <summary>An engine component on a placeholder, and the placeholder's GameObject and Transform, get the property
         /// values given to that placeholder (Values["Type.field/Type.property"], e.g. a collider that is a trigger, the
         /// layer of a UI camera, the place of a spawn point).</summary>
-        static void SetGivenProperties(object e, string key1, string key2)
+        static void SetGivenProperties(object e, string[] paths)
         {
             foreach (PropertyInfo p in e.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
             {
-                object given;
-                if (p.CanWrite && (AssetTable.Values.TryGetValue(key1 + "/" + e.GetType().Name + "." + p.Name, out given)
-                    || AssetTable.Values.TryGetValue(key2 + "/" + e.GetType().Name + "." + p.Name, out given)))
+                object given = null;
+                if (p.CanWrite && Array.Exists(paths, k => AssetTable.Values.TryGetValue(k + "/" + e.GetType().Name + "." + p.Name, out given)))
                     p.SetValue(e, given);
             }
         }
