@@ -45,11 +45,13 @@ public static partial class HostAssets
         // the hero is found by tag on the first frame (the camera that draws him greys out on his death)
         Value("DHUIManager.target", null);
 
-        // The enemy lines: areas whose trigger (where the hero starts) opens them; each has three spawn points in front of
-        // the hero that send a wave of dead men, then two dead men and the boss (a zombie middle boss, on the boss maps the
-        // champion), whose death wins the stage.
+        // The enemy lines: areas whose trigger opens them; the first (where the hero starts) has three spawn points in
+        // front of the hero that send a wave of dead men, then two dead men and the boss (a zombie middle boss, on the boss
+        // maps the champion), whose death wins the stage.
         AssetTable.SceneLinks["DHEnemyPosManager.m_DHUIManager"] = typeof(DHUIManager);
         ArrayLength("DHEnemyPosManager.m_EnemyFactory", 2);
+        // the last line (the boss room, which posts the boss battle) lies beyond where the fight ends
+        Value("DHEnemyPosManager.m_EnemyFactory[1]/Transform.localPosition", new Vector3(0f, 0f, 60f));
         PlaceholderComponent("DHEnemyPosManager.m_EnemyFactory", "EPFactory", "UnityEngine.BoxCollider");
         Value("DHEnemyPosManager.m_EnemyFactory/BoxCollider.isTrigger", true);
         Value("DHEnemyPosManager.m_EnemyFactory/BoxCollider.size", new Vector3(20f, 10f, 20f));

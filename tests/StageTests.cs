@@ -30,27 +30,76 @@ public class StageTests : GameTest
         return Object.FindObjectOfType<DHDungeonController>();
     }
 
-    [Fact]
-    public void ClearingAStageOpensTheNextAndCountsTheWorldModeClear()
+    /// <summary>Enters stage C_S from the world map with the entry key it spends.</summary>
+    protected UIGameResult EnterFromTheWorldMap(int chapter, int stage)
     {
-        // The world map spends an entry key and loads the stage through the loader.
-        Warrior();
         TPlayerPrefs.SetInt("enterkey", 1);
         Load("DHWorldMap");
-        HostInput.Click("OnSelectStage", "1_1");
-        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHChapter1_1", 600));
+        HostInput.Click("OnSelectStage", chapter + "_" + stage);
+        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHChapter" + chapter + "_" + stage, 600));
         Assert.Equal(0, TPlayerPrefs.GetInt("enterkey", 0));
-        Engine.RunFrames(60);
-        object result = null;
-        DHNotificationCenter.instance.AddObserver(this, o => result = o, "OnSwitchWinLose");
+        Engine.RunFrames(30);
+        return Object.FindObjectOfType<DHUIManager>().m_ResultBoard.GetComponent<UIGameResult>();
+    }
 
-        // The champion boss's death tells the hero the stage is won.
-        DHNotificationCenter.instance.PostNotification("OnMessageToPlayer", eID.VICTORY_STAGE);
+    /// <summary>Taps the hero's attack button until the condition holds, and the rage gauge when it is full.</summary>
+    protected bool Fight(System.Func<bool> until, int taps = 2000)
+    {
+        DHUIManager hud = Object.FindObjectOfType<DHUIManager>();
+        for (int i = 0; i < taps && !until(); i++)
+        {
+            HostInput.Click(hud.m_BackGroundTrans.GetComponent<BoxCollider>().enabled ? "UNLIMITED_MODE_START" : "ATTACK_HOR_RIGHT");
+            Engine.RunFrames(5);
+        }
+        return until();
+    }
 
-        Assert.True(RunUntil(() => result != null, 600));
-        Assert.Equal(eGameResult.WIN, (eGameResult)result);
+    [Fact]
+    public void AStageWonWithTheSwordIsScoredAndPaidAndOpensTheNextWithAutoAttack()
+    {
+        Warrior();
+        UIGameResult board = EnterFromTheWorldMap(1, 1);
+        int gold = TPlayerPrefs.GetEncryptGold();
+
+        // the dead men, then the champion boss, fall to the sword; the board offers once more and exit
+        Assert.True(Fight(() => board.m_objOnceMore.activeSelf));
+        Assert.InRange(TPlayerPrefs.GetInt("curr_normal_score1_1", 0), 2, 4);
+        Assert.True(TPlayerPrefs.GetEncryptGold() > gold);
         Assert.True(TPlayerPrefs.GetBool("chap_normal_1_2", false));
         Assert.Equal(1, TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.WorldMode_Ranking + "_0", 0));
+
+        HostInput.Click("GOTO_MENU");
+        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHWorldMap", 600));
+        EnterFromTheWorldMap(1, 1);
+        Assert.True(Object.FindObjectOfType<BWUIManagerBase>().m_AutoAttackBtn.activeSelf);
+    }
+
+    [Fact]
+    public void AnIdleHeroDiesAndIsRevivedForTwoGemsOnceMoreThenLeaves()
+    {
+        Warrior();
+        UIGameResult board = EnterFromTheWorldMap(1, 1);
+        TPlayerPrefs.SetEncryptGem(1);
+        TPlayerPrefs.SetInt("checkgem", 1);
+        Assert.True(RunUntil(() => board.m_objRevive.activeSelf, 3000));
+        Engine.RunFrames(60);
+
+        // one gem is not enough: the not-enough-gems popup
+        HostInput.Click("REVIVAL_PLAYER_INGAME");
+        Assert.Equal(1, TPlayerPrefs.GetEncryptGem());
+        Assert.True(board.m_objNeedGemPopup.activeSelf);
+
+        TPlayerPrefs.SetEncryptGem(5);
+        TPlayerPrefs.SetInt("checkgem", 5);
+        HostInput.Click("REVIVAL_PLAYER_INGAME");
+        Assert.Equal(3, TPlayerPrefs.GetEncryptGem());
+        Assert.True(TPlayerPrefs.GetBool("Revival", false));
+        Assert.False(board.m_objRevive.activeSelf);
+        Assert.True(SingltonBase<DHGlobal>.Instance.g_CharactorInfo.fHP > 0);
+
+        Assert.True(RunUntil(() => board.m_objRevive.activeSelf, 3000));
+        HostInput.Click("GOTO_MENU");
+        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHWorldMap", 600));
     }
 
     [Fact]
@@ -72,38 +121,21 @@ public class StageTests : GameTest
     }
 
     [Fact]
-    public void TheBossMapClearsTheChapterAndOpensTheNextOneAfterTheTalk()
+    public void ClearingTheBossMapOpensTheNextChapterAfterTheTalk()
     {
-        EnterStage(1, 9);
+        // a hero who has come through stages 1 to 8
+        Warrior();
+        ObscuredPrefs.SetInt("p_lv_0", 15);
+        TPlayerPrefs.SetBool("chap_normal_1_9", true);
+        UIGameResult board = EnterFromTheWorldMap(1, 9);
         Assert.Equal(eGameMode.STAGE_BOSS, SingltonBase<DHGlobal>.Instance.g_eGameMode);
-        object result = null;
-        DHNotificationCenter.instance.AddObserver(this, o => result = o, "OnSwitchWinLose");
 
-        DHNotificationCenter.instance.PostNotification("OnMessageToPlayer", eID.VICTORY_STAGE);
-        Assert.True(RunUntil(() => TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.ClearChapter_1 + "_0", 0) == 1, 900));
-        Assert.Null(result);
-
-        HostInput.Click("OnSkipBossTalk");
-        Assert.True(RunUntil(() => result != null, 600));
+        Assert.True(Fight(() => TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.ClearChapter_1 + "_0", 0) == 1));
+        Assert.False(board.m_objOnceMore.activeSelf);
+        // the boss's closing talk goes on by taps
+        Assert.True(RunUntil(() => { Engine.Tap(Vector2.zero); return board.m_objOnceMore.activeSelf; }, 900));
         Assert.True(TPlayerPrefs.GetBool("chap_normal_2_1", false));
-    }
-
-    [Fact]
-    public void ReviveSpendsTwoGemsAndIsRefusedWithoutThem()
-    {
-        EnterStage(1, 1);
-        TPlayerPrefs.SetEncryptGem(1);
-        TPlayerPrefs.SetInt("checkgem", 1);
-        HostInput.Click("REVIVAL_PLAYER_INGAME");
-        Assert.Equal(1, TPlayerPrefs.GetEncryptGem());
-        Assert.False(TPlayerPrefs.GetBool("Revival", false));
-
-        TPlayerPrefs.SetEncryptGem(5);
-        TPlayerPrefs.SetInt("checkgem", 5);
-        HostInput.Click("REVIVAL_PLAYER_INGAME");
-        Assert.Equal(3, TPlayerPrefs.GetEncryptGem());
-        Assert.Equal(3, TPlayerPrefs.GetInt("checkgem", 0));
-        Assert.True(TPlayerPrefs.GetBool("Revival", false));
+        Assert.InRange(TPlayerPrefs.GetInt("curr_normal_score1_9", 0), 1, 4);
     }
 
     [Fact]
@@ -111,12 +143,8 @@ public class StageTests : GameTest
     {
         // two potions bought in the shop; the world map's stage launch takes the stock into the stage
         Warrior();
-        TPlayerPrefs.SetInt("enterkey", 1);
         TPlayerPrefs.SetInt("h_potion", 2);
-        Load("DHWorldMap");
-        HostInput.Click("OnSelectStage", "1_1");
-        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHChapter1_1", 600));
-        Engine.RunFrames(60);
+        EnterFromTheWorldMap(1, 1);
         Assert.Equal(0, TPlayerPrefs.GetInt("h_potion", 0));
         DHGlobal global = SingltonBase<DHGlobal>.Instance;
         float max = DHCharacterInfo.g_fGetHealth();
