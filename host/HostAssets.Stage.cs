@@ -14,7 +14,8 @@ public static partial class HostAssets
                 if (stage == 9)
                     Scene("DHChapter" + chapter + "_" + stage, "BWStageBossManager", "DHBossCameraSetup", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
                 else
-                    Scene("DHChapter" + chapter + "_" + stage, "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
+                    // the first stage, where the world map's tutorial sends a new hero, holds the tutorial's UI manager
+                    Scene("DHChapter" + chapter + "_" + stage, chapter == 1 && stage == 1 ? "DHUITutorialManger" : "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
                 // the ground the hero lands on, its top at y = 0 where the enemies rise to
                 AssetTable.SceneObjects["DHChapter" + chapter + "_" + stage] = new System.Collections.Generic.List<SceneObject> { new SceneObject {
                     Name = "Ground", Components = new[] { typeof(BoxCollider) }, Values = { { "center", new Vector3(0f, -0.5f, 0f) }, { "size", new Vector3(400f, 1f, 400f) }, { "tag", "ground" } } } };
@@ -22,6 +23,10 @@ public static partial class HostAssets
 
         // The battle HUD: each skill button carries its message (icon, highlight, cover, grey icon).
         Companion("DHUIManager", "DHInGameLoadText", "BWMissionLoadText", "Share");
+        Companion("DHUITutorialManger", "DHInGameLoadText", "BWMissionLoadText", "Share");
+        // the tutorial's talk screen and its skip button
+        PlaceholderComponent("DHUITutorialManger.m_objTalkManager", "DHTutorial_Stage1");
+        Button("DHUITutorialManger.m_objTutorSkipBtn", "OnSkipTutorial");
         HudButton("BWUIManagerBase.m_Attack_Basic", eID.ATTACK_HOR_RIGHT);
         foreach (string button in new[] { "m_Attack_LandTremor", "m_Attack_Whilwing", "m_Attack_shield", "m_PowerMoveUp_BTN", "m_CountAttack", "m_FuriousAttack" })
             PlaceholderComponent("BWUIManagerBase." + button, "DHUIButtonMessage", "UnityEngine.BoxCollider");
@@ -29,11 +34,22 @@ public static partial class HostAssets
         // the joystick's cameras draw the UI layer, so the camera found for the hero's layer is the game camera
         Value("BWJoystics.m_Camera/GameObject.layer", 5);
         Value("BWJoystics.m_colliderCamera/GameObject.layer", 5);
-        // the rage gauge (a touch on it when full) and the auto-attack button, shown where auto attack is offered
-        HudButton("DHUIManager.m_BackGroundTrans", eID.UNLIMITED_MODE_START);
+        // the auto-attack button, shown where auto attack is offered
         HudButton("BWUIManagerBase.m_AutoAttackBtn", eID.AUTO_ATTACK);
+        // Both stage UI managers: the result board, the critical popup, the item flash, the score effect, the arrows
+        // that point at enemies off screen, the rage gauge (a touch on it when full); the hero is found by tag on the
+        // first frame (the camera that draws him greys out on his death).
+        foreach (string ui in new[] { "DHUIManager", "DHUITutorialManger" })
+        {
+            PlaceholderComponent(ui + ".m_ResultBoard", "UIGameResult");
+            PlaceholderComponent(ui + ".m_PopUpCritical", "DHCritical");
+            PlaceholderComponent(ui + ".m_FX_Sprite", "TweenScale");
+            PlaceholderComponent(ui + ".m_PointEffect", "PNGNumEffect");
+            ArrayLength(ui + ".m_spriteArrow", 10);
+            HudButton(ui + ".m_BackGroundTrans", eID.UNLIMITED_MODE_START);
+            Value(ui + ".target", null);
+        }
         // The result board: exit, once more, the gem revive (offered on a loss) and the not-enough-gems popup whose touch leads to the shop.
-        PlaceholderComponent("DHUIManager.m_ResultBoard", "UIGameResult");
         PlaceholderComponent("PVPUIManager.m_ResultBoard", "UIGameResult");
         HudButton("UIGameResult.m_objExit", eID.GOTO_MENU);
         HudButton("UIGameResult.m_objOnceMore", eID.RESTART_GAME);
@@ -42,13 +58,11 @@ public static partial class HostAssets
         // the clear screen after the last stage of a tier
         Scene("DHClearMode", "DHClearMode");
         PlaceholderComponent("BWUIManagerBase.m_PauseMenu", "DHPausePopUp");
-        // the hero is found by tag on the first frame (the camera that draws him greys out on his death)
-        Value("DHUIManager.target", null);
 
         // The enemy lines: areas whose trigger opens them; the first (where the hero starts) has three spawn points in
         // front of the hero that send a wave of dead men, then two dead men and the boss (a zombie middle boss, on the boss
         // maps the champion), whose death wins the stage.
-        AssetTable.SceneLinks["DHEnemyPosManager.m_DHUIManager"] = typeof(DHUIManager);
+        AssetTable.SceneLinks["DHEnemyPosManager.m_DHUIManager"] = typeof(BWUIManagerBase);
         ArrayLength("DHEnemyPosManager.m_EnemyFactory", 2);
         // the last line (the boss room, which posts the boss battle) lies beyond where the fight ends
         Value("DHEnemyPosManager.m_EnemyFactory[1]/Transform.localPosition", new Vector3(0f, 0f, 60f));
@@ -104,10 +118,8 @@ public static partial class HostAssets
         Prefab("Prefab/Item/Purse", "DHPurse");
         Prefab("Prefab/FX/FX_Purse", "DHPurseGhost");
         PlaceholderComponent("BWUIManagerBase.Noti_MessageToPlayer", "DHNotiToPlayerInGame");
-        PlaceholderComponent("DHUIManager.m_FX_Sprite", "TweenScale");
         // the hero's shouting double when the rage gauge is touched
         PlaceholderComponent("DHPlayerManager.m_PlayerClone", "DHPlayerCloneMg");
-        PlaceholderComponent("DHUIManager.m_PopUpCritical", "DHCritical");
         PlaceholderComponent("DHBoss_Champ_DeadMan.OnFXAnimation", "UnityEngine.Animation");
         // the gold a dead enemy drops
         Prefab("Prefab/FX/Obj_Coin", "DHCoin");
@@ -120,14 +132,11 @@ public static partial class HostAssets
         ArrayLength("PNGFollowCamera.m_WarningMat", 2);
         // the enemy line takes Camera.main at its start
         Value("DHEnemyPosManager.m_MainCamera", null);
-        PlaceholderComponent("DHUIManager.m_PointEffect", "PNGNumEffect");
         // The boss maps' talk screen.
         PlaceholderComponent("DHUIManager.m_objTalkManager", "DHInGameTalkCH1_6_Manager", "DHBossStageLoadText");
         // the boss maps' talk camera, found by its tag
         AssetTable.Tags[typeof(DHBossCameraSetup)] = "Boss_TalkCam";
         ArrayLength("DHButtoneBase.m_objMessage", 4);
-        // the arrows that point at enemies off screen
-        ArrayLength("DHUIManager.m_spriteArrow", 10);
         PlaceholderComponent("DHButtoneBase.m_objMessage", "UISprite");
     }
 

@@ -39,16 +39,16 @@ public class StageTests : GameTest
         Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHChapter" + chapter + "_" + stage, 600));
         Assert.Equal(0, TPlayerPrefs.GetInt("enterkey", 0));
         Engine.RunFrames(30);
-        return Object.FindObjectOfType<DHUIManager>().m_ResultBoard.GetComponent<UIGameResult>();
+        return Object.FindObjectOfType<UIGameResult>();
     }
 
     /// <summary>Taps the hero's attack button until the condition holds, and the rage gauge when it is full.</summary>
     protected bool Fight(System.Func<bool> until, int taps = 2000)
     {
-        DHUIManager hud = Object.FindObjectOfType<DHUIManager>();
+        BoxCollider rage = System.Array.Find(Object.FindObjectsOfType<DHUIButtonMessage>(), b => b.m_eID == eID.UNLIMITED_MODE_START).GetComponent<BoxCollider>();
         for (int i = 0; i < taps && !until(); i++)
         {
-            HostInput.Click(hud.m_BackGroundTrans.GetComponent<BoxCollider>().enabled ? "UNLIMITED_MODE_START" : "ATTACK_HOR_RIGHT");
+            HostInput.Click(rage.enabled ? "UNLIMITED_MODE_START" : "ATTACK_HOR_RIGHT");
             Engine.RunFrames(5);
         }
         return until();
@@ -57,9 +57,12 @@ public class StageTests : GameTest
     [Fact]
     public void AStageWonWithTheSwordIsScoredAndPaidAndOpensTheNextWithAutoAttack()
     {
+        // a new warrior's first stage offers its tutorial, which he skips
         Warrior();
         UIGameResult board = EnterFromTheWorldMap(1, 1);
         int gold = TPlayerPrefs.GetEncryptGold();
+        HostInput.Click("OnSkipTutorial");
+        Assert.True(TPlayerPrefs.GetBool("tutor_stage1", false));
 
         // the dead men, then the champion boss, fall to the sword; the board offers once more and exit
         Assert.True(Fight(() => board.m_objOnceMore.activeSelf));
@@ -163,12 +166,12 @@ public class StageTests : GameTest
     public void AutoAttackIsOfferedOnlyOnAStageClearedBeforeAndRemembered()
     {
         SingltonBase<DHGlobal>.Instance.g_eLangugage = eLangugage.ENGLISH;
-        EnterStage(1, 1);
+        EnterStage(1, 2);
         BWUIManagerBase hud = Object.FindObjectOfType<BWUIManagerBase>();
         Assert.False(hud.m_AutoAttackBtn.activeSelf);
 
-        TPlayerPrefs.SetInt("max_normal_score1_1", 1);
-        EnterStage(1, 1);
+        TPlayerPrefs.SetInt("max_normal_score1_2", 1);
+        EnterStage(1, 2);
         hud = Object.FindObjectOfType<BWUIManagerBase>();
         Assert.True(hud.m_AutoAttackBtn.activeSelf);
 
@@ -180,7 +183,7 @@ public class StageTests : GameTest
     [Fact]
     public void FiveKillsFillTheRageGaugeWhoseTouchMakesTheHeroInvincible()
     {
-        DHDungeonController hero = EnterStage(1, 1);
+        DHDungeonController hero = EnterStage(1, 2);
         DHUIManager hud = Object.FindObjectOfType<DHUIManager>();
         GameObject enemy = new GameObject("enemy");
         enemy.AddComponent<EnemyAIBase>().iEnemyExpToPlayer = 1;
