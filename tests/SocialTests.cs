@@ -169,7 +169,7 @@ public class SocialTests : SocialTest
     public void ShareInAStageFreezesTheFightUntilThePictureIsShared()
     {
         DHGlobal.Instance.LoadCSVData();
-        Load("DHChapter1_1");
+        Load("DHChapter1_2");
         Engine.RunFrames(60);
         Share share = Find<DHUIManager>().GetComponent<Share>();
         HostInput.Click("OnShareEvent");
