@@ -38,10 +38,10 @@ public static partial class HostAssets
         ArrayLength("DHInventory_Manager.m_UIGridList", grids.Length);
         for (int i = 0; i < grids.Length; i++)
         {
-            PlaceholderComponent("DHInventory_Manager.m_UIGridList_" + i, grids[i], "UIGrid");
+            PlaceholderComponent("DHInventory_Manager.m_UIGridList[" + i + "]", grids[i], "UIGrid");
             foreach (string field in new[] { "m_grid", "m_PanelDragger" })
-                Value("DHInventory_Manager.m_UIGridList_" + i + "/DHUIGridBase." + field, null);
-            Value("DHInventory_Manager.m_UIGridList_" + i + "/DHUIGridBase.m_eParts", parts[i]);
+                Value("DHInventory_Manager.m_UIGridList[" + i + "]" + "/DHUIGridBase." + field, null);
+            Value("DHInventory_Manager.m_UIGridList[" + i + "]" + "/DHUIGridBase.m_eParts", parts[i]);
         }
         UnityEngine.AssetTable.SceneLinks["DHUIGridBase.m_objInventoryManager"] = typeof(DHInventory_Manager);
         Prefab("Prefab/UIGrid/Item", "DHItem");

@@ -81,9 +81,6 @@ public static partial class HostAssets
         Scene("PVP_BattleScene", "DHDungueonManager");
         Prefab("Prefab/UIRoot_2d_PvpInGame", "PVPUIManager", "DHInGameLoadText");
         Value("PVPUIManager.target", null);
-        // the joystick's cameras are the UI camera, found on its layer: no camera of their own
-        Value("BWJoystics.m_Camera", null);
-        Value("DHJoysticBase.m_colliderCamera", null);
 
         // Defence battlefield: the stage list and the battlefield.
         Scene("DefStageListScene", "GDStageManager");

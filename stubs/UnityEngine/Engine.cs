@@ -24,14 +24,18 @@ namespace UnityEngine
         public static Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
         /// <summary>"TypeName.fieldName" of fields that hold a prefab: their placeholder is an asset, not a scene object.</summary>
         public static HashSet<string> PrefabFields = new HashSet<string>();
+        /// <summary>Scene name → values ("TypeName.fieldName" → value) that the objects built in that scene get before
+        /// those of Values (e.g. the enemies of one stage's spawn points).</summary>
+        public static Dictionary<string, Dictionary<string, object>> SceneValues = new Dictionary<string, Dictionary<string, object>>();
         /// <summary>"TypeName.fieldName" of placeholder objects that start inactive.</summary>
         public static HashSet<string> Inactive = new HashSet<string>();
         /// <summary>"TypeName.fieldName" → the value a scene or prefab gives that serialized field (text, numbers,
-        /// string arrays...), set when the component is built from this table. A string array listed only in
+        /// string arrays...), set when the component is built from this table; "Owner.field/Type.member" gives it to the
+        /// component on that one placeholder, "Owner.field[i]/Type.member" to the one element i of a placeholder array. A string array listed only in
         /// ArrayLengths gets that many empty strings.</summary>
         public static Dictionary<string, object> Values = new Dictionary<string, object>();
         /// <summary>"TypeName.fieldName" → further components the placeholder object of that field carries (e.g. a
-        /// GameObject field whose object the game asks for a UITexture); "TypeName.fieldName_i" for element i of an
+        /// GameObject field whose object the game asks for a UITexture); "TypeName.fieldName[i]" for element i of an
         /// array field (also a path for Values).</summary>
         public static Dictionary<string, Type[]> PlaceholderComponents = new Dictionary<string, Type[]>();
         /// <summary>"TypeName.fieldName" → the name a scene gives that placeholder object (e.g. a button named after its click).</summary>
@@ -47,6 +51,11 @@ namespace UnityEngine
         /// <summary>Scene name → further objects the scene holds beside its start classes (e.g. HUD buttons), each with
         /// its components and the values the scene gives their fields.</summary>
         public static Dictionary<string, List<SceneObject>> SceneObjects = new Dictionary<string, List<SceneObject>>();
+        /// <summary>"TypeName.fieldName" of fields of a placeholder's component that refer to the object holding that
+        /// placeholder (its parent), as a prefab's part refers up to its model.</summary>
+        public static HashSet<string> ParentLinks = new HashSet<string>();
+        /// <summary>Animation clip name → the clip as its art has it (length, events); other names get a clip of 1 s.</summary>
+        public static Dictionary<string, AnimationClip> Clips = new Dictionary<string, AnimationClip>();
         /// <summary>How deep placeholders of the game's own component types get their fields filled in turn.</summary>
         public static int PlaceholderDepth = 3;
     }
@@ -525,6 +534,7 @@ namespace UnityEngine
                 if (steps == 10) Time.s_FixedTime = Time.s_Time;
                 CallAll("Update");
                 NavMeshAgents.TickAll();
+                Animations.TickAll();
                 ResumeCoroutines(0);
                 RunInvokes();
                 CallAll("LateUpdate");
@@ -558,6 +568,7 @@ namespace UnityEngine
             Physics.Reset();
             Triggers.Reset();
             NavMeshAgents.Reset();
+            Animations.Reset();
             Social.Reset();
             Screen.sleepTimeout = 0;
             AudioListener.pause = false;
