@@ -1,4 +1,5 @@
 // The host's asset table for this part of the game (see HostAssets.cs).
+using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class HostAssets
@@ -47,9 +48,16 @@ public static partial class HostAssets
         Companion("TimeAttackChapter", "DHTimeAttackLoadTxt");
         ArrayLength("TimeAttackChapter.m_uiSteps", 5);
         Scene("CrackOfTime_Scene", "DHCrackOfTimeManager", "CrackOfTimeEnemyManager", "DHUIManager", "WayPointManager", "DHDungueonManager");
+        // The spawner's marks stand in front of the hero; the first layout's killable enemies (the dead man and undead
+        // man share the dead man's AI and clips, the bat keeps its animation on a child); the ground as on the stages.
         ArrayLength("CrackOfTimeEnemyManager.m_FXGround", 8);
-        // the result's "back" button (provisionally always on screen: the result board is not written yet)
-        HudButtons("CrackOfTime_Scene", eID.GOTO_CRACK_OF_TIME_LOBBY);
+        Value("CrackOfTimeEnemyManager.m_FXGround/Transform.localPosition", new Vector3(0f, 0f, 4f));
+        Prefab("Prefab/Enemy/E_UnDeadman", "DHEnemy_DeadMan", "DHEnemyAnimation", "UnityEngine.Animation");
+        Value("Prefab/Enemy/E_UnDeadman/DHEnemyAnimation.m_EnemyType", EnemyType.UNDEADMAN);
+        Prefab("Prefab/Enemy/E_Bat", "DHEnemy_Bat");
+        PlaceholderComponent("DHEnemy_Bat.m_Animation", "DHEnemyAnimation", "UnityEngine.Animation");
+        Value("DHEnemy_Bat.m_Animation/DHEnemyAnimation.m_EnemyType", EnemyType.BAT);
+        Ground("CrackOfTime_Scene");
 
         // Explore mode: the lobby (its ranking's grid of ExploreRankElement rows, the visit view) and the level select.
         Scene("ExploreModeLobby", "DHExploreModeLobby");
@@ -91,5 +99,15 @@ public static partial class HostAssets
         // the way back to town (provisionally always on screen, as the pause menu is not written).
         Scene("DFBattlefield_1", "DFBattlefieldManger", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
         HudButtons("DFBattlefield_1", eID.GOTO_MENU);
+    }
+
+    /// <summary>The ground a battle scene's hero lands on, its top at y = 0 where the enemies rise to (as on the story stages).</summary>
+    static void Ground(string scene)
+    {
+        List<SceneObject> objects;
+        if (!AssetTable.SceneObjects.TryGetValue(scene, out objects))
+            AssetTable.SceneObjects[scene] = objects = new List<SceneObject>();
+        objects.Add(new SceneObject { Name = "Ground", Components = new[] { typeof(BoxCollider) },
+            Values = { { "center", new Vector3(0f, -0.5f, 0f) }, { "size", new Vector3(400f, 1f, 400f) }, { "tag", "ground" } } });
     }
 }

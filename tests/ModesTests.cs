@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Reflection;
+using CodeStage.AntiCheat.ObscuredTypes;
 using DungeonDLL;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -137,9 +138,11 @@ public class ModesTests : GameTest
     }
 
     [Fact]
-    public void TimeAttackRunIsPlayedAtTheChosenStep()
+    public void TimeAttackRunAtTheChosenStepSavesItsRecord()
     {
         SaveOtherPlayersRank("RivalA", 3, "SaveTimeAttackRank_AOS.php");
+        // a strong hero
+        ObscuredPrefs.SetInt("p_lv_0", 60);
         StartGame();
         TPlayerPrefs.SetString("PlayerName", "Hero7");
         Load("DHCrackOfTimeLobby");
@@ -157,15 +160,15 @@ public class ModesTests : GameTest
         HostInput.Click("OnGotoCrackOfTime");
         Assert.True(RunUntil(() => Scene == "CrackOfTime_Scene", 300));
         Assert.Equal(eGameMode.CRACK_OF_TIME, SingltonBase<DHGlobal>.Instance.g_eGameMode);
-        // The 90 s round at step 3's difficulty, then back from the result (town, through the loader).
-        Engine.FrameStep = 0.1f;
-        Engine.RunFrames(1000);
-        Assert.Equal(15, SingltonBase<DHGlobal>.Instance.m_iGameLevel);
+        // The sword against the waves until the 90 s round ends; the board's way back saves the record (more than 5 kills).
+        UIGameResult board = Board();
+        Assert.True(Fight(() => board.m_objExit.activeSelf, 600));
+        Engine.RunFrames(1);
         HostInput.Click("GOTO_CRACK_OF_TIME_LOBBY");
-        Assert.True(RunUntil(() => Scene == "DHLoaderScene", 200));
-        Assert.Equal("DHTown_", DHGlobal.m_LoadingSceneName);
+        Assert.True(RunUntil(() => Scene == "DHTown_", 300));
+        Assert.Equal(3, TPlayerPrefs.GetInt("TimeAtkLv_Last", 0));
+        Assert.InRange(TPlayerPrefs.GetInt("tm_killcount", 0), 6, 100);
         Assert.Equal(1, TPlayerPrefs.GetInt("m_iJoinTimeAttackCount", 0));
-        Assert.Equal(3, TPlayerPrefs.GetInt("TimeAtkLv", 0));
     }
 
     [Fact]
@@ -173,9 +176,25 @@ public class ModesTests : GameTest
     {
         TPlayerPrefs.SetBool("black_list", true);
         Load("CrackOfTime_Scene");
-        Engine.RunFrames(10);
+        UIGameResult board = Board();
+        Engine.FrameStep = 0.5f;
+        Assert.True(RunUntil(() => board.m_objExit.activeSelf, 400));
+        Engine.RunFrames(1);
         HostInput.Click("GOTO_CRACK_OF_TIME_LOBBY");
         Assert.True(RunUntil(() => Scene == "FraudScene", 60));
+    }
+
+    static UIGameResult Board() { return Object.FindObjectOfType<UIGameResult>(); }
+
+    /// <summary>Taps the hero's attack button every few frames until the condition holds.</summary>
+    static bool Fight(System.Func<bool> until, int taps)
+    {
+        for (int i = 0; i < taps && !until(); i++)
+        {
+            HostInput.Click("ATTACK_HOR_RIGHT");
+            Engine.RunFrames(5);
+        }
+        return until();
     }
 
     [Fact]

@@ -96,6 +96,15 @@ namespace UnityEngine
                 foreach (KeyValuePair<string, Type[]> entry in AssetTable.Prefabs)
                     if (entry.Key.StartsWith(path + "/") && entry.Key.IndexOf('/', path.Length + 1) < 0)
                         EngineCore.Build(entry.Key.Substring(path.Length + 1), entry.Value, true).transform.SetParent(go.transform, false);
+                // a value entry "<path>/Type.field" is what this prefab gives its own component (e.g. which kind of enemy a shared AI plays)
+                foreach (KeyValuePair<string, object> entry in AssetTable.Values)
+                    if (entry.Key.StartsWith(path + "/") && entry.Key.IndexOf('/', path.Length + 1) < 0)
+                    {
+                        string[] member = entry.Key.Substring(path.Length + 1).Split('.');
+                        foreach (Component c in go.m_Components)
+                            for (Type t = c.GetType(); t != null; t = t.BaseType)
+                                if (t.Name == member[0]) t.GetField(member[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.SetValue(c, entry.Value);
+                    }
                 return go;
             }
             if (wantsText)
