@@ -23,7 +23,12 @@ public static partial class HostAssets
         PlaceholderComponent("DHBossRaidLobbyManager.m_Select_Friends", "DHUIGridBossRaidFriends");
         Prefab("Prefab/UIGrid/BossRaid_Friend", "DHBossRaidFriend", "UnityEngine.BoxCollider");
         for (int stage = 1; stage <= 15; stage++)
+        {
             Scene("DHSingleBossBattle_" + stage, "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
+            Ground("DHSingleBossBattle_" + stage);
+        }
+        // boss 1 (boss_1, play level 5) is the first chapter's champion; the others keep the stages' zombie middle boss
+        AssetTable.SceneValues["DHSingleBossBattle_1"] = new Dictionary<string, object> { { "EFElementBase.Type_2", EnemyType.CHAMP_BOSS_DEADMAN } };
         PlaceholderComponent("DHBossRaidLobbyManager.m_BossRaidLeft", "DHBossRaidSlot");
         PlaceholderComponent("DHBossRaidLobbyManager.m_PopUp", "DHworldMap_NotiPopUp");
         PlaceholderComponent("DHBossRaidLobbyManager.m_objExitGamePopUp", "DHworldMap_NotiPopUp");
@@ -95,9 +100,11 @@ public static partial class HostAssets
 
         // Defence battlefield: the stage list and the battlefield.
         Scene("DefStageListScene", "GDStageManager");
-        // The battlefield is built like a story stage (the dungeon root builds its pool, controller and sounds);
-        // the way back to town (provisionally always on screen, as the pause menu is not written).
+        // The battlefield is built like a story stage (the dungeon root builds its pool, controller and sounds; its enemy
+        // line and the ground); the way back to town (provisionally always on screen: the code holds no win of a defence
+        // stage, and the pause menu's buttons are not in the table).
         Scene("DFBattlefield_1", "DFBattlefieldManger", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
+        Ground("DFBattlefield_1");
         HudButtons("DFBattlefield_1", eID.GOTO_MENU);
     }
 

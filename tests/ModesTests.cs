@@ -29,8 +29,9 @@ public class ModesTests : GameTest
     static string Scene => SceneManager.GetActiveScene().name;
 
     [Fact]
-    public void BossRaidWithTwoPickedCompanionsGoesToTheBossScene()
+    public void BossRaidWithTwoPickedCompanionsIsWonAgainstTheBoss()
     {
+        ObscuredPrefs.SetInt("p_lv_0", 60);
         StartGame();
         TPlayerPrefs.SetInt("max_normal_score1_9", 100);
         Load("DHBossRaidLobby");
@@ -47,8 +48,15 @@ public class ModesTests : GameTest
         Assert.Equal(eGameMode.SINGLE_BOSS_RAID, SingltonBase<DHGlobal>.Instance.g_eGameMode);
         Assert.Equal(new[] { 1, 2 }, SingltonBase<DHGlobal>.Instance.PlayerLists.ConvertAll(p => p.playrname));
         Assert.Equal(DHStaminaTimer.BOSS_RAID_LIMIT_TIME, TPlayerPrefs.GetInt("BossRaidLimitTime", 0));
-        Engine.RunFrames(300);
+        // the boss falls to the sword: the raid is won (its mission counted) and the board leads back to the world map
+        UIGameResult board = Board();
+        Assert.True(Fight(() => board.m_objExit.activeSelf, 600));
+        Assert.Equal(1, TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.TrySingleBossMode_Clear + "_0", 0));
+        Engine.RunFrames(1);
+        HostInput.Click("GOTO_MENU");
+        Assert.True(RunUntil(() => Scene == "DHWorldMap", 300));
     }
+
 
     [Fact]
     public void ExploreLevelIsPlayedInExploreMode()
