@@ -100,9 +100,10 @@ public class ModesTests : GameTest
     }
 
     [Fact]
-    public void PvpBattleByKeyEndsWithAResult()
+    public void PvpBattleByKeyIsWonWithTheSword()
     {
         SaveOtherPlayersRank("RivalA", 1);
+        ObscuredPrefs.SetInt("p_lv_0", 60);
         StartGame();
         TPlayerPrefs.SetInt("enterkey", 3);
         Load("PVP_LobbyScene");
@@ -114,9 +115,9 @@ public class ModesTests : GameTest
         Assert.Equal(2, TPlayerPrefs.GetInt("enterkey", 0));
         Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
         Assert.True(RunUntil(() => Scene == "PVP_BattleScene", 900));
-        // the 90 s round ends on the clock if no one falls
-        Engine.FrameStep = 0.5f;
-        Assert.True(RunUntil(() => TPlayerPrefs.GetInt("pvp_0_nwin", 0) + TPlayerPrefs.GetInt("pvp_0_nlose", 0) == 1, 400));
+        // the opponent falls to the sword: a win, scored
+        Assert.True(Fight(() => Board().m_objExit.activeSelf, 600));
+        Assert.Equal(1, TPlayerPrefs.GetInt("pvp_0_nwin", 0));
         Assert.True(TPlayerPrefs.GetInt("pvp_0_tscores", 0) > 0);
     }
 
