@@ -70,6 +70,20 @@ public static partial class HostAssets
         PlaceholderComponent("DHExploreModeLobby.m_objViewPlayer", "DHVisitExploreModePlayer", "DHRankLoadText");
         PlaceholderComponent("DHVisitExploreModePlayer.m_objPlayer", "DHRotationMenu");
         Prefab("Prefab/UIGrid/ExploreRankElement", "DHExploreRank");
+        // The explore lines' skeleton archer and small bomb, and the champions that end an explore run (the other picks,
+        // the gordo, the goat and the big bat, have no AI in the code).
+        Prefab("Prefab/Enemy/E_Skeleton_Archer", "DHEnemy_Skeleton_Archer", "DHEnemyAnimation", "UnityEngine.Animation");
+        Value("Prefab/Enemy/E_Skeleton_Archer/DHEnemyAnimation.m_EnemyType", EnemyType.SKELETON_ARCHER);
+        Prefab("Prefab/Enemy/E_SmallBomb", "DHEnemy_BombMonster", "DHEnemyAnimation", "UnityEngine.Animation");
+        Value("Prefab/Enemy/E_SmallBomb/DHEnemyAnimation.m_EnemyType", EnemyType.SMALL_BOMB);
+        foreach (var champion in new[] { new { Name = "DeadMan", AI = "DHBoss_Champ_DeadMan", Type = EnemyType.CHAMP_BOSS_DEADMAN },
+            new { Name = "Butcher", AI = "DHBoss_Champ_Butcher", Type = EnemyType.CHAMP_BOSS_BUTCHER },
+            new { Name = "Arachnid", AI = "DHBoss_Chmap_Arachnid", Type = EnemyType.CHAMP_BOSS_ARACHNID },
+            new { Name = "Whrinom", AI = "DHBoss_Champ_Wirinom", Type = EnemyType.CHAMP_BOSS_WIRINOM } })
+        {
+            Prefab("Prefab/Enemy/E_ChampBoss_" + champion.Name + "_EX", champion.AI, "DHChampBossAnimation", "UnityEngine.Animation");
+            Value("Prefab/Enemy/E_ChampBoss_" + champion.Name + "_EX/DHChampBossAnimation.m_EnemyType", champion.Type);
+        }
         Scene("ExploreLvScene", "EXploreChapter");
         Companion("EXploreChapter", "DHExploreChpLoadText");
         PlaceholderComponent("EXploreChapter.m_UIGridManager", "UIGridExploreStep");

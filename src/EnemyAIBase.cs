@@ -424,13 +424,13 @@ public class EnemyAIBase : MonoBehaviour {
 		if (isEnemyDie)
             return;
 		// The state name plus "_STATE" must match a non-public instance coroutine on the runtime
-		// type, e.g. HITTED becomes HITTED_STATE; a state with no such method makes mi null and
-		// Invoke throws.
+		// type or a class it derives from (the skeleton archer runs the skeleton warrior's), e.g.
+		// HITTED becomes HITTED_STATE; a state with no such method makes mi null and Invoke throws.
 		string methodName = eCurrentState.ToString();
 		methodName += "_STATE";
-		MethodInfo mi = this.GetType().GetMethod(methodName,
-                                        BindingFlags.NonPublic |
-                                        BindingFlags.Instance);
+		MethodInfo mi = null;
+		for (System.Type type = this.GetType(); mi == null && type != null; type = type.BaseType)
+			mi = type.GetMethod(methodName, BindingFlags.NonPublic | BindingFlags.Instance);
 		if (gameObject != null)
 		{
 			// Each call starts a new coroutine and does not stop the running one, so looping

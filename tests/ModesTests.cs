@@ -31,7 +31,7 @@ public class ModesTests : GameTest
     [Fact]
     public void BossRaidWithTwoPickedCompanionsIsWonAgainstTheBoss()
     {
-        ObscuredPrefs.SetInt("p_lv_0", 60);
+        StrongHero();
         StartGame();
         TPlayerPrefs.SetInt("max_normal_score1_9", 100);
         Load("DHBossRaidLobby");
@@ -59,24 +59,34 @@ public class ModesTests : GameTest
 
 
     [Fact]
-    public void ExploreLevelIsPlayedInExploreMode()
+    public void ExploreLevelIsWonInExploreModeAndItsRecordUploaded()
     {
-        SaveOtherPlayersRank("RivalA", 3, "SaveExploreModeRank_AOS.php");
+        StrongHero();
         StartGame();
+        TPlayerPrefs.SetString("PlayerName", "Hero7");
         Load("ExploreModeLobby");
-        HostInput.Click("OnShowPlayer", "RivalA");
-        Engine.RunFrames(10);
-        Assert.Equal("RivalA", Object.FindObjectOfType<DHVisitExploreModePlayer>().m_uiTitleName.text);
-        HostInput.Click("OnExitFriendView");
         HostInput.Click("OnGotoExploreLv");
         Engine.RunFrames(2);
-        HostInput.Click("OnSelectLv", "3");
+        HostInput.Click("OnSelectLv", "1");
+        // the lines draw their enemies at random and the gordo and the goat have no AI in the code: a draw without them first
+        UnityEngine.Random.InitState(2);
         HostInput.Click("OnGotoExplore");
         Assert.Equal(1, TPlayerPrefs.GetInt("adven_cnt", 0));
         Assert.True(RunUntil(() => Scene.StartsWith("DHChapter"), 300));
-        Engine.RunFrames(100);
+        Engine.RunFrames(30);
         Assert.Equal(eGameMode.EXPLORE_FOR_PET, SingltonBase<DHGlobal>.Instance.g_eGameMode);
         Assert.True(TPlayerPrefs.GetBool("ExplodeWorking", false));
+        // the level's kills call its final boss, whose fall wins the run: the record goes to the explore ranking
+        UIGameResult board = Board();
+        Assert.True(Fight(() => board.m_objExit.activeSelf, 600));
+        Assert.Equal(1, TPlayerPrefs.GetInt("ExploreLv_Last", 0));
+        Engine.RunFrames(1);
+        HostInput.Click("GOTO_MENU");
+        Assert.True(RunUntil(() => Scene == "DHWorldMap", 300));
+        Load("ExploreModeLobby");
+        HostInput.Click("OnShowPlayer", "Hero7");
+        Engine.RunFrames(10);
+        Assert.Equal("Hero7", Object.FindObjectOfType<DHVisitExploreModePlayer>().m_uiTitleName.text);
     }
 
     [Fact]
@@ -103,7 +113,7 @@ public class ModesTests : GameTest
     public void PvpBattleByKeyIsWonWithTheSword()
     {
         SaveOtherPlayersRank("RivalA", 1);
-        ObscuredPrefs.SetInt("p_lv_0", 60);
+        StrongHero();
         StartGame();
         TPlayerPrefs.SetInt("enterkey", 3);
         Load("PVP_LobbyScene");
@@ -151,7 +161,7 @@ public class ModesTests : GameTest
     {
         SaveOtherPlayersRank("RivalA", 3, "SaveTimeAttackRank_AOS.php");
         // a strong hero
-        ObscuredPrefs.SetInt("p_lv_0", 60);
+        StrongHero();
         StartGame();
         TPlayerPrefs.SetString("PlayerName", "Hero7");
         Load("DHCrackOfTimeLobby");
@@ -191,6 +201,13 @@ public class ModesTests : GameTest
         Engine.RunFrames(1);
         HostInput.Click("GOTO_CRACK_OF_TIME_LOBBY");
         Assert.True(RunUntil(() => Scene == "FraudScene", 60));
+    }
+
+    /// <summary>A hero of level 60 with a weapon of attack 1000 equipped (the save the inventory keeps).</summary>
+    static void StrongHero()
+    {
+        ObscuredPrefs.SetInt("p_lv_0", 60);
+        TPlayerPrefs.SetFloat("W_WP_Atk", 1000f);
     }
 
     static UIGameResult Board() { return Object.FindObjectOfType<UIGameResult>(); }
