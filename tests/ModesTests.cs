@@ -104,7 +104,10 @@ public class ModesTests : GameTest
         Engine.RunFrames(300);
         Assert.Equal(eGameMode.DF_BATTLE_FIELD, SingltonBase<DHGlobal>.Instance.g_eGameMode);
         Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
-        HostInput.Click("GOTO_MENU");
+        // the way back to town is the pause menu's, shown by the pause button
+        HostInput.Click("GAME_TO_PAUSE");
+        Engine.RunFrames(30);
+        HostInput.Click("GOTO_WORLDMAP");
         Assert.True(RunUntil(() => Scene == "DHLoaderScene", 60));
         Assert.Equal("DHTown_", DHGlobal.m_LoadingSceneName);
     }
