@@ -107,8 +107,9 @@ public static partial class HostAssets
         Value("DHPlayerPVPEqupment.m_Foot", new Material((Shader)null));
         Scene("PVP_BattleScene", "DHDungueonManager");
         Prefab("Prefab/UIRoot_2d_PvpInGame", "PVPUIManager", "DHInGameLoadText");
-        // the hero's critical hits show their damage
+        // the hero's critical hits show their damage; the winner's heat wave
         PlaceholderComponent("PVPUIManager.m_PopUpCritical", "DHCritical");
+        PlaceholderComponent("PVPPlayerManager.m_objWave", "DHWave", "UnityEngine.MeshRenderer");
         Value("PVPUIManager.target", null);
         // the joystick's cameras are the UI camera, found on its layer: no camera of their own
         Value("BWJoystics.m_Camera", null);
