@@ -67,7 +67,9 @@ public class UIGameResult : MonoBehaviour
 		switch (result)
 		{
 			case eGameResult.WIN:
-				OnStageWin();
+				// a boss raid's win is no story stage's (the raid is entered again through its lobby)
+				if (SingltonBase<DHGlobal>.Instance.g_eGameMode != eGameMode.SINGLE_BOSS_RAID)
+					OnStageWin();
 				break;
 			case eGameResult.LOSE:
 				m_objRevive.SetActive(true);

@@ -52,6 +52,8 @@ public class ModesTests : GameTest
         UIGameResult board = Board();
         Assert.True(Fight(() => board.m_objExit.activeSelf, 600));
         Assert.Equal(1, TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.TrySingleBossMode_Clear + "_0", 0));
+        Assert.False(board.m_objOnceMore.activeSelf);
+        Assert.Equal(0, TPlayerPrefs.GetInt("curr_normal_score0_0", 0));
         Engine.RunFrames(1);
         HostInput.Click("GOTO_MENU");
         Assert.True(RunUntil(() => Scene == "DHWorldMap", 300));
