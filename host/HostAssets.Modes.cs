@@ -118,12 +118,11 @@ public static partial class HostAssets
         // Defence battlefield: the stage list and the battlefield.
         Scene("DefStageListScene", "GDStageManager");
         // The battlefield is built like a story stage (the dungeon root builds its pool, controller and sounds; its enemy
-        // line and the ground); the way back to town is the pause menu's (the code holds no win of a defence stage).
+        // line and the ground); the way back to town (provisionally always on screen: the code holds no win of a defence
+        // stage, so no result board, and the pause menu's way out is the OK of a popup class that other popups share).
         Scene("DFBattlefield_1", "DFBattlefieldManger", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
         Ground("DFBattlefield_1");
-        // The battle HUD's pause button and its menu's OK (leave for the world map, from the modes for town).
-        HudButton("DHUIManager.m_PauseBtn", eID.GAME_TO_PAUSE);
-        HudButton("DHPausePopUp.m_uiOK", eID.GOTO_WORLDMAP);
+        HudButtons("DFBattlefield_1", eID.GOTO_MENU);
     }
 
     /// <summary>The ground a battle scene's hero lands on, its top at y = 0 where the enemies rise to (as on the story stages).</summary>

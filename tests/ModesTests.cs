@@ -106,10 +106,7 @@ public class ModesTests : GameTest
         Engine.RunFrames(300);
         Assert.Equal(eGameMode.DF_BATTLE_FIELD, SingltonBase<DHGlobal>.Instance.g_eGameMode);
         Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
-        // the way back to town is the pause menu's, shown by the pause button
-        HostInput.Click("GAME_TO_PAUSE");
-        Engine.RunFrames(30);
-        HostInput.Click("GOTO_WORLDMAP");
+        HostInput.Click("GOTO_MENU");
         Assert.True(RunUntil(() => Scene == "DHLoaderScene", 60));
         Assert.Equal("DHTown_", DHGlobal.m_LoadingSceneName);
     }
