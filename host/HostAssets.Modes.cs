@@ -1,4 +1,5 @@
 // The host's asset table for this part of the game (see HostAssets.cs).
+using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class HostAssets
@@ -22,7 +23,12 @@ public static partial class HostAssets
         PlaceholderComponent("DHBossRaidLobbyManager.m_Select_Friends", "DHUIGridBossRaidFriends");
         Prefab("Prefab/UIGrid/BossRaid_Friend", "DHBossRaidFriend", "UnityEngine.BoxCollider");
         for (int stage = 1; stage <= 15; stage++)
+        {
             Scene("DHSingleBossBattle_" + stage, "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
+            Ground("DHSingleBossBattle_" + stage);
+        }
+        // boss 1 (boss_1, play level 5) is the first chapter's champion; the others keep the stages' zombie middle boss
+        AssetTable.SceneValues["DHSingleBossBattle_1"] = new Dictionary<string, object> { { "EPFactory.m_EnemyPos[0]/EFElementBase.Type_2", EnemyType.CHAMP_BOSS_DEADMAN } };
         PlaceholderComponent("DHBossRaidLobbyManager.m_BossRaidLeft", "DHBossRaidSlot");
         PlaceholderComponent("DHBossRaidLobbyManager.m_PopUp", "DHworldMap_NotiPopUp");
         PlaceholderComponent("DHBossRaidLobbyManager.m_objExitGamePopUp", "DHworldMap_NotiPopUp");
@@ -47,9 +53,16 @@ public static partial class HostAssets
         Companion("TimeAttackChapter", "DHTimeAttackLoadTxt");
         ArrayLength("TimeAttackChapter.m_uiSteps", 5);
         Scene("CrackOfTime_Scene", "DHCrackOfTimeManager", "CrackOfTimeEnemyManager", "DHUIManager", "WayPointManager", "DHDungueonManager");
+        // The spawner's marks stand in front of the hero; the first layout's killable enemies (the dead man and undead
+        // man share the dead man's AI and clips, the bat keeps its animation on a child); the ground as on the stages.
         ArrayLength("CrackOfTimeEnemyManager.m_FXGround", 8);
-        // the result's "back" button (provisionally always on screen: the result board is not written yet)
-        HudButtons("CrackOfTime_Scene", eID.GOTO_CRACK_OF_TIME_LOBBY);
+        Value("CrackOfTimeEnemyManager.m_FXGround/Transform.localPosition", new Vector3(0f, 0f, 4f));
+        Prefab("Prefab/Enemy/E_UnDeadman", "DHEnemy_DeadMan", "DHEnemyAnimation", "UnityEngine.Animation");
+        Value("Prefab/Enemy/E_UnDeadman/DHEnemyAnimation.m_EnemyType", EnemyType.UNDEADMAN);
+        Prefab("Prefab/Enemy/E_Bat", "DHEnemy_Bat");
+        PlaceholderComponent("DHEnemy_Bat.m_Animation", "DHEnemyAnimation", "UnityEngine.Animation");
+        Value("DHEnemy_Bat.m_Animation/DHEnemyAnimation.m_EnemyType", EnemyType.BAT);
+        Ground("CrackOfTime_Scene");
 
         // Explore mode: the lobby (its ranking's grid of ExploreRankElement rows, the visit view) and the level select.
         Scene("ExploreModeLobby", "DHExploreModeLobby");
@@ -57,6 +70,20 @@ public static partial class HostAssets
         PlaceholderComponent("DHExploreModeLobby.m_objViewPlayer", "DHVisitExploreModePlayer", "DHRankLoadText");
         PlaceholderComponent("DHVisitExploreModePlayer.m_objPlayer", "DHRotationMenu");
         Prefab("Prefab/UIGrid/ExploreRankElement", "DHExploreRank");
+        // The explore lines' skeleton archer and small bomb, and the champions that end an explore run (the other picks,
+        // the gordo, the goat and the big bat, have no AI in the code).
+        Prefab("Prefab/Enemy/E_Skeleton_Archer", "DHEnemy_Skeleton_Archer", "DHEnemyAnimation", "UnityEngine.Animation");
+        Value("Prefab/Enemy/E_Skeleton_Archer/DHEnemyAnimation.m_EnemyType", EnemyType.SKELETON_ARCHER);
+        Prefab("Prefab/Enemy/E_SmallBomb", "DHEnemy_BombMonster", "DHEnemyAnimation", "UnityEngine.Animation");
+        Value("Prefab/Enemy/E_SmallBomb/DHEnemyAnimation.m_EnemyType", EnemyType.SMALL_BOMB);
+        foreach (var champion in new[] { new { Name = "DeadMan", AI = "DHBoss_Champ_DeadMan", Type = EnemyType.CHAMP_BOSS_DEADMAN },
+            new { Name = "Butcher", AI = "DHBoss_Champ_Butcher", Type = EnemyType.CHAMP_BOSS_BUTCHER },
+            new { Name = "Arachnid", AI = "DHBoss_Chmap_Arachnid", Type = EnemyType.CHAMP_BOSS_ARACHNID },
+            new { Name = "Whrinom", AI = "DHBoss_Champ_Wirinom", Type = EnemyType.CHAMP_BOSS_WIRINOM } })
+        {
+            Prefab("Prefab/Enemy/E_ChampBoss_" + champion.Name + "_EX", champion.AI, "DHChampBossAnimation", "UnityEngine.Animation");
+            Value("Prefab/Enemy/E_ChampBoss_" + champion.Name + "_EX/DHChampBossAnimation.m_EnemyType", champion.Type);
+        }
         Scene("ExploreLvScene", "EXploreChapter");
         Companion("EXploreChapter", "DHExploreChpLoadText");
         PlaceholderComponent("EXploreChapter.m_UIGridManager", "UIGridExploreStep");
@@ -80,13 +107,18 @@ public static partial class HostAssets
         Value("DHPlayerPVPEqupment.m_Foot", new Material((Shader)null));
         Scene("PVP_BattleScene", "DHDungueonManager");
         Prefab("Prefab/UIRoot_2d_PvpInGame", "PVPUIManager", "DHInGameLoadText");
+        // the hero's critical hits show their damage; the winner's heat wave
+        PlaceholderComponent("PVPUIManager.m_PopUpCritical", "DHCritical");
+        PlaceholderComponent("PVPPlayerManager.m_objWave", "DHWave", "UnityEngine.MeshRenderer");
         Value("PVPUIManager.target", null);
 
         // Defence battlefield: the stage list and the battlefield.
         Scene("DefStageListScene", "GDStageManager");
-        // The battlefield is built like a story stage (the dungeon root builds its pool, controller and sounds);
-        // the way back to town (provisionally always on screen, as the pause menu is not written).
+        // The battlefield is built like a story stage (the dungeon root builds its pool, controller and sounds; its enemy
+        // line and the ground); the way back to town (provisionally always on screen: the code holds no win of a defence
+        // stage, so no result board, and the pause menu's way out is the OK of a popup class that other popups share).
         Scene("DFBattlefield_1", "DFBattlefieldManger", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
+        Ground("DFBattlefield_1");
         HudButtons("DFBattlefield_1", eID.GOTO_MENU);
     }
 }

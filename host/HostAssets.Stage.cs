@@ -16,9 +16,7 @@ public static partial class HostAssets
                 else
                     // the first stage, where the world map's tutorial sends a new hero, holds the tutorial's UI manager
                     Scene("DHChapter" + chapter + "_" + stage, chapter == 1 && stage == 1 ? "DHUITutorialManger" : "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
-                // the ground the hero lands on, its top at y = 0 where the enemies rise to
-                AssetTable.SceneObjects["DHChapter" + chapter + "_" + stage] = new System.Collections.Generic.List<SceneObject> { new SceneObject {
-                    Name = "Ground", Components = new[] { typeof(BoxCollider) }, Values = { { "center", new Vector3(0f, -0.5f, 0f) }, { "size", new Vector3(400f, 1f, 400f) }, { "tag", "ground" } } } };
+                Ground("DHChapter" + chapter + "_" + stage);
             }
 
         // The battle HUD: each skill button carries its message (icon, highlight, cover, grey icon).

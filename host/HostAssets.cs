@@ -134,6 +134,17 @@ public static partial class HostAssets
         }
     }
 
+    /// <summary>The ground a battle scene's hero lands on, its top at y = 0 where the enemies rise to (as on the story stages).</summary>
+    static void Ground(string scene)
+    {
+        List<SceneObject> objects;
+        if (!AssetTable.SceneObjects.TryGetValue(scene, out objects))
+            AssetTable.SceneObjects[scene] = objects = new List<SceneObject>();
+        objects.RemoveAll(o => o.Name == "Ground");
+        objects.Add(new SceneObject { Name = "Ground", Components = new[] { typeof(BoxCollider) },
+            Values = { { "center", new Vector3(0f, -0.5f, 0f) }, { "size", new Vector3(400f, 1f, 400f) }, { "tag", "ground" } } });
+    }
+
     /// <summary>A placeholder object of a scene that starts inactive ("Type.field").</summary>
     static void Inactive(string field) { AssetTable.Inactive.Add(field); }
 

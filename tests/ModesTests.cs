@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Reflection;
+using CodeStage.AntiCheat.ObscuredTypes;
 using DungeonDLL;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -28,8 +29,9 @@ public class ModesTests : GameTest
     static string Scene => SceneManager.GetActiveScene().name;
 
     [Fact]
-    public void BossRaidWithTwoPickedCompanionsGoesToTheBossScene()
+    public void BossRaidWithTwoPickedCompanionsIsWonAgainstTheBoss()
     {
+        StrongHero();
         StartGame();
         TPlayerPrefs.SetInt("max_normal_score1_9", 100);
         Load("DHBossRaidLobby");
@@ -46,28 +48,47 @@ public class ModesTests : GameTest
         Assert.Equal(eGameMode.SINGLE_BOSS_RAID, SingltonBase<DHGlobal>.Instance.g_eGameMode);
         Assert.Equal(new[] { 1, 2 }, SingltonBase<DHGlobal>.Instance.PlayerLists.ConvertAll(p => p.playrname));
         Assert.Equal(DHStaminaTimer.BOSS_RAID_LIMIT_TIME, TPlayerPrefs.GetInt("BossRaidLimitTime", 0));
-        Engine.RunFrames(300);
+        // the boss falls to the sword: the raid is won (its mission counted) and the board leads back to the world map
+        UIGameResult board = Board();
+        Assert.True(Fight(() => board.m_objExit.activeSelf, 600));
+        Assert.Equal(1, TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.TrySingleBossMode_Clear + "_0", 0));
+        Assert.False(board.m_objOnceMore.activeSelf);
+        Assert.Equal(0, TPlayerPrefs.GetInt("curr_normal_score0_0", 0));
+        Engine.RunFrames(1);
+        HostInput.Click("GOTO_MENU");
+        Assert.True(RunUntil(() => Scene == "DHWorldMap", 300));
     }
 
+
     [Fact]
-    public void ExploreLevelIsPlayedInExploreMode()
+    public void ExploreLevelIsWonInExploreModeAndItsRecordUploaded()
     {
-        SaveOtherPlayersRank("RivalA", 3, "SaveExploreModeRank_AOS.php");
+        StrongHero();
         StartGame();
+        TPlayerPrefs.SetString("PlayerName", "Hero7");
         Load("ExploreModeLobby");
-        HostInput.Click("OnShowPlayer", "RivalA");
-        Engine.RunFrames(10);
-        Assert.Equal("RivalA", Object.FindObjectOfType<DHVisitExploreModePlayer>().m_uiTitleName.text);
-        HostInput.Click("OnExitFriendView");
         HostInput.Click("OnGotoExploreLv");
         Engine.RunFrames(2);
-        HostInput.Click("OnSelectLv", "3");
+        HostInput.Click("OnSelectLv", "1");
+        // the lines draw their enemies at random and the gordo and the goat have no AI in the code: a draw without them first
+        UnityEngine.Random.InitState(2);
         HostInput.Click("OnGotoExplore");
         Assert.Equal(1, TPlayerPrefs.GetInt("adven_cnt", 0));
         Assert.True(RunUntil(() => Scene.StartsWith("DHChapter"), 300));
-        Engine.RunFrames(100);
+        Engine.RunFrames(30);
         Assert.Equal(eGameMode.EXPLORE_FOR_PET, SingltonBase<DHGlobal>.Instance.g_eGameMode);
         Assert.True(TPlayerPrefs.GetBool("ExplodeWorking", false));
+        // the level's kills call its final boss, whose fall wins the run: the record goes to the explore ranking
+        UIGameResult board = Board();
+        Assert.True(Fight(() => board.m_objExit.activeSelf, 600));
+        Assert.Equal(1, TPlayerPrefs.GetInt("ExploreLv_Last", 0));
+        Engine.RunFrames(1);
+        HostInput.Click("GOTO_MENU");
+        Assert.True(RunUntil(() => Scene == "DHWorldMap", 300));
+        Load("ExploreModeLobby");
+        HostInput.Click("OnShowPlayer", "Hero7");
+        Engine.RunFrames(10);
+        Assert.Equal("Hero7", Object.FindObjectOfType<DHVisitExploreModePlayer>().m_uiTitleName.text);
     }
 
     [Fact]
@@ -91,9 +112,10 @@ public class ModesTests : GameTest
     }
 
     [Fact]
-    public void PvpBattleByKeyEndsWithAResult()
+    public void PvpBattleByKeyIsWonWithTheSword()
     {
         SaveOtherPlayersRank("RivalA", 1);
+        StrongHero();
         StartGame();
         TPlayerPrefs.SetInt("enterkey", 3);
         Load("PVP_LobbyScene");
@@ -105,9 +127,9 @@ public class ModesTests : GameTest
         Assert.Equal(2, TPlayerPrefs.GetInt("enterkey", 0));
         Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
         Assert.True(RunUntil(() => Scene == "PVP_BattleScene", 900));
-        // the 90 s round ends on the clock if no one falls
-        Engine.FrameStep = 0.5f;
-        Assert.True(RunUntil(() => TPlayerPrefs.GetInt("pvp_0_nwin", 0) + TPlayerPrefs.GetInt("pvp_0_nlose", 0) == 1, 400));
+        // the opponent falls to the sword: a win, scored
+        Assert.True(Fight(() => Board().m_objExit.activeSelf, 600));
+        Assert.Equal(1, TPlayerPrefs.GetInt("pvp_0_nwin", 0));
         Assert.True(TPlayerPrefs.GetInt("pvp_0_tscores", 0) > 0);
     }
 
@@ -137,9 +159,11 @@ public class ModesTests : GameTest
     }
 
     [Fact]
-    public void TimeAttackRunIsPlayedAtTheChosenStep()
+    public void TimeAttackRunAtTheChosenStepSavesItsRecord()
     {
         SaveOtherPlayersRank("RivalA", 3, "SaveTimeAttackRank_AOS.php");
+        // a strong hero
+        StrongHero();
         StartGame();
         TPlayerPrefs.SetString("PlayerName", "Hero7");
         Load("DHCrackOfTimeLobby");
@@ -157,15 +181,15 @@ public class ModesTests : GameTest
         HostInput.Click("OnGotoCrackOfTime");
         Assert.True(RunUntil(() => Scene == "CrackOfTime_Scene", 300));
         Assert.Equal(eGameMode.CRACK_OF_TIME, SingltonBase<DHGlobal>.Instance.g_eGameMode);
-        // The 90 s round at step 3's difficulty, then back from the result (town, through the loader).
-        Engine.FrameStep = 0.1f;
-        Engine.RunFrames(1000);
-        Assert.Equal(15, SingltonBase<DHGlobal>.Instance.m_iGameLevel);
+        // The sword against the waves until the 90 s round ends; the board's way back saves the record (more than 5 kills).
+        UIGameResult board = Board();
+        Assert.True(Fight(() => board.m_objExit.activeSelf, 600));
+        Engine.RunFrames(1);
         HostInput.Click("GOTO_CRACK_OF_TIME_LOBBY");
-        Assert.True(RunUntil(() => Scene == "DHLoaderScene", 200));
-        Assert.Equal("DHTown_", DHGlobal.m_LoadingSceneName);
+        Assert.True(RunUntil(() => Scene == "DHTown_", 300));
+        Assert.Equal(3, TPlayerPrefs.GetInt("TimeAtkLv_Last", 0));
+        Assert.InRange(TPlayerPrefs.GetInt("tm_killcount", 0), 6, 100);
         Assert.Equal(1, TPlayerPrefs.GetInt("m_iJoinTimeAttackCount", 0));
-        Assert.Equal(3, TPlayerPrefs.GetInt("TimeAtkLv", 0));
     }
 
     [Fact]
@@ -173,9 +197,32 @@ public class ModesTests : GameTest
     {
         TPlayerPrefs.SetBool("black_list", true);
         Load("CrackOfTime_Scene");
-        Engine.RunFrames(10);
+        UIGameResult board = Board();
+        Engine.FrameStep = 0.5f;
+        Assert.True(RunUntil(() => board.m_objExit.activeSelf, 400));
+        Engine.RunFrames(1);
         HostInput.Click("GOTO_CRACK_OF_TIME_LOBBY");
         Assert.True(RunUntil(() => Scene == "FraudScene", 60));
+    }
+
+    /// <summary>A hero of level 60 with a weapon of attack 1000 equipped (the save the inventory keeps).</summary>
+    static void StrongHero()
+    {
+        ObscuredPrefs.SetInt("p_lv_0", 60);
+        TPlayerPrefs.SetFloat("W_WP_Atk", 1000f);
+    }
+
+    static UIGameResult Board() { return Object.FindObjectOfType<UIGameResult>(); }
+
+    /// <summary>Taps the hero's attack button every few frames until the condition holds.</summary>
+    static bool Fight(System.Func<bool> until, int taps)
+    {
+        for (int i = 0; i < taps && !until(); i++)
+        {
+            HostInput.Click("ATTACK_HOR_RIGHT");
+            Engine.RunFrames(5);
+        }
+        return until();
     }
 
     [Fact]
