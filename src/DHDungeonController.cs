@@ -787,12 +787,6 @@ public class DHDungeonController : DHControlBase
             {
                 DHMissionManager.WorldModeClearCount();
             }
-            // a won defence stage opens the next one on the stage list (GDStageManager.OnStageNumber)
-            if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.DF_BATTLE_FIELD)
-            {
-                TPlayerPrefs.SetBool("OpenDfStage_" + (TPlayerPrefs.GetInt("CurrentdFStage", 1) + 1), true);
-            }
-
             StartCoroutine("GameVictoryResult");
         }
         SingltonBase<DHGlobal>.Instance.g_bAUTO_ATTACK_WORKING = false;
