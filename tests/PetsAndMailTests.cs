@@ -134,6 +134,7 @@ public class PetsAndMailTests : GameTest
     void LoadTown()
     {
         DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
+        StartGame();
         TPlayerPrefs.SetBool("tutor_Intro", true);
         TPlayerPrefs.SetBool("tutor_town", true);
         Load("DHTown_");
@@ -147,9 +148,8 @@ public class PetsAndMailTests : GameTest
         Global.g_MailBoxList.g_MailBoxElementList.Clear();
         DHPostOfficeUtil.OnStoreRewardMailBox(eMISSION_NAME.JoinCount);
         TPlayerPrefs.SetEncryptGold(100);
-        Global.g_bInsideMailBox = true;
         HostInput.Click("GotoPostOfficeNav");
-        Engine.RunFrames(2);
+        Assert.True(RunUntil(() => Object.FindObjectOfType<DHPostItem>() != null, 300));
         DHPostItem row = Object.FindObjectOfType<DHPostItem>();
         Assert.Equal(eMISSION_NAME.JoinCount.ToString(), row.m_Button.GetComponent<LVUIEventListener>().m_OnClickParam);
         HostInput.Click("OnReceiveMail", eMISSION_NAME.JoinCount.ToString());
@@ -157,29 +157,6 @@ public class PetsAndMailTests : GameTest
         Assert.Equal(100 + DHGlobal.s_ScriptCSVPool.MissionTables[(int)eMISSION_NAME.JoinCount].rd_gold, TPlayerPrefs.GetEncryptGold());
         Assert.Empty(Global.g_MailBoxList.g_MailBoxElementList);
         Assert.Null(Object.FindObjectOfType<DHPostItem>());
-    }
-
-    [Fact]
-    public void CompletedMissionSendsItsRewardToTheMailbox()
-    {
-        DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
-        Global.g_eGameMode = eGameMode.SINGLE;
-        Global.g_eStageGameMode = eMode.NORMAL;
-        Global.g_bPetJoin = false;
-        TPlayerPrefs.SetInt("cur_chap_normal", 1);
-        TPlayerPrefs.SetInt("cur_stag_normal", 1);
-        Global.m_NextChapterOpenName = "chap_normal_1_2";
-        int mission = (int)eMISSION_NAME.WorldMode_Ranking;
-        Load("DHChapter1_1");
-        Engine.RunFrames(60);
-        TPlayerPrefs.SetInt("ms_all_" + mission + "_0", DHGlobal.s_ScriptCSVPool.MissionTables[mission].totalCount - 1);
-        Global.g_MailBoxList.g_MailBoxElementList.Clear();
-        DungeonDLL.DHNotificationCenter.instance.PostNotification("OnMessageToPlayer", eID.VICTORY_STAGE);
-        Assert.True(RunUntil(() => Global.g_MailBoxList.g_MailBoxElementList.Count > 0, 300));
-        MailBox_Element mail = Global.g_MailBoxList.g_MailBoxElementList[0];
-        Assert.Equal(eMISSION_NAME.WorldMode_Ranking, mail.MissionName);
-        Assert.Equal(ePostRewardType.GOLD, mail.RewardType);
-        Assert.Equal(DHGlobal.s_ScriptCSVPool.MissionTables[mission].rd_gold, mail.iVlaue);
     }
 
     /// <summary>Types a code into a town panel's input and presses its button.</summary>

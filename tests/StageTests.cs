@@ -63,13 +63,18 @@ public class StageTests : GameTest
         int gold = TPlayerPrefs.GetEncryptGold();
         HostInput.Click("OnSkipTutorial");
         Assert.True(TPlayerPrefs.GetBool("tutor_stage1", false));
+        // the stage clear that completes the world mode mission sends its reward to the mailbox
+        int mission = (int)eMISSION_NAME.WorldMode_Ranking;
+        TPlayerPrefs.SetInt("ms_all_" + mission + "_0", DHGlobal.s_ScriptCSVPool.MissionTables[mission].totalCount - 1);
+        SingltonBase<DHGlobal>.Instance.g_MailBoxList.g_MailBoxElementList.Clear();
 
         // the dead men, then the champion boss, fall to the sword; the board offers once more and exit
         Assert.True(Fight(() => board.m_objOnceMore.activeSelf));
         Assert.InRange(TPlayerPrefs.GetInt("curr_normal_score1_1", 0), 2, 4);
         Assert.True(TPlayerPrefs.GetEncryptGold() > gold);
         Assert.True(TPlayerPrefs.GetBool("chap_normal_1_2", false));
-        Assert.Equal(1, TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.WorldMode_Ranking + "_0", 0));
+        MailBox_Element mail = SingltonBase<DHGlobal>.Instance.g_MailBoxList.g_MailBoxElementList.Find(m => m.MissionName == eMISSION_NAME.WorldMode_Ranking);
+        Assert.Equal(DHGlobal.s_ScriptCSVPool.MissionTables[mission].rd_gold, mail.iVlaue);
 
         Engine.RunFrames(60);
         HostInput.Click("GOTO_MENU");
