@@ -15,18 +15,12 @@ public class StageTests : GameTest
             ObscuredPrefs.SetInt("p_lv_0", 1);
     }
 
-    /// <summary>Enters stage C_S in normal mode the way the world map does, and loads its scene.</summary>
+    /// <summary>A warrior enters stage C_S, open in his save, from the world map.</summary>
     protected DHDungeonController EnterStage(int chapter, int stage)
     {
         Warrior();
-        SingltonBase<DHGlobal>.Instance.g_eGameMode = eGameMode.SINGLE;
-        SingltonBase<DHGlobal>.Instance.g_eStageGameMode = eMode.NORMAL;
-        SingltonBase<DHGlobal>.Instance.g_bPetJoin = false;
-        TPlayerPrefs.SetInt("cur_chap_normal", chapter);
-        TPlayerPrefs.SetInt("cur_stag_normal", stage);
-        SingltonBase<DHGlobal>.Instance.m_NextChapterOpenName = stage < 9 ? "chap_normal_" + chapter + "_" + (stage + 1) : "chap_normal_" + (chapter + 1) + "_1";
-        Load("DHChapter" + chapter + "_" + stage);
-        Engine.RunFrames(60);
+        TPlayerPrefs.SetBool("chap_normal_" + chapter + "_" + stage, true);
+        EnterFromTheWorldMap(chapter, stage);
         return Object.FindObjectOfType<DHDungeonController>();
     }
 
