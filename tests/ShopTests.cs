@@ -9,17 +9,18 @@ public class ShopTests : GameTest
         StartGame();
         TPlayerPrefs.SetEncryptGem(100);
         TPlayerPrefs.SetEncryptGold(0);
-        DHGlobal.m_PrevLoadingSceneName = "DHInventoryScene";
-        DHGlobal.m_LoadingSceneName = "DHItemShop";
-        DHGlobal.g_bSceneLoading = false;
-        Load("DHItemShop");
+        TPlayerPrefs.SetBool("tutor_Intro", true);
+        TPlayerPrefs.SetBool("tutor_town", true);
+        Load("DHTown_");
+        HostInput.Click("GOTO_ITEMSHOP_DEFAULT");
+        Assert.True(RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "DHItemShop", 60));
         HostInput.Click("OnBuyGoldItem", "20");
         HostInput.Click("OnBuyItemOk");
         Engine.RunFrames(5);
         Assert.Equal(80, TPlayerPrefs.GetEncryptGem());
         Assert.Equal(5000, TPlayerPrefs.GetEncryptGold());
         HostInput.Click("OnExitItemShop");
-        Assert.Equal("DHInventoryScene", DHGlobal.m_LoadingSceneName);
+        Assert.Equal("DHTown_", DHGlobal.m_LoadingSceneName);
         Assert.True(RunUntil(() => Server.ReportCount("AddItemShop") == 1, 60));
     }
 

@@ -39,11 +39,13 @@ public class SocialTests : SocialTest
     [Fact]
     public void WorldRankListsASavedPlayerAndVisitsHim()
     {
+        StartGame();
         SaveRank("Hero", 23);
-        DHGlobal.m_PrevLoadingSceneName = "DHWorldMap";
-        DHGlobal.g_bSceneLoading = false;
-        Load("DHRankScene");
-        Assert.True(RunUntil(() => Find<DHWorldRankElement>() != null, 200));
+        TPlayerPrefs.SetBool("tutor_Intro", true);
+        TPlayerPrefs.SetBool("tutor_town", true);
+        Load("DHTown_");
+        HostInput.Click("GotoHeroRank");
+        Assert.True(RunUntil(() => Find<DHWorldRankElement>() != null, 400));
         Assert.Equal("Hero", Find<DHWorldRankElement>().m_uiName.text);
         Assert.Equal("Lv.7", Find<DHWorldRankElement>().m_uiLv.text);
         Assert.Equal("1", Find<DHRankmanager>().m_uiMyRank.text);
@@ -55,8 +57,7 @@ public class SocialTests : SocialTest
         Assert.Equal(DHGlobal.s_ScriptCSVPool.ItemHelmet[2].strUIName, visit.m_sprHelmet.spriteName);
 
         HostInput.Click("onExitRankView");
-        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHShortLoaderScene", 10));
-        Assert.Equal("DHWorldMap", DHGlobal.m_LoadingSceneName);
+        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHTown_", 200));
     }
 
     [Fact]
