@@ -204,12 +204,13 @@ public class DHWorldMapManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The PvP entry: the PvP lobby, which exits back here. No lock of PvP is named in the game
-	/// (PVP_LOCK_MSG has no caller), so it always opens.
+	/// The PvP entry: the PvP lobby, which exits back here (its entry by key or gems goes on to
+	/// the matchmaking of PVP_EnterScene). No lock of PvP is named in the game (PVP_LOCK_MSG has no
+	/// caller), so it always opens.
 	/// </summary>
 	void OnGotoPvp()
 	{
-		MoveScene("PVP_EnterScene");
+		MoveScene("PVP_LobbyScene");
 	}
 
 	void MoveScene(string SceneName)

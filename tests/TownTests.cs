@@ -163,8 +163,7 @@ public class TownTests : GameTest
         LoadTown();
         foreach (string[] entry in new[] { new[] { "GotoHeroRank", "DHRankScene", "onExitRankView", "DHTown_" },
             new[] { "GotoDefenceMode", "DefStageListScene", "OnBackToTown", "DHTown_" }, new[] { "GotoWorldMapNav", "", "OnGotoWorldMap", "DHWorldMap" },
-            new[] { "OnGotoSkill", "SkillScene", "OnExitPetStore", "DHWorldMap" }, new[] { "OnGotoPvp", "PVP_EnterScene", "OnExitToLobby", "PVP_LobbyScene" },
-            new[] { "onExitPvpLobby", "", "", "DHWorldMap" } })
+            new[] { "OnGotoSkill", "SkillScene", "OnExitPetStore", "DHWorldMap" }, new[] { "OnGotoPvp", "PVP_LobbyScene", "onExitPvpLobby", "DHWorldMap" } })
         {
             if (entry[1].Length > 0) Assert.True(HostInput.Click(entry[0]) && RunUntil(() => Scene() == entry[1], 120), entry[0]);
             else Walk(entry[0], () => false);
