@@ -115,10 +115,8 @@ public static partial class HostAssets
         // Defence battlefield: the stage list and the battlefield.
         Scene("DefStageListScene", "GDStageManager");
         // The battlefield is built like a story stage (the dungeon root builds its pool, controller and sounds; its enemy
-        // line and the ground); the way back to town (provisionally always on screen: the code holds no win of a defence
-        // stage, so no result board, and the pause menu's way out is the OK of a popup class that other popups share).
+        // line and the ground); its way back to town is the pause menu's.
         Scene("DFBattlefield_1", "DFBattlefieldManger", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
         Ground("DFBattlefield_1");
-        HudButtons("DFBattlefield_1", eID.GOTO_MENU);
     }
 }

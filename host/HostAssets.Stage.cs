@@ -56,11 +56,17 @@ public static partial class HostAssets
         // the clear screen after the last stage of a tier
         Scene("DHClearMode", "DHClearMode");
         PlaceholderComponent("BWUIManagerBase.m_PauseMenu", "DHPausePopUp");
+        // the pause button, and the pause menu's OK, which leaves the battle (GOTO_WORLDMAP: to the world map, or to
+        // the town from the modes)
+        HudButton("DHUIManager.m_PauseBtn", eID.CONTROL_TO_PUASE_MENU);
+        HudButton("DHUITutorialManger.m_PauseBtn", eID.CONTROL_TO_PUASE_MENU);
+        HudButton("BWUIManagerBase.m_PauseMenu/DHPausePopUp.m_uiOK", eID.GOTO_WORLDMAP);
 
         // The enemy lines: areas whose trigger opens them; the first (where the hero starts) has three spawn points in
         // front of the hero that send a wave of dead men, then two dead men and the boss (a zombie middle boss, on the boss
         // maps the champion), whose death wins the stage.
         AssetTable.SceneLinks["DHEnemyPosManager.m_DHUIManager"] = typeof(BWUIManagerBase);
+        Value("EPFactory.m_DHUIManager", null); // handed on by the enemy line's manager
         ArrayLength("DHEnemyPosManager.m_EnemyFactory", 2);
         // the last line (the boss room, which posts the boss battle) lies beyond where the fight ends
         Value("DHEnemyPosManager.m_EnemyFactory[1]/Transform.localPosition", new Vector3(0f, 0f, 60f));

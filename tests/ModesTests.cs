@@ -106,7 +106,8 @@ public class ModesTests : GameTest
         Engine.RunFrames(300);
         Assert.Equal(eGameMode.DF_BATTLE_FIELD, SingltonBase<DHGlobal>.Instance.g_eGameMode);
         Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
-        HostInput.Click("GOTO_MENU");
+        HostInput.Click("CONTROL_TO_PUASE_MENU");
+        HostInput.Click("GOTO_WORLDMAP");
         Assert.True(RunUntil(() => Scene == "DHLoaderScene", 60));
         Assert.Equal("DHTown_", DHGlobal.m_LoadingSceneName);
     }

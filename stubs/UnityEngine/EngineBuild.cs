@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -227,7 +228,7 @@ namespace UnityEngine
                     {
                         if (f.GetValue(c) != null) continue;
                         Array a = Array.CreateInstance(ft.GetElementType(), hasLength ? n : 0);
-                        for (int i = 0; i < a.Length; i++) a.SetValue(MakePlaceholder(c, f.Name + "_" + i, ft.GetElementType(), depth, inactive, key1, key2, i), i);
+                        for (int i = 0; i < a.Length; i++) a.SetValue(MakePlaceholder(c, f.Name + "_" + i, ft.GetElementType(), depth, inactive, key1, key2, i, paths), i);
                         f.SetValue(c, a);
                     }
                     else if (ft.IsArray && ft.GetArrayRank() == 1 && hasLength)
@@ -240,7 +241,7 @@ namespace UnityEngine
                     else if (IsPlaceholderType(ft))
                     {
                         if (!Object.IsNull(f.GetValue(c) as Object)) continue;
-                        f.SetValue(c, MakePlaceholder(c, f.Name, ft, depth, inactive, key1, key2));
+                        f.SetValue(c, MakePlaceholder(c, f.Name, ft, depth, inactive, key1, key2, -1, paths));
                     }
                 }
             }
@@ -256,19 +257,22 @@ namespace UnityEngine
             return got;
         }
 
-        static object MakePlaceholder(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2, int index = -1)
+        static object MakePlaceholder(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2, int index = -1, string[] scope = null)
         {
             bool prefab = AssetTable.PrefabFields.Contains(key1) || AssetTable.PrefabFields.Contains(key2);
             bool wasBuilding = s_BuildingAsset;
             s_BuildingAsset |= prefab;
-            try { return MakePlaceholderObject(owner, name, type, depth, inactive, key1, key2, prefab, index); }
+            try { return MakePlaceholderObject(owner, name, type, depth, inactive, key1, key2, prefab, index, scope); }
             finally { s_BuildingAsset = wasBuilding; }
         }
 
-        static object MakePlaceholderObject(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2, bool prefab, int index)
+        static object MakePlaceholderObject(Component owner, string name, Type type, int depth, bool inactive, string key1, string key2, bool prefab, int index, string[] scope)
         {
-            // the values given to this placeholder: to the one element of an array ("Type.field[i]/...") before all of them
+            // the values given to this placeholder: to the one element of an array ("Type.field[i]/...") before all of them;
+            // within the placeholder that holds its owner ("Owner.field/Type.field/...") before those
             string[] paths = index >= 0 ? new[] { key1 + "[" + index + "]", key2 + "[" + index + "]", key1, key2 } : new[] { key1, key2 };
+            if (scope != null)
+                paths = Array.ConvertAll(scope, s => s + "/" + key1).Concat(Array.ConvertAll(scope, s => s + "/" + key2)).Concat(paths).ToArray();
             string given, parentField;
             GameObject child = new GameObject(AssetTable.PlaceholderNames.TryGetValue(key1, out given) || AssetTable.PlaceholderNames.TryGetValue(key2, out given) ? given : name);
             if (!prefab)
