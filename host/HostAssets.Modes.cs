@@ -100,8 +100,6 @@ public static partial class HostAssets
         Prefab("Prefab/Players/PVPPlayer_Female_Archer", "PVPPlayerManager", "UnityEngine.BoxCollider");
         PlaceholderComponent("PVPPlayerManager.AnimPlayer", "DHPlayerPVPEqupment", "UnityEngine.Animation");
         PlaceholderComponent("PVPPlayerManager.m_PlaneFxManager", "UnityEngine.MeshRenderer");
-        // the game camera greys the screen when the hero falls
-        AddTo(AssetTable.PlaceholderComponents, new[] { "PNGFollowCamera.m_MainCamera" }, "GrayscaleEffect");
         Value("DHPlayerPVPEqupment.m_Body", new Material((Shader)null));
         Value("DHPlayerPVPEqupment.m_BodyPants", new Material((Shader)null));
         Value("DHPlayerPVPEqupment.m_Foot", new Material((Shader)null));

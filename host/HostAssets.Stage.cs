@@ -19,12 +19,10 @@ public static partial class HostAssets
                 Ground("DHChapter" + chapter + "_" + stage);
             }
 
-        // The battle HUD: each skill button carries its message (icon, highlight, cover, grey icon).
-        Companion("DHUIManager", "DHInGameLoadText", "BWMissionLoadText", "Share");
-        Companion("DHUITutorialManger", "DHInGameLoadText", "BWMissionLoadText", "Share");
         // the tutorial's talk screen and its skip button
         PlaceholderComponent("DHUITutorialManger.m_objTalkManager", "DHTutorial_Stage1");
         Button("DHUITutorialManger.m_objTutorSkipBtn", "OnSkipTutorial");
+        // The battle HUD: each skill button carries its message (icon, highlight, cover, grey icon).
         HudButton("BWUIManagerBase.m_Attack_Basic", eID.ATTACK_HOR_RIGHT);
         foreach (string button in new[] { "m_Attack_LandTremor", "m_Attack_Whilwing", "m_Attack_shield", "m_PowerMoveUp_BTN", "m_CountAttack", "m_FuriousAttack" })
             PlaceholderComponent("BWUIManagerBase." + button, "DHUIButtonMessage", "UnityEngine.BoxCollider");
@@ -34,11 +32,12 @@ public static partial class HostAssets
         Value("BWJoystics.m_colliderCamera/GameObject.layer", 5);
         // the auto-attack button, shown where auto attack is offered
         HudButton("BWUIManagerBase.m_AutoAttackBtn", eID.AUTO_ATTACK);
-        // Both stage UI managers: the result board, the critical popup, the item flash, the score effect, the arrows
+        // Both stage UI managers: their texts and share picture, the result board, the critical popup, the item flash, the score effect, the arrows
         // that point at enemies off screen, the rage gauge (a touch on it when full); the hero is found by tag on the
         // first frame (the camera that draws him greys out on his death).
         foreach (string ui in new[] { "DHUIManager", "DHUITutorialManger" })
         {
+            Companion(ui, "DHInGameLoadText", "BWMissionLoadText", "Share");
             PlaceholderComponent(ui + ".m_ResultBoard", "UIGameResult");
             PlaceholderComponent(ui + ".m_PopUpCritical", "DHCritical");
             PlaceholderComponent(ui + ".m_FX_Sprite", "TweenScale");
@@ -129,8 +128,7 @@ public static partial class HostAssets
         Prefab("Prefab/FX/Obj_Coin", "DHCoin");
         PlaceholderComponent("DHCoin.m_CoinTransform", "UnityEngine.SphereCollider");
         Value("DHCoin.m_CoinTransform/SphereCollider.isTrigger", true);
-        // the game camera greys out on the hero's death (the town's camera entry plus that effect)
-        PlaceholderComponent("PNGFollowCamera.m_MainCamera", "UnityEngine.Camera", "SpaceDistortion", "GrayscaleEffect");
+        // the game camera (its entry is the town's) is the scene's main camera
         Value("PNGFollowCamera.m_MainCamera/GameObject.tag", "MainCamera");
         // its warning looks (low health, boss)
         ArrayLength("PNGFollowCamera.m_WarningMat", 2);

@@ -86,7 +86,8 @@ public static partial class HostAssets
         PlaceholderComponent("DHPlayerAnimation.m_objAnimatonClip", "UnityEngine.Animation");
         PlaceholderComponent("DHPlaneFXManager.objWhirlWindFX", "DHWhirlWindDustPos");
         Prefab("Prefab/MainCamera", "PNGFollowCamera");
-        PlaceholderComponent("PNGFollowCamera.m_MainCamera", "UnityEngine.Camera", "SpaceDistortion");
+        // the game camera (it greys out on the hero's death)
+        PlaceholderComponent("PNGFollowCamera.m_MainCamera", "UnityEngine.Camera", "SpaceDistortion", "GrayscaleEffect");
         PlaceholderComponent("PNGFollowCamera.m_FadeInOutPlan", "UnityEngine.MeshRenderer");
         PlaceholderComponent("PNGFollowCamera.m_FadeTitleName", "UnityEngine.MeshRenderer");
         PlaceholderComponent("PNGFollowCamera.m_FogPlan", "UnityEngine.MeshRenderer");
