@@ -44,8 +44,7 @@ public static partial class HostAssets
             zone.Values["position"] = new Vector3(10f * Mathf.Cos(i * Mathf.PI / 4f), 0f, 10f * Mathf.Sin(i * Mathf.PI / 4f));
             zone.Values["isTrigger"] = true;
             zone.Values["size"] = new Vector3(2f, 20f, 2f);
-            AssetTable.SceneObjects["DHTown_"].RemoveAll(o => o.Name == zone.Name);
-            AssetTable.SceneObjects["DHTown_"].Add(zone);
+            AddSceneObject("DHTown_", zone);
             AssetTable.SceneLinks["DHTownManager." + places[i, 1]] = zone.Components[0];
         }
         Inactive("DHTownUIManager.m_objSmithyPopup");
@@ -117,11 +116,7 @@ public static partial class HostAssets
     /// <summary>Buttons that a scene holds: each an object of that click name with the game's click relay.</summary>
     static void Buttons(string scene, params string[] clicks)
     {
-        if (!AssetTable.SceneObjects.ContainsKey(scene)) AssetTable.SceneObjects[scene] = new System.Collections.Generic.List<SceneObject>();
         foreach (string click in clicks)
-        {
-            AssetTable.SceneObjects[scene].RemoveAll(o => o.Name == click);
-            AssetTable.SceneObjects[scene].Add(new SceneObject { Name = click, Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }) });
-        }
+            AddSceneObject(scene, new SceneObject { Name = click, Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }) });
     }
 }

@@ -121,28 +121,26 @@ public static partial class HostAssets
     /// <summary>HUD buttons that a scene holds: each a DHUIButtonMessage with its id, pressed by a touch.</summary>
     static void HudButtons(string scene, params eID[] ids)
     {
-        List<SceneObject> objects;
-        if (!AssetTable.SceneObjects.TryGetValue(scene, out objects))
-            AssetTable.SceneObjects[scene] = objects = new List<SceneObject>();
         foreach (eID id in ids)
-        {
-            SceneObject button = new SceneObject { Name = id.ToString(), Components = new[] { typeof(DHUIButtonMessage), typeof(BoxCollider) } };
-            button.Values["m_eID"] = id;
-            button.Values["m_EVentType"] = eEventType.BUTTON;
-            objects.RemoveAll(o => o.Name == button.Name);
-            objects.Add(button);
-        }
+            AddSceneObject(scene, new SceneObject { Name = id.ToString(), Components = new[] { typeof(DHUIButtonMessage), typeof(BoxCollider) },
+                Values = { { "m_eID", id }, { "m_EVentType", eEventType.BUTTON } } });
     }
 
     /// <summary>The ground a battle scene's hero lands on, its top at y = 0 where the enemies rise to (as on the story stages).</summary>
     static void Ground(string scene)
     {
+        AddSceneObject(scene, new SceneObject { Name = "Ground", Components = new[] { typeof(BoxCollider) },
+            Values = { { "center", new Vector3(0f, -0.5f, 0f) }, { "size", new Vector3(400f, 1f, 400f) }, { "tag", "ground" } } });
+    }
+
+    /// <summary>An object of a scene, in place of one of the same name that the table gave it before.</summary>
+    static void AddSceneObject(string scene, SceneObject added)
+    {
         List<SceneObject> objects;
         if (!AssetTable.SceneObjects.TryGetValue(scene, out objects))
             AssetTable.SceneObjects[scene] = objects = new List<SceneObject>();
-        objects.RemoveAll(o => o.Name == "Ground");
-        objects.Add(new SceneObject { Name = "Ground", Components = new[] { typeof(BoxCollider) },
-            Values = { { "center", new Vector3(0f, -0.5f, 0f) }, { "size", new Vector3(400f, 1f, 400f) }, { "tag", "ground" } } });
+        objects.RemoveAll(o => o.Name == added.Name);
+        objects.Add(added);
     }
 
     /// <summary>A placeholder object of a scene that starts inactive ("Type.field").</summary>
