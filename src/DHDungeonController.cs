@@ -787,6 +787,7 @@ public class DHDungeonController : DHControlBase
             {
                 DHMissionManager.WorldModeClearCount();
             }
+
             StartCoroutine("GameVictoryResult");
         }
         SingltonBase<DHGlobal>.Instance.g_bAUTO_ATTACK_WORKING = false;

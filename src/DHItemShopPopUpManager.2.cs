@@ -756,9 +756,9 @@ public partial class DHItemShopPopUpManager : ISoundMessage
         // Only the last of the four passes is kept, because each pass overwrites all three slots.
         for (int j = 0; j < 4; j++)
         {
-            this.m_InpartArr[0] = (eParts)UnityEngine.Random.Range(min, max);
-            this.m_InpartArr[1] = (eParts)UnityEngine.Random.Range(min, max);
-            this.m_InpartArr[2] = (eParts)UnityEngine.Random.Range(min, max);
+            this.m_InpartArr[0] = AtlasSlotParts[UnityEngine.Random.Range(min, max)];
+            this.m_InpartArr[1] = AtlasSlotParts[UnityEngine.Random.Range(min, max)];
+            this.m_InpartArr[2] = AtlasSlotParts[UnityEngine.Random.Range(min, max)];
         }
         // A slot is re-rolled until it differs from the part held for that slot in
         // m_InPreVpartArr, unless that entry is NONE. If the range holds a single value equal to
@@ -770,14 +770,9 @@ public partial class DHItemShopPopUpManager : ISoundMessage
             {
                 while (this.m_InPreVpartArr[k] == this.m_InpartArr[k])
                 {
-                    this.m_InpartArr[k] = (eParts)UnityEngine.Random.Range(min, max);
+                    this.m_InpartArr[k] = AtlasSlotParts[UnityEngine.Random.Range(min, max)];
                 }
             }
-        }
-        // each slot drawn is turned into its part
-        for (int i = 0; i < 3; i++)
-        {
-            this.m_InpartArr[i] = AtlasSlotParts[(int)this.m_InpartArr[i]];
         }
     }
 
