@@ -1,10 +1,8 @@
 // The player's taps on buttons. A button is found among the objects of the scene by its name or its click
 // parameter, or, for a HUD button, by its id (DHButtoneBase.m_eID, e.g. REVIVAL_PLAYER_INGAME), and tapped the way
 // NGUI delivers a tap: OnPress(true), OnPress(false), then OnClick, which the game's own listeners take. A button
-// that is on a closed popup or screen (not active) can't be tapped. The scenes are not written, so a named button
-// that the scene would hold and that is not there at all is made as the scene would have it: an object of that
-// name with the game's click relay (LVUIEventListener), carrying the given click parameter. A row of a list is
-// tapped by the list's class and the row's place: click DHUIGrid_WP 0.
+// that is on a closed popup or screen (not active), or that no object of the scene holds, is not on screen and
+// can't be tapped. A row of a list is tapped by the list's class and the row's place: click DHUIGrid_WP 0.
 using UnityEngine;
 
 public static class HostInput
@@ -29,22 +27,14 @@ public static class HostInput
         }
         if (button == null && param == null)
             button = GameObject.Find(name);
-        if (button != null && (!button.activeInHierarchy || (button.GetComponent<Collider>() != null && !button.GetComponent<Collider>().enabled)))
+        if (button == null || !button.activeInHierarchy || (button.GetComponent<Collider>() != null && !button.GetComponent<Collider>().enabled))
         {
             System.Console.WriteLine("[host] " + name + " is not on screen");
             return false;
         }
-        bool made = button == null;
-        if (made)
-        {
-            button = new GameObject(name);
-            button.AddComponent<LVUIEventListener>().m_OnClickParam = param;
-        }
         UICamera.Press(button, true);
         UICamera.Press(button, false);
         UICamera.Click(button);
-        if (made)
-            Object.Destroy(button);
         return true;
     }
 
