@@ -54,11 +54,14 @@ public static class HostInput
         return null;
     }
 
-    /// <summary>Types text into the first active text field (UIInput), as the player's keyboard would.</summary>
+    /// <summary>Types text into the text field (UIInput) the player tapped last, as the keyboard would; before any
+    /// tap, into the first active one (the field the scene opens its keyboard on).</summary>
     public static void Type(string text)
     {
         UIInput[] fields = Object.FindObjectsOfType<UIInput>();
-        if (fields.Length > 0)
-            fields[0].value = text;
+        UIInput field = UICamera.selectedInput != null && UICamera.selectedInput.gameObject.activeInHierarchy ? UICamera.selectedInput
+            : fields.Length > 0 ? fields[0] : null;
+        if (field != null)
+            field.value = text;
     }
 }

@@ -5,7 +5,8 @@
 //   back               the device's back key (Escape) down for one frame
 //   click <name> [p]   a tap on the button with that name or click parameter (p: the button's click parameter),
 //                      through the game's own listeners; click <list> <n> taps row n of a list (its class, e.g. DHUIGrid_WP)
-//   type <text>        types text into the text field on screen
+//   type <text>        types text into the text field tapped last (before any tap, the one on screen)
+//   pause, resume      the app leaves the screen and comes back (OnApplicationPause(true/false))
 //   frames <n>         run n frames
 //   quit
 using System;
@@ -67,6 +68,11 @@ public static class Program
                     HostInput.Type(words.Length > 1 ? words[1] : string.Empty);
                     Engine.RunFrames(1);
                     break;
+                case "pause":
+                case "resume":
+                    Engine.SendApplicationPause(words[0] == "pause");
+                    Engine.RunFrames(1);
+                    break;
                 case "frames":
                     int n;
                     Engine.RunFrames(words.Length > 1 && int.TryParse(words[1], out n) ? n : 1);
@@ -75,7 +81,7 @@ public static class Program
                     Engine.SendApplicationQuit();
                     return;
                 default:
-                    output.WriteLine("[host] commands: tap | back | click <name> [param] | type <text> | frames <n> | quit");
+                    output.WriteLine("[host] commands: tap | back | click <name> [param] | type <text> | pause | resume | frames <n> | quit");
                     break;
             }
         }

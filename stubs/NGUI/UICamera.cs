@@ -13,8 +13,13 @@ public class UICamera : MonoBehaviour
 		Deliver(go, "OnClick", null);
 	}
 
+	// The text field that a press selected last, where the keyboard types.
+	public static UIInput selectedInput;
+
 	public static void Press(GameObject go, bool pressed)
 	{
+		if (pressed && go != null && go.activeInHierarchy && go.GetComponent<UIInput>() != null)
+			selectedInput = go.GetComponent<UIInput>();
 		Deliver(go, "OnPress", pressed);
 	}
 

@@ -30,8 +30,10 @@ namespace UnityEngine
         /// <summary>What Application.systemLanguage answers (env var UNITY_SYSTEM_LANGUAGE; default English).</summary>
         public static SystemLanguage SystemLanguageSetting =
             Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE"), true, out SystemLanguage language) ? language : SystemLanguage.English;
-        /// <summary>What Application.internetReachability answers (settable for tests).</summary>
-        public static NetworkReachability InternetReachabilitySetting = NetworkReachability.ReachableViaLocalAreaNetwork;
+        /// <summary>What Application.internetReachability answers (env var UNITY_INTERNET_REACHABILITY, a NetworkReachability
+        /// name such as NotReachable; default ReachableViaLocalAreaNetwork; settable for tests).</summary>
+        public static NetworkReachability InternetReachabilitySetting =
+            Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_INTERNET_REACHABILITY"), true, out NetworkReachability reachability) ? reachability : NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static string persistentDataPath
         {
