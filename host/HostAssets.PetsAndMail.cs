@@ -26,9 +26,30 @@ public static partial class HostAssets
         ArrayLength("DHPopUp_PetManager.m_uiBuyOk", 3);
         PlaceholderComponent("DHPopUp_PetManager.m_uiLearnReQuire", "Animation");
         Value("DHPopUp_STGradeDone_Pet.m_InventoryMananer", null);
-        // The pet's gear list (the weapons the hero holds, one PetItem row each) scrolls in the store's
-        // panel (the list finds its own grid); the chosen pet's model is made from its prefab under Pets/.
-        PlaceholderComponent("DHPetStoreManager.m_PetInventory", "DHUIGrid_WP_Pet", "UIGrid");
+        // The store's buttons: leaving, the pet's gear list and the pet list's pages on the store's screen; the
+        // chosen pet's party, level-up, sale and the making of a pet on its buttons' panel; the riding lesson (shown
+        // until learned) and each popup's own buttons on that popup, so that they are on screen only while it is open.
+        ButtonsOn("DHPetStoreManager", "OnExitPetStore", "OnShowPetInventory", "OnLeftMove", "OnRightMove");
+        ButtonsOn("DHPetStoreManager.m_BackPopUp", "OnCancelExit");
+        ButtonsOn("DHPetStoreManager.m_pannelPetRelateButtons", "PartyJoin", "PartyBreak", "LevelUp_Reinforce", "SellingPet", "CreatePet");
+        Button("DHPopUp_PetManager.m_LearRIderBtn", "Learn_Rider");
+        ButtonsOn("DHPopUp_PetManager.m_LearPopUp", "OnLearnOk", "OnExitLearn");
+        ButtonsOn("DHPopUp_PetManager.m_LearDone", "Learn_RiderDone");
+        ButtonsOn("DHPopUp_PetManager.m_popUp_CreatePetList", "OnRnd_PetHpStyle", "OnRnd_PetDefStyle", "OnRnd_PetAtkStyle", "OnExitCreatePetPp");
+        ButtonsOn("DHPopUp_PetManager.m_PopUp_LessCrackOfDia", "OnGotoShop", "OnExitLessCrackOfDia");
+        ButtonsOn("DHPopUp_PetManager.m_PopUp_CreatePet_Ready", "OnMakeNewPet", "OnExitReay_CratePet");
+        ButtonsOn("DHPopUp_PetManager.m_PopUp_CreatePet_Done", "OnMakeNewPetDone");
+        ButtonsOn("DHPopUp_PetManager.m_PopUpReinforce", "OnReinforce_Pet", "OnCanel_Reinforce");
+        ButtonsOn("DHPopUp_PetManager.m_PopupReinforceDone", "Pet_OnReInfoceDone");
+        ButtonsOn("DHPopUp_PetManager.m_PopUp_GotoShop", "OnCancel_SubGotoShop");
+        ButtonsOn("DHPopUp_PetManager.m_PopUp_Sell_Pet", "OnSubChrSellingDone", "OnSubChrSellingCancel");
+        // The pet's gear list (the weapons the hero holds, one PetItem row each), closed until opened, scrolls in
+        // its panel (the list finds its own grid) beside the button that puts the chosen weapon on the pet; the
+        // chosen pet's model is made from its prefab under Pets/.
+        PlaceholderComponent("DHPetStoreManager.m_PetInventory", "UIPanel", "UIScrollView");
+        Inactive("DHPetStoreManager.m_PetInventory");
+        AssetTable.Children["DHPetStoreManager.m_PetInventory"] = new[] { new SceneObject { Name = "PetWeaponList", Components = Types(new[] { "DHUIGrid_WP_Pet", "UIGrid" }) },
+            new SceneObject { Name = "OnAttachedWeapon", Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }) } };
         Value("DHUIGridPetBase.m_grid", null);
         AssetTable.SceneLinks["DHUIGridPetBase.m_objPetyManager"] = typeof(DHPetStoreManager);
         Prefab("Prefab/UIGrid/PetItem", "DHItem_Pet");
@@ -46,27 +67,52 @@ public static partial class HostAssets
         PlaceholderComponent("DHTownUIManager.m_objMailBox", "DHMailBoxUIGrid", "UIGrid");
         PlaceholderComponent("DHMailBoxUIGrid.m_objUIManager", "BWMissionLoadText");
         Prefab("Prefab/UIGrid/PostItem", "DHPostItem");
-        PlaceholderComponent("DHPostItem.m_Button", "LVUIEventListener");
+        Button("DHPostItem.m_Button", "OnReceiveMail");
         Type[] hud;
         if (AssetTable.Companions.TryGetValue(typeof(DHSmithyManager), out hud))
             AssetTable.Companions[typeof(DHSmithyManager)] = hud.Concat(new[] { typeof(UIPanel), typeof(UIScrollView) }).Distinct().ToArray();
 
         // The town's other panels: the member id with the server's gifts and PvP rewards, the coupon entry,
-        // the restore by password, the gem refund and the master-key panel; their texts are the town's.
+        // the restore by password, the gem refund and the master-key panel; their texts are the town's. The coupon
+        // and the restore panels each have a text field (tapped to type into) and a button that sends it; the
+        // refund's button is the one it shows once refunds are open.
         Type[] town;
         if (AssetTable.Scenes.TryGetValue("DHTown_", out town))
             AssetTable.Scenes["DHTown_"] = town.Concat(Types(new[] { "DHMemberIDCheck", "DHCouponCheck", "DHGiftCheck", "DHRefundCheck", "DHMasterCheck" })).Distinct().ToArray();
         foreach (string panel in new[] { "DHCouponCheck", "DHGiftCheck", "DHRefundCheck" })
             PlaceholderComponent(panel + ".m_objManager", "DHTownLoadText");
         foreach (string panel in new[] { "DHCouponCheck", "DHGiftCheck" })
-            PlaceholderComponent(panel + ".uiobjIInput", "UIInput", "UILabel");
+            PlaceholderComponent(panel + ".uiobjIInput", "UIInput", "UILabel", "UnityEngine.BoxCollider");
+        AssetTable.PlaceholderNames["DHCouponCheck.uiobjIInput"] = "CouponNumber";
+        AssetTable.PlaceholderNames["DHGiftCheck.uiobjIInput"] = "RestorePassword";
+        ButtonsOn("DHCouponCheck", "OnCouponNum");
+        ButtonsOn("DHGiftCheck", "OnGiftBtn");
+        Button("DHRefundCheck.m_Button", "OnRefundOK");
 
-        // The skill room.
+        // The skill room: each active skill's five levels are its buttons (the level as the click parameter); the
+        // chosen level's gold and gem buttons are shown where the hero may buy it, and the notice popup has its OK.
         Scene("SkillScene", "DHSkillManager");
         Companion("DHSkillManager", "DHSkillLoadText");
         PlaceholderComponent("DHSkillManager.m_PopUp", "DHSkillNoticePopUp");
-        foreach (string skill in new[] { "m_Activr_SkillOne", "m_Activr_SkillTwo", "m_Active_SkillThree", "m_Active_SkillFour", "m_Active_SkillFive", "m_Active_SkillSix" })
-            ArrayLength("DHSkillManager." + skill, 5);
+        ButtonsOn("DHSkillManager.m_PopUp", "OnExitPopup");
+        ButtonsOn("DHSkillManager", "OnExitPetStore", "OnGotoItemShop");
+        string[,] skills = { { "m_Activr_SkillOne", "OnSkillOne" }, { "m_Activr_SkillTwo", "OnSkillTwo" }, { "m_Active_SkillThree", "OnSkillThree" },
+            { "m_Active_SkillFour", "OnSkillFour" }, { "m_Active_SkillFive", "OnSkillFive" }, { "m_Active_SkillSix", "OnSkillSix" } };
+        for (int i = 0; i < skills.GetLength(0); i++)
+        {
+            ArrayLength("DHSkillManager." + skills[i, 0], 5);
+            Button("DHSkillManager." + skills[i, 0], skills[i, 1]);
+            for (int lv = 0; lv < 5; lv++)
+                Value("DHSkillManager." + skills[i, 0] + "[" + lv + "]/LVUIEventListener.m_OnClickParam", (lv + 1).ToString());
+        }
+        Button("DHSkillManager.m_GoldButton", "OnBothSkillLearnByGold");
+        Button("DHSkillManager.m_GemButton", "OnBothSkillLearnByGem");
         ArrayLength("DHSkillManager.m_uiLearnBtn", 2);
+    }
+
+    /// <summary>Buttons that sit on an object where no field names them: a placeholder ("Type.field") or a start class's object.</summary>
+    static void ButtonsOn(string holder, params string[] clicks)
+    {
+        AssetTable.Children[holder] = Array.ConvertAll(clicks, click => new SceneObject { Name = click, Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }) });
     }
 }

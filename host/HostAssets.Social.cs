@@ -33,16 +33,14 @@ public static partial class HostAssets
         PlaceholderComponent("PvpLobbyManager.m_objWifiZone_LoadText", "DHWifiZoneLoadText", "DHWifiManager");
         PlaceholderComponent("DHTownJoinGame.m_objWifiZone", "DHWifiZoneLoadText", "DHWifiManager");
 
-        // Panels that no scene of this source names: the option panel (its toggles), the Google Play rank view
-        // (its panel, the player's own row, the rows) and the coupon entry (the town's texts and an input).
+        // Panels that no scene of this source names: the option panel (its toggles) and the Google Play rank view
+        // (its panel, the player's own row, the rows).
         PlaceholderComponent("DHLobbyMenuOption.m_BGSound", "UIToggle");
         PlaceholderComponent("DHLobbyMenuOption.m_FXSound", "UIToggle");
         PlaceholderComponent("DHLobbyMenuOption.m_Vibration", "UIToggle");
         Companion("DHGPGUIGrid", "UIPanel");
         PlaceholderComponent("DHGPGUIGrid.m_objMyRank", "GMyRank");
         Prefab("Prefab/UIGrid/WorldRankElement", "DHElelementGPG");
-        PlaceholderComponent("DHCouponCheck.m_objManager", "DHTownLoadText");
-        PlaceholderComponent("DHCouponCheck.uiobjIInput", "UIInput", "UILabel");
     }
 
     /// <summary>A field that the scene points at the object of one of its start classes ("Type.field").</summary>

@@ -30,6 +30,9 @@ public class PetsAndMailTests : GameTest
         Assert.True(TPlayerPrefs.GetBool("StartPet"));
         HostInput.Click("PartyBreak");
         Assert.False(Global.PetStoreSlot[0].bSelectedParty);
+        // the riding lesson is offered once the pets have started, from the next visit on
+        Assert.False(HostInput.Click("Learn_Rider"));
+        Load("BWPetStoreScene");
         HostInput.Click("Learn_Rider");
         HostInput.Click("OnLearnOk");
         Assert.True(TPlayerPrefs.GetBool("learn_rider"));
@@ -66,9 +69,13 @@ public class PetsAndMailTests : GameTest
         TPlayerPrefs.SetInt("crackdiamond", 6);
         OpenPetStore();
         HostInput.Click("CreatePet");
-        HostInput.Click("OnRnd_PetAtkStyle");
+        Assert.False(HostInput.Click("OnRnd_PetAtkStyle"));
+        Assert.False(HostInput.Click("OnMakeNewPet"));
+        Engine.RunFrames(60);
         Assert.False(Object.FindObjectOfType<DHPopUp_PetManager>().m_popUp_CreatePetList.activeSelf);
         Assert.True(Object.FindObjectOfType<DHPopUp_PetManager>().m_PopUp_LessCrackOfDia.activeSelf);
+        Assert.Single(Global.PetStoreSlot);
+        Assert.Equal(6, TPlayerPrefs.GetInt("crackdiamond", 0));
     }
 
     [Fact]
@@ -159,10 +166,11 @@ public class PetsAndMailTests : GameTest
         Assert.Null(Object.FindObjectOfType<DHPostItem>());
     }
 
-    /// <summary>Types a code into a town panel's input and presses its button.</summary>
-    static void Enter<T>(string button, string text) where T : Component
+    /// <summary>Taps a town panel's text field, types a code into it and presses the panel's button.</summary>
+    static void Enter(string field, string button, string text)
     {
-        Object.FindObjectOfType<T>().GetComponentInChildren<UIInput>(true).label.text = text;
+        HostInput.Click(field);
+        HostInput.Type(text);
         HostInput.Click(button);
     }
 
@@ -176,15 +184,15 @@ public class PetsAndMailTests : GameTest
         DHTownLoadText text = Object.FindObjectOfType<DHCouponCheck>().m_objManager.GetComponent<DHTownLoadText>();
         UILabel state = Object.FindObjectOfType<DHCouponCheck>().m_uiStateMsg;
 
-        Enter<DHCouponCheck>("OnCouponNum", "NORM1234");
+        Enter("CouponNumber", "OnCouponNum", "NORM1234");
         Assert.True(RunUntil(() => Global.g_MailBoxList.g_MailBoxElementList.Count == 1, 120));
         MailBox_Element mail = Global.g_MailBoxList.g_MailBoxElementList[0];
         Assert.Equal(eMISSION_NAME.COUPONE_REWARD_FACEBOOK, mail.MissionName);
         Assert.Equal(30, mail.iVlaue);
 
-        Enter<DHCouponCheck>("OnCouponNum", "NORM1234");
+        Enter("CouponNumber", "OnCouponNum", "NORM1234");
         Assert.True(RunUntil(() => state.text == text.GetList(eTownTxt.THIS_NUMBER_USED_ALEADY), 120));
-        Enter<DHCouponCheck>("OnCouponNum", "FAKE0000");
+        Enter("CouponNumber", "OnCouponNum", "FAKE0000");
         Assert.True(RunUntil(() => state.text == text.GetList(eTownTxt.THIS_NUMBER_DOES_NOT_EXIST), 120));
         Assert.Single(Global.g_MailBoxList.g_MailBoxElementList);
     }
@@ -216,7 +224,8 @@ public class PetsAndMailTests : GameTest
         LoadTown();
         ObscuredPrefs.SetInt("p_lv_0", 3);
         TPlayerPrefs.SetEncryptGem(10);
-        Enter<DHGiftCheck>("OnGiftBtn", "secret");
+        // the restore panel's field, beside the coupon box's
+        Enter("RestorePassword", "OnGiftBtn", "secret");
         UILabel state = Object.FindObjectOfType<DHGiftCheck>().m_uiStateMsg;
         Assert.True(RunUntil(() => state.text == "Connect Error", 120));
         Assert.Equal(3, (int)ObscuredPrefs.GetInt("p_lv_0"));
@@ -236,14 +245,15 @@ public class PetsAndMailTests : GameTest
         Assert.False(refund.uiobjIInput.activeSelf);
         Assert.False(master.gameObject.activeSelf);
         Assert.False(master.m_Button.activeSelf);
+        Assert.False(HostInput.Click("OnRefundOK"));
         Assert.Equal(500, TPlayerPrefs.GetEncryptGem());
     }
 
-    void OpenSkillRoom(int gold, int gem)
+    void OpenSkillRoom(int gold, int gem, int level = 30)
     {
         DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
         SingltonBase<DHGlobal>.Instance.LoadCSVData();
-        ObscuredPrefs.SetInt("p_lv_0", 30);
+        ObscuredPrefs.SetInt("p_lv_0", level);
         TPlayerPrefs.SetEncryptGold(gold);
         TPlayerPrefs.SetEncryptGem(gem);
         Load("SkillScene");
@@ -274,5 +284,17 @@ public class PetsAndMailTests : GameTest
         HostInput.Click("OnBothSkillLearnByGold");
         Assert.Equal(0, SkillLevel);
         Assert.True(Object.FindObjectOfType<DHSkillManager>().m_PopUp.activeSelf);
+    }
+
+    [Fact]
+    public void SkillAboveTheHerosLevelIsNotSoldForGold()
+    {
+        OpenSkillRoom(100000, 0, 1);
+        HostInput.Click("OnSkillOne", "2");
+        DHSkillManager room = Object.FindObjectOfType<DHSkillManager>();
+        Assert.EndsWith("6", room.m_uiLimitLv.text);
+        Assert.False(HostInput.Click("OnBothSkillLearnByGold"));
+        Assert.Equal(0, SkillLevel);
+        Assert.Equal(100000, TPlayerPrefs.GetEncryptGold());
     }
 }

@@ -55,7 +55,8 @@ public class ServerTests : SocialTest
     {
         DHCouponCheck coupon = Place(typeof(DHCouponCheck)).GetComponent<DHCouponCheck>();
         int mail = DHGlobal.Instance.g_MailBoxList.g_MailBoxElementList.Count;
-        coupon.uiobjIInput.GetComponent<UIInput>().value = "ABCD1234";
+        HostInput.Click("CouponNumber");
+        HostInput.Type("ABCD1234");
         HostInput.Click("OnCouponNum");
         string refused = coupon.m_objManager.GetComponent<DHTownLoadText>().GetList(eTownTxt.THIS_NUMBER_DOES_NOT_EXIST);
         Assert.True(RunUntil(() => coupon.m_uiStateMsg.text == refused, 100));

@@ -43,6 +43,9 @@ namespace UnityEngine
         /// <summary>"TypeName.fieldName" → the field of the same owner whose placeholder, made before it, is its parent
         /// (e.g. a button on its popup).</summary>
         public static Dictionary<string, string> PlaceholderParents = new Dictionary<string, string>();
+        /// <summary>"TypeName.fieldName" of a placeholder, or a start or prefab class → further objects that sit on that
+        /// placeholder, or on each object a scene or prefab builds for that class (e.g. a popup's buttons that no field names).</summary>
+        public static Dictionary<string, SceneObject[]> Children = new Dictionary<string, SceneObject[]>();
         /// <summary>Class → the tag a scene gives the objects that carry it (e.g. the manager object tagged "UIManager").</summary>
         public static Dictionary<Type, string> Tags = new Dictionary<Type, string>();
         /// <summary>"TypeName.fieldName" → the start class of the same scene whose object that field refers to (a

@@ -182,6 +182,7 @@ namespace UnityEngine
                         Component c = AddComponent(go, t, false);
                         if (c != null) FillPlaceholders(c, 0);
                         AddCompanions(go, t, 0);
+                        AddChildren(go, new[] { t.Name });
                     }
                 return go;
             }
@@ -295,6 +296,7 @@ namespace UnityEngine
                     if (e != null && t.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth) FillPlaceholders(e, depth + 1, paths);
                     else if (e != null) SetGivenProperties(e, paths);
                 }
+            AddChildren(child, paths);
             if (type == typeof(GameObject)) return child;
             if (type == typeof(Transform)) return child.transform;
             Component existing = child.GetComponent(type);
@@ -318,6 +320,19 @@ namespace UnityEngine
                 object given = null;
                 if (p.CanWrite && Array.Exists(paths, k => AssetTable.Values.TryGetValue(k + "/" + e.GetType().Name + "." + p.Name, out given)))
                     p.SetValue(e, given);
+            }
+        }
+
+        /// <summary>The objects AssetTable.Children puts on this object, each built with its components.</summary>
+        static void AddChildren(GameObject go, string[] keys)
+        {
+            SceneObject[] children = null;
+            if (!Array.Exists(keys, k => AssetTable.Children.TryGetValue(k, out children))) return;
+            foreach (SceneObject o in children)
+            {
+                Transform c = Build(o.Name, o.Components, s_BuildingAsset).transform;
+                c.m_Parent = go.transform;
+                go.transform.m_Children.Add(c);
             }
         }
 
