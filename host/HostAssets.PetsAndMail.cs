@@ -27,21 +27,23 @@ public static partial class HostAssets
         PlaceholderComponent("DHPopUp_PetManager.m_uiLearnReQuire", "Animation");
         Value("DHPopUp_STGradeDone_Pet.m_InventoryMananer", null);
         // The store's buttons: leaving, the pet's gear list and the pet list's pages on the store's screen; the
-        // chosen pet's party, level-up, sale and the making of a pet on its buttons' panel; the riding lesson (shown
-        // until learned) and each popup's own buttons on that popup, so that they are on screen only while it is open.
+        // chosen pet's party, level-up, sale and the making of a pet on its buttons' panel; the riding lesson's (shown
+        // from the visit after the first party join until learned) and each popup's own buttons on that popup, so
+        // that they are on screen only while it is open. The back key's popup is a pause popup.
         ButtonsOn("DHPetStoreManager", "OnExitPetStore", "OnShowPetInventory", "OnLeftMove", "OnRightMove");
+        PlaceholderComponent("DHPetStoreManager.m_BackPopUp", "DHPausePopUp");
         ButtonsOn("DHPetStoreManager.m_BackPopUp", "OnCancelExit");
         ButtonsOn("DHPetStoreManager.m_pannelPetRelateButtons", "PartyJoin", "PartyBreak", "LevelUp_Reinforce", "SellingPet", "CreatePet");
         Button("DHPopUp_PetManager.m_LearRIderBtn", "Learn_Rider");
         ButtonsOn("DHPopUp_PetManager.m_LearPopUp", "OnLearnOk", "OnExitLearn");
         ButtonsOn("DHPopUp_PetManager.m_LearDone", "Learn_RiderDone");
         ButtonsOn("DHPopUp_PetManager.m_popUp_CreatePetList", "OnRnd_PetHpStyle", "OnRnd_PetDefStyle", "OnRnd_PetAtkStyle", "OnExitCreatePetPp");
-        ButtonsOn("DHPopUp_PetManager.m_PopUp_LessCrackOfDia", "OnGotoShop", "OnExitLessCrackOfDia");
+        ButtonsOn("DHPopUp_PetManager.m_PopUp_LessCrackOfDia", "OnExitLessCrackOfDia");
         ButtonsOn("DHPopUp_PetManager.m_PopUp_CreatePet_Ready", "OnMakeNewPet", "OnExitReay_CratePet");
         ButtonsOn("DHPopUp_PetManager.m_PopUp_CreatePet_Done", "OnMakeNewPetDone");
         ButtonsOn("DHPopUp_PetManager.m_PopUpReinforce", "OnReinforce_Pet", "OnCanel_Reinforce");
         ButtonsOn("DHPopUp_PetManager.m_PopupReinforceDone", "Pet_OnReInfoceDone");
-        ButtonsOn("DHPopUp_PetManager.m_PopUp_GotoShop", "OnCancel_SubGotoShop");
+        ButtonsOn("DHPopUp_PetManager.m_PopUp_GotoShop", "OnGotoItemShop", "OnCancel_SubGotoShop");
         ButtonsOn("DHPopUp_PetManager.m_PopUp_Sell_Pet", "OnSubChrSellingDone", "OnSubChrSellingCancel");
         // The pet's gear list (the weapons the hero holds, one PetItem row each), closed until opened, scrolls in
         // its panel (the list finds its own grid) beside the button that puts the chosen weapon on the pet; the
