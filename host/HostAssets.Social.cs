@@ -7,42 +7,70 @@ public static partial class HostAssets
 {
     static partial void RegisterSocial()
     {
-        // The world ranking: the manager with its texts; the list's grid sits in a scroll view (the manager's
-        // object); the visit view and the player's own card point back at the manager.
+        // The world ranking: the manager with its texts; the list's grid sits in a scroll panel on the list's screen,
+        // beside its exit, each row with its visit button; the visit view (with its exit) and the player's own card
+        // point back at the manager.
         Scene("DHRankScene", "DHRankmanager", "DHMyWorld");
-        Companion("DHRankmanager", "DHRankLoadText", "UIScrollView");
+        Companion("DHRankmanager", "DHRankLoadText");
+        PopupButtons("DHRankmanager.m_objRankList", "onExitRankView");
+        AssetTable.PlaceholderParents["DHRankmanager.m_UIGridPannel"] = "m_objRankList";
+        PlaceholderComponent("DHRankmanager.m_UIGridPannel", "UIScrollView");
+        AssetTable.PlaceholderParents["DHRankmanager.m_objUIGridList"] = "m_UIGridPannel";
         PlaceholderComponent("DHRankmanager.m_objUIGridList", "UIGrid", "DHRankUIGrid_World");
         PlaceholderComponent("DHRankmanager.m_objVisitFriend", "DHVisitFriendManager");
+        PopupButtons("DHRankmanager.m_objVisitFriend", "OnExitFriendView");
         PlaceholderComponent("DHRankmanager.m_objRankErrorPopup", "DHPausePopUp");
         PlaceholderComponent("DHVisitFriendManager.m_PlayerPivot", "DHRotationMenu");
         SceneLink("DHRankUIGrid_World.m_objMainManager", "DHRankmanager");
         SceneLink("DHVisitFriendManager.m_objMainManager", "DHRankmanager");
         SceneLink("DHMyWorld.m_objManager", "DHRankmanager");
         Prefab("Prefab/UIGrid/RankElement", "DHWorldRankElement");
-        PlaceholderComponent("DHWorldRankElement.m_objVisit", "LVUIEventListener");
+        Button("DHWorldRankElement.m_objVisit", "OnVisit");
 
-        // The lobby's share button takes its picture through the Share on the lobby manager's object, and the
-        // name entry is an input with its label.
+        // The lobby's share button (and the stage HUD's camera button) takes its picture through the Share on the
+        // manager's object; the picture's popup, closed until then, holds the share and its exit. The name entry is
+        // an input with its label.
         AddTo(AssetTable.Companions, Types(new[] { "BWLobbyManager" }), "Share");
+        Buttons("DHLobby", "OnShareEvent");
+        Button("DHUIManager.m_objCameraShare", "OnShareEvent");
+        Inactive("Share.m_ShowSharePhoto");
+        PopupButtons("Share.m_ShowSharePhoto", "OnShare", "OnShareExit");
         AddTo(AssetTable.PlaceholderComponents, new[] { "BWLobbyManager.m_objlLoginName" }, "UIInput", "UILabel");
 
         // The connection notice (its texts and popup) sits where the PvP lobby and the town's stage entry panel
         // hold it.
         Companion("DHWifiManager", "DHWifiZoneLoadText");
         PlaceholderComponent("DHWifiManager.m_objPopUpWifi", "DHPausePopUp");
+        PopupButtons("DHWifiManager.m_objPopUpWifi", "OnCheckInternet");
         PlaceholderComponent("PvpLobbyManager.m_objWifiZone_LoadText", "DHWifiZoneLoadText", "DHWifiManager");
         PlaceholderComponent("DHTownJoinGame.m_objWifiZone", "DHWifiZoneLoadText", "DHWifiManager");
 
-        // Panels that no scene of this source names: the option panel (its toggles), the Google Play rank view
-        // (its panel, the player's own row, the rows) and the coupon entry (the town's texts and an input).
-        PlaceholderComponent("DHLobbyMenuOption.m_BGSound", "UIToggle");
-        PlaceholderComponent("DHLobbyMenuOption.m_FXSound", "UIToggle");
-        PlaceholderComponent("DHLobbyMenuOption.m_Vibration", "UIToggle");
+        // Panels that no scene of this source names: the option panel (its toggles, each a button, and its exit), the
+        // Google Play rank view (its panel with its tabs, the player's own row, the rows) and the coupon entry (the
+        // town's texts and an input).
+        string[,] toggles = { { "m_BGSound", "OnSettinfBGSnd" }, { "m_FXSound", "OnSettinfFXSnd" }, { "m_Vibration", "ON_VIB_ON" } };
+        for (int i = 0; i < toggles.GetLength(0); i++)
+        {
+            Button("DHLobbyMenuOption." + toggles[i, 0], toggles[i, 1], "m_OptionMenu");
+            AddTo(AssetTable.PlaceholderComponents, new[] { "DHLobbyMenuOption." + toggles[i, 0] }, "UIToggle");
+        }
+        PopupButtons("DHLobbyMenuOption.m_OptionMenu", "BTN_ExitOption");
         Companion("DHGPGUIGrid", "UIPanel");
+        PopupButtons("DHGPGUIGrid", "OnToday", "OnWeekend", "OnAllTime", "onExitRankView");
         PlaceholderComponent("DHGPGUIGrid.m_objMyRank", "GMyRank");
         Prefab("Prefab/UIGrid/WorldRankElement", "DHElelementGPG");
         PlaceholderComponent("DHCouponCheck.m_objManager", "DHTownLoadText");
         PlaceholderComponent("DHCouponCheck.uiobjIInput", "UIInput", "UILabel");
+    }
+
+    /// <summary>Buttons of that click name that a popup or panel holds where the code names no field for them: on the
+    /// placeholder of a field ("Type.field"), or on the object of a class that a scene or prefab makes.</summary>
+    static void PopupButtons(string holder, params string[] clicks)
+    {
+        List<SceneObject> buttons = new List<SceneObject>();
+        foreach (string click in clicks)
+            buttons.Add(new SceneObject { Name = click, Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }) });
+        AssetTable.Children[holder] = buttons;
     }
 
     /// <summary>A field that the scene points at the object of one of its start classes ("Type.field").</summary>

@@ -56,15 +56,17 @@ public static partial class HostAssets
         Value("PermissionTest.permissions", new[] { "android.permission.WRITE_EXTERNAL_STORAGE" });
         Value("PermissionTest.needPermissions", new[] { "android.permission.WRITE_EXTERNAL_STORAGE" });
 
-        // The title: its texts, the update notice and the quit popup.
+        // The title: its texts, the update notice and the quit popup, each with its OK (the game quits).
         Companion("DHTitleManager", "DHTitleLoadText");
         PlaceholderComponent("DHTitleManager.m_ObjTestPopUp", "DHworldMap_NotiPopUp");
         PlaceholderComponent("DHTitleManager.m_QuitPopup", "DHworldMap_NotiPopUp");
+        PopupButtons("DHTitleManager.m_ObjTestPopUp", "OnExitGame");
+        PopupButtons("DHTitleManager.m_QuitPopup", "OnExitGame");
 
-        // The lobby: its texts, the share picture, the country list's scroll view (the list grid's parent),
-        // the shown hero on its turntable (the display prefabs carry the gear with the body's materials),
-        // the name entry, the popups and the buttons they lock.
-        Companion("BWLobbyManager", "DHLobbyLoadText", "Share", "UIScrollView");
+        // The lobby: its texts, the share picture, the shown hero on its turntable (the display prefabs carry the
+        // gear with the body's materials), the name entry on its popup, the popups and their buttons, and the
+        // buttons they lock.
+        Companion("BWLobbyManager", "DHLobbyLoadText", "Share");
         ArrayLength("BWLobbyManager.m_UIPrice", 6);
         PlaceholderComponent("BWLobbyManager.m_PivotCharacter", "DHRotationMenu");
         Prefab("Prefab/Players/display_warrior", "DHPlayerEquiptment");
@@ -73,18 +75,37 @@ public static partial class HostAssets
         Value("DHPlayerEquiptment.m_BodyPants", new Material((Shader)null));
         Value("DHPlayerEquiptment.m_Foot", new Material((Shader)null));
         PlaceholderComponent("BWLobbyManager.m_objlLoginName", "UIInput", "UILabel");
+        AssetTable.PlaceholderParents["BWLobbyManager.m_objlLoginName"] = "m_objLogInPopuP";
+        PopupButtons("BWLobbyManager.m_objLogInPopuP", "GetLogInNameOK");
         PlaceholderComponent("BWLobbyManager.m_objLoginCheckPopup", "DHLoginCheckPopup");
+        PopupButtons("BWLobbyManager.m_objLoginCheckPopup", "SuccessLogin");
+        PopupButtons("BWLobbyManager.m_objWrongCharacterPopup", "WrongCharecterOK");
+        PopupButtons("BWLobbyManager.m_objDeleteSlotPopup", "DeleteCheckedSlot");
         PlaceholderComponent("BWLobbyManager.m_objLoadingFailPopup", "DHExitgamePopUp");
+        // the quit popup (the main screen's quit opens it) and its OK
         PlaceholderComponent("BWLobbyManager.m_NotReadyPopUp", "DHExitgamePopUp");
+        PopupButtons("BWLobbyManager.m_NotReadyPopUp", "OnExitLogIn");
         PlaceholderComponent("BWLobbyManager.m_objConnect", "UILabel");
-        PlaceholderComponent("BWLobbyManager.m_objDeleteButton", "UnityEngine.BoxCollider");
-        PlaceholderComponent("BWLobbyManager.m_objPlayButton", "UnityEngine.BoxCollider");
+        Button("BWLobbyManager.m_objDeleteButton", "BTN_DeleteSlot");
+        Button("BWLobbyManager.m_objPlayButton", "GotoVilleage");
         PlaceholderComponent("BWLobbyManager.m_objEmptyButton", "UnityEngine.BoxCollider");
-        // The country list: a grid of rows made from the NTCodeElement prefab, each check box a button
-        // (SelectCountry, the country's code as the click parameter).
+        Buttons("DHLobby", "select_warrior", "select_archer", "OnExitGame", "SelectCountryBtn");
+        // Google Play: the sign-in button (shown while not signed in), the cloud save's slot and the list of
+        // achievements and leaderboard (shown when signed in), and the guest/Google choice (which no code opens).
+        Button("BWLobbyManager.m_objGoogleNOTLogin", "OnGoogleLogin");
+        Button("BWLobbyManager.m_objloadSlot", "LoadData");
+        PopupButtons("BWLobbyManager.m_objShowGoogleList", "OpenGooglLeaderBoard", "OpenGoogleAchieve");
+        PopupButtons("BWLobbyManager.m_objLogInPopUp", "OnGuestLogin");
+        // The country list: its popup holds the scroll panel and its exit; the panel holds a grid of rows made from
+        // the NTCodeElement prefab, each check box a button (SelectCountry, the country's code as the click parameter).
+        PopupButtons("BWLobbyManager.m_objNationCodeList", "OnExit_NationPP");
+        AssetTable.PlaceholderParents["BWLobbyManager.m_UIGridPannel"] = "m_objNationCodeList";
+        PlaceholderComponent("BWLobbyManager.m_UIGridPannel", "UIScrollView");
+        AssetTable.PlaceholderParents["BWLobbyManager.m_objUICountry"] = "m_UIGridPannel";
         PlaceholderComponent("BWLobbyManager.m_objUICountry", "DHUIGrid_CountryCode", "UIGrid");
+        Value("DHUIGrid_CountryCode.m_grid", null);
         Prefab("Prefab/UIGrid/NTCodeElement", "DHNTCodeElement");
-        PlaceholderComponent("DHNTCodeElement.m_sprCheckBox", "LVUIEventListener");
+        PlaceholderComponent("DHNTCodeElement.m_sprCheckBox", "LVUIEventListener", "UnityEngine.BoxCollider");
         AssetTable.PlaceholderNames["DHNTCodeElement.m_sprCheckBox"] = "SelectCountry";
     }
 

@@ -39,7 +39,7 @@ public static class HostInput
     }
 
     /// <summary>Row n (from 0, as shown) of a list on screen named by its class (e.g. DHUIGrid_WP): the list's
-    /// children made from its row prefab.</summary>
+    /// children made from its row prefab (or the button a row holds, where the row itself has no collider).</summary>
     static GameObject Row(string list, int n, out bool found)
     {
         found = false;
@@ -49,7 +49,11 @@ public static class HostInput
                 found = true;
                 foreach (Transform child in grid.transform)
                     if (child.gameObject.activeInHierarchy && child.name.EndsWith("(Clone)") && n-- == 0)
-                        return child.gameObject;
+                    {
+                        // the tap lands on the row's collider: the row's own, else the button it holds (a country's check box)
+                        Collider hit = child.GetComponentInChildren<Collider>();
+                        return hit != null ? hit.gameObject : child.gameObject;
+                    }
             }
         return null;
     }

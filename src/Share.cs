@@ -29,7 +29,6 @@ public class Share : MonoBehaviour
 	{
 		if (!string.IsNullOrEmpty(m_strShotPath))
 			OpenShareSheet(m_strShotPath);
-		OnExit();
 	}
 
 	public void OnExit()

@@ -45,7 +45,7 @@ public class BootTests : GameTest
     /// <summary>Types a name into the lobby's name field and confirms it: the server's name check, then its OK.</summary>
     protected void EnterName(string name)
     {
-        Lobby.m_objlLoginName.GetComponent<UIInput>().value = name;
+        HostInput.Type(name);
         HostInput.Click("GetLogInNameOK");
         RunUntil(() => Lobby.m_objLoginCheckPopup.activeSelf, 300);
         HostInput.Click("SuccessLogin");
@@ -230,7 +230,7 @@ public class BootTests : GameTest
         BootToLobby();
         foreach (string name in new[] { "ab", "abcdefghijklmnopqrstu", "Héros" })
         {
-            Lobby.m_objlLoginName.GetComponent<UIInput>().value = name;
+            HostInput.Type(name);
             HostInput.Click("GetLogInNameOK");
             Engine.RunFrames(30);
             Assert.True(Lobby.m_objWrongCharacterPopup.activeSelf, name);
@@ -336,9 +336,10 @@ public class BootTests : GameTest
         Engine.RunFrames(30);
         Assert.False(DHGlobal.Instance.Authenticated);
         Assert.False(DHGlobal.Instance.Authenticating);
-        HostInput.Click("LoadData");
-        HostInput.Click("OnGuestLogin");
-        Assert.Equal(0, TPlayerPrefs.GetInt("UseLogin", -1));
+        // the cloud save's slot shows only to a signed-in player, and no code of this source opens the guest/Google choice
+        Assert.False(HostInput.Click("LoadData"));
+        Assert.False(HostInput.Click("OnGuestLogin"));
+        Assert.Equal(-1, TPlayerPrefs.GetInt("UseLogin", -1));
         Assert.False(Lobby.m_objloadSlot.activeSelf);
         Assert.True(Lobby.m_objLogInPopuP.activeSelf);
         Assert.Equal("", TPlayerPrefs.GetString("Myid", ""));

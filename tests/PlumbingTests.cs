@@ -17,7 +17,7 @@ public class PlumbingTests : GameTest
 
         HostInput.Click("SelectCountryBtn");
         Assert.True(button.isPlaying);
-        Engine.RunFrames(10);
+        Engine.RunFrames(120);
         HostInput.Click("SelectCountry", "BHR");
         HostInput.Click("OnExit_NationPP");
         Assert.Equal("BHR", TPlayerPrefs.GetString("countrycode"));

@@ -147,7 +147,7 @@ public class ServerTests : SocialTest
     /// <summary>Types a name, confirms it, waits for the server's answer and presses OK; true if the name was taken on.</summary>
     bool EnterName(BWLobbyManager lobby, string name)
     {
-        lobby.m_objlLoginName.GetComponent<UIInput>().value = name;
+        HostInput.Type(name);
         HostInput.Click("GetLogInNameOK");
         Assert.True(RunUntil(() => lobby.m_objLoginCheckPopup.activeSelf, 100));
         HostInput.Click("SuccessLogin");

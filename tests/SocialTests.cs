@@ -56,6 +56,7 @@ public class SocialTests : SocialTest
         Assert.Equal("Hero", visit.m_uiName.text);
         Assert.Equal(DHGlobal.s_ScriptCSVPool.ItemHelmet[2].strUIName, visit.m_sprHelmet.spriteName);
 
+        HostInput.Click("OnExitFriendView");
         HostInput.Click("onExitRankView");
         Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHTown_", 200));
     }
@@ -78,8 +79,9 @@ public class SocialTests : SocialTest
     public void GooglePlayButtonsTakeTheNotSignedInPath()
     {
         Load("DHLobby");
-        HostInput.Click("OpenGooglLeaderBoard");
-        HostInput.Click("OpenGoogleAchieve");
+        // the achievements and the leaderboard are on the list a signed-in player opens
+        Assert.False(HostInput.Click("OpenGooglLeaderBoard"));
+        Assert.False(HostInput.Click("OpenGoogleAchieve"));
         HostInput.Click("OnGoogleLogin");
         Engine.RunFrames(1);
         Assert.False(DHGlobal.Instance.Authenticated);
@@ -142,6 +144,7 @@ public class SocialTests : SocialTest
         Engine.RunFrames(15);
         Assert.True(lobby.GetComponent<Share>().m_ShowSharePhoto.activeSelf);
         HostInput.Click("OnShare");
+        HostInput.Click("OnShareExit");
         Assert.False(lobby.GetComponent<Share>().m_ShowSharePhoto.activeSelf);
 
         HostInput.Click("OnExitGame");
@@ -178,9 +181,13 @@ public class SocialTests : SocialTest
         Assert.True(share.m_ShowSharePhoto.activeSelf);
         Assert.Equal(0f, Time.timeScale);
         HostInput.Click("OnShare");
-        HostInput.Click("OnShareExit");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(HostInput.Click("OnShareExit"));
         Assert.False(share.m_ShowSharePhoto.activeSelf);
         Assert.Equal(1f, Time.timeScale);
+        float time = Time.time;
+        Engine.RunFrames(5);
+        Assert.True(Time.time > time);
     }
 
     [Fact]
