@@ -18,7 +18,7 @@ public class PlumbingTests : GameTest
         HostInput.Click("SelectCountryBtn");
         Assert.True(button.isPlaying);
         Engine.RunFrames(120);
-        HostInput.Click("SelectCountry", "BHR");
+        Assert.True(HostInput.Click("DHUIGrid_CountryCode", "1"));
         HostInput.Click("OnExit_NationPP");
         Assert.Equal("BHR", TPlayerPrefs.GetString("countrycode"));
         Assert.Equal("Bahrain", TPlayerPrefs.GetString("countryName"));
