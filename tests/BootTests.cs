@@ -238,7 +238,10 @@ public class BootTests : GameTest
             HostInput.Click("WrongCharecterOK");
         }
         Assert.Equal("", TPlayerPrefs.GetString("PlayerName", ""));
-        HostInput.Click("GotoVilleage");
+        // the name popup closed by the back key, which unlocks the play button
+        Input.QueueKey(KeyCode.Escape);
+        Engine.RunFrames(2);
+        Assert.True(HostInput.Click("GotoVilleage"));
         Engine.RunFrames(30);
         Assert.Equal("DHLobby", Scene);
     }
@@ -266,7 +269,6 @@ public class BootTests : GameTest
         Assert.True(RunUntil(() => Scene == "DHIntroScene", 600));
         for (int i = 0; i < 40 && Scene == "DHIntroScene"; i++)
         {
-            HostInput.Click("OnSkip");
             Engine.Tap(new Vector2(10, 10));
             Engine.RunFrames(30);
         }
