@@ -1,5 +1,6 @@
 // The host's asset table for this part of the game (see HostAssets.cs).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -30,27 +31,27 @@ public static partial class HostAssets
         // chosen pet's party, level-up, sale and the making of a pet on its buttons' panel; the riding lesson's (shown
         // from the visit after the first party join until learned) and each popup's own buttons on that popup, so
         // that they are on screen only while it is open. The back key's popup is a pause popup.
-        ButtonsOn("DHPetStoreManager", "OnExitPetStore", "OnShowPetInventory", "OnLeftMove", "OnRightMove");
+        PopupButtons("DHPetStoreManager", "OnExitPetStore", "OnShowPetInventory", "OnLeftMove", "OnRightMove");
         PlaceholderComponent("DHPetStoreManager.m_BackPopUp", "DHPausePopUp");
-        ButtonsOn("DHPetStoreManager.m_BackPopUp", "OnCancelExit");
-        ButtonsOn("DHPetStoreManager.m_pannelPetRelateButtons", "PartyJoin", "PartyBreak", "LevelUp_Reinforce", "SellingPet", "CreatePet");
+        PopupButtons("DHPetStoreManager.m_BackPopUp", "OnCancelExit");
+        PopupButtons("DHPetStoreManager.m_pannelPetRelateButtons", "PartyJoin", "PartyBreak", "LevelUp_Reinforce", "SellingPet", "CreatePet");
         Button("DHPopUp_PetManager.m_LearRIderBtn", "Learn_Rider");
-        ButtonsOn("DHPopUp_PetManager.m_LearPopUp", "OnLearnOk", "OnExitLearn");
-        ButtonsOn("DHPopUp_PetManager.m_LearDone", "Learn_RiderDone");
-        ButtonsOn("DHPopUp_PetManager.m_popUp_CreatePetList", "OnRnd_PetHpStyle", "OnRnd_PetDefStyle", "OnRnd_PetAtkStyle", "OnExitCreatePetPp");
-        ButtonsOn("DHPopUp_PetManager.m_PopUp_LessCrackOfDia", "OnExitLessCrackOfDia");
-        ButtonsOn("DHPopUp_PetManager.m_PopUp_CreatePet_Ready", "OnMakeNewPet", "OnExitReay_CratePet");
-        ButtonsOn("DHPopUp_PetManager.m_PopUp_CreatePet_Done", "OnMakeNewPetDone");
-        ButtonsOn("DHPopUp_PetManager.m_PopUpReinforce", "OnReinforce_Pet", "OnCanel_Reinforce");
-        ButtonsOn("DHPopUp_PetManager.m_PopupReinforceDone", "Pet_OnReInfoceDone");
-        ButtonsOn("DHPopUp_PetManager.m_PopUp_GotoShop", "OnGotoItemShop", "OnCancel_SubGotoShop");
-        ButtonsOn("DHPopUp_PetManager.m_PopUp_Sell_Pet", "OnSubChrSellingDone", "OnSubChrSellingCancel");
+        PopupButtons("DHPopUp_PetManager.m_LearPopUp", "OnLearnOk", "OnExitLearn");
+        PopupButtons("DHPopUp_PetManager.m_LearDone", "Learn_RiderDone");
+        PopupButtons("DHPopUp_PetManager.m_popUp_CreatePetList", "OnRnd_PetHpStyle", "OnRnd_PetDefStyle", "OnRnd_PetAtkStyle", "OnExitCreatePetPp");
+        PopupButtons("DHPopUp_PetManager.m_PopUp_LessCrackOfDia", "OnExitLessCrackOfDia");
+        PopupButtons("DHPopUp_PetManager.m_PopUp_CreatePet_Ready", "OnMakeNewPet", "OnExitReay_CratePet");
+        PopupButtons("DHPopUp_PetManager.m_PopUp_CreatePet_Done", "OnMakeNewPetDone");
+        PopupButtons("DHPopUp_PetManager.m_PopUpReinforce", "OnReinforce_Pet", "OnCanel_Reinforce");
+        PopupButtons("DHPopUp_PetManager.m_PopupReinforceDone", "Pet_OnReInfoceDone");
+        PopupButtons("DHPopUp_PetManager.m_PopUp_GotoShop", "OnGotoItemShop", "OnCancel_SubGotoShop");
+        PopupButtons("DHPopUp_PetManager.m_PopUp_Sell_Pet", "OnSubChrSellingDone", "OnSubChrSellingCancel");
         // The pet's gear list (the weapons the hero holds, one PetItem row each), closed until opened, scrolls in
         // its panel (the list finds its own grid) beside the button that puts the chosen weapon on the pet; the
         // chosen pet's model is made from its prefab under Pets/.
         PlaceholderComponent("DHPetStoreManager.m_PetInventory", "UIPanel", "UIScrollView");
         Inactive("DHPetStoreManager.m_PetInventory");
-        AssetTable.Children["DHPetStoreManager.m_PetInventory"] = new[] { new SceneObject { Name = "PetWeaponList", Components = Types(new[] { "DHUIGrid_WP_Pet", "UIGrid" }) },
+        AssetTable.Children["DHPetStoreManager.m_PetInventory"] = new List<SceneObject> { new SceneObject { Name = "PetWeaponList", Components = Types(new[] { "DHUIGrid_WP_Pet", "UIGrid" }) },
             new SceneObject { Name = "OnAttachedWeapon", Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }) } };
         Value("DHUIGridPetBase.m_grid", null);
         AssetTable.SceneLinks["DHUIGridPetBase.m_objPetyManager"] = typeof(DHPetStoreManager);
@@ -87,8 +88,8 @@ public static partial class HostAssets
             PlaceholderComponent(panel + ".uiobjIInput", "UIInput", "UILabel", "UnityEngine.BoxCollider");
         AssetTable.PlaceholderNames["DHCouponCheck.uiobjIInput"] = "CouponNumber";
         AssetTable.PlaceholderNames["DHGiftCheck.uiobjIInput"] = "RestorePassword";
-        ButtonsOn("DHCouponCheck", "OnCouponNum");
-        ButtonsOn("DHGiftCheck", "OnGiftBtn");
+        PopupButtons("DHCouponCheck", "OnCouponNum");
+        PopupButtons("DHGiftCheck", "OnGiftBtn");
         Button("DHRefundCheck.m_Button", "OnRefundOK");
 
         // The skill room: each active skill's five levels are its buttons (the level as the click parameter); the
@@ -96,8 +97,8 @@ public static partial class HostAssets
         Scene("SkillScene", "DHSkillManager");
         Companion("DHSkillManager", "DHSkillLoadText");
         PlaceholderComponent("DHSkillManager.m_PopUp", "DHSkillNoticePopUp");
-        ButtonsOn("DHSkillManager.m_PopUp", "OnExitPopup");
-        ButtonsOn("DHSkillManager", "OnExitPetStore", "OnGotoItemShop");
+        PopupButtons("DHSkillManager.m_PopUp", "OnExitPopup");
+        PopupButtons("DHSkillManager", "OnExitPetStore", "OnGotoItemShop");
         string[,] skills = { { "m_Activr_SkillOne", "OnSkillOne" }, { "m_Activr_SkillTwo", "OnSkillTwo" }, { "m_Active_SkillThree", "OnSkillThree" },
             { "m_Active_SkillFour", "OnSkillFour" }, { "m_Active_SkillFive", "OnSkillFive" }, { "m_Active_SkillSix", "OnSkillSix" } };
         for (int i = 0; i < skills.GetLength(0); i++)
@@ -110,11 +111,5 @@ public static partial class HostAssets
         Button("DHSkillManager.m_GoldButton", "OnBothSkillLearnByGold");
         Button("DHSkillManager.m_GemButton", "OnBothSkillLearnByGem");
         ArrayLength("DHSkillManager.m_uiLearnBtn", 2);
-    }
-
-    /// <summary>Buttons that sit on an object where no field names them: a placeholder ("Type.field") or a start class's object.</summary>
-    static void ButtonsOn(string holder, params string[] clicks)
-    {
-        AssetTable.Children[holder] = Array.ConvertAll(clicks, click => new SceneObject { Name = click, Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }) });
     }
 }

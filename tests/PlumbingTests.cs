@@ -17,8 +17,8 @@ public class PlumbingTests : GameTest
 
         HostInput.Click("SelectCountryBtn");
         Assert.True(button.isPlaying);
-        Engine.RunFrames(10);
-        HostInput.Click("SelectCountry", "BHR");
+        Engine.RunFrames(120);
+        Assert.True(HostInput.Click("DHUIGrid_CountryCode", "1"));
         HostInput.Click("OnExit_NationPP");
         Assert.Equal("BHR", TPlayerPrefs.GetString("countrycode"));
         Assert.Equal("Bahrain", TPlayerPrefs.GetString("countryName"));
