@@ -1,4 +1,5 @@
 // The host's asset table for this part of the game (see HostAssets.cs).
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -31,21 +32,26 @@ public static partial class HostAssets
         Inactive("DHTownUIManager.m_objPetStorePopup");
         // The town menu's entries: the item shop, the pet store, the inventory and the world map.
         HudButtons("DHTown_", eID.GOTO_ITEMSHOP_DEFAULT, eID.GOTO_PETSTORE, eID.WANT_TO_INVENTORY, eID.GOTO_WORLDMAP);
-        // The town HUD's options: background music, touch control, data reset.
-        HudButtons("DHTown_", eID.FX_BG_ON_OFF, eID.SELECTED_TOUCH, eID.RESET_DATA);
+        // The town HUD's options: background music, sound effects, joystick or touch control, data reset.
+        HudButtons("DHTown_", eID.FX_BG_ON_OFF, eID.FX_EF_ON_OFF, eID.SELECTED_JOYSTIC, eID.SELECTED_TOUCH, eID.RESET_DATA);
+        // The ground the hero walks on.
+        Ground("DHTown_");
         // The town's places: each a trigger zone (its script and a box collider) around the point the nav buttons
-        // walk the hero to, set on a circle around the start point so that the way to one passes by no other.
+        // walk the hero to, set on a circle around the start point so that the way to one passes by no other. The
+        // shop's and the inventory's point, where the hero also comes back out, is just past the zone: the walk
+        // there goes in through the zone, and the hero put back there stands outside it.
         string[,] places = { { "DHGotoShop", "m_ItemShopPoint" }, { "DHGateToWorld", "m_PortalPoint" }, { "DHGotoPetStore", "m_PetStorePoint" },
             { "DHGotoMailBox", "m_PostOfficePoint" }, { "DHGotoInventory", "m_InventoryPoint" }, { "DHGotoMission", "m_MissionPoint" },
             { "DHGotoWorldMap", "m_GateToWorld" }, { "DHGotoGachar", "m_GacharPoint" } };
         for (int i = 0; i < places.GetLength(0); i++)
         {
             SceneObject zone = new SceneObject { Name = places[i, 0], Components = Types(new[] { places[i, 0], "UnityEngine.BoxCollider" }) };
-            zone.Values["position"] = new Vector3(10f * Mathf.Cos(i * Mathf.PI / 4f), 0f, 10f * Mathf.Sin(i * Mathf.PI / 4f));
+            Vector3 way = new Vector3(Mathf.Cos(i * Mathf.PI / 4f), 0f, Mathf.Sin(i * Mathf.PI / 4f));
+            zone.Values["position"] = 10f * way;
             zone.Values["isTrigger"] = true;
             zone.Values["size"] = new Vector3(2f, 20f, 2f);
             AddSceneObject("DHTown_", zone);
-            AssetTable.SceneLinks["DHTownManager." + places[i, 1]] = zone.Components[0];
+            Value("DHTownManager." + places[i, 1] + "/Transform.position", (i % 4 == 0 ? 12.5f : 10f) * way);
         }
         Inactive("DHTownUIManager.m_objSmithyPopup");
         // The town menu's icons are its nav buttons (the tutorial switches an icon's collider off once used);
@@ -56,6 +62,16 @@ public static partial class HostAssets
         for (int i = 0; i < icons.GetLength(0); i++)
             Button("DHTownUIManager." + icons[i, 0], icons[i, 1]);
         Buttons("DHTown_", "OnGotoSmith", "GotoHeroRank", "GotoDefenceMode");
+        // The world map gate's popup is its own button into the world map.
+        Button("DHTownUIManager.m_objWorldMapPopup", "OnGotoWorldMap");
+        // The ways back: the item shop's, the inventory's, the ranking's and the defence list's to town; the skill
+        // room's and the PvP lobby's to the world map.
+        Buttons("DHItemShop", "OnExitItemShop");
+        Buttons("DHInventoryScene", "OnExitGame");
+        Buttons("DHRankScene", "onExitRankView");
+        Buttons("DefStageListScene", "OnBackToTown");
+        Buttons("SkillScene", "OnExitPetStore");
+        Buttons("PVP_LobbyScene", "onExitPvpLobby");
         // The portal menu: the challenge panel with its locks, and its three buttons on it.
         PlaceholderComponent("DHTownUIManager.m_objPortal", "DHJoinWorldMode");
         AssetTable.SceneLinks["DHJoinWorldMode.m_UIGameManager"] = typeof(DHTownUIManager);
@@ -100,8 +116,16 @@ public static partial class HostAssets
         Companion("DHTutorial_Worldmap", "DHWorldMapTutorialLoadTxt");
         AssetTable.SceneLinks["DHTutorial_Worldmap.m_Manager"] = typeof(DHWorldMapManager);
         ArrayLength("BWChapterBase.m_Chapter", 9);
-        // its skill icon and its PvP entry
-        Buttons("DHWorldMap", "OnGotoSkill", "OnGotoPvp");
+        // its skill icon, its PvP entry and its way back to town; the difficulty buttons and each chapter's stage
+        // buttons, whose click parameter names the difficulty or the stage ("1_1")
+        Buttons("DHWorldMap", "OnGotoSkill", "OnGotoPvp", "OnBackToTown");
+        List<SceneObject> map = AssetTable.SceneObjects["DHWorldMap"];
+        map.RemoveAll(o => o.Name == "OnSelectMode" || o.Name == "OnSelectStage");
+        foreach (string mode in new[] { "NORMAL", "HARD", "HERO", "HELL_GATE" })
+            map.Add(new SceneObject { Name = "OnSelectMode", Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }), Values = { { "m_OnClickParam", mode } } });
+        for (int n = 0; n < 6 * 9; n++)
+            map.Add(new SceneObject { Name = "OnSelectStage", Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }),
+                Values = { { "m_OnClickParam", (n / 9 + 1) + "_" + (n % 9 + 1) } } });
         PlaceholderComponent("BWChapterBase.m_Chapter", "UISprite", "UIButton", "LVUIEventListener");
     }
 

@@ -47,6 +47,28 @@ public class DHTownUIManager : BWUIManagerBase
 
 	DHSoundBase m_SoundManager;
 
+	/// <summary>
+	/// The town hears a mission's clear as the stages' DHUIManager does, from before DHTownManager's login
+	/// check and the mission board post it: its reward goes to the mailbox and a day, week or month clear
+	/// is reported to the server.
+	/// </summary>
+	void Awake()
+	{
+		DHNotificationCenter.instance.AddObserver(this, MissionComplete, "MissionComplete");
+	}
+
+	void MissionComplete(object obj)
+	{
+		eMISSION_NAME eName = (eMISSION_NAME)(int)obj;
+		DHPostOfficeUtil.OnStoreRewardMailBox(eName);
+		if (eName == eMISSION_NAME.DayMission_Clear)
+			StartCoroutine(SingltonBase<DHGlobal>.Instance.IENotiToServerMissoinDone(1));
+		else if (eName == eMISSION_NAME.WeekMission_Clear)
+			StartCoroutine(SingltonBase<DHGlobal>.Instance.IENotiToServerMissoinDone(2));
+		else if (eName == eMISSION_NAME.Month_Mission_Clear)
+			StartCoroutine(SingltonBase<DHGlobal>.Instance.IENotiToServerMissoinDone(3));
+	}
+
 	protected override void OnStart()
 	{
 		if (m_LoadTextBase == null)
@@ -86,6 +108,7 @@ public class DHTownUIManager : BWUIManagerBase
 		LVEventListener.RemoveListener("OnBossRaidMode", this);
 		DHNotificationCenter.instance.RemoveObserver(this, "OnMessageToUIManager");
 		DHNotificationCenter.instance.RemoveObserver(this, "ONMessageToNPC");
+		DHNotificationCenter.instance.RemoveObserver(this, "MissionComplete");
 	}
 
 	bool m_bBackAtDoor;
