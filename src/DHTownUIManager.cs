@@ -48,9 +48,9 @@ public class DHTownUIManager : BWUIManagerBase
 	DHSoundBase m_SoundManager;
 
 	/// <summary>
-	/// The town hears a mission's clear as the stages' DHUIManager does, from before DHTownManager's login
-	/// check and the mission board post it: its reward goes to the mailbox and a day, week or month clear
-	/// is reported to the server.
+	/// The town hears a day, week or month clear as the stages' DHUIManager does, from before DHTownManager's
+	/// login check and the mission board post it: its reward goes to the mailbox and the clear is reported to
+	/// the server. The town's other notices (DHTownManager's gifts) come with their mail already stored.
 	/// </summary>
 	void Awake()
 	{
@@ -60,13 +60,11 @@ public class DHTownUIManager : BWUIManagerBase
 	void MissionComplete(object obj)
 	{
 		eMISSION_NAME eName = (eMISSION_NAME)(int)obj;
+		int iType = eName == eMISSION_NAME.DayMission_Clear ? 1 : eName == eMISSION_NAME.WeekMission_Clear ? 2 : eName == eMISSION_NAME.Month_Mission_Clear ? 3 : 0;
+		if (iType == 0)
+			return;
 		DHPostOfficeUtil.OnStoreRewardMailBox(eName);
-		if (eName == eMISSION_NAME.DayMission_Clear)
-			StartCoroutine(SingltonBase<DHGlobal>.Instance.IENotiToServerMissoinDone(1));
-		else if (eName == eMISSION_NAME.WeekMission_Clear)
-			StartCoroutine(SingltonBase<DHGlobal>.Instance.IENotiToServerMissoinDone(2));
-		else if (eName == eMISSION_NAME.Month_Mission_Clear)
-			StartCoroutine(SingltonBase<DHGlobal>.Instance.IENotiToServerMissoinDone(3));
+		StartCoroutine(SingltonBase<DHGlobal>.Instance.IENotiToServerMissoinDone(iType));
 	}
 
 	protected override void OnStart()

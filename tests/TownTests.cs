@@ -56,6 +56,9 @@ public class TownTests : GameTest
         Assert.True(Walk("OnGotoSmith", () => ui.m_objSmithyPopup.activeSelf));
         Assert.True(Walk("GotoPortalNav", () => ui.m_objPortal.activeSelf));
         Assert.False(ui.m_objSmithyPopup.activeSelf);
+        // the hero stands on the town's ground, inside the portal's zone, and the panel stays open
+        Engine.RunFrames(600);
+        Assert.True(ui.m_objPortal.activeSelf);
         Assert.True(Walk("GotoWorldMapNav", () => ui.m_objWorldMapPopup.activeSelf));
         HostInput.Click("OnGotoWorldMap");
         Assert.True(RunUntil(() => Scene() == "DHWorldMap", 30));
@@ -68,13 +71,17 @@ public class TownTests : GameTest
         Assert.True(Walk("GotoItemShopNav", () => Scene() == "DHItemShop"));
         HostInput.Click("OnExitItemShop");
         Assert.True(RunUntil(() => Scene() == "DHTown_", 60));
-        Engine.RunFrames(30);
+        Engine.RunFrames(600);
         Assert.Equal("DHTown_", Scene());
         Assert.True(Walk("GotoInvetoryNav", () => Scene() == "DHInventoryScene"));
         HostInput.Click("OnExitGame");
         Assert.True(RunUntil(() => Scene() == "DHTown_", 60));
-        Engine.RunFrames(30);
+        Engine.RunFrames(600);
         Assert.Equal("DHTown_", Scene());
+        // from the inventory's door the hero walks on to the other places
+        DHTownUIManager ui = Object.FindObjectOfType<DHTownUIManager>();
+        Assert.True(Walk("GotoPostOfficeNav", () => ui.m_objMailBox.activeSelf));
+        Assert.True(Walk("GotoWorldMapNav", () => ui.m_objWorldMapPopup.activeSelf));
     }
 
     [Fact]
@@ -183,6 +190,33 @@ public class TownTests : GameTest
         Engine.RunFrames(2);
         Assert.True(ui.m_objMissionList.GetComponentsInChildren<BWMissionItem>().Length >= 4);
         Assert.Equal(3, TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.DayMission_Clear + "_0", 0));
+    }
+
+    [Fact]
+    public void DailyClearAllRewardIsMailedOnceAndReportedToTheServer()
+    {
+        LoadTown();
+        for (int i = 1; i <= 3; i++)
+            TPlayerPrefs.SetInt("ms_all_" + i + "_0", 100);
+        DHTownUIManager ui = Object.FindObjectOfType<DHTownUIManager>();
+        Assert.True(Walk("GotoMissionNav", () => ui.m_objMissionList.activeSelf));
+        Assert.True(Walk("GotoPostOfficeNav", () => ui.m_objMailBox.activeSelf));
+        Assert.True(Walk("GotoMissionNav", () => ui.m_objMissionList.activeSelf));
+        Assert.True(RunUntil(() => Server.ReportCount("AddMissionDone") == 1, 60));
+        Assert.Single(SingltonBase<DHGlobal>.Instance.g_MailBoxList.g_MailBoxElementList, m => m.MissionName == eMISSION_NAME.DayMission_Clear);
+    }
+
+    [Fact]
+    public void TownHudSwitchesTheSoundEffectsAndTheControls()
+    {
+        LoadTown();
+        bool effects = TPlayerPrefs.GetBool("ON_SND_EF", false);
+        HostInput.Click("FX_EF_ON_OFF");
+        Assert.Equal(!effects, TPlayerPrefs.GetBool("ON_SND_EF", false));
+        HostInput.Click("SELECTED_TOUCH");
+        Assert.Equal(CONTROLTYPE.TOUCH, SingltonBase<DHGlobal>.Instance.g_SelectedControler);
+        HostInput.Click("SELECTED_JOYSTIC");
+        Assert.Equal(CONTROLTYPE.JOYSTIC, SingltonBase<DHGlobal>.Instance.g_SelectedControler);
     }
 
     [Fact]
