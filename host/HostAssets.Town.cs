@@ -51,7 +51,7 @@ public static partial class HostAssets
             zone.Values["isTrigger"] = true;
             zone.Values["size"] = new Vector3(2f, 20f, 2f);
             AddSceneObject("DHTown_", zone);
-            Value("DHTownManager." + places[i, 1] + "/Transform.position", (i % 4 == 0 ? 12.5f : 10f) * way);
+            Value("DHTownManager." + places[i, 1] + "/Transform.position", (places[i, 0] == "DHGotoShop" || places[i, 0] == "DHGotoInventory" ? 12.5f : 10f) * way);
         }
         Inactive("DHTownUIManager.m_objSmithyPopup");
         // The town menu's icons are its nav buttons (the tutorial switches an icon's collider off once used);
