@@ -47,6 +47,26 @@ public class DHTownUIManager : BWUIManagerBase
 
 	DHSoundBase m_SoundManager;
 
+	/// <summary>
+	/// The town hears a day, week or month clear as the stages' DHUIManager does, from before DHTownManager's
+	/// login check and the mission board post it: its reward goes to the mailbox and the clear is reported to
+	/// the server. The town's other notices (DHTownManager's gifts) come with their mail already stored.
+	/// </summary>
+	void Awake()
+	{
+		DHNotificationCenter.instance.AddObserver(this, MissionComplete, "MissionComplete");
+	}
+
+	void MissionComplete(object obj)
+	{
+		eMISSION_NAME eName = (eMISSION_NAME)(int)obj;
+		int iType = eName == eMISSION_NAME.DayMission_Clear ? 1 : eName == eMISSION_NAME.WeekMission_Clear ? 2 : eName == eMISSION_NAME.Month_Mission_Clear ? 3 : 0;
+		if (iType == 0)
+			return;
+		DHPostOfficeUtil.OnStoreRewardMailBox(eName);
+		StartCoroutine(SingltonBase<DHGlobal>.Instance.IENotiToServerMissoinDone(iType));
+	}
+
 	protected override void OnStart()
 	{
 		if (m_LoadTextBase == null)
@@ -86,6 +106,7 @@ public class DHTownUIManager : BWUIManagerBase
 		LVEventListener.RemoveListener("OnBossRaidMode", this);
 		DHNotificationCenter.instance.RemoveObserver(this, "OnMessageToUIManager");
 		DHNotificationCenter.instance.RemoveObserver(this, "ONMessageToNPC");
+		DHNotificationCenter.instance.RemoveObserver(this, "MissionComplete");
 	}
 
 	bool m_bBackAtDoor;
