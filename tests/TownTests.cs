@@ -282,4 +282,18 @@ public class TownTests : GameTest
         Assert.Equal(6, TPlayerPrefs.GetInt("cur_chap_normal", 0));
         Assert.Equal("chap_hard_1_2", SingltonBase<DHGlobal>.Instance.m_NextChapterOpenName);
     }
+
+    [Fact]
+    public void ThePauseCommandStampsTheTimeAndTheResumeCatchesUpTheBossRaidWait()
+    {
+        LoadTown();
+        TPlayerPrefs.SetInt("BossRaidLimitTime", 3600);
+        Program.Run(new System.IO.StringReader("pause\nframes 10\n"), System.IO.TextWriter.Null);
+        int paused = TPlayerPrefs.GetInt("PauseTime", 0);
+        Assert.True(paused > 0);
+        // an hour away: the device's clock moves on while the app is in the background
+        TPlayerPrefs.SetInt("PauseTime", paused - 3600);
+        Program.Run(new System.IO.StringReader("resume\nframes 10\n"), System.IO.TextWriter.Null);
+        Assert.Equal(0, TPlayerPrefs.GetInt("BossRaidLimitTime", -1));
+    }
 }
