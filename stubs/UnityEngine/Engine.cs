@@ -38,7 +38,7 @@ namespace UnityEngine
         /// GameObject field whose object the game asks for a UITexture); "TypeName.fieldName[i]" for element i of an
         /// array field (also a path for Values).</summary>
         public static Dictionary<string, Type[]> PlaceholderComponents = new Dictionary<string, Type[]>();
-        /// <summary>"TypeName.fieldName" → the name a scene gives that placeholder object (e.g. a button named after its click).</summary>
+        /// <summary>"TypeName.fieldName" (or a path, as in Values) → the name a scene gives that placeholder object (e.g. a button named after its click).</summary>
         public static Dictionary<string, string> PlaceholderNames = new Dictionary<string, string>();
         /// <summary>"TypeName.fieldName" → the field of the same owner whose placeholder, made before it, is its parent
         /// (e.g. a button on its popup).</summary>

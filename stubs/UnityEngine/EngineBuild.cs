@@ -273,13 +273,17 @@ namespace UnityEngine
             string[] paths = index >= 0 ? new[] { key1 + "[" + index + "]", key2 + "[" + index + "]", key1, key2 } : new[] { key1, key2 };
             if (scope != null)
                 paths = Array.ConvertAll(scope, s => s + "/" + key1).Concat(Array.ConvertAll(scope, s => s + "/" + key2)).Concat(paths).ToArray();
-            string given, parentField;
-            GameObject child = new GameObject(AssetTable.PlaceholderNames.TryGetValue(key1, out given) || AssetTable.PlaceholderNames.TryGetValue(key2, out given) ? given : name);
+            string given = null, parentField;
+            GameObject child = new GameObject(Array.Exists(paths, p => AssetTable.PlaceholderNames.TryGetValue(p, out given)) ? given : name);
             if (!prefab)
             {
                 Transform parent = owner.transform;
                 if (AssetTable.PlaceholderParents.TryGetValue(key1, out parentField) || AssetTable.PlaceholderParents.TryGetValue(key2, out parentField))
-                    parent = (owner.GetType().GetField(parentField, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner) as GameObject).transform;
+                {
+                    GameObject up = owner.GetType().GetField(parentField, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(owner) as GameObject;
+                    if (up != null) parent = up.transform;
+                    else s_LateParents.Add(new KeyValuePair<Transform, string>(child.transform, parentField));
+                }
                 child.transform.m_Parent = parent;
                 parent.m_Children.Add(child.transform);
             }
@@ -391,9 +395,24 @@ namespace UnityEngine
                 if (!g.m_Destroyed) ActivateTree(g.transform);
         }
 
+        /// <summary>Placeholders whose parent (AssetTable.PlaceholderParents) was not made yet, or is a field of another
+        /// component of their owner's object: placed under it once the scene is built.</summary>
+        static readonly List<KeyValuePair<Transform, string>> s_LateParents = new List<KeyValuePair<Transform, string>>();
+
         /// <summary>Points the fields listed in AssetTable.SceneLinks at the scene's start objects, before any wakes.</summary>
         static void LinkSceneObjects(List<GameObject> made)
         {
+            foreach (KeyValuePair<Transform, string> late in s_LateParents)
+                foreach (Component c in late.Key.m_Parent.m_GameObject.m_Components)
+                {
+                    GameObject up = c.GetType().GetField(late.Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(c) as GameObject;
+                    if (up == null) continue;
+                    late.Key.m_Parent.m_Children.Remove(late.Key);
+                    late.Key.m_Parent = up.transform;
+                    up.transform.m_Children.Add(late.Key);
+                    break;
+                }
+            s_LateParents.Clear();
             if (AssetTable.SceneLinks.Count == 0) return;
             foreach (GameObject root in made)
                 foreach (Transform t in Hierarchy(root.transform))
