@@ -1,4 +1,6 @@
 // The host's asset table for this part of the game (see HostAssets.cs).
+using UnityEngine;
+
 public static partial class HostAssets
 {
     static partial void RegisterInventory()
@@ -8,11 +10,12 @@ public static partial class HostAssets
         // carries its own script and sits under the popup manager, as the popups reach it by parent.
         Scene("DHInventoryScene", "DHInventoryPopup_Manager", "DHInventory_Manager");
         Companion("DHInventoryPopup_Manager", "Share");
+        Inactive("Share.m_ShowSharePhoto"); // the shared picture's view opens when shared (here and in the lobby)
         Companion("DHInventory_Manager", "DHLoadInventroyText", "UIPanel", "UIScrollView");
-        UnityEngine.AssetTable.Tags[typeof(DHInventory_Manager)] = "UIManager";
+        AssetTable.Tags[typeof(DHInventory_Manager)] = "UIManager";
         Value("DHPopUpBase.m_InventoryMananer", null); // found by the tag when a popup wakes
         foreach (string field in new[] { "DHInventoryPopup_Manager", "DHPopUp_SellEquipment", "DHPopUp_ClassUpDone" })
-            UnityEngine.AssetTable.SceneLinks[field + ".m_objInventoryManager"] = typeof(DHInventory_Manager);
+            AssetTable.SceneLinks[field + ".m_objInventoryManager"] = typeof(DHInventory_Manager);
         PlaceholderComponent("DHInventoryPopup_Manager.m_PopUp_Left", "DHPopUp_Slot");
         PlaceholderComponent("DHInventoryPopup_Manager.m_PopUp_Right", "DHPopUp_UIGrid");
         PlaceholderComponent("DHInventoryPopup_Manager.m_Popup_Strong", "DHPopUp_ReInfoce");
@@ -28,6 +31,24 @@ public static partial class HostAssets
         PlaceholderComponent("DHInventoryPopup_Manager.m_objExitGamePopUp", "DHworldMap_NotiPopUp");
         PlaceholderComponent("DHInventoryPopup_Manager.m_Anim_Equip", "DHFXSprite");
         PlaceholderComponent("DHPopUpBase.uilabel_LimitLv", "UnityEngine.Animation");
+        // The buttons, each on the screen or popup that holds it: the bag's sell and open-slot buttons; the worn slots;
+        // the item popup's sell, equip and reinforce; the worn item's take-off and reinforce; each popup's OK; the
+        // reinforce popup's gold and stone buttons; the class up's gold button; the exit prompt's OK (opened by the back key).
+        Buttons("DHInventoryScene", "OnSellSellected", "OnSellAllSlotItem", "OpenSlot");
+        SlotButtons("DHInventory_Manager", null);
+        Button("DHPopUp_UIGrid.uilabel_Selltxt", "OnSellPart_UIGrid");
+        Button("DHPopUp_UIGrid.uilabel_Equiptxt", "OnAttachPartsToSlot");
+        Button("DHPopUp_UIGrid.objStrongUp", "OnMakeStrong_UIGrid");
+        Button("DHPopUp_Slot.uilabel_Selltxt", "OnDetachParts_Slot");
+        Button("DHPopUp_Slot.objStrongUp", "OnMakeStrong_Slot");
+        Button("DHPopUp_SellEquipment.m_OK", "OnSellingDone");
+        Button("DHAllSlotItemSell.m_uiOK", "OkSellAllSlotItem");
+        Button("DHOpenSlot.m_uiOK", "OnOpenSlotOk");
+        Button("DHPopUp_ReInfoce.m_sprPowerUp", "OnMakeReInfoceItem");
+        Button("DHPopUp_ReInfoce.m_sprSpecialPowerUp", "OnSP_PowerUpPopUp");
+        Button("DHSpecialPowerUpNotics.m_uiOK", "OnSpeciaPowerUpWarnOK");
+        Button("DHPopUp_ClassUpStart.m_UINeedGold", "OnMakeClassUp");
+        Button("DHInventoryPopup_Manager.m_objExitGamePopUp/DHworldMap_NotiPopUp.m_uiOKBtn", "OnExitGame");
         // The equipment lists (m_UIGridList), one grid for each part, scrolling in the manager's panel; each
         // finds its own grid and the manager, and its rows are made from the Item prefab: the button the
         // player picks an item with.
@@ -43,7 +64,25 @@ public static partial class HostAssets
                 Value("DHInventory_Manager.m_UIGridList[" + i + "]" + "/DHUIGridBase." + field, null);
             Value("DHInventory_Manager.m_UIGridList[" + i + "]" + "/DHUIGridBase.m_eParts", parts[i]);
         }
-        UnityEngine.AssetTable.SceneLinks["DHUIGridBase.m_objInventoryManager"] = typeof(DHInventory_Manager);
+        AssetTable.SceneLinks["DHUIGridBase.m_objInventoryManager"] = typeof(DHInventory_Manager);
         Prefab("Prefab/UIGrid/Item", "DHItem");
+
+        // The smithy, in the town: its worn slots, its start button and the result's apply, on the town HUD's smithy
+        // popup; the result opens after a roll. The hero stays at the smithy on the town's ground.
+        Ground("DHTown_");
+        SlotButtons("DHSmithyManager", "m_objSmithyPopup");
+        Button("DHSmithyManager.m_uiStartUPgrade", "Ok_StartStrong", "m_objSmithyPopup");
+        Button("DHSmithyManager.m_uiApply", "Ok_StartApply", "m_objSmithy_Result");
+        AssetTable.PlaceholderParents["DHSmithyManager.m_objSmithy_Result"] = "m_objSmithyPopup";
+        Inactive("DHSmithyManager.m_objSmithy_Result");
+    }
+
+    /// <summary>The worn-slot icons of the inventory or the smithy as its buttons (OnSlot_Helmet...).</summary>
+    static void SlotButtons(string owner, string onField)
+    {
+        string[,] slots = { { "m_sprHelmet", "Helmet" }, { "m_sprShoulder", "Shoulder" }, { "m_sprWp", "WP" }, { "m_sprSheild", "Shield" },
+            { "m_sprNeck", "Neck" }, { "m_sprArmor", "Pants" }, { "m_sprRing", "Ring" }, { "m_sprFoot", "Foot" }, { "m_sprWing", "Wing" } };
+        for (int i = 0; i < slots.GetLength(0); i++)
+            Button(owner + "." + slots[i, 0], "OnSlot_" + slots[i, 1], onField);
     }
 }

@@ -30,5 +30,21 @@ public static partial class HostAssets
         ArrayLength("DHItemShopManager.m_Title_Event", 34);
         ArrayLength("DHItemShopManager.m_objBuyOnceTime", 20);
         ArrayLength("DHItemShopPopUpManager.m_NetWorkText", 6);
+        // The buttons: the goods on the shop's pages (the price or count their click gives), its exit and the free gem
+        // (its count set by the shop); each popup's OK, and the three boxes of the one-pick popup.
+        foreach (string[] item in new[] { new[] { "OnBuyGoldItem", "20" }, new[] { "OnBuyGemItem", "1000" }, new[] { "OnBuyPotionGold", "1200" },
+            new[] { "OnPremiumRndBox_WP", "80" }, new[] { "OnPremRndBox_Armor", "80" }, new[] { "RndSelectOneBox_Armor", "30" },
+            new[] { "RndSeltOneBox_Acesry", "30" }, new[] { "OnRndNormalequip", "2500" } })
+            AddSceneObject("DHItemShop", new SceneObject { Name = item[0], Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }),
+                Values = { { "m_OnClickParam", item[1] } } });
+        Buttons("DHItemShop", "OnExitItemShop");
+        AssetTable.PlaceholderNames["DHItemShopManager.m_GemEventBtn"] = "OnFreeBtn_Gem";
+        Button("DHItemShopPopUpManager.objCanYouBuy_PopUp/DHCanYouBuyPopUp.m_uiLabel_OK", "OnBuyItemOk");
+        Button("DHEquipChoicePopup.m_uibuytext", "OnRndEqipItemOk");
+        for (int i = 1; i <= 3; i++)
+        {
+            Button("DHOneEquipChoicePopUp.m_sprItem" + i, "OnRndSelecOneEquip");
+            Value("DHOneEquipChoicePopUp.m_sprItem" + i + "/LVUIEventListener.m_OnClickParam", i.ToString());
+        }
     }
 }

@@ -178,6 +178,8 @@ public class InventoryTests : GameTest
 
     void LeaveForTheTown()
     {
+        Input.QueueKey(KeyCode.Escape);
+        Engine.RunFrames(2);
         HostInput.Click("OnExitGame");
         Assert.True(RunUntil(() => Scene == "DHTown_", 60));
     }
@@ -300,6 +302,8 @@ public class InventoryTests : GameTest
         TPlayerPrefs.SetString("W_HM_ItemName", "hm_1");
         TPlayerPrefs.SetFloat("W_HM_Def", 10);
         SceneManagerLoad("DHTown_");
+        HostInput.Click("OnGotoSmith");
+        Engine.RunFrames(150);
         HostInput.Click("OnSlot_Helmet");
         return Object.FindObjectOfType<DHSmithyManager>();
     }
