@@ -35,6 +35,12 @@ public class ShopTests : GameTest
         Engine.RunFrames(5);
         Assert.Equal(800, TPlayerPrefs.GetEncryptGold());
         Assert.Equal(10, TPlayerPrefs.GetInt("h_potion", 0));
+
+        // refused for want of gold: no buy popup, so its OK is not on screen
+        HostInput.Click("OnBuyPotionGold", "1200");
+        Assert.False(HostInput.Click("OnBuyItemOk"));
+        Assert.Equal(800, TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(10, TPlayerPrefs.GetInt("h_potion", 0));
     }
 
     [Fact]
