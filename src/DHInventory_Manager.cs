@@ -77,6 +77,20 @@ public class DHInventory_Manager : MonoBehaviour
 		foreach (string slot in SlotButtons) LVEventListener.RemoveListener(slot, this);
 	}
 
+	/// <summary>
+	/// The bag is saved when going to background or quitting, as DHUIManagerBase does.
+	/// </summary>
+	void OnApplicationPause(bool pauseStatus)
+	{
+		if (pauseStatus)
+			SingltonBase<DHGlobal>.Instance.SaveDataAll();
+	}
+
+	void OnApplicationQuit()
+	{
+		SingltonBase<DHGlobal>.Instance.SaveDataAll();
+	}
+
 	// The worn-equipment buttons, named as in the smithy: a click on a worn part opens its slot
 	// popup (unequip, reinforce, class up); an empty slot does nothing.
 	private static readonly string[] SlotButtons = { "OnSlot_Helmet", "OnSlot_Shoulder", "OnSlot_Pants", "OnSlot_Foot",

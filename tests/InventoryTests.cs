@@ -207,6 +207,19 @@ public class InventoryTests : GameTest
         StartGame();
         Load("DHTown_");
         EnterTheInventoryAndSeeTheSameBagGearAndGold();
+
+        // the starter weapon worn again and the sword sold in the inventory, and the program quits there
+        Engine.RunFrames(1);
+        HostInput.Click("OnAttachPartsToSlot");
+        int gold = TPlayerPrefs.GetEncryptGold() + Weapons[0].Price;
+        Pick("DHUIGrid_WP", 0);
+        HostInput.Click("OnSellPart_UIGrid");
+        HostInput.Click("OnSellingDone");
+        Restart();
+        StartGame();
+        Assert.Empty(Weapons);
+        Assert.Equal(1, TPlayerPrefs.GetInt("W_WP_Index", 0));
+        Assert.Equal(gold, TPlayerPrefs.GetEncryptGold());
     }
 
     /// <summary>Opens the reinforce popup of the first helmet and feeds it the second as material.</summary>
