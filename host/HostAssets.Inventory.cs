@@ -31,16 +31,15 @@ public static partial class HostAssets
         PlaceholderComponent("DHInventoryPopup_Manager.m_objExitGamePopUp", "DHworldMap_NotiPopUp");
         PlaceholderComponent("DHInventoryPopup_Manager.m_Anim_Equip", "DHFXSprite");
         PlaceholderComponent("DHPopUpBase.uilabel_LimitLv", "UnityEngine.Animation");
-        // The buttons, each on the screen or popup that holds it: the bag's sell and open-slot buttons; the worn slots;
-        // the item popup's sell, equip and reinforce; the worn item's take-off and reinforce; each popup's OK; the
-        // reinforce popup's gold and stone buttons; the class up's gold button; the exit prompt's OK (opened by the back key).
+        // The buttons, each on the screen or popup that holds it: the bag's sell and open-slot buttons and the worn
+        // slots; the item popup's sell, equip and reinforce; the worn item's take-off; each popup's OK; the reinforce
+        // popup's gold and stone buttons; the class up's gold button; the exit prompt's OK (the back key opens it).
         Buttons("DHInventoryScene", "OnSellSellected", "OnSellAllSlotItem", "OpenSlot");
         SlotButtons("DHInventory_Manager", null);
         Button("DHPopUp_UIGrid.uilabel_Selltxt", "OnSellPart_UIGrid");
         Button("DHPopUp_UIGrid.uilabel_Equiptxt", "OnAttachPartsToSlot");
         Button("DHPopUp_UIGrid.objStrongUp", "OnMakeStrong_UIGrid");
         Button("DHPopUp_Slot.uilabel_Selltxt", "OnDetachParts_Slot");
-        Button("DHPopUp_Slot.objStrongUp", "OnMakeStrong_Slot");
         Button("DHPopUp_SellEquipment.m_OK", "OnSellingDone");
         Button("DHAllSlotItemSell.m_uiOK", "OkSellAllSlotItem");
         Button("DHOpenSlot.m_uiOK", "OnOpenSlotOk");
