@@ -40,8 +40,8 @@ namespace UnityEngine
         public static Dictionary<string, Type[]> PlaceholderComponents = new Dictionary<string, Type[]>();
         /// <summary>"TypeName.fieldName" (or a path, as in Values) → the name a scene gives that placeholder object (e.g. a button named after its click).</summary>
         public static Dictionary<string, string> PlaceholderNames = new Dictionary<string, string>();
-        /// <summary>"TypeName.fieldName" → the field of the same owner whose placeholder, made before it, is its parent
-        /// (e.g. a button on its popup).</summary>
+        /// <summary>"TypeName.fieldName" → the field of the same owner (or of another component of its object) whose
+        /// placeholder is its parent (e.g. a button on its popup).</summary>
         public static Dictionary<string, string> PlaceholderParents = new Dictionary<string, string>();
         /// <summary>Class → the tag a scene gives the objects that carry it (e.g. the manager object tagged "UIManager").</summary>
         public static Dictionary<Type, string> Tags = new Dictionary<Type, string>();
