@@ -64,13 +64,8 @@ public static partial class HostAssets
         Buttons("DHTown_", "OnGotoSmith", "GotoHeroRank", "GotoDefenceMode");
         // The world map gate's popup is its own button into the world map.
         Button("DHTownUIManager.m_objWorldMapPopup", "OnGotoWorldMap");
-        // The ways back: the item shop's, the inventory's, the ranking's and the defence list's to town; the skill
-        // room's and the PvP lobby's to the world map.
-        Buttons("DHItemShop", "OnExitItemShop");
-        Buttons("DHInventoryScene", "OnExitGame");
-        Buttons("DHRankScene", "onExitRankView");
+        // The ways back: the defence list's to town, the PvP lobby's to the world map.
         Buttons("DefStageListScene", "OnBackToTown");
-        Buttons("SkillScene", "OnExitPetStore");
         Buttons("PVP_LobbyScene", "onExitPvpLobby");
         // The portal menu: the challenge panel with its locks, and its three buttons on it.
         PlaceholderComponent("DHTownUIManager.m_objPortal", "DHJoinWorldMode");

@@ -178,6 +178,8 @@ public class InventoryTests : GameTest
 
     void LeaveForTheTown()
     {
+        Input.QueueKey(KeyCode.Escape);
+        Engine.RunFrames(2);
         HostInput.Click("OnExitGame");
         Assert.True(RunUntil(() => Scene == "DHTown_", 60));
     }
@@ -205,6 +207,19 @@ public class InventoryTests : GameTest
         StartGame();
         Load("DHTown_");
         EnterTheInventoryAndSeeTheSameBagGearAndGold();
+
+        // the starter weapon worn again and the sword sold in the inventory, and the program quits there
+        Engine.RunFrames(1);
+        HostInput.Click("OnAttachPartsToSlot");
+        int gold = TPlayerPrefs.GetEncryptGold() + Weapons[0].Price;
+        Pick("DHUIGrid_WP", 0);
+        HostInput.Click("OnSellPart_UIGrid");
+        HostInput.Click("OnSellingDone");
+        Restart();
+        StartGame();
+        Assert.Empty(Weapons);
+        Assert.Equal(1, TPlayerPrefs.GetInt("W_WP_Index", 0));
+        Assert.Equal(gold, TPlayerPrefs.GetEncryptGold());
     }
 
     /// <summary>Opens the reinforce popup of the first helmet and feeds it the second as material.</summary>
@@ -300,6 +315,8 @@ public class InventoryTests : GameTest
         TPlayerPrefs.SetString("W_HM_ItemName", "hm_1");
         TPlayerPrefs.SetFloat("W_HM_Def", 10);
         SceneManagerLoad("DHTown_");
+        HostInput.Click("OnGotoSmith");
+        Engine.RunFrames(150);
         HostInput.Click("OnSlot_Helmet");
         return Object.FindObjectOfType<DHSmithyManager>();
     }

@@ -74,6 +74,8 @@ public class TownTests : GameTest
         Engine.RunFrames(600);
         Assert.Equal("DHTown_", Scene());
         Assert.True(Walk("GotoInvetoryNav", () => Scene() == "DHInventoryScene"));
+        Input.QueueKey(KeyCode.Escape);
+        Engine.RunFrames(2);
         HostInput.Click("OnExitGame");
         Assert.True(RunUntil(() => Scene() == "DHTown_", 60));
         Engine.RunFrames(600);
@@ -98,6 +100,8 @@ public class TownTests : GameTest
         DHGlobal global = SingltonBase<DHGlobal>.Instance;
         HostInput.Click("WANT_TO_INVENTORY");
         Assert.True(RunUntil(() => Scene() == "DHInventoryScene", 30));
+        Input.QueueKey(KeyCode.Escape);
+        Engine.RunFrames(2);
         HostInput.Click("OnExitGame");
         Assert.True(RunUntil(() => Scene() == "DHTown_", 60));
         Assert.Same(global, SingltonBase<DHGlobal>.Instance);

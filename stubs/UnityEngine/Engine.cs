@@ -38,10 +38,10 @@ namespace UnityEngine
         /// GameObject field whose object the game asks for a UITexture); "TypeName.fieldName[i]" for element i of an
         /// array field (also a path for Values).</summary>
         public static Dictionary<string, Type[]> PlaceholderComponents = new Dictionary<string, Type[]>();
-        /// <summary>"TypeName.fieldName" → the name a scene gives that placeholder object (e.g. a button named after its click).</summary>
+        /// <summary>"TypeName.fieldName" (or a path, as in Values) → the name a scene gives that placeholder object (e.g. a button named after its click).</summary>
         public static Dictionary<string, string> PlaceholderNames = new Dictionary<string, string>();
-        /// <summary>"TypeName.fieldName" → the field of the same owner whose placeholder (made first where it is declared
-        /// after) is its parent (e.g. a button on its popup).</summary>
+        /// <summary>"TypeName.fieldName" → the field of the same owner (made first where it is declared after), or of another
+        /// component of its object, whose placeholder is its parent (e.g. a button on its popup).</summary>
         public static Dictionary<string, string> PlaceholderParents = new Dictionary<string, string>();
         /// <summary>"TypeName.fieldName" of a placeholder (or "Owner.field/TypeName.fieldName" within one), or the class of a
         /// scene's or a prefab's root object → the objects it holds as its children where the code names no field for them
