@@ -103,6 +103,8 @@ public static partial class HostAssets
         // its skill icon and its PvP entry
         Buttons("DHWorldMap", "OnGotoSkill", "OnGotoPvp");
         PlaceholderComponent("BWChapterBase.m_Chapter", "UISprite", "UIButton", "LVUIEventListener");
+        // its stage buttons relay OnSelectStage with their "chapter_stage" parameter
+        AssetTable.PlaceholderNames["BWChapterBase.m_Chapter"] = "OnSelectStage";
     }
 
     /// <summary>A scene's placeholder object ("Type.field") as a button of that click name, on the given placeholder of the same owner.</summary>
