@@ -43,6 +43,9 @@ namespace UnityEngine
         /// <summary>"TypeName.fieldName" → the field of the same owner whose placeholder, made before it, is its parent
         /// (e.g. a button on its popup).</summary>
         public static Dictionary<string, string> PlaceholderParents = new Dictionary<string, string>();
+        /// <summary>"TypeName.fieldName" → objects the placeholder of that field holds beside those of its fields (e.g. the
+        /// buttons of a popup that no field names).</summary>
+        public static Dictionary<string, List<SceneObject>> PlaceholderChildren = new Dictionary<string, List<SceneObject>>();
         /// <summary>Class → the tag a scene gives the objects that carry it (e.g. the manager object tagged "UIManager").</summary>
         public static Dictionary<Type, string> Tags = new Dictionary<Type, string>();
         /// <summary>"TypeName.fieldName" → the start class of the same scene whose object that field refers to (a

@@ -295,6 +295,14 @@ namespace UnityEngine
                     if (e != null && t.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth) FillPlaceholders(e, depth + 1, paths);
                     else if (e != null) SetGivenProperties(e, paths);
                 }
+            List<SceneObject> held = null;
+            if (Array.Exists(paths, p => AssetTable.PlaceholderChildren.TryGetValue(p, out held)))
+                foreach (SceneObject o in held)
+                {
+                    Transform t = Build(o).transform;
+                    t.m_Parent = child.transform;
+                    child.transform.m_Children.Add(t);
+                }
             if (type == typeof(GameObject)) return child;
             if (type == typeof(Transform)) return child.transform;
             Component existing = child.GetComponent(type);
@@ -373,25 +381,28 @@ namespace UnityEngine
             foreach (Type t in types) made.Add(Build(t.Name, new[] { t }, false));
             List<SceneObject> objects;
             if (AssetTable.SceneObjects.TryGetValue(name, out objects))
-                foreach (SceneObject o in objects)
-                {
-                    GameObject go = Build(o.Name, o.Components, false);
-                    foreach (Component c in go.m_Components)
-                        foreach (KeyValuePair<string, object> v in o.Values)
-                        {
-                            FieldInfo f = c.GetType().GetField(v.Key);
-                            PropertyInfo p = f == null ? c.GetType().GetProperty(v.Key) : null;
-                            if (f != null) f.SetValue(c, v.Value);
-                            else if (p != null && p.CanWrite && p.PropertyType.IsInstanceOfType(v.Value)) p.SetValue(c, v.Value);
-                        }
-                    made.Add(go);
-                }
+                foreach (SceneObject o in objects) made.Add(Build(o));
             LinkSceneObjects(made);
             foreach (GameObject g in made)
                 if (!g.m_Destroyed) ActivateTree(g.transform);
         }
 
-        /// <summary>Points the fields listed in AssetTable.SceneLinks at the scene's start objects, before any wakes.</summary>
+        /// <summary>An object of a scene, or one that a placeholder holds, with the values given to its components.</summary>
+        static GameObject Build(SceneObject o)
+        {
+            GameObject go = Build(o.Name, o.Components, s_BuildingAsset);
+            foreach (Component c in go.m_Components)
+                foreach (KeyValuePair<string, object> v in o.Values)
+                {
+                    FieldInfo f = c.GetType().GetField(v.Key);
+                    PropertyInfo p = f == null ? c.GetType().GetProperty(v.Key) : null;
+                    if (f != null) f.SetValue(c, v.Value);
+                    else if (p != null && p.CanWrite && p.PropertyType.IsInstanceOfType(v.Value)) p.SetValue(c, v.Value);
+                }
+            return go;
+        }
+
+        /// <summary>Points the fields listed in AssetTable.SceneLinks at the scene's start objects, in place of their placeholders, before any wakes.</summary>
         static void LinkSceneObjects(List<GameObject> made)
         {
             if (AssetTable.SceneLinks.Count == 0) return;
@@ -405,7 +416,12 @@ namespace UnityEngine
                                 if (!AssetTable.SceneLinks.TryGetValue(c.GetType().Name + "." + f.Name, out target)
                                     && !AssetTable.SceneLinks.TryGetValue(ct.Name + "." + f.Name, out target)) continue;
                                 GameObject holder = made.Find(g => g.GetComponent(target) != null);
-                                if (holder != null) f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)holder : holder.GetComponent(f.FieldType));
+                                if (holder == null) continue;
+                                // the placeholder made for the field leaves the scene: the scene's own object stands in its place
+                                object placeholder = f.GetValue(c);
+                                GameObject blank = placeholder as GameObject ?? (placeholder is Component ? ((Component)placeholder).m_GameObject : null);
+                                if (blank != null && blank != holder && !made.Contains(blank)) DestroyNow(blank);
+                                f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)holder : holder.GetComponent(f.FieldType));
                             }
         }
     }
