@@ -1,4 +1,5 @@
 // The host's asset table for this part of the game (see HostAssets.cs).
+using System.Linq;
 using UnityEngine;
 public static partial class HostAssets
 {
@@ -56,10 +57,23 @@ public static partial class HostAssets
         Scene("DHClearMode", "DHClearMode");
         PlaceholderComponent("BWUIManagerBase.m_PauseMenu", "DHPausePopUp");
         // the pause button, and the pause menu's OK, which leaves the battle (GOTO_WORLDMAP: to the world map, or to
-        // the town from the modes)
+        // the town from the modes); on the menu beside it, the way back to the game, music and sound on or off, the
+        // joystick or the touch control
         HudButton("DHUIManager.m_PauseBtn", eID.CONTROL_TO_PUASE_MENU);
         HudButton("DHUITutorialManger.m_PauseBtn", eID.CONTROL_TO_PUASE_MENU);
         HudButton("BWUIManagerBase.m_PauseMenu/DHPausePopUp.m_uiOK", eID.GOTO_WORLDMAP);
+        foreach (string ui in new[] { "DHUIManager", "DHUITutorialManger" })
+        {
+            AssetTable.PlaceholderChildren[ui + ".m_PauseMenu"] = System.Array.ConvertAll(new[] { eID.PAUSE_TO_GAME, eID.FX_BG_ON_OFF, eID.FX_EF_ON_OFF, eID.SELECTED_JOYSTIC, eID.SELECTED_TOUCH },
+                id => new SceneObject { Name = id.ToString(), Components = new[] { typeof(DHUIButtonMessage), typeof(BoxCollider) },
+                    Values = { { "m_eID", id }, { "m_EVentType", eEventType.BUTTON } } }).ToList();
+            // the potions' bottles on the item panel, each a button
+            Button(ui + ".m_HP_Bottle", "OnAddPotion", "m_ItemInfos");
+            Button(ui + ".m_MP_Bottle", "OnAddMana", "m_ItemInfos");
+        }
+        // the way point the auto search walks to when no enemy is near: the first enemy line
+        ArrayLength("WayPointManager.m_WayPoint", 1);
+        Value("WayPointManager.m_WayPoint[0]/Transform.localPosition", new Vector3(0f, 0f, 4f));
 
         // The enemy lines: areas whose trigger opens them; the first (where the hero starts) has three spawn points in
         // front of the hero that send a wave of dead men, then two dead men and the boss (a zombie middle boss, on the boss
