@@ -3722,6 +3722,7 @@ public class DHDungeonController : DHControlBase
         m_bPressJoystic = false;
         bCheckWrongWay = false;
         SingltonBase<DHGlobal>.Instance.g_SelectedControler = CONTROLTYPE.TOUCH;
+        TPlayerPrefs.SetInt("SelectedControler", (int)CONTROLTYPE.TOUCH);
         OnEventBtnToUIManager(this.gameObject, eID.SELECTED_TOUCH);
 
         if (DHGlobal.g_CurrentPlayerIndex == PLAYER.FEMALE_ARCHER)
@@ -3752,6 +3753,7 @@ public class DHDungeonController : DHControlBase
         m_bPressButton = false;
         bCheckWrongWay = false;
         SingltonBase<DHGlobal>.Instance.g_SelectedControler = CONTROLTYPE.JOYSTIC;
+        TPlayerPrefs.SetInt("SelectedControler", (int)CONTROLTYPE.JOYSTIC);
         OnEventBtnToUIManager(this.gameObject, eID.SELECTED_JOYSTIC);
 
         if (SingltonBase<DHGlobal>.Instance.g_bAUTO_ATTACK_WORKING == true)
