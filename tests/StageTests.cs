@@ -178,6 +178,47 @@ public class StageTests : GameTest
         HostInput.Click("AUTO_ATTACK");
         Assert.True(SingltonBase<DHGlobal>.Instance.g_bAUTO_ATTACK_WORKING);
         Assert.True(TPlayerPrefs.GetBool("useAutoBefore", false));
+        // untouched, the hero searches out the dead men and the boss, and wins the stage
+        Assert.True(RunUntil(() => TPlayerPrefs.GetBool("chap_normal_1_3", false), 1500));
+    }
+
+    [Fact]
+    public void ThePauseMenuHoldsTheWayOutTheSoundAndTheWayBackToTheGame()
+    {
+        EnterStage(1, 2);
+        Assert.Single(Object.FindObjectsOfType<BWUIManagerBase>());
+        Assert.False(HostInput.Click("GOTO_WORLDMAP"));
+
+        HostInput.Click("CONTROL_TO_PUASE_MENU");
+        Engine.RunFrames(1);
+        bool music = TPlayerPrefs.GetBool("ON_SND_BGM", false);
+        HostInput.Click("FX_BG_ON_OFF");
+        Assert.NotEqual(music, TPlayerPrefs.GetBool("ON_SND_BGM", false));
+        HostInput.Click("PAUSE_TO_GAME");
+        Assert.False(HostInput.Click("GOTO_WORLDMAP"));
+
+        HostInput.Click("CONTROL_TO_PUASE_MENU");
+        Engine.RunFrames(1);
+        HostInput.Click("GOTO_WORLDMAP");
+        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHWorldMap", 600));
+    }
+
+    [Fact]
+    public void TheTouchControlChosenInOneStageIsKeptInTheNextAndAfterARestart()
+    {
+        EnterStage(1, 2);
+        HostInput.Click("CONTROL_TO_PUASE_MENU");
+        Engine.RunFrames(1);
+        HostInput.Click("SELECTED_TOUCH");
+        HostInput.Click("PAUSE_TO_GAME");
+        Assert.False(Object.FindObjectOfType<BWUIManagerBase>().m_Joystic.activeSelf);
+
+        EnterStage(1, 3);
+        Assert.Equal(CONTROLTYPE.TOUCH, SingltonBase<DHGlobal>.Instance.g_SelectedControler);
+        Restart();
+        EnterStage(1, 3);
+        Assert.Equal(CONTROLTYPE.TOUCH, SingltonBase<DHGlobal>.Instance.g_SelectedControler);
+        Assert.False(Object.FindObjectOfType<BWUIManagerBase>().m_Joystic.activeSelf);
     }
 
     [Fact]
