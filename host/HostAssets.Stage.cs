@@ -64,7 +64,7 @@ public static partial class HostAssets
         HudButton("BWUIManagerBase.m_PauseMenu/DHPausePopUp.m_uiOK", eID.GOTO_WORLDMAP);
         foreach (string ui in new[] { "DHUIManager", "DHUITutorialManger" })
         {
-            AssetTable.PlaceholderChildren[ui + ".m_PauseMenu"] = System.Array.ConvertAll(new[] { eID.PAUSE_TO_GAME, eID.FX_BG_ON_OFF, eID.FX_EF_ON_OFF, eID.SELECTED_JOYSTIC, eID.SELECTED_TOUCH },
+            AssetTable.Children[ui + ".m_PauseMenu"] = System.Array.ConvertAll(new[] { eID.PAUSE_TO_GAME, eID.FX_BG_ON_OFF, eID.FX_EF_ON_OFF, eID.SELECTED_JOYSTIC, eID.SELECTED_TOUCH },
                 id => new SceneObject { Name = id.ToString(), Components = new[] { typeof(DHUIButtonMessage), typeof(BoxCollider) },
                     Values = { { "m_eID", id }, { "m_EVentType", eEventType.BUTTON } } }).ToList();
             // the potions' bottles on the item panel, each a button

@@ -40,12 +40,13 @@ namespace UnityEngine
         public static Dictionary<string, Type[]> PlaceholderComponents = new Dictionary<string, Type[]>();
         /// <summary>"TypeName.fieldName" → the name a scene gives that placeholder object (e.g. a button named after its click).</summary>
         public static Dictionary<string, string> PlaceholderNames = new Dictionary<string, string>();
-        /// <summary>"TypeName.fieldName" → the field of the same owner whose placeholder, made before it, is its parent
-        /// (e.g. a button on its popup).</summary>
+        /// <summary>"TypeName.fieldName" → the field of the same owner whose placeholder (made first where it is declared
+        /// after) is its parent (e.g. a button on its popup).</summary>
         public static Dictionary<string, string> PlaceholderParents = new Dictionary<string, string>();
-        /// <summary>"TypeName.fieldName" → objects the placeholder of that field holds beside those of its fields (e.g. the
-        /// buttons of a popup that no field names).</summary>
-        public static Dictionary<string, List<SceneObject>> PlaceholderChildren = new Dictionary<string, List<SceneObject>>();
+        /// <summary>"TypeName.fieldName" of a placeholder (or "Owner.field/TypeName.fieldName" within one), or the class of a
+        /// scene's or a prefab's root object → the objects it holds as its children where the code names no field for them
+        /// (e.g. the buttons of a popup), each with its components and the values of their fields.</summary>
+        public static Dictionary<string, List<SceneObject>> Children = new Dictionary<string, List<SceneObject>>();
         /// <summary>Class → the tag a scene gives the objects that carry it (e.g. the manager object tagged "UIManager").</summary>
         public static Dictionary<Type, string> Tags = new Dictionary<Type, string>();
         /// <summary>"TypeName.fieldName" → the start class of the same scene whose object that field refers to (a

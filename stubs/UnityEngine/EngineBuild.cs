@@ -183,6 +183,7 @@ namespace UnityEngine
                         if (c != null) FillPlaceholders(c, 0);
                         AddCompanions(go, t, 0);
                     }
+                if (types != null) AddChildren(go, Array.ConvertAll(types, t => t.Name));
                 return go;
             }
             finally { s_Suppress--; s_BuildingAsset = wasBuilding; }
@@ -279,7 +280,14 @@ namespace UnityEngine
             {
                 Transform parent = owner.transform;
                 if (AssetTable.PlaceholderParents.TryGetValue(key1, out parentField) || AssetTable.PlaceholderParents.TryGetValue(key2, out parentField))
-                    parent = (owner.GetType().GetField(parentField, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner) as GameObject).transform;
+                {
+                    // a parent declared after its child is made first
+                    FieldInfo pf = owner.GetType().GetField(parentField, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    string pk1 = owner.GetType().Name + "." + parentField, pk2 = pf.DeclaringType.Name + "." + parentField;
+                    if (Object.IsNull(pf.GetValue(owner) as Object))
+                        pf.SetValue(owner, MakePlaceholder(owner, parentField, typeof(GameObject), depth, AssetTable.Inactive.Contains(pk1) || AssetTable.Inactive.Contains(pk2), pk1, pk2, -1, scope));
+                    parent = (pf.GetValue(owner) as GameObject).transform;
+                }
                 child.transform.m_Parent = parent;
                 parent.m_Children.Add(child.transform);
             }
@@ -295,14 +303,7 @@ namespace UnityEngine
                     if (e != null && t.Assembly != s_StubAssembly && depth < AssetTable.PlaceholderDepth) FillPlaceholders(e, depth + 1, paths);
                     else if (e != null) SetGivenProperties(e, paths);
                 }
-            List<SceneObject> held = null;
-            if (Array.Exists(paths, p => AssetTable.PlaceholderChildren.TryGetValue(p, out held)))
-                foreach (SceneObject o in held)
-                {
-                    Transform t = Build(o).transform;
-                    t.m_Parent = child.transform;
-                    child.transform.m_Children.Add(t);
-                }
+            AddChildren(child, paths);
             if (type == typeof(GameObject)) return child;
             if (type == typeof(Transform)) return child.transform;
             Component existing = child.GetComponent(type);
@@ -381,16 +382,17 @@ namespace UnityEngine
             foreach (Type t in types) made.Add(Build(t.Name, new[] { t }, false));
             List<SceneObject> objects;
             if (AssetTable.SceneObjects.TryGetValue(name, out objects))
-                foreach (SceneObject o in objects) made.Add(Build(o));
+                foreach (SceneObject o in objects)
+                    made.Add(Build(o, false));
             LinkSceneObjects(made);
             foreach (GameObject g in made)
                 if (!g.m_Destroyed) ActivateTree(g.transform);
         }
 
-        /// <summary>An object of a scene, or one that a placeholder holds, with the values given to its components.</summary>
-        static GameObject Build(SceneObject o)
+        /// <summary>An object of the table (SceneObject) with its components and the values they get.</summary>
+        static GameObject Build(SceneObject o, bool asAsset)
         {
-            GameObject go = Build(o.Name, o.Components, s_BuildingAsset);
+            GameObject go = Build(o.Name, o.Components, asAsset);
             foreach (Component c in go.m_Components)
                 foreach (KeyValuePair<string, object> v in o.Values)
                 {
@@ -400,6 +402,19 @@ namespace UnityEngine
                     else if (p != null && p.CanWrite && p.PropertyType.IsInstanceOfType(v.Value)) p.SetValue(c, v.Value);
                 }
             return go;
+        }
+
+        /// <summary>The objects AssetTable.Children gives the first of the keys that has some, built as children of go.</summary>
+        static void AddChildren(GameObject go, string[] keys)
+        {
+            List<SceneObject> held = null;
+            if (!Array.Exists(keys, k => AssetTable.Children.TryGetValue(k, out held))) return;
+            foreach (SceneObject o in held)
+            {
+                Transform t = Build(o, s_BuildingAsset).transform;
+                t.m_Parent = go.transform;
+                go.transform.m_Children.Add(t);
+            }
         }
 
         /// <summary>Points the fields listed in AssetTable.SceneLinks at the scene's start objects, in place of their placeholders, before any wakes.</summary>
