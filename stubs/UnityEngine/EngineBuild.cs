@@ -417,7 +417,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Points the fields listed in AssetTable.SceneLinks at the scene's start objects, in place of their placeholders, before any wakes.</summary>
+        /// <summary>Points the fields listed in AssetTable.SceneLinks at the scene's start objects, before any wakes.</summary>
         static void LinkSceneObjects(List<GameObject> made)
         {
             if (AssetTable.SceneLinks.Count == 0) return;
