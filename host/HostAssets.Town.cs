@@ -111,17 +111,16 @@ public static partial class HostAssets
         Companion("DHTutorial_Worldmap", "DHWorldMapTutorialLoadTxt");
         AssetTable.SceneLinks["DHTutorial_Worldmap.m_Manager"] = typeof(DHWorldMapManager);
         ArrayLength("BWChapterBase.m_Chapter", 9);
-        // its skill icon, its PvP entry and its way back to town; the difficulty buttons and each chapter's stage
-        // buttons, whose click parameter names the difficulty or the stage ("1_1")
+        // its skill icon, its PvP entry and its way back to town; the difficulty buttons, whose click parameter names
+        // the difficulty
         Buttons("DHWorldMap", "OnGotoSkill", "OnGotoPvp", "OnBackToTown");
         List<SceneObject> map = AssetTable.SceneObjects["DHWorldMap"];
-        map.RemoveAll(o => o.Name == "OnSelectMode" || o.Name == "OnSelectStage");
+        map.RemoveAll(o => o.Name == "OnSelectMode");
         foreach (string mode in new[] { "NORMAL", "HARD", "HERO", "HELL_GATE" })
             map.Add(new SceneObject { Name = "OnSelectMode", Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }), Values = { { "m_OnClickParam", mode } } });
-        for (int n = 0; n < 6 * 9; n++)
-            map.Add(new SceneObject { Name = "OnSelectStage", Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }),
-                Values = { { "m_OnClickParam", (n / 9 + 1) + "_" + (n % 9 + 1) } } });
         PlaceholderComponent("BWChapterBase.m_Chapter", "UISprite", "UIButton", "LVUIEventListener");
+        // its stage buttons relay OnSelectStage with their "chapter_stage" parameter
+        AssetTable.PlaceholderNames["BWChapterBase.m_Chapter"] = "OnSelectStage";
     }
 
     /// <summary>A scene's placeholder object ("Type.field") as a button of that click name, on the given placeholder of the same owner.</summary>

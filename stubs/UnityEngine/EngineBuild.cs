@@ -452,7 +452,12 @@ namespace UnityEngine
                                 if (!AssetTable.SceneLinks.TryGetValue(c.GetType().Name + "." + f.Name, out target)
                                     && !AssetTable.SceneLinks.TryGetValue(ct.Name + "." + f.Name, out target)) continue;
                                 GameObject holder = made.Find(g => g.GetComponent(target) != null);
-                                if (holder != null) f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)holder : holder.GetComponent(f.FieldType));
+                                if (holder == null) continue;
+                                // the placeholder made for the field leaves the scene: the scene's own object stands in its place
+                                object placeholder = f.GetValue(c);
+                                GameObject blank = placeholder as GameObject ?? (placeholder is Component ? ((Component)placeholder).m_GameObject : null);
+                                if (blank != null && blank != holder && !made.Contains(blank)) DestroyNow(blank);
+                                f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)holder : holder.GetComponent(f.FieldType));
                             }
         }
     }
