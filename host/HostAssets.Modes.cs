@@ -22,6 +22,9 @@ public static partial class HostAssets
         PlaceholderComponent("BossRaidList.m_objButton", "DHBossStageOnClick", "UnityEngine.BoxCollider");
         PlaceholderComponent("DHBossRaidLobbyManager.m_Select_Friends", "DHUIGridBossRaidFriends");
         Prefab("Prefab/UIGrid/BossRaid_Friend", "DHBossRaidFriend", "UnityEngine.BoxCollider");
+        // the start button under the companion list, the notice popup's close
+        ButtonsOn("DHBossRaidLobby", "DHBossRaidLobbyManager.m_Select_Friends", "OnGotoBossRaid");
+        ButtonsOn("DHBossRaidLobby", "DHBossRaidLobbyManager.m_PopUp", "OnExiPopup");
         for (int stage = 1; stage <= 15; stage++)
         {
             Scene("DHSingleBossBattle_" + stage, "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
@@ -37,21 +40,31 @@ public static partial class HostAssets
         ArrayLength("DHBossRaidSlot.sprPhoto", 2);
 
         // Crack of time: the lobby, the level select, and the battle (the dungeon root builds the hero, its pool
-        // and sounds). The lobby's object is the rank list's scroll view; the list's grid (its rows made from
+        // and sounds). The main view is the rank list's scroll view; the list's grid (its rows made from
         // InfiteRankElement, each with its info button) points back at the lobby; the player view shows a visited
         // player on a turntable.
         Scene("DHCrackOfTimeLobby", "DHCrackOfTimeLobby");
-        Companion("DHCrackOfTimeLobby", "DHInfiniteLobbyLoadText", "UIScrollView", "UIPanel");
+        Companion("DHCrackOfTimeLobby", "DHInfiniteLobbyLoadText");
+        PlaceholderComponent("DHCrackOfTimeLobby.m_objMainLobby", "UIScrollView", "UIPanel");
         PlaceholderComponent("DHCrackOfTimeLobby.m_UIGridPannel", "UIGridInfiteRank", "UIGrid");
+        AssetTable.PlaceholderParents["DHCrackOfTimeLobby.m_UIGridPannel"] = "m_objMainLobby";
+        ButtonsOn("DHCrackOfTimeLobby", "DHCrackOfTimeLobby.m_objMainLobby", "OnLeftArrow", "OnRightArrow", "OnGotoCrackOfTime", "OnGotoTown");
+        ButtonsOn("DHCrackOfTimeLobby", "DHCrackOfTimeLobby.m_objViewPlayer", "OnExitFriendView");
         SceneLink("DHUIGridRankingBase.m_objCrackOfTimeLobby", "DHCrackOfTimeLobby");
         Value("DHUIGridRankingBase.m_grid", null);
         Prefab("Prefab/UIGrid/InfiteRankElement", "DHInfiteRank");
-        PlaceholderComponent("DHRankListBase.m_sprShowInfo", "UISprite", "LVUIEventListener");
+        PlaceholderComponent("DHRankListBase.m_sprShowInfo", "UISprite", "LVUIEventListener", "UnityEngine.BoxCollider");
+        AssetTable.PlaceholderNames["DHRankListBase.m_sprShowInfo"] = "OnShowPlayer";
         PlaceholderComponent("DHCrackOfTimeLobby.m_objViewPlayer", "DHVisitTimeAttackPlayer", "DHRankLoadText");
         PlaceholderComponent("DHVisitTimeAttackPlayer.m_objPlayer", "DHRotationMenu");
         Scene("TimeAttackLvScene", "TimeAttackChapter");
         Companion("TimeAttackChapter", "DHTimeAttackLoadTxt");
+        // the five steps are the level buttons (OnSelectLv, the level as its parameter); the start button
         ArrayLength("TimeAttackChapter.m_uiSteps", 5);
+        Button("TimeAttackChapter.m_uiSteps", "OnSelectLv");
+        for (int step = 0; step < 5; step++)
+            Value("TimeAttackChapter.m_uiSteps[" + step + "]/LVUIEventListener.m_OnClickParam", (step + 1).ToString());
+        Buttons("TimeAttackLvScene", "OnGotoCrackOfTime");
         Scene("CrackOfTime_Scene", "DHCrackOfTimeManager", "CrackOfTimeEnemyManager", "DHUIManager", "WayPointManager", "DHDungueonManager");
         // The spawner's marks stand in front of the hero; the first layout's killable enemies (the dead man and undead
         // man share the dead man's AI and clips, the bat keeps its animation on a child); the ground as on the stages.
@@ -69,6 +82,9 @@ public static partial class HostAssets
         Companion("DHExploreModeLobby", "DHExploreLobbyLoadText");
         PlaceholderComponent("DHExploreModeLobby.m_objViewPlayer", "DHVisitExploreModePlayer", "DHRankLoadText");
         PlaceholderComponent("DHVisitExploreModePlayer.m_objPlayer", "DHRotationMenu");
+        AssetTable.PlaceholderParents["DHExploreModeLobby.m_grid"] = "m_objMainLobby";
+        ButtonsOn("ExploreModeLobby", "DHExploreModeLobby.m_objMainLobby", "OnGotoExploreLv", "OnGotoTown");
+        ButtonsOn("ExploreModeLobby", "DHExploreModeLobby.m_objViewPlayer", "OnExitFriendView");
         Prefab("Prefab/UIGrid/ExploreRankElement", "DHExploreRank");
         // The explore lines' skeleton archer and small bomb, and the champions that end an explore run (the other picks,
         // the gordo, the goat and the big bat, have no AI in the code).
@@ -87,13 +103,35 @@ public static partial class HostAssets
         Scene("ExploreLvScene", "EXploreChapter");
         Companion("EXploreChapter", "DHExploreChpLoadText");
         PlaceholderComponent("EXploreChapter.m_UIGridManager", "UIGridExploreStep");
+        // its five steps are the level buttons (OnSelectLv, the level as its parameter); the start button
+        ArrayLength("UIGridExploreStep.m_objSteps", 5);
+        Button("UIGridExploreStep.m_objSteps", "OnSelectLv");
+        for (int step = 0; step < 5; step++)
+            Value("UIGridExploreStep.m_objSteps[" + step + "]/LVUIEventListener.m_OnClickParam", (step + 1).ToString());
+        Buttons("ExploreLvScene", "OnGotoExplore");
 
         // PvP: lobby, matchmaking, battle.
         Scene("PVP_LobbyScene", "PvpLobbyManager");
         Companion("PvpLobbyManager", "DHPvPRankLoadText");
+        // The main view's rank list: a scroll view holding the grid of PvpRankElement rows (each with its visit
+        // button), which asks the server for the ranks and mine (LOAD_PVP_RANK, LOAD_PVP_MYRANK).
+        PlaceholderComponent("PvpLobbyManager.m_UIGridPannel", "UIScrollView", "UIPanel");
+        AssetTable.PlaceholderParents["PvpLobbyManager.m_UIGridPannel"] = "m_uiMainObject";
+        AddSceneObject("PVP_LobbyScene", new SceneObject { Name = "DHPVPRank_UIGRID", Parent = "PvpLobbyManager.m_UIGridPannel",
+            Components = Types(new[] { "DHPVPRank_UIGRID", "UIGrid" }) });
+        SceneLink("DHPVPRank_UIGRID.m_objPvpLobbyManager", "PvpLobbyManager");
+        Value("DHPVPRank_UIGRID.m_grid", null);
+        Prefab("Prefab/UIGrid/PvpRankElement", "DHPVPRankElement");
+        PlaceholderComponent("DHPVPRankElement.m_sprShowInfo", "UISprite", "LVUIEventListener", "UnityEngine.BoxCollider");
+        AssetTable.PlaceholderNames["DHPVPRankElement.m_sprShowInfo"] = "OnVisit";
         ArrayLength("PvpLobbyManager.m_uiEnters", 4);
         PlaceholderComponent("PvpLobbyManager.m_objViewPlayer", "PVPVisitManager", "DHRankLoadText");
         PlaceholderComponent("PVPVisitManager.m_PivotCharacter", "DHRotationMenu");
+        // the main view's entry button opens the entry popup (a key, 10 gems, an ad); the error popup's close
+        ButtonsOn("PVP_LobbyScene", "PvpLobbyManager.m_uiMainObject", "OnEnter", "onExitPvpLobby");
+        ButtonsOn("PVP_LobbyScene", "PvpLobbyManager.m_objPvpEnterPopup", "GotoPvpByKey", "GotoPvpByGem10", "GotoPvpByAds1", "OnExitPopUp_PVP");
+        ButtonsOn("PVP_LobbyScene", "PvpLobbyManager.m_objPvpEnter_Error_PopUp", "OnExitPopUp_Error");
+        ButtonsOn("PVP_LobbyScene", "PvpLobbyManager.m_objViewPlayer", "OnExitFriendView");
         Scene("PVP_EnterScene", "PvpLobbyEnterManager");
         Companion("PvpLobbyEnterManager", "DHPvPRankLoadText");
         Prefab("Prefab/Players/PVPPlayer", "PVPPlayerManager", "UnityEngine.BoxCollider");
@@ -112,9 +150,24 @@ public static partial class HostAssets
 
         // Defence battlefield: the stage list and the battlefield.
         Scene("DefStageListScene", "GDStageManager");
+        ButtonsOn("DefStageListScene", "GDStageManager.m_objPannel", "OnStageNumber 1", "OnStageNumber 2", "OnStageNumber 3");
+        Buttons("DefStageListScene", "OnBackToTown");
         // The battlefield is built like a story stage (the dungeon root builds its pool, controller and sounds; its enemy
         // line and the ground); its way back to town is the pause menu's.
         Scene("DFBattlefield_1", "DFBattlefieldManger", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
         Ground("DFBattlefield_1");
+    }
+
+    /// <summary>Buttons that a scene holds on one of its placeholders ("Type.field", a popup or panel), on screen only
+    /// while it is; "click param" gives the button its click parameter.</summary>
+    static void ButtonsOn(string scene, string onField, params string[] clicks)
+    {
+        foreach (string click in clicks)
+        {
+            string[] part = click.Split(' ');
+            SceneObject button = new SceneObject { Name = part[0], Parent = onField, Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }) };
+            if (part.Length > 1) button.Values["m_OnClickParam"] = part[1];
+            AddSceneObject(scene, button);
+        }
     }
 }

@@ -139,7 +139,8 @@ public static partial class HostAssets
         List<SceneObject> objects;
         if (!AssetTable.SceneObjects.TryGetValue(scene, out objects))
             AssetTable.SceneObjects[scene] = objects = new List<SceneObject>();
-        objects.RemoveAll(o => o.Name == added.Name);
+        objects.RemoveAll(o => o.Name == added.Name && o.Parent == added.Parent
+            && Equals(o.Values.GetValueOrDefault("m_OnClickParam"), added.Values.GetValueOrDefault("m_OnClickParam")));
         objects.Add(added);
     }
 

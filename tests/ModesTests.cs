@@ -116,14 +116,17 @@ public class ModesTests : GameTest
     public void PvpBattleByKeyIsWonWithTheSword()
     {
         SaveOtherPlayersRank("RivalA", 1);
+        Post("CheckMyPvPInfo.php", "RivalA");
         StrongHero();
         StartGame();
         TPlayerPrefs.SetInt("enterkey", 3);
         Load("PVP_LobbyScene");
+        Engine.RunFrames(10);
         HostInput.Click("OnVisit", "RivalA");
         Engine.RunFrames(10);
         Assert.Equal("RivalA", Object.FindObjectOfType<PVPVisitManager>().m_uiTitleName.text);
         HostInput.Click("OnExitFriendView");
+        HostInput.Click("OnEnter");
         HostInput.Click("GotoPvpByKey");
         Assert.Equal(2, TPlayerPrefs.GetInt("enterkey", 0));
         Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
@@ -140,7 +143,9 @@ public class ModesTests : GameTest
         TPlayerPrefs.SetInt("enterkey", 0);
         TPlayerPrefs.SetEncryptGem(9);
         Load("PVP_LobbyScene");
+        HostInput.Click("OnEnter");
         HostInput.Click("GotoPvpByKey");
+        HostInput.Click("OnExitPopUp_Error");
         HostInput.Click("GotoPvpByGem10");
         Engine.RunFrames(30);
         Assert.Equal("PVP_LobbyScene", Scene);
@@ -154,6 +159,7 @@ public class ModesTests : GameTest
     {
         TPlayerPrefs.SetEncryptGem(25);
         Load("PVP_LobbyScene");
+        HostInput.Click("OnEnter");
         HostInput.Click("GotoPvpByGem10");
         Assert.Equal(15, TPlayerPrefs.GetEncryptGem());
         Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
@@ -265,9 +271,33 @@ public class ModesTests : GameTest
         {
             var form = new System.Net.Http.FormUrlEncodedContent(new Dictionary<string, string>
                 { { "name", name }, { "player_lv", level.ToString() }, { "hm_lv", "1" }, { "wp_lv", "1" }, { "atk_score", "90" }, { "def_score", "40" }, { "hp", "250" },
-                  { "chpter", "2" }, { "kill_count", "30" }, { "player_type", "0" } });
+                  { "chpter", "2" }, { "kill_count", "30" }, { "player_type", "0" }, { "country_code", "USA" } });
             http.PostAsync(Server.Url + "/db_bloodwarrior/aos/" + php, form).Result.EnsureSuccessStatusCode();
         }
+    }
+
+    /// <summary>Another player's request, as their game sends it (e.g. CHECK_PVP_MYTABLE, which opens their PvP table).</summary>
+    void Post(string php, string name)
+    {
+        using (var http = new System.Net.Http.HttpClient())
+            http.PostAsync(Server.Url + "/db_bloodwarrior/" + php, new System.Net.Http.FormUrlEncodedContent(new Dictionary<string, string> { { "name", name } }))
+                .Result.EnsureSuccessStatusCode();
+    }
+
+    [Fact]
+    public void PvpLobbyListsThePvpPlayersWithLevelAndCountryAndMyRank()
+    {
+        SaveOtherPlayersRank("RivalA", 7);
+        Post("CheckMyPvPInfo.php", "RivalA");
+        TPlayerPrefs.SetString("PlayerName", "Hero7");
+        Load("PVP_LobbyScene");
+        Engine.RunFrames(10);
+        DHPVPRankElement row = Object.FindObjectOfType<DHPVPRankElement>();
+        Assert.Equal("RivalA", row.uiLablName.text);
+        Assert.Equal("Lv.7", row.uiRankNo.text);
+        Assert.Equal("USA", row.m_sprNation.spriteName);
+        // the lobby opened my PvP table, after RivalA's
+        Assert.Equal("2", Object.FindObjectOfType<DHPVPRank_UIGRID>().uiMyRank.text);
     }
 
     [Fact]

@@ -40,7 +40,7 @@ namespace UnityEngine
         public static Dictionary<string, Type[]> PlaceholderComponents = new Dictionary<string, Type[]>();
         /// <summary>"TypeName.fieldName" → the name a scene gives that placeholder object (e.g. a button named after its click).</summary>
         public static Dictionary<string, string> PlaceholderNames = new Dictionary<string, string>();
-        /// <summary>"TypeName.fieldName" → the field of the same owner whose placeholder, made before it, is its parent
+        /// <summary>"TypeName.fieldName" → the field of the same owner whose placeholder (made first) is its parent
         /// (e.g. a button on its popup).</summary>
         public static Dictionary<string, string> PlaceholderParents = new Dictionary<string, string>();
         /// <summary>Class → the tag a scene gives the objects that carry it (e.g. the manager object tagged "UIManager").</summary>
@@ -66,6 +66,8 @@ namespace UnityEngine
     {
         public string Name;
         public Type[] Components;
+        /// <summary>"TypeName.fieldName" of the placeholder it sits on (a popup or panel), or null for the scene's root.</summary>
+        public string Parent;
         public Dictionary<string, object> Values = new Dictionary<string, object>();
     }
 

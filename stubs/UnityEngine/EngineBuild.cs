@@ -202,7 +202,9 @@ namespace UnityEngine
             Type ct = c.GetType();
             for (Type t = ct; t != null && t.Assembly != s_StubAssembly; t = t.BaseType)
             {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                // a placeholder that sits on another of the same owner is made after it
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .OrderBy(f => AssetTable.PlaceholderParents.ContainsKey(ct.Name + "." + f.Name) || AssetTable.PlaceholderParents.ContainsKey(t.Name + "." + f.Name)))
                 {
                     // A hidden field keeps a value only where the asset table gives it one (set before it was hidden).
                     if (!IsUnitySerialized(f) || (f.GetCustomAttribute<HideInInspector>() != null && !AssetTable.PlaceholderComponents.ContainsKey(ct.Name + "." + f.Name))) continue;
@@ -384,11 +386,29 @@ namespace UnityEngine
                             if (f != null) f.SetValue(c, v.Value);
                             else if (p != null && p.CanWrite && p.PropertyType.IsInstanceOfType(v.Value)) p.SetValue(c, v.Value);
                         }
-                    made.Add(go);
+                    Transform on = o.Parent == null ? null : PlaceholderOf(made, o.Parent);
+                    if (on != null) { go.transform.m_Parent = on; on.m_Children.Add(go.transform); }
+                    else made.Add(go);
                 }
             LinkSceneObjects(made);
             foreach (GameObject g in made)
                 if (!g.m_Destroyed) ActivateTree(g.transform);
+        }
+
+        /// <summary>The object of a placeholder field ("TypeName.fieldName") of the scene's objects built so far.</summary>
+        static Transform PlaceholderOf(List<GameObject> made, string field)
+        {
+            int dot = field.IndexOf('.');
+            foreach (GameObject root in made)
+                foreach (Transform t in Hierarchy(root.transform))
+                    foreach (Component c in t.m_GameObject.m_Components)
+                        for (Type ct = c.GetType(); ct != null && ct.Assembly != s_StubAssembly; ct = ct.BaseType)
+                            if (ct.Name == field.Substring(0, dot))
+                            {
+                                object value = ct.GetField(field.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
+                                return value is GameObject ? ((GameObject)value).transform : value is Component ? ((Component)value).transform : null;
+                            }
+            return null;
         }
 
         /// <summary>Points the fields listed in AssetTable.SceneLinks at the scene's start objects, before any wakes.</summary>
