@@ -99,7 +99,14 @@ public static partial class HostAssets
         {
             Prefab("Prefab/Enemy/E_ChampBoss_" + champion.Name + "_EX", champion.AI, "DHChampBossAnimation", "UnityEngine.Animation");
             Value("Prefab/Enemy/E_ChampBoss_" + champion.Name + "_EX/DHChampBossAnimation.m_EnemyType", champion.Type);
+            // the effect their entrance plays (its clip Take_001)
+            PlaceholderComponent(champion.AI + ".OnFXAnimation", "UnityEngine.Animation");
         }
+        // The soul fragment (crack of diamond) a champion drops on the explore and time-attack maps: the hero picks it up
+        // by walking into its trigger, a child of the dropped object.
+        Prefab("Prefab/Item/CrackOfDiamond");
+        Prefab("Prefab/Item/CrackOfDiamond/Diamond", "DHCrackOfDiamond", "UnityEngine.BoxCollider");
+        Value("Prefab/Item/CrackOfDiamond/Diamond/BoxCollider.isTrigger", true);
         Scene("ExploreLvScene", "EXploreChapter");
         Companion("EXploreChapter", "DHExploreChpLoadText");
         PlaceholderComponent("EXploreChapter.m_UIGridManager", "UIGridExploreStep");

@@ -136,6 +136,7 @@ public class CrackOfTimePoolManager : DHPoolBase, IPlayer
         AddObjectList(eID.FX_TOUCH_GROUND,		(GameObject)GameObject.Instantiate			(PNGResourceLoader.GetPrefab("Effect/OnGroundTouch"),			Vector3.zero,	Quaternion.identity),	gameObject );
         AddObjectList(eID.SHOUT_WAVE,		(GameObject)GameObject.Instantiate			(PNGResourceLoader.GetPrefab("FX/FX_Shouting"),			Vector3.zero,	Quaternion.identity),	gameObject );
         AddObjectList(eID.GET_ITEM_INGAME,		(GameObject)GameObject.Instantiate			(PNGResourceLoader.GetPrefab("Item/Purse"),			Vector3.zero,	Quaternion.identity),	gameObject );
+        AddObjectList(eID.GET_CRACK_OF_DIAMOND,		(GameObject)GameObject.Instantiate			(PNGResourceLoader.GetPrefab("Item/CrackOfDiamond"),			Vector3.zero,	Quaternion.identity),	gameObject );
         AddObjectList(eID.FX_ARROW_ENEMY,(GameObject)GameObject.Instantiate(PNGResourceLoader.GetPrefab("FX/Arrow_Enemy"), Vector3.zero, Quaternion.identity), gameObject);
 
 

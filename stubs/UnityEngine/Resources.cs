@@ -95,16 +95,12 @@ namespace UnityEngine
                 // a table entry "<path>/<child>" is a child object of the prefab with that name (e.g. the hero's model)
                 foreach (KeyValuePair<string, Type[]> entry in AssetTable.Prefabs)
                     if (entry.Key.StartsWith(path + "/") && entry.Key.IndexOf('/', path.Length + 1) < 0)
-                        EngineCore.Build(entry.Key.Substring(path.Length + 1), entry.Value, true).transform.SetParent(go.transform, false);
-                // a value entry "<path>/Type.field" is what this prefab gives its own component (e.g. which kind of enemy a shared AI plays)
-                foreach (KeyValuePair<string, object> entry in AssetTable.Values)
-                    if (entry.Key.StartsWith(path + "/") && entry.Key.IndexOf('/', path.Length + 1) < 0)
                     {
-                        string[] member = entry.Key.Substring(path.Length + 1).Split('.');
-                        foreach (Component c in go.m_Components)
-                            for (Type t = c.GetType(); t != null; t = t.BaseType)
-                                if (t.Name == member[0]) t.GetField(member[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.SetValue(c, entry.Value);
+                        GameObject child = EngineCore.Build(entry.Key.Substring(path.Length + 1), entry.Value, true);
+                        child.transform.SetParent(go.transform, false);
+                        Give(child, entry.Key);
                     }
+                Give(go, path);
                 return go;
             }
             if (wantsText)
@@ -120,6 +116,25 @@ namespace UnityEngine
             catch (Exception) { return null; }
             asset.name = name;
             return asset;
+        }
+
+        /// <summary>A value entry "<path>/Type.member" is what this prefab (or its child) gives its own component's field or
+        /// property (e.g. which kind of enemy a shared AI plays, a collider that is a trigger).</summary>
+        static void Give(GameObject go, string path)
+        {
+            foreach (KeyValuePair<string, object> entry in AssetTable.Values)
+                if (entry.Key.StartsWith(path + "/") && entry.Key.IndexOf('/', path.Length + 1) < 0)
+                {
+                    string[] member = entry.Key.Substring(path.Length + 1).Split('.');
+                    foreach (Component c in go.m_Components)
+                        for (Type t = c.GetType(); t != null; t = t.BaseType)
+                            if (t.Name == member[0])
+                            {
+                                System.Reflection.FieldInfo f = t.GetField(member[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                                if (f != null) f.SetValue(c, entry.Value);
+                                else t.GetProperty(member[1])?.SetValue(c, entry.Value);
+                            }
+                }
         }
 
         public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
