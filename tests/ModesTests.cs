@@ -82,6 +82,8 @@ public class ModesTests : GameTest
         UIGameResult board = Board();
         Assert.True(Fight(() => board.m_objExit.activeSelf, 600));
         Assert.Equal(1, TPlayerPrefs.GetInt("ExploreLv_Last", 0));
+        // the champion dropped a soul fragment where it fell, beside the hero, who picks it up once it has settled
+        Assert.True(RunUntil(() => TPlayerPrefs.GetInt("crackdiamond", 0) > 0, 150));
         Engine.RunFrames(1);
         HostInput.Click("GOTO_MENU");
         Assert.True(RunUntil(() => Scene == "DHWorldMap", 300));
