@@ -214,6 +214,19 @@ public class ModesTests : GameTest
         Assert.True(RunUntil(() => Scene == "FraudScene", 60));
     }
 
+    [Fact]
+    public void BossRaidLobbyShowsItsNoWifiSignOffline()
+    {
+        Application.InternetReachabilitySetting = NetworkReachability.NotReachable;
+        try
+        {
+            Load("DHBossRaidLobby");
+            Engine.RunFrames(90);
+            Assert.True(Object.FindObjectOfType<DHBossRaidLobbyManager>().m_sprNoWifi.enabled);
+        }
+        finally { Application.InternetReachabilitySetting = NetworkReachability.ReachableViaLocalAreaNetwork; }
+    }
+
     /// <summary>A hero of level 60 with a weapon of attack 1000 equipped (the save the inventory keeps).</summary>
     static void StrongHero()
     {
