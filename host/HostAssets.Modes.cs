@@ -25,11 +25,39 @@ public static partial class HostAssets
         // the start button under the companion list, the notice popup's close
         ButtonsOn("DHBossRaidLobby", "DHBossRaidLobbyManager.m_Select_Friends", "OnGotoBossRaid");
         ButtonsOn("DHBossRaidLobby", "DHBossRaidLobbyManager.m_PopUp", "OnExiPopup");
+        // Beside the hero stand the two companions picked in the lobby (DHGlobal.PlayerLists ONE and TWO); the opening camera,
+        // after them, posts the raid's start, which sends them at the enemies.
         for (int stage = 1; stage <= 15; stage++)
         {
             Scene("DHSingleBossBattle_" + stage, "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
             Ground("DHSingleBossBattle_" + stage);
+            foreach (ePlayerAI_UNIQUE unique in new[] { ePlayerAI_UNIQUE.ONE, ePlayerAI_UNIQUE.TWO })
+                AddSceneObject("DHSingleBossBattle_" + stage, new SceneObject { Name = "PlayerAI_" + unique, Components = Types(new[] { "DHPlayerAIManager", "UnityEngine.NavMeshAgent" }),
+                    Values = { { "m_ePlayerAI_Unique", unique }, { "position", new Vector3(unique == ePlayerAI_UNIQUE.ONE ? -2f : 2f, 0f, -1f) } } });
+            AddSceneObject("DHSingleBossBattle_" + stage, new SceneObject { Name = "BWTouchScreenCamera", Components = Types(new[] { "BWTouchScreenCamera" }) });
         }
+        Value("BWTouchScreenCamera.m_DHDungeonPoolManager", null);
+        // A companion's sword is a trigger box in front of it (a kinematic body, as the hero's sword has); it holds the model
+        // with the clips, whose swing events reach the sword above it; the companion's effects (its whirlwind) and the model's.
+        PlaceholderComponent("DHPlayerAIManager.objSword", "DHSubWarriorSword", "UnityEngine.BoxCollider", "UnityEngine.Rigidbody");
+        Value("DHPlayerAIManager.objSword/Rigidbody.isKinematic", true);
+        Value("DHPlayerAIManager.objSword/BoxCollider.isTrigger", true);
+        Value("DHPlayerAIManager.objSword/BoxCollider.center", new Vector3(0f, 1f, 0.9f));
+        Value("DHPlayerAIManager.objSword/BoxCollider.size", new Vector3(2f, 2f, 1.8f));
+        AssetTable.ParentLinks.Add("DHSubWarriorSword.m_RootTransform");
+        Value("DHSubWarriorSword.m_DHWarriorAnimFunction", null);
+        Value("DHWarriorAIAnimFunction.m_PlaneFXManager", null); // taken from its effects object at its start
+        PlaceholderComponent("DHPlayerAIManager.m_objPlayerAnimatonClip", "DHAIPlayerAnimation", "UnityEngine.Animation", "DHWarriorAIAnimFunction");
+        AssetTable.PlaceholderParents["DHPlayerAIManager.m_objPlayerAnimatonClip"] = "objSword";
+        AssetTable.ParentLinks.Add("DHWarriorAIAnimFunction.m_PlayerSword");
+        foreach (string fx in new[] { "DHPlayerAIManager.objFxManager", "DHWarriorAIAnimFunction.m_ObjPlaneFXManager" })
+        {
+            PlaceholderComponent(fx, "DHPlaneFXManager", "UnityEngine.MeshRenderer");
+            Value(fx + "/DHPlaneFXManager.m_bAIPlayer", true);
+        }
+        // its two swings (ATK, ATK1) turn the sword on and off
+        foreach (string swing in new[] { "playeraianimation_attack01", "playeraianimation_attack02" })
+            Clip(swing, 0.6f, Event(0.05f, "OnPlayAttackOff", 1), Event(0.3f, "OnPlayAttackOff", 0));
         // boss 1 (boss_1, play level 5) is the first chapter's champion; the others keep the stages' zombie middle boss
         AssetTable.SceneValues["DHSingleBossBattle_1"] = new Dictionary<string, object> { { "EPFactory.m_EnemyPos[0]/EFElementBase.Type_2", EnemyType.CHAMP_BOSS_DEADMAN } };
         PlaceholderComponent("DHBossRaidLobbyManager.m_BossRaidLeft", "DHBossRaidSlot");

@@ -215,6 +215,23 @@ public class ModesTests : GameTest
     }
 
     [Fact]
+    public void BossRaidCompanionsTakeTheFieldAndStrikeTheBoss()
+    {
+        StartGame();
+        TPlayerPrefs.SetInt("max_normal_score1_9", 100);
+        Load("DHBossRaidLobby");
+        HostInput.Click("m_objButton");
+        HostInput.Click("Hero1");
+        HostInput.Click("Hero2");
+        HostInput.Click("OnGotoBossRaid");
+        Assert.True(RunUntil(() => Scene == "DHSingleBossBattle_1", 300));
+        DHPlayerAIManager[] companions = Object.FindObjectsOfType<DHPlayerAIManager>();
+        Assert.Equal(new[] { ePlayerAI_UNIQUE.ONE, ePlayerAI_UNIQUE.TWO }, System.Array.ConvertAll(companions, c => c.m_ePlayerAI_Unique));
+        // the hero stands still: the boss's health falls to the companions' swords
+        Assert.True(RunUntil(() => Object.FindObjectOfType<EnemyGauge>() != null && Object.FindObjectOfType<EnemyGauge>().GetComponent<UISlider>().value < 1f, 900));
+    }
+
+    [Fact]
     public void BossRaidLobbyShowsItsNoWifiSignOffline()
     {
         Application.InternetReachabilitySetting = NetworkReachability.NotReachable;
