@@ -136,6 +136,8 @@ public static partial class HostAssets
         Prefab("Prefab/Item/CrackOfDiamond/Diamond", "DHCrackOfDiamond", "UnityEngine.BoxCollider");
         Value("Prefab/Item/CrackOfDiamond/Diamond/BoxCollider.isTrigger", true);
         Value("Prefab/Item/CrackOfDiamond/Diamond/BoxCollider.size", new Vector3(4f, 2f, 4f));
+        // the shadow under the butcher champion, tinted from its renderer
+        Prefab("Prefab/Blob/shadow", "UnityEngine.MeshRenderer");
         Scene("ExploreLvScene", "EXploreChapter");
         Companion("EXploreChapter", "DHExploreChpLoadText");
         PlaceholderComponent("EXploreChapter.m_UIGridManager", "UIGridExploreStep");

@@ -71,7 +71,7 @@ public class ModesTests : GameTest
         Engine.RunFrames(2);
         HostInput.Click("OnSelectLv", "1");
         // the lines draw their enemies at random and the gordo and the goat have no AI in the code: a draw without them first
-        UnityEngine.Random.InitState(2);
+        UnityEngine.Random.InitState(6);
         HostInput.Click("OnGotoExplore");
         Assert.Equal(1, TPlayerPrefs.GetInt("adven_cnt", 0));
         Assert.True(RunUntil(() => Scene.StartsWith("DHChapter"), 300));
