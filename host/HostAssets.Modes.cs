@@ -76,7 +76,7 @@ public static partial class HostAssets
         PlaceholderComponent("DHCrackOfTimeLobby.m_objMainLobby", "UIScrollView", "UIPanel");
         PlaceholderComponent("DHCrackOfTimeLobby.m_UIGridPannel", "UIGridInfiteRank", "UIGrid");
         AssetTable.PlaceholderParents["DHCrackOfTimeLobby.m_UIGridPannel"] = "m_objMainLobby";
-        ButtonsOn("DHCrackOfTimeLobby", "DHCrackOfTimeLobby.m_objMainLobby", "OnLeftArrow", "OnRightArrow", "OnGotoCrackOfTime", "OnGotoTown");
+        ButtonsOn("DHCrackOfTimeLobby", "DHCrackOfTimeLobby.m_objMainLobby", "OnRightArrow", "OnGotoCrackOfTime", "OnGotoTown");
         ButtonsOn("DHCrackOfTimeLobby", "DHCrackOfTimeLobby.m_objViewPlayer", "OnExitFriendView");
         SceneLink("DHUIGridRankingBase.m_objCrackOfTimeLobby", "DHCrackOfTimeLobby");
         Value("DHUIGridRankingBase.m_grid", null);
@@ -165,9 +165,9 @@ public static partial class HostAssets
         ArrayLength("PvpLobbyManager.m_uiEnters", 4);
         PlaceholderComponent("PvpLobbyManager.m_objViewPlayer", "PVPVisitManager", "DHRankLoadText");
         PlaceholderComponent("PVPVisitManager.m_PivotCharacter", "DHRotationMenu");
-        // the main view's entry button opens the entry popup (a key, 10 gems, an ad); the error popup's close
+        // the main view's entry button opens the entry popup (a key or 10 gems); the error popup's close
         ButtonsOn("PVP_LobbyScene", "PvpLobbyManager.m_uiMainObject", "OnEnter", "onExitPvpLobby");
-        ButtonsOn("PVP_LobbyScene", "PvpLobbyManager.m_objPvpEnterPopup", "GotoPvpByKey", "GotoPvpByGem10", "GotoPvpByAds1", "OnExitPopUp_PVP");
+        ButtonsOn("PVP_LobbyScene", "PvpLobbyManager.m_objPvpEnterPopup", "GotoPvpByKey", "GotoPvpByGem10");
         ButtonsOn("PVP_LobbyScene", "PvpLobbyManager.m_objPvpEnter_Error_PopUp", "OnExitPopUp_Error");
         ButtonsOn("PVP_LobbyScene", "PvpLobbyManager.m_objViewPlayer", "OnExitFriendView");
         Scene("PVP_EnterScene", "PvpLobbyEnterManager");
