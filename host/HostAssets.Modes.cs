@@ -22,11 +22,42 @@ public static partial class HostAssets
         PlaceholderComponent("BossRaidList.m_objButton", "DHBossStageOnClick", "UnityEngine.BoxCollider");
         PlaceholderComponent("DHBossRaidLobbyManager.m_Select_Friends", "DHUIGridBossRaidFriends");
         Prefab("Prefab/UIGrid/BossRaid_Friend", "DHBossRaidFriend", "UnityEngine.BoxCollider");
+        // the start button under the companion list, the notice popup's close
+        PopupButtons("DHBossRaidLobbyManager.m_Select_Friends", "OnGotoBossRaid");
+        PopupButtons("DHBossRaidLobbyManager.m_PopUp", "OnExiPopup");
+        // Beside the hero stand the two companions picked in the lobby (DHGlobal.PlayerLists ONE and TWO); the opening camera,
+        // after them, posts the raid's start, which sends them at the enemies.
         for (int stage = 1; stage <= 15; stage++)
         {
             Scene("DHSingleBossBattle_" + stage, "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
             Ground("DHSingleBossBattle_" + stage);
+            foreach (ePlayerAI_UNIQUE unique in new[] { ePlayerAI_UNIQUE.ONE, ePlayerAI_UNIQUE.TWO })
+                AddSceneObject("DHSingleBossBattle_" + stage, new SceneObject { Name = "PlayerAI_" + unique, Components = Types(new[] { "DHPlayerAIManager", "UnityEngine.NavMeshAgent" }),
+                    Values = { { "m_ePlayerAI_Unique", unique }, { "position", new Vector3(unique == ePlayerAI_UNIQUE.ONE ? -2f : 2f, 0f, -1f) } } });
+            AddSceneObject("DHSingleBossBattle_" + stage, new SceneObject { Name = "BWTouchScreenCamera", Components = Types(new[] { "BWTouchScreenCamera" }) });
         }
+        Value("BWTouchScreenCamera.m_DHDungeonPoolManager", null);
+        // A companion's sword is a trigger box in front of it (a kinematic body, as the hero's sword has); it holds the model
+        // with the clips, whose swing events reach the sword above it; the companion's effects (its whirlwind) and the model's.
+        PlaceholderComponent("DHPlayerAIManager.objSword", "DHSubWarriorSword", "UnityEngine.BoxCollider", "UnityEngine.Rigidbody");
+        Value("DHPlayerAIManager.objSword/Rigidbody.isKinematic", true);
+        Value("DHPlayerAIManager.objSword/BoxCollider.isTrigger", true);
+        Value("DHPlayerAIManager.objSword/BoxCollider.center", new Vector3(0f, 1f, 0.9f));
+        Value("DHPlayerAIManager.objSword/BoxCollider.size", new Vector3(2f, 2f, 1.8f));
+        AssetTable.ParentLinks.Add("DHSubWarriorSword.m_RootTransform");
+        Value("DHSubWarriorSword.m_DHWarriorAnimFunction", null);
+        Value("DHWarriorAIAnimFunction.m_PlaneFXManager", null); // taken from its effects object at its start
+        PlaceholderComponent("DHPlayerAIManager.m_objPlayerAnimatonClip", "DHAIPlayerAnimation", "UnityEngine.Animation", "DHWarriorAIAnimFunction");
+        AssetTable.PlaceholderParents["DHPlayerAIManager.m_objPlayerAnimatonClip"] = "objSword";
+        AssetTable.ParentLinks.Add("DHWarriorAIAnimFunction.m_PlayerSword");
+        foreach (string fx in new[] { "DHPlayerAIManager.objFxManager", "DHWarriorAIAnimFunction.m_ObjPlaneFXManager" })
+        {
+            PlaceholderComponent(fx, "DHPlaneFXManager", "UnityEngine.MeshRenderer");
+            Value(fx + "/DHPlaneFXManager.m_bAIPlayer", true);
+        }
+        // its two swings (ATK, ATK1) turn the sword on and off
+        foreach (string swing in new[] { "playeraianimation_attack01", "playeraianimation_attack02" })
+            Clip(swing, 0.6f, Event(0.05f, "OnPlayAttackOff", 1), Event(0.3f, "OnPlayAttackOff", 0));
         // boss 1 (boss_1, play level 5) is the first chapter's champion; the others keep the stages' zombie middle boss
         AssetTable.SceneValues["DHSingleBossBattle_1"] = new Dictionary<string, object> { { "EPFactory.m_EnemyPos[0]/EFElementBase.Type_2", EnemyType.CHAMP_BOSS_DEADMAN } };
         PlaceholderComponent("DHBossRaidLobbyManager.m_BossRaidLeft", "DHBossRaidSlot");
@@ -37,21 +68,31 @@ public static partial class HostAssets
         ArrayLength("DHBossRaidSlot.sprPhoto", 2);
 
         // Crack of time: the lobby, the level select, and the battle (the dungeon root builds the hero, its pool
-        // and sounds). The lobby's object is the rank list's scroll view; the list's grid (its rows made from
+        // and sounds). The main view is the rank list's scroll view; the list's grid (its rows made from
         // InfiteRankElement, each with its info button) points back at the lobby; the player view shows a visited
         // player on a turntable.
         Scene("DHCrackOfTimeLobby", "DHCrackOfTimeLobby");
-        Companion("DHCrackOfTimeLobby", "DHInfiniteLobbyLoadText", "UIScrollView", "UIPanel");
+        Companion("DHCrackOfTimeLobby", "DHInfiniteLobbyLoadText");
+        PlaceholderComponent("DHCrackOfTimeLobby.m_objMainLobby", "UIScrollView", "UIPanel");
         PlaceholderComponent("DHCrackOfTimeLobby.m_UIGridPannel", "UIGridInfiteRank", "UIGrid");
+        AssetTable.PlaceholderParents["DHCrackOfTimeLobby.m_UIGridPannel"] = "m_objMainLobby";
+        PopupButtons("DHCrackOfTimeLobby.m_objMainLobby", "OnRightArrow", "OnGotoCrackOfTime", "OnGotoTown");
+        PopupButtons("DHCrackOfTimeLobby.m_objViewPlayer", "OnExitFriendView");
         SceneLink("DHUIGridRankingBase.m_objCrackOfTimeLobby", "DHCrackOfTimeLobby");
         Value("DHUIGridRankingBase.m_grid", null);
         Prefab("Prefab/UIGrid/InfiteRankElement", "DHInfiteRank");
-        PlaceholderComponent("DHRankListBase.m_sprShowInfo", "UISprite", "LVUIEventListener");
+        PlaceholderComponent("DHRankListBase.m_sprShowInfo", "UISprite", "LVUIEventListener", "UnityEngine.BoxCollider");
+        AssetTable.PlaceholderNames["DHRankListBase.m_sprShowInfo"] = "OnShowPlayer";
         PlaceholderComponent("DHCrackOfTimeLobby.m_objViewPlayer", "DHVisitTimeAttackPlayer", "DHRankLoadText");
         PlaceholderComponent("DHVisitTimeAttackPlayer.m_objPlayer", "DHRotationMenu");
         Scene("TimeAttackLvScene", "TimeAttackChapter");
         Companion("TimeAttackChapter", "DHTimeAttackLoadTxt");
+        // the five steps are the level buttons (OnSelectLv, the level as its parameter); the start button
         ArrayLength("TimeAttackChapter.m_uiSteps", 5);
+        Button("TimeAttackChapter.m_uiSteps", "OnSelectLv");
+        for (int step = 0; step < 5; step++)
+            Value("TimeAttackChapter.m_uiSteps[" + step + "]/LVUIEventListener.m_OnClickParam", (step + 1).ToString());
+        Buttons("TimeAttackLvScene", "OnGotoCrackOfTime");
         Scene("CrackOfTime_Scene", "DHCrackOfTimeManager", "CrackOfTimeEnemyManager", "DHUIManager", "WayPointManager", "DHDungueonManager");
         // The spawner's marks stand in front of the hero; the first layout's killable enemies (the dead man and undead
         // man share the dead man's AI and clips, the bat keeps its animation on a child); the ground as on the stages.
@@ -69,6 +110,9 @@ public static partial class HostAssets
         Companion("DHExploreModeLobby", "DHExploreLobbyLoadText");
         PlaceholderComponent("DHExploreModeLobby.m_objViewPlayer", "DHVisitExploreModePlayer", "DHRankLoadText");
         PlaceholderComponent("DHVisitExploreModePlayer.m_objPlayer", "DHRotationMenu");
+        AssetTable.PlaceholderParents["DHExploreModeLobby.m_grid"] = "m_objMainLobby";
+        PopupButtons("DHExploreModeLobby.m_objMainLobby", "OnGotoExploreLv", "OnGotoTown");
+        PopupButtons("DHExploreModeLobby.m_objViewPlayer", "OnExitFriendView");
         Prefab("Prefab/UIGrid/ExploreRankElement", "DHExploreRank");
         // The explore lines' skeleton archer and small bomb, and the champions that end an explore run (the other picks,
         // the gordo, the goat and the big bat, have no AI in the code).
@@ -83,17 +127,49 @@ public static partial class HostAssets
         {
             Prefab("Prefab/Enemy/E_ChampBoss_" + champion.Name + "_EX", champion.AI, "DHChampBossAnimation", "UnityEngine.Animation");
             Value("Prefab/Enemy/E_ChampBoss_" + champion.Name + "_EX/DHChampBossAnimation.m_EnemyType", champion.Type);
+            // the effect their entrance plays (its clip Take_001)
+            PlaceholderComponent(champion.AI + ".OnFXAnimation", "UnityEngine.Animation");
         }
+        // The soul fragment (crack of diamond) a champion drops on the explore and time-attack maps: the hero picks it up
+        // by walking into its trigger, a child of the dropped object.
+        Prefab("Prefab/Item/CrackOfDiamond");
+        Prefab("Prefab/Item/CrackOfDiamond/Diamond", "DHCrackOfDiamond", "UnityEngine.BoxCollider");
+        Value("Prefab/Item/CrackOfDiamond/Diamond/BoxCollider.isTrigger", true);
+        Value("Prefab/Item/CrackOfDiamond/Diamond/BoxCollider.size", new Vector3(4f, 2f, 4f));
+        // the shadow under the butcher champion, tinted from its renderer
+        Prefab("Prefab/Blob/shadow", "UnityEngine.MeshRenderer");
         Scene("ExploreLvScene", "EXploreChapter");
         Companion("EXploreChapter", "DHExploreChpLoadText");
         PlaceholderComponent("EXploreChapter.m_UIGridManager", "UIGridExploreStep");
+        // its five steps are the level buttons (OnSelectLv, the level as its parameter); the start button
+        ArrayLength("UIGridExploreStep.m_objSteps", 5);
+        Button("UIGridExploreStep.m_objSteps", "OnSelectLv");
+        for (int step = 0; step < 5; step++)
+            Value("UIGridExploreStep.m_objSteps[" + step + "]/LVUIEventListener.m_OnClickParam", (step + 1).ToString());
+        Buttons("ExploreLvScene", "OnGotoExplore");
 
         // PvP: lobby, matchmaking, battle.
         Scene("PVP_LobbyScene", "PvpLobbyManager");
         Companion("PvpLobbyManager", "DHPvPRankLoadText");
+        // The main view's rank list: a scroll view holding the grid of PvpRankElement rows (each with its visit
+        // button), which asks the server for the ranks and mine (LOAD_PVP_RANK, LOAD_PVP_MYRANK).
+        PlaceholderComponent("PvpLobbyManager.m_UIGridPannel", "UIScrollView", "UIPanel");
+        AssetTable.PlaceholderParents["PvpLobbyManager.m_UIGridPannel"] = "m_uiMainObject";
+        AssetTable.Children["PvpLobbyManager.m_UIGridPannel"] = new List<SceneObject> { new SceneObject { Name = "DHPVPRank_UIGRID",
+            Components = Types(new[] { "DHPVPRank_UIGRID", "UIGrid" }) } };
+        SceneLink("DHPVPRank_UIGRID.m_objPvpLobbyManager", "PvpLobbyManager");
+        Value("DHPVPRank_UIGRID.m_grid", null);
+        Prefab("Prefab/UIGrid/PvpRankElement", "DHPVPRankElement");
+        PlaceholderComponent("DHPVPRankElement.m_sprShowInfo", "UISprite", "LVUIEventListener", "UnityEngine.BoxCollider");
+        AssetTable.PlaceholderNames["DHPVPRankElement.m_sprShowInfo"] = "OnVisit";
         ArrayLength("PvpLobbyManager.m_uiEnters", 4);
         PlaceholderComponent("PvpLobbyManager.m_objViewPlayer", "PVPVisitManager", "DHRankLoadText");
         PlaceholderComponent("PVPVisitManager.m_PivotCharacter", "DHRotationMenu");
+        // the main view's entry button opens the entry popup (a key or 10 gems); the error popup's close
+        PopupButtons("PvpLobbyManager.m_uiMainObject", "OnEnter", "onExitPvpLobby");
+        PopupButtons("PvpLobbyManager.m_objPvpEnterPopup", "GotoPvpByKey", "GotoPvpByGem10");
+        PopupButtons("PvpLobbyManager.m_objPvpEnter_Error_PopUp", "OnExitPopUp_Error");
+        PopupButtons("PvpLobbyManager.m_objViewPlayer", "OnExitFriendView");
         Scene("PVP_EnterScene", "PvpLobbyEnterManager");
         Companion("PvpLobbyEnterManager", "DHPvPRankLoadText");
         Prefab("Prefab/Players/PVPPlayer", "PVPPlayerManager", "UnityEngine.BoxCollider");
@@ -112,6 +188,8 @@ public static partial class HostAssets
 
         // Defence battlefield: the stage list and the battlefield.
         Scene("DefStageListScene", "GDStageManager");
+        PopupButtons("GDStageManager.m_objPannel", "OnStageNumber 1", "OnStageNumber 2", "OnStageNumber 3");
+        Buttons("DefStageListScene", "OnBackToTown");
         // The battlefield is built like a story stage (the dungeon root builds its pool, controller and sounds; its enemy
         // line and the ground); its way back to town is the pause menu's.
         Scene("DFBattlefield_1", "DFBattlefieldManger", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");

@@ -61,12 +61,18 @@ public static partial class HostAssets
     }
 
     /// <summary>Buttons of that click name that a popup or panel holds where the code names no field for them: on the
-    /// placeholder of a field ("Type.field"), or on the object of a class that a scene or prefab makes.</summary>
+    /// placeholder of a field ("Type.field"), or on the object of a class that a scene or prefab makes; "click param"
+    /// gives the button its click parameter.</summary>
     static void PopupButtons(string holder, params string[] clicks)
     {
         List<SceneObject> buttons = new List<SceneObject>();
         foreach (string click in clicks)
-            buttons.Add(new SceneObject { Name = click, Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }) });
+        {
+            string[] part = click.Split(' ');
+            SceneObject button = new SceneObject { Name = part[0], Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }) };
+            if (part.Length > 1) button.Values["m_OnClickParam"] = part[1];
+            buttons.Add(button);
+        }
         AssetTable.Children[holder] = buttons;
     }
 

@@ -64,9 +64,6 @@ public static partial class HostAssets
         Buttons("DHTown_", "OnGotoSmith", "GotoHeroRank", "GotoDefenceMode");
         // The world map gate's popup is its own button into the world map.
         Button("DHTownUIManager.m_objWorldMapPopup", "OnGotoWorldMap");
-        // The ways back: the defence list's to town, the PvP lobby's to the world map.
-        Buttons("DefStageListScene", "OnBackToTown");
-        Buttons("PVP_LobbyScene", "onExitPvpLobby");
         // The portal menu: the challenge panel with its locks, and its three buttons on it.
         PlaceholderComponent("DHTownUIManager.m_objPortal", "DHJoinWorldMode");
         AssetTable.SceneLinks["DHJoinWorldMode.m_UIGameManager"] = typeof(DHTownUIManager);

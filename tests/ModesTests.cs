@@ -71,7 +71,7 @@ public class ModesTests : GameTest
         Engine.RunFrames(2);
         HostInput.Click("OnSelectLv", "1");
         // the lines draw their enemies at random and the gordo and the goat have no AI in the code: a draw without them first
-        UnityEngine.Random.InitState(2);
+        UnityEngine.Random.InitState(6);
         HostInput.Click("OnGotoExplore");
         Assert.Equal(1, TPlayerPrefs.GetInt("adven_cnt", 0));
         Assert.True(RunUntil(() => Scene.StartsWith("DHChapter"), 300));
@@ -82,6 +82,8 @@ public class ModesTests : GameTest
         UIGameResult board = Board();
         Assert.True(Fight(() => board.m_objExit.activeSelf, 600));
         Assert.Equal(1, TPlayerPrefs.GetInt("ExploreLv_Last", 0));
+        // the champion dropped a soul fragment where it fell, beside the hero, who picks it up once it has settled
+        Assert.True(RunUntil(() => TPlayerPrefs.GetInt("crackdiamond", 0) > 0, 150));
         Engine.RunFrames(1);
         HostInput.Click("GOTO_MENU");
         Assert.True(RunUntil(() => Scene == "DHWorldMap", 300));
@@ -107,6 +109,7 @@ public class ModesTests : GameTest
         Assert.Equal(eGameMode.DF_BATTLE_FIELD, SingltonBase<DHGlobal>.Instance.g_eGameMode);
         Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
         HostInput.Click("CONTROL_TO_PUASE_MENU");
+        Engine.RunFrames(1);
         HostInput.Click("GOTO_WORLDMAP");
         Assert.True(RunUntil(() => Scene == "DHLoaderScene", 60));
         Assert.Equal("DHTown_", DHGlobal.m_LoadingSceneName);
@@ -116,14 +119,17 @@ public class ModesTests : GameTest
     public void PvpBattleByKeyIsWonWithTheSword()
     {
         SaveOtherPlayersRank("RivalA", 1);
+        Post("CheckMyPvPInfo.php", "RivalA");
         StrongHero();
         StartGame();
         TPlayerPrefs.SetInt("enterkey", 3);
         Load("PVP_LobbyScene");
+        Engine.RunFrames(10);
         HostInput.Click("OnVisit", "RivalA");
         Engine.RunFrames(10);
         Assert.Equal("RivalA", Object.FindObjectOfType<PVPVisitManager>().m_uiTitleName.text);
         HostInput.Click("OnExitFriendView");
+        HostInput.Click("OnEnter");
         HostInput.Click("GotoPvpByKey");
         Assert.Equal(2, TPlayerPrefs.GetInt("enterkey", 0));
         Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
@@ -140,7 +146,9 @@ public class ModesTests : GameTest
         TPlayerPrefs.SetInt("enterkey", 0);
         TPlayerPrefs.SetEncryptGem(9);
         Load("PVP_LobbyScene");
+        HostInput.Click("OnEnter");
         HostInput.Click("GotoPvpByKey");
+        HostInput.Click("OnExitPopUp_Error");
         HostInput.Click("GotoPvpByGem10");
         Engine.RunFrames(30);
         Assert.Equal("PVP_LobbyScene", Scene);
@@ -154,6 +162,7 @@ public class ModesTests : GameTest
     {
         TPlayerPrefs.SetEncryptGem(25);
         Load("PVP_LobbyScene");
+        HostInput.Click("OnEnter");
         HostInput.Click("GotoPvpByGem10");
         Assert.Equal(15, TPlayerPrefs.GetEncryptGem());
         Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
@@ -204,6 +213,36 @@ public class ModesTests : GameTest
         Engine.RunFrames(1);
         HostInput.Click("GOTO_CRACK_OF_TIME_LOBBY");
         Assert.True(RunUntil(() => Scene == "FraudScene", 60));
+    }
+
+    [Fact]
+    public void BossRaidCompanionsTakeTheFieldAndStrikeTheBoss()
+    {
+        StartGame();
+        TPlayerPrefs.SetInt("max_normal_score1_9", 100);
+        Load("DHBossRaidLobby");
+        HostInput.Click("m_objButton");
+        HostInput.Click("Hero1");
+        HostInput.Click("Hero2");
+        HostInput.Click("OnGotoBossRaid");
+        Assert.True(RunUntil(() => Scene == "DHSingleBossBattle_1", 300));
+        DHPlayerAIManager[] companions = Object.FindObjectsOfType<DHPlayerAIManager>();
+        Assert.Equal(new[] { ePlayerAI_UNIQUE.ONE, ePlayerAI_UNIQUE.TWO }, System.Array.ConvertAll(companions, c => c.m_ePlayerAI_Unique));
+        // the hero stands still: the boss's health falls to the companions' swords
+        Assert.True(RunUntil(() => Object.FindObjectOfType<EnemyGauge>() != null && Object.FindObjectOfType<EnemyGauge>().GetComponent<UISlider>().value < 1f, 900));
+    }
+
+    [Fact]
+    public void BossRaidLobbyShowsItsNoWifiSignOffline()
+    {
+        Application.InternetReachabilitySetting = NetworkReachability.NotReachable;
+        try
+        {
+            Load("DHBossRaidLobby");
+            Engine.RunFrames(90);
+            Assert.True(Object.FindObjectOfType<DHBossRaidLobbyManager>().m_sprNoWifi.enabled);
+        }
+        finally { Application.InternetReachabilitySetting = NetworkReachability.ReachableViaLocalAreaNetwork; }
     }
 
     /// <summary>A hero of level 60 with a weapon of attack 1000 equipped (the save the inventory keeps).</summary>
@@ -265,9 +304,33 @@ public class ModesTests : GameTest
         {
             var form = new System.Net.Http.FormUrlEncodedContent(new Dictionary<string, string>
                 { { "name", name }, { "player_lv", level.ToString() }, { "hm_lv", "1" }, { "wp_lv", "1" }, { "atk_score", "90" }, { "def_score", "40" }, { "hp", "250" },
-                  { "chpter", "2" }, { "kill_count", "30" }, { "player_type", "0" } });
+                  { "chpter", "2" }, { "kill_count", "30" }, { "player_type", "0" }, { "country_code", "USA" } });
             http.PostAsync(Server.Url + "/db_bloodwarrior/aos/" + php, form).Result.EnsureSuccessStatusCode();
         }
+    }
+
+    /// <summary>Another player's request, as their game sends it (e.g. CHECK_PVP_MYTABLE, which opens their PvP table).</summary>
+    void Post(string php, string name)
+    {
+        using (var http = new System.Net.Http.HttpClient())
+            http.PostAsync(Server.Url + "/db_bloodwarrior/" + php, new System.Net.Http.FormUrlEncodedContent(new Dictionary<string, string> { { "name", name } }))
+                .Result.EnsureSuccessStatusCode();
+    }
+
+    [Fact]
+    public void PvpLobbyListsThePvpPlayersWithLevelAndCountryAndMyRank()
+    {
+        SaveOtherPlayersRank("RivalA", 7);
+        Post("CheckMyPvPInfo.php", "RivalA");
+        TPlayerPrefs.SetString("PlayerName", "Hero7");
+        Load("PVP_LobbyScene");
+        Engine.RunFrames(10);
+        DHPVPRankElement row = Object.FindObjectOfType<DHPVPRankElement>();
+        Assert.Equal("RivalA", row.uiLablName.text);
+        Assert.Equal("Lv.7", row.uiRankNo.text);
+        Assert.Equal("USA", row.m_sprNation.spriteName);
+        // the lobby opened my PvP table, after RivalA's
+        Assert.Equal("2", Object.FindObjectOfType<DHPVPRank_UIGRID>().uiMyRank.text);
     }
 
     [Fact]
