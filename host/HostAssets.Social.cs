@@ -60,22 +60,6 @@ public static partial class HostAssets
         Prefab("Prefab/UIGrid/WorldRankElement", "DHElelementGPG");
     }
 
-    /// <summary>Buttons of that click name that a popup or panel holds where the code names no field for them: on the
-    /// placeholder of a field ("Type.field"), or on the object of a class that a scene or prefab makes; "click param"
-    /// gives the button its click parameter.</summary>
-    static void PopupButtons(string holder, params string[] clicks)
-    {
-        List<SceneObject> buttons = new List<SceneObject>();
-        foreach (string click in clicks)
-        {
-            string[] part = click.Split(' ');
-            SceneObject button = new SceneObject { Name = part[0], Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }) };
-            if (part.Length > 1) button.Values["m_OnClickParam"] = part[1];
-            buttons.Add(button);
-        }
-        AssetTable.Children[holder] = buttons;
-    }
-
     /// <summary>A field that the scene points at the object of one of its start classes ("Type.field").</summary>
     static void SceneLink(string field, string startClass)
     {
