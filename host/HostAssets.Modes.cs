@@ -22,9 +22,12 @@ public static partial class HostAssets
         PlaceholderComponent("BossRaidList.m_objButton", "DHBossStageOnClick", "UnityEngine.BoxCollider");
         PlaceholderComponent("DHBossRaidLobbyManager.m_Select_Friends", "DHUIGridBossRaidFriends");
         Prefab("Prefab/UIGrid/BossRaid_Friend", "DHBossRaidFriend", "UnityEngine.BoxCollider");
-        // the start button under the companion list, the notice popup's close
-        PopupButtons("DHBossRaidLobbyManager.m_Select_Friends", "OnGotoBossRaid");
+        // the start button, the way back to the stage list and the page arrows under the companion list, the notice
+        // popup's close, the lobby's way to town and its exit popup (opened by the back key) with its OK and cancel
+        PopupButtons("DHBossRaidLobbyManager.m_Select_Friends", "OnGotoBossRaid", "OnSelectdBossStage", "OnRightArrow", "OnLeftArrow");
         PopupButtons("DHBossRaidLobbyManager.m_PopUp", "OnExiPopup");
+        Buttons("DHBossRaidLobby", "OnGotoTown");
+        PopupButtons("DHBossRaidLobbyManager.m_objExitGamePopUp", "OnExitGame", "OnCancelExit");
         // Beside the hero stand the two companions picked in the lobby (DHGlobal.PlayerLists ONE and TWO); the opening camera,
         // after them, posts the raid's start, which sends them at the enemies.
         for (int stage = 1; stage <= 15; stage++)
@@ -189,7 +192,7 @@ public static partial class HostAssets
         // Defence battlefield: the stage list and the battlefield.
         Scene("DefStageListScene", "GDStageManager");
         PopupButtons("GDStageManager.m_objPannel", "OnStageNumber 1", "OnStageNumber 2", "OnStageNumber 3");
-        Buttons("DefStageListScene", "OnBackToTown");
+        Buttons("DefStageListScene", "OnBackToTown", "OnRightArrow", "OnLeftArrow");
         // The battlefield is built like a story stage (the dungeon root builds its pool, controller and sounds; its enemy
         // line and the ground); its way back to town is the pause menu's.
         Scene("DFBattlefield_1", "DFBattlefieldManger", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");

@@ -78,7 +78,7 @@ public static partial class HostAssets
         // The town's other panels: the member id with the server's gifts and PvP rewards, the coupon entry,
         // the restore by password, the gem refund and the master-key panel; their texts are the town's. The coupon
         // and the restore panels each have a text field (tapped to type into) and a button that sends it; the
-        // refund's button is the one it shows once refunds are open.
+        // refund's button and its gem amount's arrows are the ones it shows once refunds are open.
         Type[] town;
         if (AssetTable.Scenes.TryGetValue("DHTown_", out town))
             AssetTable.Scenes["DHTown_"] = town.Concat(Types(new[] { "DHMemberIDCheck", "DHCouponCheck", "DHGiftCheck", "DHRefundCheck", "DHMasterCheck" })).Distinct().ToArray();
@@ -91,6 +91,7 @@ public static partial class HostAssets
         PopupButtons("DHCouponCheck", "OnCouponNum");
         PopupButtons("DHGiftCheck", "OnGiftBtn");
         Button("DHRefundCheck.m_Button", "OnRefundOK");
+        PopupButtons("DHRefundCheck.uiobjIInput", "OnGemUp", "OnGemDown");
 
         // The skill room: each active skill's five levels are its buttons (the level as the click parameter); the
         // chosen level's gold and gem buttons are shown where the hero may buy it, and the notice popup has its OK.

@@ -8,17 +8,22 @@ public static partial class HostAssets
     static partial void RegisterSocial()
     {
         // The world ranking: the manager with its texts; the list's grid sits in a scroll panel on the list's screen,
-        // beside its exit, each row with its visit button; the visit view (with its exit) and the player's own card
-        // point back at the manager.
+        // beside its exit and its page arrows, each row with its visit button; the visit view (with its exit and a
+        // button on each gear slot, which opens the gear popup, closed until then) and the player's own card point
+        // back at the manager.
         Scene("DHRankScene", "DHRankmanager", "DHMyWorld");
         Companion("DHRankmanager", "DHRankLoadText");
-        PopupButtons("DHRankmanager.m_objRankList", "onExitRankView");
+        PopupButtons("DHRankmanager.m_objRankList", "onExitRankView", "OnRightArrow", "OnLeftArrow", "OnChatting");
         AssetTable.PlaceholderParents["DHRankmanager.m_UIGridPannel"] = "m_objRankList";
         PlaceholderComponent("DHRankmanager.m_UIGridPannel", "UIScrollView");
         AssetTable.PlaceholderParents["DHRankmanager.m_objUIGridList"] = "m_UIGridPannel";
         PlaceholderComponent("DHRankmanager.m_objUIGridList", "UIGrid", "DHRankUIGrid_World");
         PlaceholderComponent("DHRankmanager.m_objVisitFriend", "DHVisitFriendManager");
-        PopupButtons("DHRankmanager.m_objVisitFriend", "OnExitFriendView");
+        PopupButtons("DHRankmanager.m_objVisitFriend", "OnExitFriendView", "OnSlot_Ring", "OnSlot_Shoulder", "OnSlot_Pants", "OnSlot_WP",
+            "OnSlot_Neck", "OnSlot_Helmet", "OnSlot_Shield", "OnSlot_Foot", "OnSlot_Wing");
+        AssetTable.PlaceholderParents["DHRankmanager.m_objPopUp"] = "m_objVisitFriend";
+        Inactive("DHRankmanager.m_objPopUp");
+        PopupButtons("DHRankmanager.m_objPopUp", "OnExitPopup");
         PlaceholderComponent("DHRankmanager.m_objRankErrorPopup", "DHPausePopUp");
         PlaceholderComponent("DHVisitFriendManager.m_PlayerPivot", "DHRotationMenu");
         SceneLink("DHRankUIGrid_World.m_objMainManager", "DHRankmanager");

@@ -40,6 +40,8 @@ public class SocialTests : SocialTest
     public void WorldRankListsASavedPlayerAndVisitsHim()
     {
         StartGame();
+        foreach (string rival in new[] { "R1", "R2", "R3", "R4", "R5" })
+            SaveRank(rival, 3);
         SaveRank("Hero", 23);
         TPlayerPrefs.SetBool("tutor_Intro", true);
         TPlayerPrefs.SetBool("tutor_town", true);
@@ -49,12 +51,20 @@ public class SocialTests : SocialTest
         Assert.Equal("Hero", Find<DHWorldRankElement>().m_uiName.text);
         Assert.Equal("Lv.7", Find<DHWorldRankElement>().m_uiLv.text);
         Assert.Equal("1", Find<DHRankmanager>().m_uiMyRank.text);
+        // six players: two pages of five
+        Assert.True(HostInput.Click("OnRightArrow"));
+        Assert.Equal("(2/2)", Find<DHRankmanager>().m_iuCounttext.text);
 
         HostInput.Click("OnVisit", "0");
         Engine.RunFrames(1);
         DHVisitFriendManager visit = Find<DHVisitFriendManager>();
         Assert.Equal("Hero", visit.m_uiName.text);
         Assert.Equal(DHGlobal.s_ScriptCSVPool.ItemHelmet[2].strUIName, visit.m_sprHelmet.spriteName);
+        Assert.False(HostInput.Click("OnExitPopup"));
+        HostInput.Click("OnSlot_Helmet");
+        Assert.True(Find<DHRankmanager>().m_objPopUp.activeSelf);
+        Assert.True(HostInput.Click("OnExitPopup"));
+        Assert.False(Find<DHRankmanager>().m_objPopUp.activeSelf);
 
         HostInput.Click("OnExitFriendView");
         HostInput.Click("onExitRankView");
@@ -73,6 +83,52 @@ public class SocialTests : SocialTest
         Assert.True(RunUntil(() => Find<DHWorldRankElement>() != null, 200));
         Assert.Equal("Hero", DHGlobal.Instance.PlayerLists[0].strPlayerName);
         Assert.Equal("Slot_ClassA", Find<DHRankmanager>().m_uiPoint.spriteName);
+    }
+
+    [Fact]
+    public void DefenceListPagesAndTheBossRaidLobbyIsLeftForTown()
+    {
+        Load("DefStageListScene");
+        HostInput.Click("OnRightArrow");
+        Assert.Equal("(2/3)", Find<GDStageManager>().m_iuGearCount.text);
+
+        DHGlobal.Instance.LoadCSVData();
+        Load("DHBossRaidLobby");
+        Assert.False(HostInput.Click("OnCancelExit"));
+        Input.QueueKey(KeyCode.Escape);
+        Engine.RunFrames(2);
+        Assert.True(HostInput.Click("OnCancelExit"));
+        Assert.False(HostInput.Click("OnExitGame"));
+        HostInput.Click("OnGotoTown");
+        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHTown_", 300));
+    }
+
+    [Fact]
+    public void RefundPanelOpensOnlyToAMemberOnTheOperatorsList()
+    {
+        string state = System.IO.Path.Combine(SaveFolder, "server.json");
+        System.IO.File.WriteAllText(state, "{ \"refundList\": [7] }");
+        using GameServer.GameServerStandIn server = GameServer.GameServerStandIn.Start(0, state);
+        WWW.GameServerUrl = server.Url;
+        TPlayerPrefs.SetEncryptGem(250);
+        DHMasterCheck master = null;
+        foreach (int member in new[] { 8, 7 })
+        {
+            TPlayerPrefs.SetInt("mem_id", member);
+            SceneManager.LoadScene("DHTown_");
+            Engine.RunFrames(1);
+            master = Find<DHMasterCheck>();
+            Engine.RunFrames(30);
+            Assert.Equal(member == 7, HostInput.Click("OnGemUp"));
+        }
+        // the master key stays refused
+        Assert.False(master.gameObject.activeSelf);
+        HostInput.Click("OnGemUp");
+        HostInput.Click("OnGemDown");
+        Assert.Equal("100", Find<DHRefundCheck>().m_uiCurrentGem.text);
+        HostInput.Click("OnRefundOK");
+        Assert.True(RunUntil(() => TPlayerPrefs.GetEncryptGem() == 150, 100));
+        Assert.Equal(1, server.ReportCount("Refund_GemStoreTable"));
     }
 
     [Fact]

@@ -83,10 +83,10 @@ namespace GameServer
 				// No restore record is ever kept for a character, so a restore by password finds none.
 				{ Dir + "Reset_MyConditoin.php", f => "error" },
 				{ Dir + "Update_Done_ResetCharacter.php", f => "0" },
-				// No refund is ever opened for anyone (nothing in the game reports one): the refund list is closed
-				// and a refund of gems is refused.
-				{ Dir + "Check_RefundList.php", f => "0" },
-				{ Dir + "Refund_GemStoreTable.php", f => Report("Refund_GemStoreTable", f, "0") },
+				// Refunds are open to the member ids the operator lists (a request without one, as the master-key
+				// panel's, is refused); each refund request is kept and granted only to a listed member.
+				{ Dir + "Check_RefundList.php", f => Refundable(f) ? "1" : "0" },
+				{ Dir + "Refund_GemStoreTable.php", f => Report("Refund_GemStoreTable", f, Refundable(f) ? "1" : "0") },
 				// There is no store here to confirm a receipt with: verification always refuses.
 				{ Dir + "verify_market_in_app.php", f => Report("verify_market_in_app", f, "0") },
 				{ Dir + "AddItembuy_gem.php", f => Report("AddItembuy_gem", f, "1") },
@@ -263,6 +263,9 @@ namespace GameServer
 		}
 
 		static int Season() { return (DateTime.Now.Date - new DateTime(2015, 1, 6)).Days / 7; } // 2015-01-06 was a Tuesday
+
+		// Check_RefundList and Refund_GemStoreTable: a member id the operator's refund list holds.
+		bool Refundable(Form f) { return f.I("member_id") > 0 && s.refundList.Contains(f.I("member_id")); }
 
 		// DHCouponCheck: "kind=gems" when accepted, value -1 = no such coupon, -2 = already used by this member.
 		string CheckCoupon(Form f)

@@ -4,7 +4,7 @@
 // The file is JSON, one member per field below (missing members are empty). The server's operators put their data
 // in the same file before a start: the title's event (eventIndex ... currentVersion), "coupons" (code → reply key
 // and gems), "gifts", "pushGifts" and "mail" (member id → waiting replies such as "gem=30"), "pvpRewards"
-// (name → waiting replies such as "gem=5&gold=100&key=2").
+// (name → waiting replies such as "gem=5&gold=100&key=2"), "refundList" (the member ids that may ask for a refund).
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -38,6 +38,8 @@ namespace GameServer
 			public Dictionary<string, int> fraudPageVisits = new Dictionary<string, int>();
 			public Dictionary<string, Coupon> coupons = new Dictionary<string, Coupon>();
 			public HashSet<string> couponsUsed = new HashSet<string>();
+			// The member ids the operator opened refunds to.
+			public HashSet<int> refundList = new HashSet<int>();
 			// Waiting gifts, each as the "key=value" pair its caller reads; handed out one per check.
 			public Dictionary<int, Queue<string>> gifts = new Dictionary<int, Queue<string>>();
 			public Dictionary<int, Queue<string>> pushGifts = new Dictionary<int, Queue<string>>();
