@@ -58,6 +58,16 @@ public static class HostInput
         return null;
     }
 
+    /// <summary>The app leaves the screen (it loses focus, then pauses) or comes back (it resumes, then gets focus),
+    /// as on a device, and a frame runs.</summary>
+    public static void Pause(bool paused)
+    {
+        if (paused) Engine.SendApplicationFocus(false);
+        Engine.SendApplicationPause(paused);
+        if (!paused) Engine.SendApplicationFocus(true);
+        Engine.RunFrames(1);
+    }
+
     /// <summary>Types text into the text field (UIInput) the player tapped last, as the keyboard would; before any
     /// tap, into the first active one (the field the scene opens its keyboard on).</summary>
     public static void Type(string text)

@@ -6,7 +6,8 @@
 //   click <name> [p]   a tap on the button with that name or click parameter (p: the button's click parameter),
 //                      through the game's own listeners; click <list> <n> taps row n of a list (its class, e.g. DHUIGrid_WP)
 //   type <text>        types text into the text field tapped last (before any tap, the one on screen)
-//   pause, resume      the app leaves the screen and comes back (OnApplicationPause(true/false))
+//   pause, resume      the app leaves the screen and comes back (OnApplicationFocus(false), OnApplicationPause(true);
+//                      then OnApplicationPause(false), OnApplicationFocus(true))
 //   frames <n>         run n frames
 //   quit
 using System;
@@ -70,8 +71,7 @@ public static class Program
                     break;
                 case "pause":
                 case "resume":
-                    Engine.SendApplicationPause(words[0] == "pause");
-                    Engine.RunFrames(1);
+                    HostInput.Pause(words[0] == "pause");
                     break;
                 case "frames":
                     int n;

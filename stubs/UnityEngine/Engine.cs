@@ -93,6 +93,8 @@ namespace UnityEngine
         }
         /// <summary>Sends OnApplicationPause(paused) to every running script, as Unity does when the app is paused/resumed.</summary>
         public static void SendApplicationPause(bool paused) { EngineCore.SendToAll("OnApplicationPause", paused); }
+        /// <summary>Sends OnApplicationFocus(focused) to every running script, as Unity does when the app loses/regains focus.</summary>
+        public static void SendApplicationFocus(bool focused) { EngineCore.SendToAll("OnApplicationFocus", focused); }
         /// <summary>Sends OnApplicationQuit to every running script and saves PlayerPrefs.</summary>
         public static void SendApplicationQuit() { EngineCore.SendToAll("OnApplicationQuit", null); PlayerPrefs.Save(); }
     }

@@ -1,7 +1,8 @@
 // Stand-in for Unity's WWW, WWWForm and Ping (the engine is not rebuilt): WWW does real HTTP with HttpClient in
 // the background; the game server's host name game-server.example is mapped to the URL in env var GAME_SERVER_URL
 // (or WWW.GameServerUrl); loopback hosts are reached as they are; every other host fails with
-// "Cannot resolve destination host" and no traffic is sent. A request starts when the WWW is made, as in Unity.
+// "Cannot resolve destination host" and no traffic is sent, as does the game server's host while
+// Application.internetReachability is NotReachable (the device is offline). A request starts when the WWW is made, as in Unity.
 // Ping answers from Application.internetReachability and never contacts anything.
 using System;
 using System.Collections.Generic;
@@ -107,6 +108,7 @@ namespace UnityEngine
                 return "Cannot resolve destination host";
             if (string.Equals(u.Host, "game-server.example", StringComparison.OrdinalIgnoreCase))
             {
+                if (Application.internetReachability == NetworkReachability.NotReachable) return "Cannot resolve destination host";
                 string baseUrl = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
                 if (string.IsNullOrEmpty(baseUrl)) baseUrl = GameServerUrl;
                 if (string.IsNullOrEmpty(baseUrl)) return "Cannot resolve destination host";
