@@ -82,6 +82,7 @@ public static partial class HostAssets
         PopupButtons("BWLobbyManager.m_objWrongCharacterPopup", "WrongCharecterOK");
         PopupButtons("BWLobbyManager.m_objDeleteSlotPopup", "DeleteCheckedSlot");
         PlaceholderComponent("BWLobbyManager.m_objLoadingFailPopup", "DHExitgamePopUp");
+        PopupButtons("BWLobbyManager.m_objLoadingFailPopup", "OnExitPopUp");
         // the quit popup (the main screen's quit opens it) and its OK
         PlaceholderComponent("BWLobbyManager.m_NotReadyPopUp", "DHExitgamePopUp");
         PopupButtons("BWLobbyManager.m_NotReadyPopUp", "OnExitLogIn");
@@ -90,11 +91,13 @@ public static partial class HostAssets
         Button("BWLobbyManager.m_objPlayButton", "GotoVilleage");
         PlaceholderComponent("BWLobbyManager.m_objEmptyButton", "UnityEngine.BoxCollider");
         Buttons("DHLobby", "select_warrior", "select_archer", "OnExitGame", "SelectCountryBtn");
-        // Google Play: the sign-in button (shown while not signed in), the cloud save's slot and the list of
-        // achievements and leaderboard (shown when signed in), and the guest/Google choice (which no code opens).
+        // Google Play: the sign-in button (shown while not signed in), the cloud save's slot, the button that opens
+        // the list of achievements and leaderboard and the list (shown when signed in), and the guest/Google choice
+        // (which no code opens).
         Button("BWLobbyManager.m_objGoogleNOTLogin", "OnGoogleLogin");
         Button("BWLobbyManager.m_objloadSlot", "LoadData");
-        PopupButtons("BWLobbyManager.m_objShowGoogleList", "OpenGooglLeaderBoard", "OpenGoogleAchieve");
+        Button("BWLobbyManager.m_objGoogCloseLogIn", "GoogleShowList");
+        PopupButtons("BWLobbyManager.m_objShowGoogleList", "OpenGooglLeaderBoard", "OpenGoogleAchieve", "GoogleCloseList");
         PopupButtons("BWLobbyManager.m_objLogInPopUp", "OnGuestLogin");
         // The country list: its popup holds the scroll panel and its exit; the panel holds a grid of rows made from
         // the NTCodeElement prefab, each check box a button (SelectCountry, the country's code as the click parameter).

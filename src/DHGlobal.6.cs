@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
+using GooglePlayGames.BasicApi.SavedGame;
 using System;
 using CodeStage.AntiCheat.ObscuredTypes;
 
@@ -470,34 +471,77 @@ public partial class DHGlobal : SingltonBase<DHGlobal> {
     }
 
     /// <summary>
-    /// Loads the cloud autosave (mAutoSaveName) over the local prefs. Only a signed-in Play Games
-    /// player has one, and the Play Games stand-in never signs in, so there is no blob to read:
-    /// ReadValuesFromBytesByDeserialize gets none and posts DATA_LOAD_FAIL, as for a failed load.
+    /// Loads the cloud autosave (mAutoSaveName) of the signed-in Play Games player and merges it over
+    /// the local prefs (ReadValuesFromBytesByDeserialize). Signed out, or with no save there, the blob
+    /// is empty and ReadValuesFromBytesByDeserialize posts DATA_LOAD_FAIL.
     /// </summary>
     public void LoadAutoSave()
     {
-        TPlayerPrefs.ReadValuesFromBytesByDeserialize(null);
+        if (!Authenticated)
+        {
+            TPlayerPrefs.ReadValuesFromBytesByDeserialize(null);
+            return;
+        }
+        ISavedGameClient savedGame = PlayGamesPlatform.Instance.SavedGame;
+        savedGame.OpenWithAutomaticConflictResolution(mAutoSaveName, DataSource.ReadCacheOrNetwork,
+            ConflictResolutionStrategy.UseLongestPlaytime, (SavedGameRequestStatus status, ISavedGameMetadata game) => {
+                if (status != SavedGameRequestStatus.Success)
+                {
+                    TPlayerPrefs.ReadValuesFromBytesByDeserialize(null);
+                    return;
+                }
+                savedGame.ReadBinaryData(game, (SavedGameRequestStatus readStatus, byte[] data) => {
+                    TPlayerPrefs.ReadValuesFromBytesByDeserialize(readStatus == SavedGameRequestStatus.Success ? data : null);
+                });
+            });
     }
 
     /// <summary>
-    /// The cloud copy of the prefs (WriteValuesToBytesBySerialize) under mAutoSaveName is made only
-    /// for a signed-in Play Games player. The stand-in never signs in, so the local save the callers
-    /// make stays the only copy.
+    /// Writes the prefs (WriteValuesToBytesBySerialize) to the signed-in player's cloud save named
+    /// mAutoSaveName. Signed out, the local save the callers make stays the only copy.
     /// </summary>
     public void AutoSaveData()
     {
         if (!Authenticated)
+        {
             Debug.Log("Not signed in: no cloud copy of " + mAutoSaveName);
+            return;
+        }
+        CommitToCloud(mAutoSaveName);
+    }
+
+    void CommitToCloud(string saveName)
+    {
+        ISavedGameClient savedGame = PlayGamesPlatform.Instance.SavedGame;
+        savedGame.OpenWithAutomaticConflictResolution(saveName, DataSource.ReadCacheOrNetwork,
+            ConflictResolutionStrategy.UseLongestPlaytime, (SavedGameRequestStatus status, ISavedGameMetadata game) => {
+                if (status != SavedGameRequestStatus.Success)
+                    return;
+                SavedGameMetadataUpdate update = new SavedGameMetadataUpdate.Builder()
+                    .WithUpdatedDescription("Saved at " + DateTime.Now).Build();
+                savedGame.CommitUpdate(game, update, TPlayerPrefs.WriteValuesToBytesBySerialize(),
+                    (SavedGameRequestStatus commitStatus, ISavedGameMetadata saved) => {
+                        Debug.Log("Cloud save " + saveName + ": " + commitStatus);
+                    });
+            });
     }
 
     /// <summary>
-    /// The saved-games list needs a signed-in player. As with the leaderboard, the call starts
-    /// sign-in, and nothing is shown while the player is not signed in.
+    /// The saved-games list: a signed-in player picks a slot there and the prefs are saved to it. The
+    /// call starts sign-in for a player who is not signed in, and nothing is shown then.
     /// </summary>
     public void OnShowSaved_DatadList()
     {
         if (!Authenticated)
+        {
             Authenticate();
+            return;
+        }
+        PlayGamesPlatform.Instance.SavedGame.ShowSelectSavedGameUI("Save game", 4, true, true,
+            (SelectUIStatus status, ISavedGameMetadata game) => {
+                if (status == SelectUIStatus.SavedGameSelected)
+                    CommitToCloud(game.Filename);
+            });
     }
 
     /// <summary>
