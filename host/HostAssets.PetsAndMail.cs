@@ -64,10 +64,12 @@ public static partial class HostAssets
             "owl_1", "rhino_saddle", "rino_1", "spinosaurus_1", "stag_1", "tiger_saddle", "tyannosaurus_1", "velociraptor_1", "wolf_1", "wolf_saddle" })
             Prefab("Prefab/Pets/" + pet, "DHPetEquipment", "UnityEngine.NavMeshAgent");
 
-        // The town's mail box: the popup is the mail list's grid; its rows are made from the PostItem prefab,
-        // each with its button (OnReceiveMail, the mail's mission name as the click parameter). The grid
-        // scrolls in the town HUD's panel.
-        PlaceholderComponent("DHTownUIManager.m_objMailBox", "DHMailBoxUIGrid", "UIGrid");
+        // The town's mail box: the popup holds the mail list's grid (in the popup's panel) and its exit; the rows are
+        // made from the PostItem prefab, each with its button (OnReceiveMail, the mail's mission name as the click
+        // parameter).
+        PlaceholderComponent("DHTownUIManager.m_objMailBox", "UIPanel", "UIScrollView");
+        PopupButtons("DHTownUIManager.m_objMailBox", "OnExitMailBoxList");
+        AssetTable.Children["DHTownUIManager.m_objMailBox"].Insert(0, new SceneObject { Name = "MailList", Components = Types(new[] { "DHMailBoxUIGrid", "UIGrid" }) });
         PlaceholderComponent("DHMailBoxUIGrid.m_objUIManager", "BWMissionLoadText");
         Prefab("Prefab/UIGrid/PostItem", "DHPostItem");
         Button("DHPostItem.m_Button", "OnReceiveMail");

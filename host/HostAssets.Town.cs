@@ -7,8 +7,9 @@ public static partial class HostAssets
 {
     static partial void RegisterTown()
     {
-        // The intro story, shown once before the first visit to the town.
+        // The intro story, shown once before the first visit to the town, with its skip button (its label's).
         Scene("DHIntroScene", "DHIntroManager");
+        Button("DHIntroManager.m_uiSkip", "OnSkip");
         Companion("DHIntroManager", "DHIntroLoadText");
         ArrayLength("DHIntroManager.ntextureSinario", 10);
 
@@ -61,9 +62,14 @@ public static partial class HostAssets
             { "m_objWorldMapIcon", "GotoWorldMapNav" } };
         for (int i = 0; i < icons.GetLength(0); i++)
             Button("DHTownUIManager." + icons[i, 0], icons[i, 1]);
-        Buttons("DHTown_", "OnGotoSmith", "GotoHeroRank", "GotoDefenceMode");
-        // The world map gate's popup is its own button into the world map.
-        Button("DHTownUIManager.m_objWorldMapPopup", "OnGotoWorldMap");
+        Buttons("DHTown_", "OnGotoSmith", "GotoHeroRank", "GotoDefenceMode", "OnGotoRenrevia");
+        // The world map gate's popup is the stage entry panel (DHTownJoinGame, with the town's texts, its buff and
+        // auto skill buttons and its connection notice) and its start button into the world map.
+        PlaceholderComponent("DHTownUIManager.m_objWorldMapPopup", "DHTownJoinGame");
+        PopupButtons("DHTownUIManager.m_objWorldMapPopup", "OnGotoWorldMap");
+        SceneLink("DHTownJoinGame.m_objUITownManager", "DHTownUIManager");
+        foreach (string button in new[] { "m_AutoSkillBtn", "m_Attack_10", "m_Defence_10" })
+            PlaceholderComponent("DHTownJoinGame." + button, "UISprite", "UnityEngine.BoxCollider");
         // The portal menu: the challenge panel with its locks, and its three buttons on it.
         PlaceholderComponent("DHTownUIManager.m_objPortal", "DHJoinWorldMode");
         AssetTable.SceneLinks["DHJoinWorldMode.m_UIGameManager"] = typeof(DHTownUIManager);
@@ -71,10 +77,13 @@ public static partial class HostAssets
         Button("DHTownUIManager.m_objExploreBtn", "OnExploreMode", "m_objPortal");
         Button("DHTownUIManager.m_objBossRaidBtn", "OnBossRaidMode", "m_objPortal");
         // The mission board: the daily, weekly, monthly and achievement lists (one grid here, as the scene's tabs
-        // are not written), rows made from the Item_Mission prefab, with the mission texts.
+        // are not written) in the board's panel beside its exit, rows made from the Item_Mission prefab, with the
+        // mission texts.
         string[] grids = { "DHDayMissionUIGrid", "DHWeekendMissionUIGrid", "DHMonthMissionUIGrid", "DHAchieveMissionUIGrid", "DHAchieveMissionUIGrid2",
             "DHAchieveMissionUIGrid3", "DHAchieveMissionUIGrid4", "DHAchieveMissionUIGrid5", "DHAchieveMissionUIGrid6", "DHAchieveMissionUIGrid7" };
-        PlaceholderComponent("DHTownUIManager.m_objMissionList", grids.Concat(new[] { "UIGrid" }).ToArray());
+        PlaceholderComponent("DHTownUIManager.m_objMissionList", "UIPanel", "UIScrollView");
+        PopupButtons("DHTownUIManager.m_objMissionList", "OnExitMissionList");
+        AssetTable.Children["DHTownUIManager.m_objMissionList"].Insert(0, new SceneObject { Name = "MissionList", Components = Types(grids.Concat(new[] { "UIGrid" }).ToArray()) });
         foreach (string grid in grids)
             PlaceholderComponent(grid + ".m_objInventoryManager", "BWMissionLoadText");
         Prefab("Prefab/UIGrid/Item_Mission", "BWMissionItem");

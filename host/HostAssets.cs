@@ -52,16 +52,18 @@ public static partial class HostAssets
         // The fraud page: the title's texts and its notice popup.
         Companion("DHFraudPage", "DHTitleLoadText");
         PlaceholderComponent("DHFraudPage.m_objFraudManager", "DHworldMap_NotiPopUp");
+        PopupButtons("DHFraudPage.m_objFraudManager", "OnExitGame");
         // The runtime permission the boot scene asks for (from SDK 23 on): storage, where the share picture goes.
         Value("PermissionTest.permissions", new[] { "android.permission.WRITE_EXTERNAL_STORAGE" });
         Value("PermissionTest.needPermissions", new[] { "android.permission.WRITE_EXTERNAL_STORAGE" });
 
-        // The title: its texts, the update notice and the quit popup, each with its OK (the game quits).
+        // The title: its texts, the update notice and the quit popup, each with its OK (the game quits); the quit
+        // popup's cancel.
         Companion("DHTitleManager", "DHTitleLoadText");
         PlaceholderComponent("DHTitleManager.m_ObjTestPopUp", "DHworldMap_NotiPopUp");
         PlaceholderComponent("DHTitleManager.m_QuitPopup", "DHworldMap_NotiPopUp");
         PopupButtons("DHTitleManager.m_ObjTestPopUp", "OnExitGame");
-        PopupButtons("DHTitleManager.m_QuitPopup", "OnExitGame");
+        PopupButtons("DHTitleManager.m_QuitPopup", "OnExitGame", "OnCancelExit");
 
         // The lobby: its texts, the share picture, the shown hero on its turntable (the display prefabs carry the
         // gear with the body's materials), the name entry on its popup, the popups and their buttons, and the
@@ -76,29 +78,34 @@ public static partial class HostAssets
         Value("DHPlayerEquiptment.m_Foot", new Material((Shader)null));
         PlaceholderComponent("BWLobbyManager.m_objlLoginName", "UIInput", "UILabel");
         AssetTable.PlaceholderParents["BWLobbyManager.m_objlLoginName"] = "m_objLogInPopuP";
-        PopupButtons("BWLobbyManager.m_objLogInPopuP", "GetLogInNameOK");
+        PopupButtons("BWLobbyManager.m_objLogInPopuP", "GetLogInNameOK", "OnExitInputLogIn");
         PlaceholderComponent("BWLobbyManager.m_objLoginCheckPopup", "DHLoginCheckPopup");
         PopupButtons("BWLobbyManager.m_objLoginCheckPopup", "SuccessLogin");
         PopupButtons("BWLobbyManager.m_objWrongCharacterPopup", "WrongCharecterOK");
-        PopupButtons("BWLobbyManager.m_objDeleteSlotPopup", "DeleteCheckedSlot");
+        PopupButtons("BWLobbyManager.m_objDeleteSlotPopup", "DeleteCheckedSlot", "NoDelete_Cancel");
         PlaceholderComponent("BWLobbyManager.m_objLoadingFailPopup", "DHExitgamePopUp");
-        // the quit popup (the main screen's quit opens it) and its OK
+        PopupButtons("BWLobbyManager.m_objLoadingFailPopup", "OnExitPopUp");
+        // the quit popup (the main screen's quit and its settings open it), its OK and its cancel
         PlaceholderComponent("BWLobbyManager.m_NotReadyPopUp", "DHExitgamePopUp");
-        PopupButtons("BWLobbyManager.m_NotReadyPopUp", "OnExitLogIn");
+        PopupButtons("BWLobbyManager.m_NotReadyPopUp", "OnExitLogIn", "OnExitPopUp");
         PlaceholderComponent("BWLobbyManager.m_objConnect", "UILabel");
         Button("BWLobbyManager.m_objDeleteButton", "BTN_DeleteSlot");
         Button("BWLobbyManager.m_objPlayButton", "GotoVilleage");
-        PlaceholderComponent("BWLobbyManager.m_objEmptyButton", "UnityEngine.BoxCollider");
-        Buttons("DHLobby", "select_warrior", "select_archer", "OnExitGame", "SelectCountryBtn");
-        // Google Play: the sign-in button (shown while not signed in), the cloud save's slot and the list of
-        // achievements and leaderboard (shown when signed in), and the guest/Google choice (which no code opens).
+        Button("BWLobbyManager.m_objEmptyButton", "OnTouchSlot1");
+        Buttons("DHLobby", "select_warrior", "select_archer", "OnExitGame", "SelectCountryBtn", "BTN_GameOption");
+        // the event's sale popup (shown when the server's event is on) and the Facebook notice, each with its exit
+        PopupButtons("BWLobbyManager.m_objSellGemEventPopup", "OnBuyItem_Ads1", "OnBuyItem_Ads2", "OnBuyItem_Ads3", "OnExitGame_ads");
+        PopupButtons("BWLobbyManager.m_objGotoFaceBook", "Onmove_facebook", "OnExitGame_path");
+        // Google Play: the sign-in button (shown while not signed in), the cloud save's slot, the list's button and the
+        // list of achievements and leaderboard (shown when signed in), and the guest/Google choice (which no code opens).
         Button("BWLobbyManager.m_objGoogleNOTLogin", "OnGoogleLogin");
         Button("BWLobbyManager.m_objloadSlot", "LoadData");
-        PopupButtons("BWLobbyManager.m_objShowGoogleList", "OpenGooglLeaderBoard", "OpenGoogleAchieve");
+        Button("BWLobbyManager.m_objGoogCloseLogIn", "GoogleShowList");
+        PopupButtons("BWLobbyManager.m_objShowGoogleList", "OpenGooglLeaderBoard", "OpenGoogleAchieve", "GoogleCloseList");
         PopupButtons("BWLobbyManager.m_objLogInPopUp", "OnGuestLogin");
-        // The country list: its popup holds the scroll panel and its exit; the panel holds a grid of rows made from
+        // The country list: its popup holds the scroll panel, its page arrows and its exit; the panel holds a grid of rows made from
         // the NTCodeElement prefab, each check box a button (SelectCountry, the country's code as the click parameter).
-        PopupButtons("BWLobbyManager.m_objNationCodeList", "OnExit_NationPP");
+        PopupButtons("BWLobbyManager.m_objNationCodeList", "OnExit_NationPP", "OnNation_Left", "OnNation_Right");
         AssetTable.PlaceholderParents["BWLobbyManager.m_UIGridPannel"] = "m_objNationCodeList";
         PlaceholderComponent("BWLobbyManager.m_UIGridPannel", "UIScrollView");
         AssetTable.PlaceholderParents["BWLobbyManager.m_objUICountry"] = "m_UIGridPannel";

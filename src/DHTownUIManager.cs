@@ -114,11 +114,13 @@ public class DHTownUIManager : BWUIManagerBase
 	/// <summary>
 	/// The shop and inventory zones (and their nav buttons once the hero is inside) call their keeper:
 	/// the hero goes in through the HUD's own GOTO_ITEMSHOP_DEFAULT and WANT_TO_INVENTORY. During the town
-	/// tutorial the hero only arrives and Sara talks on.
+	/// tutorial the hero only arrives and Sara talks on. The mailbox's zone closes the mailbox as the hero leaves.
 	/// </summary>
 	void ONMessageToNPC(object obj)
 	{
 		eID eNoty = (eID)(int)obj;
+		if (eNoty == eID.MAIL_BOX_CLOSE)
+			OnEventBtn(gameObject, eNoty);
 		if (eNoty == eID.WANT_TO_SHOP_OUTSIDE || eNoty == eID.WANT_TO_INVENTORY_OUTSIDE)
 			m_bBackAtDoor = false;
 		if (eNoty != eID.WANT_TO_SHOP && eNoty != eID.WANT_TO_INVENTORY)
