@@ -72,6 +72,15 @@ public class BootTests : GameTest
         Assert.True(TPlayerPrefs.GetBool("event_1_plus_1", false));
         Assert.Equal("DHLobby", DHGlobal.m_LoadingSceneName);
         Assert.True(TPlayerPrefs.GetBool("Visitor", false));
+        // the event's sale popup waits for the name; its buy goes to the billing (unpaid), its exit closes it
+        Assert.False(HostInput.Click("OnBuyItem_Ads1"));
+        EnterName("Hero7");
+        Assert.True(RunUntil(() => Lobby.m_objSellGemEventPopup.activeSelf, 30));
+        Assert.True(HostInput.Click("OnBuyItem_Ads1"));
+        Assert.Equal("gem_2000_sale", DHGlobal.Instance.strProductId);
+        Assert.False(TPlayerPrefs.GetBool("event2000", false));
+        Assert.True(HostInput.Click("OnExitGame_ads"));
+        Assert.False(Lobby.m_objSellGemEventPopup.activeSelf);
     }
 
     [Fact]
@@ -144,6 +153,7 @@ public class BootTests : GameTest
         // the page shows its notice and reports the visit: a second report of the same player is his second
         Engine.RunFrames(30);
         Assert.True(Object.FindObjectOfType<DHFraudPage>().m_objFraudManager.activeSelf);
+        Assert.True(HostInput.Click("OnExitGame"));
         WWWForm visit = new WWWForm();
         visit.AddField("name", "Reported");
         visit.AddField("member_id", TPlayerPrefs.GetInt("mem_id", 0));
@@ -163,12 +173,19 @@ public class BootTests : GameTest
         Assert.True(RunUntil(() => Scene == "DHTitleScene", 600));
         Engine.RunFrames(60);
         DHTitleManager title = Object.FindObjectOfType<DHTitleManager>();
+        Assert.False(HostInput.Click("OnCancelExit"));
         Input.QueueKey(KeyCode.Escape);
         Engine.RunFrames(30);
         Assert.True(title.m_QuitPopup.activeSelf);
         Assert.Equal(0f, Time.timeScale);
         Input.QueueKey(KeyCode.Escape);
         Engine.RunFrames(2);
+        Assert.False(title.m_QuitPopup.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+        // its cancel button
+        Input.QueueKey(KeyCode.Escape);
+        Engine.RunFrames(30);
+        Assert.True(HostInput.Click("OnCancelExit"));
         Assert.False(title.m_QuitPopup.activeSelf);
         Assert.Equal(1f, Time.timeScale);
     }
@@ -244,6 +261,28 @@ public class BootTests : GameTest
         Assert.True(HostInput.Click("GotoVilleage"));
         Engine.RunFrames(30);
         Assert.Equal("DHLobby", Scene);
+        // the name popup it reopens locks the slot until its exit closes it; the slot opens it again
+        Assert.False(HostInput.Click("OnTouchSlot1"));
+        Assert.True(HostInput.Click("OnExitInputLogIn"));
+        Assert.False(HostInput.Click("OnExitInputLogIn"));
+        Assert.True(HostInput.Click("OnTouchSlot1"));
+        Assert.True(Lobby.m_objLogInPopuP.activeSelf);
+    }
+
+    [Fact]
+    public void TheLobbysSettingsShowTheNotReadyPopupWhoseCancelUnlocksThePlayButton()
+    {
+        BootToLobby();
+        EnterName("Hero7");
+        Assert.False(HostInput.Click("OnExitPopUp"));
+        HostInput.Click("BTN_GameOption");
+        Assert.True(Lobby.m_NotReadyPopUp.activeSelf);
+        HostInput.Click("GotoVilleage");
+        Assert.Equal("DHLobby", DHGlobal.m_LoadingSceneName);
+        Assert.True(HostInput.Click("OnExitPopUp"));
+        Assert.False(Lobby.m_NotReadyPopUp.activeSelf);
+        HostInput.Click("GotoVilleage");
+        Assert.Equal("DHIntroScene", DHGlobal.m_LoadingSceneName);
     }
 
     [Fact]
@@ -300,6 +339,10 @@ public class BootTests : GameTest
         BootToLobby();
         EnterName("Hero7");
         HostInput.Click("BTN_DeleteSlot");
+        Assert.True(HostInput.Click("NoDelete_Cancel"));
+        Assert.False(HostInput.Click("NoDelete_Cancel"));
+        Assert.Equal("Hero7", TPlayerPrefs.GetString("PlayerName", ""));
+        HostInput.Click("BTN_DeleteSlot");
         Assert.True(Lobby.m_objDeleteSlotPopup.activeSelf);
         HostInput.Click("DeleteCheckedSlot");
         Engine.RunFrames(2);
@@ -353,8 +396,13 @@ public class BootTests : GameTest
         BootToLobby();
         Assert.Equal("USA", TPlayerPrefs.GetString("countrycode", ""));
         Assert.Equal((int)eLangugage.ENGLISH, TPlayerPrefs.GetInt("language", -1));
+        Assert.False(HostInput.Click("OnNation_Right"));
         HostInput.Click("SelectCountryBtn");
         Engine.RunFrames(120);
+        HostInput.Click("OnNation_Right");
+        Assert.StartsWith("(2/", Lobby.m_iuCounttext.text);
+        HostInput.Click("OnNation_Left");
+        Assert.StartsWith("(1/", Lobby.m_iuCounttext.text);
         HostInput.Click("KOR");
         HostInput.Click("OnExit_NationPP");
         Assert.Equal("KOR", TPlayerPrefs.GetString("countrycode", ""));

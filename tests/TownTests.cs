@@ -25,14 +25,14 @@ public class TownTests : GameTest
     static string Scene() { return SceneManager.GetActiveScene().name; }
 
     [Fact]
-    public void IntroStoryTappedThroughMarksItSeenAndGoesToTown()
+    public void IntroStorySkippedThroughByItsButtonMarksItSeenAndGoesToTown()
     {
         Warrior();
         TPlayerPrefs.SetBool("tutor_Intro", false);
         Load("DHIntroScene");
         for (int i = 0; i < 80 && Scene() != "DHTown_"; i++)
         {
-            Engine.Tap(new Vector2(10, 10));
+            HostInput.Click("OnSkip");
             Engine.RunFrames(20);
         }
         Assert.Equal("DHTown_", Scene());
@@ -52,7 +52,12 @@ public class TownTests : GameTest
         LoadTown();
         DHTownUIManager ui = Object.FindObjectOfType<DHTownUIManager>();
         Assert.True(Walk("GotoPostOfficeNav", () => ui.m_objMailBox.activeSelf));
+        Assert.True(HostInput.Click("OnExitMailBoxList"));
+        Assert.False(ui.m_objMailBox.activeSelf);
         Assert.True(Walk("GotoMissionNav", () => ui.m_objMissionList.activeSelf));
+        Assert.False(HostInput.Click("OnExitMailBoxList"));
+        Assert.True(HostInput.Click("OnExitMissionList"));
+        Assert.False(ui.m_objMissionList.activeSelf);
         Assert.True(Walk("OnGotoSmith", () => ui.m_objSmithyPopup.activeSelf));
         Assert.True(Walk("GotoPortalNav", () => ui.m_objPortal.activeSelf));
         Assert.False(ui.m_objSmithyPopup.activeSelf);
@@ -60,6 +65,8 @@ public class TownTests : GameTest
         Engine.RunFrames(600);
         Assert.True(ui.m_objPortal.activeSelf);
         Assert.True(Walk("GotoWorldMapNav", () => ui.m_objWorldMapPopup.activeSelf));
+        // the gate's popup is the stage entry panel, with the town's texts
+        Assert.Equal(ui.GetComponent<DHTownLoadText>().GetList(eTownTxt.START), ui.m_objWorldMapPopup.GetComponent<DHTownJoinGame>().m_uiStart.text);
         HostInput.Click("OnGotoWorldMap");
         Assert.True(RunUntil(() => Scene() == "DHWorldMap", 30));
     }
@@ -206,6 +213,9 @@ public class TownTests : GameTest
         Assert.True(Walk("GotoMissionNav", () => ui.m_objMissionList.activeSelf));
         Assert.True(Walk("GotoPostOfficeNav", () => ui.m_objMailBox.activeSelf));
         Assert.True(Walk("GotoMissionNav", () => ui.m_objMissionList.activeSelf));
+        // the hero left the mail box: it closed, and its mail can't be taken from here
+        Assert.False(ui.m_objMailBox.activeSelf);
+        Assert.False(HostInput.Click("OnReceiveMail", "DayMission_Clear"));
         Assert.True(RunUntil(() => Server.ReportCount("AddMissionDone") == 1, 60));
         Assert.Single(SingltonBase<DHGlobal>.Instance.g_MailBoxList.g_MailBoxElementList, m => m.MissionName == eMISSION_NAME.DayMission_Clear);
     }
@@ -214,6 +224,7 @@ public class TownTests : GameTest
     public void TownHudSwitchesTheSoundEffectsAndTheControls()
     {
         LoadTown();
+        Assert.True(HostInput.Click("OnGotoRenrevia"));
         bool effects = TPlayerPrefs.GetBool("ON_SND_EF", false);
         HostInput.Click("FX_EF_ON_OFF");
         Assert.Equal(!effects, TPlayerPrefs.GetBool("ON_SND_EF", false));
