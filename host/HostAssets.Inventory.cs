@@ -47,6 +47,12 @@ public static partial class HostAssets
         Button("DHSpecialPowerUpNotics.m_uiOK", "OnSpeciaPowerUpWarnOK");
         Button("DHPopUp_ClassUpStart.m_UINeedGold", "OnMakeClassUp");
         Button("DHInventoryPopup_Manager.m_objExitGamePopUp/DHworldMap_NotiPopUp.m_uiOKBtn", "OnExitGame");
+        // the share button beside the hero; each popup's closer: the shop notice's, the level limit's, the done popups'
+        Buttons("DHInventoryScene", "OnShareEvent");
+        PopupButtons("DHInventoryPopup_Manager.m_PopUp_GotoShop", "OnCancelToGoShop");
+        PopupButtons("DHInventoryPopup_Manager.m_objLevelLimit", "OnExitLevelLimit");
+        PopupButtons("DHInventoryPopup_Manager.m_PopUp_ReInforce_Done", "OnReInfoceDone");
+        PopupButtons("DHInventoryPopup_Manager.m_PopUp_ClassUpDone", "OnMakeClassUpDone");
         // The equipment lists (m_UIGridList), one grid for each part, scrolling in the manager's panel; each
         // finds its own grid and the manager, and its rows are made from the Item prefab: the button the
         // player picks an item with.
@@ -65,11 +71,13 @@ public static partial class HostAssets
         AssetTable.SceneLinks["DHUIGridBase.m_objInventoryManager"] = typeof(DHInventory_Manager);
         Prefab("Prefab/UIGrid/Item", "DHItem");
 
-        // The smithy, in the town: its worn slots, its start button and the result's apply, on the town HUD's smithy
-        // popup; the result opens after a roll.
+        // The smithy, in the town: its worn slots, its start button and its exit, on the town HUD's smithy popup; the
+        // result opens after a roll, with its apply and cancel.
         SlotButtons("DHSmithyManager", "m_objSmithyPopup");
         Button("DHSmithyManager.m_uiStartUPgrade", "Ok_StartStrong", "m_objSmithyPopup");
         Button("DHSmithyManager.m_uiApply", "Ok_StartApply", "m_objSmithy_Result");
+        PopupButtons("DHTownUIManager.m_objSmithyPopup", "EXIT_StartStrong");
+        PopupButtons("DHSmithyManager.m_objSmithy_Result", "Cancel_Strong");
         AssetTable.PlaceholderParents["DHSmithyManager.m_objSmithy_Result"] = "m_objSmithyPopup";
         Inactive("DHSmithyManager.m_objSmithy_Result");
     }

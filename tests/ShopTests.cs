@@ -147,13 +147,15 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void FreeGemAdIsNeverReadySoNoReward()
+    public void FreeAdsAreNeverReadySoNoReward()
     {
         TPlayerPrefs.SetEncryptGem(50);
         Load("DHItemShop");
-        HostInput.Click("OnFreeBtn_Gem", "1");
+        foreach (string free in new[] { "OnFreeBtn_Gem", "OnFreeBtn_EnterKey", "OnFreeBtn_Stone", "OnFreeBtn_Gold" })
+            Assert.True(HostInput.Click(free));
         Engine.RunFrames(5);
         Assert.Equal(50, TPlayerPrefs.GetEncryptGem());
+        Assert.Equal(0, TPlayerPrefs.GetInt("mystone", 0) + TPlayerPrefs.GetEncryptGold());
         Assert.True(Object.FindObjectOfType<AdManager>().objPopUp.activeSelf);
     }
 
@@ -168,6 +170,37 @@ public class ShopTests : GameTest
             Assert.False(Object.FindObjectOfType<DHItemShopManager>().m_uiadsPrice.enabled);
         }
         finally { TPlayerPrefs.SetBool("noadsok", false); }
+    }
+
+    [Fact]
+    public void GemGoodsAndNoAdsGoThroughTheirPopupsAndTheBackKeyClosesTheNoticeOnScreen()
+    {
+        TPlayerPrefs.SetEncryptGem(5);
+        Load("DHItemShop");
+        DHItemShopPopUpManager popups = Object.FindObjectOfType<DHItemShopPopUpManager>();
+        Assert.False(HostInput.Click("OnBuyItemDone"));
+        HostInput.Click("OnBuyPotionItem", "15");
+        Assert.True(popups.objNoLessGem.activeSelf);
+        Input.QueueKey(KeyCode.Escape);
+        Engine.RunFrames(2);
+        Assert.False(popups.objNoLessGem.activeSelf);
+
+        // a gem potion: bought through its popup, the done notice closed by its OK
+        HostInput.Click("OnBuyPotionItem", "3");
+        HostInput.Click("OnBuyItemOk");
+        Assert.True(RunUntil(() => popups.objItemBuyDone.activeSelf));
+        Assert.Equal(2, TPlayerPrefs.GetEncryptGem());
+        Assert.Equal(10, TPlayerPrefs.GetInt("h_potion", 0));
+        Assert.True(HostInput.Click("OnBuyItemDone"));
+        Assert.False(popups.objItemBuyDone.activeSelf);
+
+        // no ads is a cash purchase: the billing answers unpaid and the fail notice shows until its OK
+        HostInput.Click("OnBuyNoAds");
+        Engine.RunFrames(2);
+        Assert.True(popups.objItemBuyFail.activeSelf);
+        Assert.True(HostInput.Click("OnBuyItemDone"));
+        Assert.False(popups.objItemBuyFail.activeSelf);
+        Assert.False(TPlayerPrefs.GetBool("noadsok", false));
     }
 
     /// <summary>Pieces of equipment the player holds, over all slots.</summary>
