@@ -85,6 +85,8 @@ public class InventoryTests : GameTest
         Assert.Equal(0, TPlayerPrefs.GetInt("hm_index_1", 0));
         Assert.Single(Helmets);
         Assert.True(inventory.m_objLevelLimit.activeSelf);
+        Assert.True(HostInput.Click("OnExitLevelLimit"));
+        Assert.False(inventory.m_objLevelLimit.activeSelf);
     }
 
     [Fact]
@@ -110,6 +112,12 @@ public class InventoryTests : GameTest
     {
         DHInventoryPopup_Manager inventory = OpenInventory(1000);
         DHOpenSlot popup = inventory.m_PopUp_SlotOpen.GetComponent<DHOpenSlot>();
+        foreach (string closer in new[] { "OnCancelToGoShop", "OnExitLevelLimit", "OnReInfoceDone", "OnMakeClassUpDone", "OnShareExit" })
+            Assert.False(HostInput.Click(closer));
+        HostInput.Click("OnShareEvent");
+        Engine.RunFrames(30);
+        Assert.True(HostInput.Click("OnShareExit"));
+        Assert.Equal(1f, Time.timeScale);
         HostInput.Click("OpenSlot");
         Assert.Equal("1000", popup.m_uiPrice.text);
         HostInput.Click("OnOpenSlotOk");
@@ -235,12 +243,14 @@ public class InventoryTests : GameTest
     public void ReinforcingWithGoldRaisesTheLevelAndUsesUpTheMaterial()
     {
         PartsItem target = Helmet(1), material = Helmet(3);
-        OpenInventory(1000, target, material);
+        DHInventoryPopup_Manager inventory = OpenInventory(1000, target, material);
         ReinforceFirstHelmetWithSecond();
         HostInput.Click("OnMakeReInfoceItem");
         Engine.RunFrames(40);
         Assert.Equal(1000 - 2 * material.Price, TPlayerPrefs.GetEncryptGold());
         Assert.Equal(1, Assert.Single(Helmets).Item_StrongLv);
+        Assert.True(HostInput.Click("OnReInfoceDone"));
+        Assert.False(inventory.m_PopUp_ReInforce_Done.activeSelf);
     }
 
     [Fact]
@@ -283,6 +293,16 @@ public class InventoryTests : GameTest
         Assert.True(popups.m_PopUp_GotoShop.activeSelf);
         Assert.False(popups.m_PopUpSpecialPowerUp.activeSelf);
         Assert.Equal(0, TPlayerPrefs.GetInt("mystone", 0));
+
+        // the notice closed by its button, the same target is reinforced with gold and keeps its place
+        Assert.True(HostInput.Click("OnCancelToGoShop"));
+        Assert.False(popups.m_PopUp_GotoShop.activeSelf);
+        TPlayerPrefs.SetEncryptGold(1000);
+        ReinforceFirstHelmetWithSecond();
+        HostInput.Click("OnMakeReInfoceItem");
+        Engine.RunFrames(40);
+        Assert.Equal(target, Assert.Single(Helmets));
+        Assert.Equal(1, target.Item_StrongLv);
     }
 
     [Fact]
@@ -298,6 +318,8 @@ public class InventoryTests : GameTest
         HostInput.Click("OnMakeClassUp");
         Assert.Equal(100, TPlayerPrefs.GetEncryptGold());
         Assert.Equal(eItemClass.B, Helmets[0].item_Grade);
+        Assert.True(HostInput.Click("OnMakeClassUpDone"));
+        Assert.False(Object.FindObjectOfType<DHInventoryPopup_Manager>().m_PopUp_ClassUpDone.activeSelf);
     }
 
     /// <summary>The warrior (level 12) in the town, wearing a helmet of defence 10, at the smithy.</summary>
@@ -330,7 +352,7 @@ public class InventoryTests : GameTest
     [Fact]
     public void SmithyUpgradeChargesGoldAndAStoneAboveLevelTenAndAppliesTheBonus()
     {
-        OpenSmithy(1000, 2);
+        DHSmithyManager smithy = OpenSmithy(1000, 2);
         HostInput.Click("Ok_StartStrong");
         Engine.RunFrames(30);
         Assert.Equal(1000 - (80 + 89), TPlayerPrefs.GetEncryptGold());
@@ -338,6 +360,17 @@ public class InventoryTests : GameTest
         Assert.Equal(2, TPlayerPrefs.GetInt("CN_HM_GY", 0));
         HostInput.Click("Ok_StartApply");
         Assert.True(TPlayerPrefs.GetFloat("W_HM_Def_GY", 0) > 0);
+
+        // a second roll cancelled keeps the bonus applied; the smithy's exit closes it
+        Assert.False(HostInput.Click("Cancel_Strong"));
+        HostInput.Click("Ok_StartStrong");
+        Engine.RunFrames(30);
+        float bonus = TPlayerPrefs.GetFloat("W_HM_Def_GY", 0);
+        Assert.True(HostInput.Click("Cancel_Strong"));
+        Assert.False(smithy.m_objSmithy_Result.activeSelf);
+        Assert.Equal(bonus, TPlayerPrefs.GetFloat("W_HM_Def_GY", 0));
+        Assert.True(HostInput.Click("EXIT_StartStrong"));
+        Assert.False(HostInput.Click("Ok_StartStrong"));
     }
 
     [Fact]
