@@ -8,7 +8,8 @@ public static partial class HostAssets
         // The inventory: the popup manager's inventory-manager object (tagged "UIManager", which the
         // popups look up) holds the worn slots, the assets and the scene's text; each popup object
         // carries its own script and sits under the popup manager, as the popups reach it by parent.
-        Scene("DHInventoryScene", "DHInventoryPopup_Manager", "DHInventory_Manager");
+        Scene("DHInventoryScene", "DHInventoryPopup_Manager", "DHInventory_Manager", "DHTutorial_Inventory");
+        Companion("DHTutorial_Inventory", "DHTutorialInventoryLoadText"); // Sara's lines until "Inventory_tutor" is set
         Companion("DHInventoryPopup_Manager", "Share");
         Companion("DHInventory_Manager", "DHLoadInventroyText", "UIPanel", "UIScrollView");
         AssetTable.Tags[typeof(DHInventory_Manager)] = "UIManager";
@@ -29,6 +30,7 @@ public static partial class HostAssets
         PlaceholderComponent("DHInventoryPopup_Manager.m_PopUp_SlotOpen", "DHOpenSlot");
         PlaceholderComponent("DHInventoryPopup_Manager.m_objExitGamePopUp", "DHworldMap_NotiPopUp");
         PlaceholderComponent("DHInventoryPopup_Manager.m_Anim_Equip", "DHFXSprite");
+        Inactive("DHInventoryPopup_Manager.objFXTouchAllButton"); // the touch-all effect, shown by the worn item's reinforce
         PlaceholderComponent("DHPopUpBase.uilabel_LimitLv", "UnityEngine.Animation");
         // The buttons, each on the screen or popup that holds it: the bag's sell and open-slot buttons and the worn
         // slots; the item popup's sell, equip and reinforce; the worn item's take-off; each popup's OK; the reinforce
@@ -47,12 +49,18 @@ public static partial class HostAssets
         Button("DHSpecialPowerUpNotics.m_uiOK", "OnSpeciaPowerUpWarnOK");
         Button("DHPopUp_ClassUpStart.m_UINeedGold", "OnMakeClassUp");
         Button("DHInventoryPopup_Manager.m_objExitGamePopUp/DHworldMap_NotiPopUp.m_uiOKBtn", "OnExitGame");
-        // the share button beside the hero; each popup's closer: the shop notice's, the level limit's, the done popups'
+        // the worn item's reinforce and option change; the share button beside the hero; each popup's closer
+        Button("DHPopUp_Slot.objStrongUp", "OnMakeStrong_Slot");
+        Button("DHPopUp_Slot.objOptionChange", "OnChangeOption_Slot");
         Buttons("DHInventoryScene", "OnShareEvent");
-        PopupButtons("DHInventoryPopup_Manager.m_PopUp_GotoShop", "OnCancelToGoShop");
-        PopupButtons("DHInventoryPopup_Manager.m_objLevelLimit", "OnExitLevelLimit");
-        PopupButtons("DHInventoryPopup_Manager.m_PopUp_ReInforce_Done", "OnReInfoceDone");
-        PopupButtons("DHInventoryPopup_Manager.m_PopUp_ClassUpDone", "OnMakeClassUpDone");
+        foreach (string[] closer in new[] { new[] { "m_PopUp_GotoShop", "OnCancelToGoShop" }, new[] { "m_objLevelLimit", "OnExitLevelLimit" },
+            new[] { "m_PopUp_ReInforce_Done", "OnReInfoceDone" }, new[] { "m_PopUp_ClassUpDone", "OnMakeClassUpDone" },
+            new[] { "m_PopUp_Left", "OnExit_Slot" }, new[] { "m_PopUp_Right", "OnExit_UIGrid" }, new[] { "m_Popup_Strong", "OnExit_StrongPopUp" },
+            new[] { "m_PopUpSpecialPowerUp", "OnSpeciaPowerUpWarnCancel" }, new[] { "m_PopUp_SellingEquipment", "OnSellingCancel" },
+            new[] { "m_PopUp_SellAllSlotItem", "OnCancelToSellAll" }, new[] { "m_PopUp_SlotOpen", "OnCloseSlotPopup" },
+            new[] { "m_PopUp_ClassUpStart", "OnExit_ClassUpPopUp" }, new[] { "m_PopUp_NoAttached", "OnExitWarningPopUp" },
+            new[] { "m_objExitGamePopUp", "OnCancelExit" } })
+            PopupButtons("DHInventoryPopup_Manager." + closer[0], closer[1]);
         // The equipment lists (m_UIGridList), one grid for each part, scrolling in the manager's panel; each
         // finds its own grid and the manager, and its rows are made from the Item prefab: the button the
         // player picks an item with.

@@ -170,6 +170,47 @@ public class InventoryTests : GameTest
         Assert.Equal(new[] { 1, 5 }, Weapons.ConvertAll(w => w.Item_Index));
     }
 
+    [Fact]
+    public void AFirstVisitTalksThroughTheWarriorsReinforceAndThenTheBackKeyClosesTheTopPopupFirst()
+    {
+        OpenWarriorInventory(5);
+        DHTutorial_Inventory sara = Object.FindObjectOfType<DHTutorial_Inventory>();
+        DHTutorialInventoryLoadText lines = sara.GetComponent<DHTutorialInventoryLoadText>();
+        Assert.Equal(lines.GetList(0), sara.m_PubTalk.text);
+        Engine.Tap(Vector2.zero);
+        Engine.RunFrames(2);
+        Assert.False(sara.m_objBG.activeSelf);
+        HostInput.Click("OnSlot_WP");
+        Engine.RunFrames(1);
+        HostInput.Click("OnMakeStrong_Slot");
+        Assert.Equal(lines.GetList(5), sara.m_PubTalk.text);
+        DHInventoryPopup_Manager popups = Object.FindObjectOfType<DHInventoryPopup_Manager>();
+        Assert.False(popups.objFXTouchAllButton.activeSelf);
+        Engine.RunFrames(1);
+        Assert.True(HostInput.Click("OnMakeReInfoceItem"));
+        Assert.Equal(lines.GetList(8), sara.m_PubTalk.text);
+        Assert.True(TPlayerPrefs.GetBool("Inventory_tutor", false));
+
+        // the next visit: no talk, the touch-all effect; the back key closes a refused slot's shop notice, then offers the exit
+        Load("DHInventoryScene");
+        popups = Object.FindObjectOfType<DHInventoryPopup_Manager>();
+        Assert.False(Object.FindObjectOfType<DHTutorial_Inventory>().m_objBG.activeSelf);
+        HostInput.Click("OnSlot_WP");
+        Engine.RunFrames(1);
+        HostInput.Click("OnMakeStrong_Slot");
+        Assert.True(popups.objFXTouchAllButton.activeSelf);
+        HostInput.Click("OpenSlot");
+        HostInput.Click("OnOpenSlotOk");
+        Assert.True(popups.m_PopUp_GotoShop.activeSelf);
+        Input.QueueKey(KeyCode.Escape);
+        Engine.RunFrames(2);
+        Assert.False(popups.m_PopUp_GotoShop.activeSelf);
+        Assert.False(popups.m_objExitGamePopUp.activeSelf);
+        Input.QueueKey(KeyCode.Escape);
+        Engine.RunFrames(2);
+        Assert.True(popups.m_objExitGamePopUp.activeSelf);
+    }
+
     static string Scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
 
     /// <summary>From the town into the inventory by its button: the same bag (the starter weapon), gear (the sword) and gold.</summary>
