@@ -31,6 +31,7 @@ public static partial class HostAssets
         PlaceholderComponent("DHInventoryPopup_Manager.m_objExitGamePopUp", "DHworldMap_NotiPopUp");
         PlaceholderComponent("DHInventoryPopup_Manager.m_Anim_Equip", "DHFXSprite");
         Inactive("DHInventoryPopup_Manager.objFXTouchAllButton"); // the touch-all effect, shown by the worn item's reinforce
+        Inactive("DHInventory_Manager.m_panelDetail_Infomation"); // the detail panel: no code of this source shows it
         PlaceholderComponent("DHPopUpBase.uilabel_LimitLv", "UnityEngine.Animation");
         // The buttons, each on the screen or popup that holds it: the bag's sell and open-slot buttons and the worn
         // slots; the item popup's sell, equip and reinforce; the worn item's take-off; each popup's OK; the reinforce

@@ -46,6 +46,7 @@ public class DHTutorial_Inventory : MonoBehaviour
 	void OnShowMessage( int nLine )
 	{
 		m_PubTalk.text = m_DHTutorialInventoryLoadText.GetList( nLine ).Replace( "\\n" , "\n" );
+		Debug.Log( "InMessage:" + nLine + " " + m_PubTalk.text );
 		m_objBG.SetActive(true) ;
 		m_sprSara.enabled = true;
 		m_PubTalk.enabled = true;

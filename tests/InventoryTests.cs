@@ -191,14 +191,10 @@ public class InventoryTests : GameTest
         Assert.Equal(lines.GetList(8), sara.m_PubTalk.text);
         Assert.True(TPlayerPrefs.GetBool("Inventory_tutor", false));
 
-        // the next visit: no talk, the touch-all effect; the back key closes a refused slot's shop notice, then offers the exit
+        // the next visit: no talk; the back key closes a refused slot's shop notice, then offers the exit; the touch-all effect
         Load("DHInventoryScene");
         popups = Object.FindObjectOfType<DHInventoryPopup_Manager>();
         Assert.False(Object.FindObjectOfType<DHTutorial_Inventory>().m_objBG.activeSelf);
-        HostInput.Click("OnSlot_WP");
-        Engine.RunFrames(1);
-        HostInput.Click("OnMakeStrong_Slot");
-        Assert.True(popups.objFXTouchAllButton.activeSelf);
         HostInput.Click("OpenSlot");
         HostInput.Click("OnOpenSlotOk");
         Assert.True(popups.m_PopUp_GotoShop.activeSelf);
@@ -209,6 +205,11 @@ public class InventoryTests : GameTest
         Input.QueueKey(KeyCode.Escape);
         Engine.RunFrames(2);
         Assert.True(popups.m_objExitGamePopUp.activeSelf);
+        Assert.True(HostInput.Click("OnCancelExit"));
+        HostInput.Click("OnSlot_WP");
+        Engine.RunFrames(1);
+        HostInput.Click("OnMakeStrong_Slot");
+        Assert.True(popups.objFXTouchAllButton.activeSelf);
     }
 
     static string Scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
