@@ -85,6 +85,8 @@ public class InventoryTests : GameTest
         Assert.Equal(0, TPlayerPrefs.GetInt("hm_index_1", 0));
         Assert.Single(Helmets);
         Assert.True(inventory.m_objLevelLimit.activeSelf);
+        Assert.True(HostInput.Click("OnExitLevelLimit"));
+        Assert.False(inventory.m_objLevelLimit.activeSelf);
     }
 
     [Fact]
@@ -110,6 +112,12 @@ public class InventoryTests : GameTest
     {
         DHInventoryPopup_Manager inventory = OpenInventory(1000);
         DHOpenSlot popup = inventory.m_PopUp_SlotOpen.GetComponent<DHOpenSlot>();
+        foreach (string closer in new[] { "OnCancelToGoShop", "OnExitLevelLimit", "OnReInfoceDone", "OnMakeClassUpDone", "OnShareExit" })
+            Assert.False(HostInput.Click(closer));
+        HostInput.Click("OnShareEvent");
+        Engine.RunFrames(30);
+        Assert.True(HostInput.Click("OnShareExit"));
+        Assert.Equal(1f, Time.timeScale);
         HostInput.Click("OpenSlot");
         Assert.Equal("1000", popup.m_uiPrice.text);
         HostInput.Click("OnOpenSlotOk");
@@ -160,6 +168,48 @@ public class InventoryTests : GameTest
         HostInput.Click("OnDetachParts_Slot");
         Assert.Equal(0, TPlayerPrefs.GetInt("W_WP_Index", 0));
         Assert.Equal(new[] { 1, 5 }, Weapons.ConvertAll(w => w.Item_Index));
+    }
+
+    [Fact]
+    public void AFirstVisitTalksThroughTheWarriorsReinforceAndThenTheBackKeyClosesTheTopPopupFirst()
+    {
+        OpenWarriorInventory(5);
+        DHTutorial_Inventory sara = Object.FindObjectOfType<DHTutorial_Inventory>();
+        DHTutorialInventoryLoadText lines = sara.GetComponent<DHTutorialInventoryLoadText>();
+        Assert.Equal(lines.GetList(0), sara.m_PubTalk.text);
+        Engine.Tap(Vector2.zero);
+        Engine.RunFrames(2);
+        Assert.False(sara.m_objBG.activeSelf);
+        HostInput.Click("OnSlot_WP");
+        Engine.RunFrames(1);
+        HostInput.Click("OnMakeStrong_Slot");
+        Assert.Equal(lines.GetList(5), sara.m_PubTalk.text);
+        DHInventoryPopup_Manager popups = Object.FindObjectOfType<DHInventoryPopup_Manager>();
+        Assert.False(popups.objFXTouchAllButton.activeSelf);
+        Engine.RunFrames(1);
+        Assert.True(HostInput.Click("OnMakeReInfoceItem"));
+        Assert.Equal(lines.GetList(8), sara.m_PubTalk.text);
+        Assert.True(TPlayerPrefs.GetBool("Inventory_tutor", false));
+
+        // the next visit: no talk; the back key closes a refused slot's shop notice, then offers the exit; the touch-all effect
+        Load("DHInventoryScene");
+        popups = Object.FindObjectOfType<DHInventoryPopup_Manager>();
+        Assert.False(Object.FindObjectOfType<DHTutorial_Inventory>().m_objBG.activeSelf);
+        HostInput.Click("OpenSlot");
+        HostInput.Click("OnOpenSlotOk");
+        Assert.True(popups.m_PopUp_GotoShop.activeSelf);
+        Input.QueueKey(KeyCode.Escape);
+        Engine.RunFrames(2);
+        Assert.False(popups.m_PopUp_GotoShop.activeSelf);
+        Assert.False(popups.m_objExitGamePopUp.activeSelf);
+        Input.QueueKey(KeyCode.Escape);
+        Engine.RunFrames(2);
+        Assert.True(popups.m_objExitGamePopUp.activeSelf);
+        Assert.True(HostInput.Click("OnCancelExit"));
+        HostInput.Click("OnSlot_WP");
+        Engine.RunFrames(1);
+        HostInput.Click("OnMakeStrong_Slot");
+        Assert.True(popups.objFXTouchAllButton.activeSelf);
     }
 
     static string Scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
@@ -235,12 +285,14 @@ public class InventoryTests : GameTest
     public void ReinforcingWithGoldRaisesTheLevelAndUsesUpTheMaterial()
     {
         PartsItem target = Helmet(1), material = Helmet(3);
-        OpenInventory(1000, target, material);
+        DHInventoryPopup_Manager inventory = OpenInventory(1000, target, material);
         ReinforceFirstHelmetWithSecond();
         HostInput.Click("OnMakeReInfoceItem");
         Engine.RunFrames(40);
         Assert.Equal(1000 - 2 * material.Price, TPlayerPrefs.GetEncryptGold());
         Assert.Equal(1, Assert.Single(Helmets).Item_StrongLv);
+        Assert.True(HostInput.Click("OnReInfoceDone"));
+        Assert.False(inventory.m_PopUp_ReInforce_Done.activeSelf);
     }
 
     [Fact]
@@ -283,6 +335,16 @@ public class InventoryTests : GameTest
         Assert.True(popups.m_PopUp_GotoShop.activeSelf);
         Assert.False(popups.m_PopUpSpecialPowerUp.activeSelf);
         Assert.Equal(0, TPlayerPrefs.GetInt("mystone", 0));
+
+        // the notice closed by its button, the same target is reinforced with gold and keeps its place
+        Assert.True(HostInput.Click("OnCancelToGoShop"));
+        Assert.False(popups.m_PopUp_GotoShop.activeSelf);
+        TPlayerPrefs.SetEncryptGold(1000);
+        ReinforceFirstHelmetWithSecond();
+        HostInput.Click("OnMakeReInfoceItem");
+        Engine.RunFrames(40);
+        Assert.Equal(target, Assert.Single(Helmets));
+        Assert.Equal(1, target.Item_StrongLv);
     }
 
     [Fact]
@@ -298,6 +360,8 @@ public class InventoryTests : GameTest
         HostInput.Click("OnMakeClassUp");
         Assert.Equal(100, TPlayerPrefs.GetEncryptGold());
         Assert.Equal(eItemClass.B, Helmets[0].item_Grade);
+        Assert.True(HostInput.Click("OnMakeClassUpDone"));
+        Assert.False(Object.FindObjectOfType<DHInventoryPopup_Manager>().m_PopUp_ClassUpDone.activeSelf);
     }
 
     /// <summary>The warrior (level 12) in the town, wearing a helmet of defence 10, at the smithy.</summary>
@@ -330,7 +394,7 @@ public class InventoryTests : GameTest
     [Fact]
     public void SmithyUpgradeChargesGoldAndAStoneAboveLevelTenAndAppliesTheBonus()
     {
-        OpenSmithy(1000, 2);
+        DHSmithyManager smithy = OpenSmithy(1000, 2);
         HostInput.Click("Ok_StartStrong");
         Engine.RunFrames(30);
         Assert.Equal(1000 - (80 + 89), TPlayerPrefs.GetEncryptGold());
@@ -338,6 +402,17 @@ public class InventoryTests : GameTest
         Assert.Equal(2, TPlayerPrefs.GetInt("CN_HM_GY", 0));
         HostInput.Click("Ok_StartApply");
         Assert.True(TPlayerPrefs.GetFloat("W_HM_Def_GY", 0) > 0);
+
+        // a second roll cancelled keeps the bonus applied; the smithy's exit closes it
+        Assert.False(HostInput.Click("Cancel_Strong"));
+        HostInput.Click("Ok_StartStrong");
+        Engine.RunFrames(30);
+        float bonus = TPlayerPrefs.GetFloat("W_HM_Def_GY", 0);
+        Assert.True(HostInput.Click("Cancel_Strong"));
+        Assert.False(smithy.m_objSmithy_Result.activeSelf);
+        Assert.Equal(bonus, TPlayerPrefs.GetFloat("W_HM_Def_GY", 0));
+        Assert.True(HostInput.Click("EXIT_StartStrong"));
+        Assert.False(HostInput.Click("Ok_StartStrong"));
     }
 
     [Fact]
