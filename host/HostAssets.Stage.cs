@@ -56,11 +56,12 @@ public static partial class HostAssets
         // the clear screen after the last stage of a tier
         Scene("DHClearMode", "DHClearMode");
         PlaceholderComponent("BWUIManagerBase.m_PauseMenu", "DHPausePopUp");
-        // the pause button, and the pause menu's OK, which leaves the battle (GOTO_WORLDMAP: to the world map, or to
-        // the town from the modes); on the menu beside it, the way back to the game, music and sound on or off, the
-        // joystick or the touch control
-        HudButton("DHUIManager.m_PauseBtn", eID.CONTROL_TO_PUASE_MENU);
-        HudButton("DHUITutorialManger.m_PauseBtn", eID.CONTROL_TO_PUASE_MENU);
+        // the pause button (GAME_TO_PAUSE: the menu, and time stops), and the pause menu's OK, which leaves the battle
+        // (GOTO_WORLDMAP: to the world map, or to the town from the modes); on the menu beside it, the way back to the
+        // game, music and sound on or off, the joystick or the touch control, and the camera's zoom slider
+        HudButton("DHUIManager.m_PauseBtn", eID.GAME_TO_PAUSE);
+        HudButton("DHUITutorialManger.m_PauseBtn", eID.GAME_TO_PAUSE);
+        AssetTable.PlaceholderParents["BWUIManagerBase.m_uiZoomSlider"] = "m_PauseMenu";
         HudButton("BWUIManagerBase.m_PauseMenu/DHPausePopUp.m_uiOK", eID.GOTO_WORLDMAP);
         foreach (string ui in new[] { "DHUIManager", "DHUITutorialManger" })
         {

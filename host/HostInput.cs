@@ -2,7 +2,8 @@
 // parameter, or, for a HUD button, by its id (DHButtoneBase.m_eID, e.g. REVIVAL_PLAYER_INGAME), and tapped the way
 // NGUI delivers a tap: OnPress(true), OnPress(false), then OnClick, which the game's own listeners take. A button
 // that is on a closed popup or screen (not active), or that no object of the scene holds, is not on screen and
-// can't be tapped. A row of a list is tapped by the list's class and the row's place: click DHUIGrid_WP 0.
+// can't be tapped. A row of a list is tapped by the list's class and the row's place: click DHUIGrid_WP 0. A slider
+// is dragged by its name: slide m_uiZoomSlider 0.8.
 using UnityEngine;
 
 public static class HostInput
@@ -56,6 +57,22 @@ public static class HostInput
                     }
             }
         return null;
+    }
+
+    /// <summary>Drags the slider of that name (e.g. m_uiZoomSlider on the pause menu) to a point along it, from 0 to 1,
+    /// as a touch does: pressed, dragged, released; false when it is not on screen.</summary>
+    public static bool Slide(string name, float at)
+    {
+        UISlider slider = System.Array.Find(Object.FindObjectsOfType<UISlider>(), s => s.gameObject.name == name && s.gameObject.activeInHierarchy);
+        if (slider == null)
+        {
+            System.Console.WriteLine("[host] " + name + " is not on screen");
+            return false;
+        }
+        UICamera.Press(slider.gameObject, true);
+        slider.DragTo(at);
+        UICamera.Press(slider.gameObject, false);
+        return true;
     }
 
     /// <summary>Types text into the text field (UIInput) the player tapped last, as the keyboard would; before any

@@ -5,6 +5,7 @@
 //   back               the device's back key (Escape) down for one frame
 //   click <name> [p]   a tap on the button with that name or click parameter (p: the button's click parameter),
 //                      through the game's own listeners; click <list> <n> taps row n of a list (its class, e.g. DHUIGrid_WP)
+//   slide <name> <v>   drags the slider of that name to v (0-1) as a touch does
 //   type <text>        types text into the text field tapped last (before any tap, the one on screen)
 //   pause, resume      the app leaves the screen and comes back (OnApplicationPause(true/false))
 //   frames <n>         run n frames
@@ -64,6 +65,15 @@ public static class Program
                     HostInput.Click(button[0], button.Length > 1 ? button[1] : null);
                     Engine.RunFrames(1);
                     break;
+                case "slide":
+                    string[] slide = words.Length > 1 ? words[1].Split(' ') : new string[0];
+                    float at;
+                    if (slide.Length == 2 && float.TryParse(slide[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out at))
+                        HostInput.Slide(slide[0], at);
+                    else
+                        output.WriteLine("[host] slide <name> <0-1>");
+                    Engine.RunFrames(1);
+                    break;
                 case "type":
                     HostInput.Type(words.Length > 1 ? words[1] : string.Empty);
                     Engine.RunFrames(1);
@@ -81,7 +91,7 @@ public static class Program
                     Engine.SendApplicationQuit();
                     return;
                 default:
-                    output.WriteLine("[host] commands: tap | back | click <name> [param] | type <text> | pause | resume | frames <n> | quit");
+                    output.WriteLine("[host] commands: tap | back | click <name> [param] | slide <name> <0-1> | type <text> | pause | resume | frames <n> | quit");
                     break;
             }
         }

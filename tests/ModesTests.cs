@@ -108,7 +108,7 @@ public class ModesTests : GameTest
         Engine.RunFrames(300);
         Assert.Equal(eGameMode.DF_BATTLE_FIELD, SingltonBase<DHGlobal>.Instance.g_eGameMode);
         Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
-        HostInput.Click("CONTROL_TO_PUASE_MENU");
+        HostInput.Click("GAME_TO_PAUSE");
         Engine.RunFrames(1);
         HostInput.Click("GOTO_WORLDMAP");
         Assert.True(RunUntil(() => Scene == "DHLoaderScene", 60));

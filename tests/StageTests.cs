@@ -183,23 +183,35 @@ public class StageTests : GameTest
     }
 
     [Fact]
-    public void ThePauseMenuHoldsTheWayOutTheSoundAndTheWayBackToTheGame()
+    public void ThePauseButtonStopsTheFightUnderAMenuWithTheWayOutTheSoundTheZoomAndTheWayBack()
     {
         EnterStage(1, 2);
         Assert.Single(Object.FindObjectsOfType<BWUIManagerBase>());
         Assert.False(HostInput.Click("GOTO_WORLDMAP"));
+        Assert.False(HostInput.Slide("m_uiZoomSlider", 0.8f));
 
-        HostInput.Click("CONTROL_TO_PUASE_MENU");
-        Engine.RunFrames(1);
+        // the dead men are at the idle hero when he pauses; while paused he loses nothing
+        CharactorInfo hero = SingltonBase<DHGlobal>.Instance.g_CharactorInfo;
+        Engine.RunFrames(100);
+        HostInput.Click("GAME_TO_PAUSE");
+        Engine.RunFrames(60);
+        float hp = hero.fHP;
+        Engine.RunFrames(300);
+        Assert.Equal(hp, (float)hero.fHP);
+        Assert.True(hp > 0);
         bool music = TPlayerPrefs.GetBool("ON_SND_BGM", false);
         HostInput.Click("FX_BG_ON_OFF");
         Assert.NotEqual(music, TPlayerPrefs.GetBool("ON_SND_BGM", false));
         HostInput.Click("PAUSE_TO_GAME");
+        Assert.Equal(1f, Time.timeScale);
         Assert.False(HostInput.Click("GOTO_WORLDMAP"));
 
-        HostInput.Click("CONTROL_TO_PUASE_MENU");
+        // the zoom slider, dragged on the menu, is kept when the hero leaves
+        HostInput.Click("GAME_TO_PAUSE");
         Engine.RunFrames(1);
+        Assert.True(HostInput.Slide("m_uiZoomSlider", 0.8f));
         HostInput.Click("GOTO_WORLDMAP");
+        Assert.Equal(0.8f, TPlayerPrefs.GetFloat("zcam", 0f));
         Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHWorldMap", 600));
     }
 
@@ -207,7 +219,7 @@ public class StageTests : GameTest
     public void TheTouchControlChosenInOneStageIsKeptInTheNextAndAfterARestart()
     {
         EnterStage(1, 2);
-        HostInput.Click("CONTROL_TO_PUASE_MENU");
+        HostInput.Click("GAME_TO_PAUSE");
         Engine.RunFrames(1);
         HostInput.Click("SELECTED_TOUCH");
         HostInput.Click("PAUSE_TO_GAME");

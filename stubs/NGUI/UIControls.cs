@@ -1,5 +1,5 @@
 // Replacement for NGUI's controls (UIWidgetContainer, UIButtonColor, UIButton, UIButtonScale, UIProgressBar,
-// UISlider, UIToggle, UIInput): they keep the values the game sets and reads (slider/progress value, toggle state,
+// UISlider, UIToggle, UIInput): they keep the values the game sets and reads (slider/progress value, a slider's drag, toggle state,
 // input text and selection, a button's normal sprite). Clicks reach them through UICamera.Click.
 using UnityEngine;
 
@@ -47,6 +47,13 @@ public class UIProgressBar : UIWidgetContainer
 
 public class UISlider : UIProgressBar
 {
+	// A drag of the thumb to a point along the bar (0 at its start, 1 at its end): the value there, as NGUI's drag sets
+	// it; the game reads it from the slider.
+	public void DragTo(float at)
+	{
+		if (gameObject.activeInHierarchy)
+			value = at;
+	}
 }
 
 public class UIToggle : UIWidgetContainer

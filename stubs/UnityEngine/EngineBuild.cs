@@ -290,8 +290,8 @@ namespace UnityEngine
                     {
                         string pk1 = owner.GetType().Name + "." + parentField, pk2 = pf.DeclaringType.Name + "." + parentField;
                         if (Object.IsNull(pf.GetValue(owner) as Object))
-                            pf.SetValue(owner, MakePlaceholder(owner, parentField, typeof(GameObject), depth, AssetTable.Inactive.Contains(pk1) || AssetTable.Inactive.Contains(pk2), pk1, pk2, -1, scope));
-                        parent = (pf.GetValue(owner) as GameObject).transform;
+                            pf.SetValue(owner, MakePlaceholder(owner, parentField, pf.FieldType, depth, AssetTable.Inactive.Contains(pk1) || AssetTable.Inactive.Contains(pk2), pk1, pk2, -1, scope));
+                        parent = pf.GetValue(owner) is Component ? ((Component)pf.GetValue(owner)).transform : (pf.GetValue(owner) as GameObject).transform;
                     }
                 }
                 child.transform.m_Parent = parent;
