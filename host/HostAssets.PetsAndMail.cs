@@ -60,9 +60,21 @@ public static partial class HostAssets
         // its rows are made from the PetElement prefab, each picking its pet (shown on the list's PetPosition).
         PlaceholderComponent("DHPetStoreManager.m_pannelPetList", "DHUIGrid_PetList", "UIGrid");
         Prefab("Prefab/UIGrid/PetElement", "DHPetItem");
-        foreach (string pet in new[] { "bear_1", "boar_1", "boar_saddle", "crocodile_1", "crow_1", "eagle_1", "fox_1", "goat_1", "horse_saddle", "lion_1",
-            "owl_1", "rhino_saddle", "rino_1", "spinosaurus_1", "stag_1", "tiger_saddle", "tyannosaurus_1", "velociraptor_1", "wolf_1", "wolf_saddle" })
-            Prefab("Prefab/Pets/" + pet, "DHPetEquipment", "UnityEngine.NavMeshAgent");
+        // Each pet's model carries its AI (standing still outside battle) and its animation; the birds' animation is on
+        // their model's dummy.
+        string[,] pets = { { "bear_1", "DHPetBear", "DHPetBearAnimation" }, { "boar_1", "DHPetBoar", "DHPetBoarAnimation" },
+            { "boar_saddle", "DHPBoarSaddle", "DHPetListAnimation" }, { "crocodile_1", "DHPetCrocodile", "DHPetCrocodileAnimation" },
+            { "crow_1", "DHPetCrow", null }, { "eagle_1", "DHPetEagle", null }, { "fox_1", "DHPetFox", "DHPetFoxAnimation" },
+            { "goat_1", "DHPetGoat", "DHPetGoatAnimation" }, { "horse_saddle", "DHPHorseSaddle", "DHPetListAnimation" },
+            { "lion_1", "DHPetLion", "DHPetLionAnimation" }, { "owl_1", "DHPetOwl", null }, { "rhino_saddle", "DHPRhinoSaddle", "DHPetListAnimation" },
+            { "rino_1", "DHPetRhinoceros", "DHPetRhinocerosAnim" }, { "spinosaurus_1", "DHSpinoSauria", "DHSpinoSauriaAnimation" },
+            { "stag_1", "DHPetStag", "DHPetStagAnimation" }, { "tiger_saddle", "DHPTigerSaddle", "DHPetListAnimation" },
+            { "tyannosaurus_1", "DHTyannoSauria", "DHTyannoSauriaAnimation" }, { "velociraptor_1", "DHVeloSauria", "DHVeloSauriaAnimation" },
+            { "wolf_1", "DHPetWolf", "DHPetWolfAnimation" }, { "wolf_saddle", "DHPWolfSaddle", "DHPetListAnimation" } };
+        for (int i = 0; i < pets.GetLength(0); i++)
+            Prefab("Prefab/Pets/" + pets[i, 0], new[] { "DHPetEquipment", "UnityEngine.NavMeshAgent", pets[i, 1], pets[i, 2] ?? "UnityEngine.Animation", "UnityEngine.Animation" }.Distinct().ToArray());
+        foreach (string bird in new[] { "DHPetCrow", "DHPetEagle", "DHPetOwl" })
+            PlaceholderComponent(bird + ".m_Dummy_Animation", bird + "Animation", "UnityEngine.Animation");
 
         // The town's mail box: the popup is the mail list's grid; its rows are made from the PostItem prefab,
         // each with its button (OnReceiveMail, the mail's mission name as the click parameter). The grid

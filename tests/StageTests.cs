@@ -216,6 +216,22 @@ public class StageTests : GameTest
     }
 
     [Fact]
+    public void APetInThePartyFightsBesideTheHeroAndGoesUpLevelsToTheBoard()
+    {
+        Warrior();
+        DHGlobal global = SingltonBase<DHGlobal>.Instance;
+        global.LoadCSVData();
+        global.CreateBasicBear();
+        Load("BWPetStoreScene");
+        HostInput.Click("PartyJoin");
+        TPlayerPrefs.SetBool("chap_normal_1_2", true);
+        UIGameResult board = EnterFromTheWorldMap(1, 2);
+        Assert.NotNull(Object.FindObjectOfType<PetAIBase>());
+        Assert.True(Fight(() => board.m_objExit.activeInHierarchy));
+        Assert.True(global.PetStoreSlot[0].LV > 1);
+    }
+
+    [Fact]
     public void TheTouchControlChosenInOneStageIsKeptInTheNextAndAfterARestart()
     {
         EnterStage(1, 2);
