@@ -1,3 +1,4 @@
+using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DungeonDLL;
 using UnityEngine;
@@ -139,6 +140,32 @@ public class StageTests : GameTest
         Assert.True(RunUntil(() => { Engine.Tap(Vector2.zero); return board.m_objOnceMore.activeSelf; }, 900));
         Assert.True(TPlayerPrefs.GetBool("chap_normal_2_1", false));
         Assert.InRange(TPlayerPrefs.GetInt("curr_normal_score1_9", 0), 1, 4);
+    }
+
+    [Fact]
+    public void AWonHardFiveNinePaysTheChaptersItemsAndGoesToTheClearScreenWhichOpensHeroMode()
+    {
+        Warrior();
+        ObscuredPrefs.SetInt("p_lv_0", 120);
+        TPlayerPrefs.SetBool("open_hmode", true);
+        TPlayerPrefs.SetBool("chap_hard_5_9", true);
+        TPlayerPrefs.SetInt("enterkey", 1);
+        Load("DHWorldMap");
+        HostInput.Click("OnSelectMode", "HARD");
+        HostInput.Click("OnSelectStage", "5_9");
+        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHChapter5_9", 600));
+        Engine.RunFrames(30);
+        UIGameResult board = Object.FindObjectOfType<UIGameResult>();
+        Assert.True(Fight(() => TPlayerPrefs.GetBool("chap_hard_6_1", false), 3000));
+        Assert.True(RunUntil(() => { Engine.Tap(Vector2.zero); return board.m_objOnceMore.activeSelf; }, 900));
+        Engine.RunFrames(2);
+        HostInput.Click("GOTO_MENU");
+        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHClearMode", 600));
+        Assert.True(TPlayerPrefs.GetBool("heromode_open", false));
+        // the items dropped and the reward are of the hard chapter 5 (the tenth chapter's level: above 900)
+        Aquired_SlotList bag = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList;
+        Assert.Contains(new[] { bag.SlotPartItem_WP, bag.SlotPartItem_Helmet, bag.SlotPartItem_Soulder, bag.SlotPartItem_Pants, bag.SlotPartItem_Shield,
+            bag.SlotPartItem_Foot, bag.SlotPartItem_Ring, bag.SlotPartItem_Necklare }.SelectMany(l => l), i => i.Item_Index > 900);
     }
 
     [Fact]
