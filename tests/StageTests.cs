@@ -1,3 +1,4 @@
+using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DungeonDLL;
 using UnityEngine;
@@ -142,6 +143,32 @@ public class StageTests : GameTest
     }
 
     [Fact]
+    public void AWonHardFiveNinePaysTheChaptersItemsAndGoesToTheClearScreenWhichOpensHeroMode()
+    {
+        Warrior();
+        ObscuredPrefs.SetInt("p_lv_0", 120);
+        TPlayerPrefs.SetBool("open_hmode", true);
+        TPlayerPrefs.SetBool("chap_hard_5_9", true);
+        TPlayerPrefs.SetInt("enterkey", 1);
+        Load("DHWorldMap");
+        HostInput.Click("OnSelectMode", "HARD");
+        HostInput.Click("OnSelectStage", "5_9");
+        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHChapter5_9", 600));
+        Engine.RunFrames(30);
+        UIGameResult board = Object.FindObjectOfType<UIGameResult>();
+        Assert.True(Fight(() => TPlayerPrefs.GetBool("chap_hard_6_1", false), 3000));
+        Assert.True(RunUntil(() => { Engine.Tap(Vector2.zero); return board.m_objOnceMore.activeSelf; }, 900));
+        Engine.RunFrames(2);
+        HostInput.Click("GOTO_MENU");
+        Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHClearMode", 600));
+        Assert.True(TPlayerPrefs.GetBool("heromode_open", false));
+        // the items dropped and the reward are of the hard chapter 5 (the tenth chapter's level: above 900)
+        Aquired_SlotList bag = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList;
+        Assert.Contains(new[] { bag.SlotPartItem_WP, bag.SlotPartItem_Helmet, bag.SlotPartItem_Soulder, bag.SlotPartItem_Pants, bag.SlotPartItem_Shield,
+            bag.SlotPartItem_Foot, bag.SlotPartItem_Ring, bag.SlotPartItem_Necklare }.SelectMany(l => l), i => i.Item_Index > 900);
+    }
+
+    [Fact]
     public void APotionInStockIsTakenIntoTheStageHealsAQuarterAndWaitsForItsBottle()
     {
         // two potions bought in the shop; the world map's stage launch takes the stock into the stage
@@ -183,31 +210,59 @@ public class StageTests : GameTest
     }
 
     [Fact]
-    public void ThePauseMenuHoldsTheWayOutTheSoundAndTheWayBackToTheGame()
+    public void ThePauseButtonStopsTheFightUnderAMenuWithTheWayOutTheSoundTheZoomAndTheWayBack()
     {
         EnterStage(1, 2);
         Assert.Single(Object.FindObjectsOfType<BWUIManagerBase>());
         Assert.False(HostInput.Click("GOTO_WORLDMAP"));
+        Assert.False(HostInput.Slide("m_uiZoomSlider", 0.8f));
 
-        HostInput.Click("CONTROL_TO_PUASE_MENU");
-        Engine.RunFrames(1);
+        // the dead men are at the idle hero when he pauses; while paused he loses nothing
+        CharactorInfo hero = SingltonBase<DHGlobal>.Instance.g_CharactorInfo;
+        Engine.RunFrames(100);
+        HostInput.Click("GAME_TO_PAUSE");
+        Engine.RunFrames(60);
+        float hp = hero.fHP;
+        Engine.RunFrames(300);
+        Assert.Equal(hp, (float)hero.fHP);
+        Assert.True(hp > 0);
         bool music = TPlayerPrefs.GetBool("ON_SND_BGM", false);
         HostInput.Click("FX_BG_ON_OFF");
         Assert.NotEqual(music, TPlayerPrefs.GetBool("ON_SND_BGM", false));
         HostInput.Click("PAUSE_TO_GAME");
+        Assert.Equal(1f, Time.timeScale);
         Assert.False(HostInput.Click("GOTO_WORLDMAP"));
 
-        HostInput.Click("CONTROL_TO_PUASE_MENU");
+        // the zoom slider, dragged on the menu, is kept when the hero leaves
+        HostInput.Click("GAME_TO_PAUSE");
         Engine.RunFrames(1);
+        Assert.True(HostInput.Slide("m_uiZoomSlider", 0.8f));
         HostInput.Click("GOTO_WORLDMAP");
+        Assert.Equal(0.8f, TPlayerPrefs.GetFloat("zcam", 0f));
         Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHWorldMap", 600));
+    }
+
+    [Fact]
+    public void APetInThePartyFightsBesideTheHeroAndGoesUpLevelsToTheBoard()
+    {
+        Warrior();
+        DHGlobal global = SingltonBase<DHGlobal>.Instance;
+        global.LoadCSVData();
+        global.CreateBasicBear();
+        Load("BWPetStoreScene");
+        HostInput.Click("PartyJoin");
+        TPlayerPrefs.SetBool("chap_normal_1_2", true);
+        UIGameResult board = EnterFromTheWorldMap(1, 2);
+        Assert.NotNull(Object.FindObjectOfType<PetAIBase>());
+        Assert.True(Fight(() => board.m_objExit.activeInHierarchy));
+        Assert.True(global.PetStoreSlot[0].LV > 1);
     }
 
     [Fact]
     public void TheTouchControlChosenInOneStageIsKeptInTheNextAndAfterARestart()
     {
         EnterStage(1, 2);
-        HostInput.Click("CONTROL_TO_PUASE_MENU");
+        HostInput.Click("GAME_TO_PAUSE");
         Engine.RunFrames(1);
         HostInput.Click("SELECTED_TOUCH");
         HostInput.Click("PAUSE_TO_GAME");
