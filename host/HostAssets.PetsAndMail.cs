@@ -85,9 +85,6 @@ public static partial class HostAssets
         PlaceholderComponent("DHMailBoxUIGrid.m_objUIManager", "BWMissionLoadText");
         Prefab("Prefab/UIGrid/PostItem", "DHPostItem");
         Button("DHPostItem.m_Button", "OnReceiveMail");
-        Type[] hud;
-        if (AssetTable.Companions.TryGetValue(typeof(DHSmithyManager), out hud))
-            AssetTable.Companions[typeof(DHSmithyManager)] = hud.Concat(new[] { typeof(UIPanel), typeof(UIScrollView) }).Distinct().ToArray();
 
         // The town's other panels: the member id with the server's gifts and PvP rewards, the coupon entry,
         // the restore by password, the gem refund and the master-key panel; their texts are the town's. The coupon
