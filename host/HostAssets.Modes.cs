@@ -114,22 +114,45 @@ public static partial class HostAssets
         PopupButtons("DHExploreModeLobby.m_objMainLobby", "OnGotoExploreLv", "OnGotoTown");
         PopupButtons("DHExploreModeLobby.m_objViewPlayer", "OnExitFriendView");
         Prefab("Prefab/UIGrid/ExploreRankElement", "DHExploreRank");
-        // The explore lines' skeleton archer and small bomb, and the champions that end an explore run (the other picks,
-        // the gordo, the goat and the big bat, have no AI in the code).
-        Prefab("Prefab/Enemy/E_Skeleton_Archer", "DHEnemy_Skeleton_Archer", "DHEnemyAnimation", "UnityEngine.Animation");
-        Value("Prefab/Enemy/E_Skeleton_Archer/DHEnemyAnimation.m_EnemyType", EnemyType.SKELETON_ARCHER);
-        Prefab("Prefab/Enemy/E_SmallBomb", "DHEnemy_BombMonster", "DHEnemyAnimation", "UnityEngine.Animation");
-        Value("Prefab/Enemy/E_SmallBomb/DHEnemyAnimation.m_EnemyType", EnemyType.SMALL_BOMB);
+        // The enemies the explore lines and the time-attack layouts draw, each with the AI src holds for it, which plays
+        // the kind its animation component names (the gordo and the goat share their middle bosses' AI; the skeleton
+        // warrior is the archer's base); the champions that end an explore run or a layout's rows, alike with and
+        // without _EX. The big bat champion has no AI of its own: it stands on the arachnid's, written from it.
+        foreach (var enemy in new[] { new { Name = "E_Skeleton_Archer", AI = "DHEnemy_Skeleton_Archer", Anim = "DHEnemyAnimation", Type = EnemyType.SKELETON_ARCHER },
+            new { Name = "E_SmallBomb", AI = "DHEnemy_BombMonster", Anim = "DHEnemyAnimation", Type = EnemyType.SMALL_BOMB },
+            new { Name = "E_Skeleton_Warrior", AI = "DHEnemy_SkeletonWarroir2", Anim = "DHEnemyAnimation", Type = EnemyType.SKELETON_WARRIOR },
+            new { Name = "E_Gordo", AI = "DHBoss_Middle_Gordo", Anim = "DHEnemyAnimation", Type = EnemyType.GORDO },
+            new { Name = "E_goat", AI = "DHBoss_Middle_Goat", Anim = "DHEnemyAnimation", Type = EnemyType.GOAT },
+            new { Name = "E_Infernal_Dog", AI = "DHEnemy_Infernal_Dog", Anim = "DHEnemyAnimation", Type = EnemyType.INFERNAL_DOG },
+            new { Name = "E_Infernal_Dog_Gray", AI = "DHEnemy_Infernal_Dog", Anim = "DHEnemyAnimation", Type = EnemyType.INFERNAL_DOG_GRAY },
+            new { Name = "E_Infernal_Dog_Red", AI = "DHEnemy_Infernal_Dog", Anim = "DHEnemyAnimation", Type = EnemyType.INFERNAL_DOG_RED },
+            new { Name = "E_Gordo_MiddleBoss", AI = "DHBoss_Middle_Gordo", Anim = "DHMiddleBossAnimation", Type = EnemyType.MIDDLE_BOSS_GORDO },
+            new { Name = "E_Goat_Boss", AI = "DHBoss_Middle_Goat", Anim = "DHMiddleBossAnimation", Type = EnemyType.MIDDLE_BOSS_GOAT },
+            new { Name = "E_MiddlBoss_MaskMonster", AI = "DHEnemy_MiddleBoss_Mask", Anim = "DHMiddleBossAnimation", Type = EnemyType.MIDDLE_MASKER } })
+        {
+            Prefab("Prefab/Enemy/" + enemy.Name, enemy.AI, enemy.Anim, "UnityEngine.Animation");
+            Value("Prefab/Enemy/" + enemy.Name + "/" + enemy.Anim + ".m_EnemyType", enemy.Type);
+        }
         foreach (var champion in new[] { new { Name = "DeadMan", AI = "DHBoss_Champ_DeadMan", Type = EnemyType.CHAMP_BOSS_DEADMAN },
             new { Name = "Butcher", AI = "DHBoss_Champ_Butcher", Type = EnemyType.CHAMP_BOSS_BUTCHER },
             new { Name = "Arachnid", AI = "DHBoss_Chmap_Arachnid", Type = EnemyType.CHAMP_BOSS_ARACHNID },
-            new { Name = "Whrinom", AI = "DHBoss_Champ_Wirinom", Type = EnemyType.CHAMP_BOSS_WIRINOM } })
+            new { Name = "Whrinom", AI = "DHBoss_Champ_Wirinom", Type = EnemyType.CHAMP_BOSS_WIRINOM },
+            new { Name = "BigBat", AI = "DHBoss_Chmap_Arachnid", Type = EnemyType.CHAMP_BOSS_BIG_BAT } })
+            foreach (string name in new[] { "E_ChampBoss_" + champion.Name + "_EX", "E_ChampBoss_" + champion.Name })
+                if (name != "E_ChampBoss_DeadMan") // the stages' (HostAssets.Stage.cs)
+                {
+                    Prefab("Prefab/Enemy/" + name, champion.AI, "DHChampBossAnimation", "UnityEngine.Animation");
+                    Value("Prefab/Enemy/" + name + "/DHChampBossAnimation.m_EnemyType", champion.Type);
+                }
+        // the bats keep their animation on a child
+        foreach (string bat in new[] { "Blue", "Brown", "White" })
         {
-            Prefab("Prefab/Enemy/E_ChampBoss_" + champion.Name + "_EX", champion.AI, "DHChampBossAnimation", "UnityEngine.Animation");
-            Value("Prefab/Enemy/E_ChampBoss_" + champion.Name + "_EX/DHChampBossAnimation.m_EnemyType", champion.Type);
-            // the effect their entrance plays (its clip Take_001)
-            PlaceholderComponent(champion.AI + ".OnFXAnimation", "UnityEngine.Animation");
+            Prefab("Prefab/Enemy/E_Bat_" + bat, "DHEnemy_Bat");
+            Value("Prefab/Enemy/E_Bat_" + bat + "/DHEnemy_Bat.m_Animation/DHEnemyAnimation.m_EnemyType", (EnemyType)System.Enum.Parse(typeof(EnemyType), "BAT_" + bat.ToUpper()));
         }
+        // the effect the champions' and the mask's entrance plays (its clip Take_001)
+        foreach (string ai in new[] { "DHBoss_Champ_DeadMan", "DHBoss_Champ_Butcher", "DHBoss_Chmap_Arachnid", "DHBoss_Champ_Wirinom", "DHEnemy_MiddleBoss_Mask" })
+            PlaceholderComponent(ai + ".OnFXAnimation", "UnityEngine.Animation");
         // The soul fragment (crack of diamond) a champion drops on the explore and time-attack maps: the hero picks it up
         // by walking into its trigger, a child of the dropped object.
         Prefab("Prefab/Item/CrackOfDiamond");

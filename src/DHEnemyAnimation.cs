@@ -103,6 +103,12 @@ public class DHEnemyAnimation : EnemyAnimationBase
                     }
                     break;
 
+                case EnemyType.SKELETON_WARRIOR:
+                    {
+                        m_strEnemyArrayAnimName[nCount - 1] = DHGlobal.s_ScriptCSVPool.EnemyAnimationTable[nCount].SKELETON_WARRIOR;
+                    }
+                    break;
+
                 case EnemyType.SKELETON_WARRIOR2:
                     {
                         m_strEnemyArrayAnimName[nCount - 1] = DHGlobal.s_ScriptCSVPool.EnemyAnimationTable[nCount].SKELETON_WARRIOR2;

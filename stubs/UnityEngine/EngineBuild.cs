@@ -168,7 +168,8 @@ namespace UnityEngine
 
         // ---------------------------------------------------------------- scene and prefab building
         /// <summary>Makes a root object with the given components, fills their placeholder fields; no messages yet.</summary>
-        internal static GameObject Build(string name, Type[] types, bool asAsset)
+        /// <param name="scope">a prefab's path: Values["path/Type.field/Type.field"] is a value given to that prefab's placeholder</param>
+        internal static GameObject Build(string name, Type[] types, bool asAsset, string scope = null)
         {
             bool wasBuilding = s_BuildingAsset;
             s_BuildingAsset = asAsset;
@@ -180,7 +181,7 @@ namespace UnityEngine
                     foreach (Type t in types)
                     {
                         Component c = AddComponent(go, t, false);
-                        if (c != null) FillPlaceholders(c, 0);
+                        if (c != null) FillPlaceholders(c, 0, scope == null ? null : new[] { scope });
                         AddCompanions(go, t, 0);
                     }
                 if (types != null) AddChildren(go, Array.ConvertAll(types, t => t.Name));

@@ -91,7 +91,7 @@ namespace UnityEngine
             Type[] comps;
             if (wantsGo && AssetTable.Prefabs.TryGetValue(path, out comps))
             {
-                GameObject go = EngineCore.Build(name, comps, true);
+                GameObject go = EngineCore.Build(name, comps, true, path);
                 // a table entry "<path>/<child>" is a child object of the prefab with that name (e.g. the hero's model)
                 foreach (KeyValuePair<string, Type[]> entry in AssetTable.Prefabs)
                     if (entry.Key.StartsWith(path + "/") && entry.Key.IndexOf('/', path.Length + 1) < 0)
