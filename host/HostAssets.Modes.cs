@@ -144,6 +144,10 @@ public static partial class HostAssets
                     Prefab("Prefab/Enemy/" + name, champion.AI, "DHChampBossAnimation", "UnityEngine.Animation");
                     Value("Prefab/Enemy/" + name + "/DHChampBossAnimation.m_EnemyType", champion.Type);
                 }
+        // their first attack hits halfway through, as the dead man's does
+        foreach (string enemy in new[] { "skeleton_warrior_", "gordo_", "goat_", "infernal_dog_", "middle_boss_gordo_", "middle_boss_goat_", "middle_boss_mask_",
+            "champ_boss_butcher_", "champ_boss_arachnid_", "champ_boss_wirinom_", "champ_boss_big_bat_" })
+            Clip(enemy + ((int)EnemeyAnimtionID.ATTACK01 + 1), 2f, Event(1f, "OnEnemyHitPlayerSkill", 0));
         // the bats keep their animation on a child
         foreach (string bat in new[] { "Blue", "Brown", "White" })
         {
