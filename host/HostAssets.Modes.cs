@@ -148,6 +148,10 @@ public static partial class HostAssets
         foreach (string enemy in new[] { "skeleton_warrior_", "gordo_", "goat_", "infernal_dog_", "middle_boss_gordo_", "middle_boss_goat_", "middle_boss_mask_",
             "champ_boss_butcher_", "champ_boss_arachnid_", "champ_boss_wirinom_", "champ_boss_big_bat_" })
             Clip(enemy + ((int)EnemeyAnimtionID.ATTACK01 + 1), 2f, Event(1f, "OnEnemyHitPlayerSkill", 0));
+        // the whirlwind champion's ground hit (a trigger that hurts the hero in it) and its whirlwind's dust
+        PlaceholderComponent("DHBoss_Champ_Wirinom.m_HitGround", "DHBossGround", "UnityEngine.BoxCollider");
+        Value("DHBoss_Champ_Wirinom.m_HitGround/BoxCollider.isTrigger", true);
+        PlaceholderComponent("DHBoss_Champ_Wirinom.m_WhirlWind", "DHWhirlWindDustPos");
         // the bats keep their animation on a child
         foreach (string bat in new[] { "Blue", "Brown", "White" })
         {

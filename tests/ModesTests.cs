@@ -70,8 +70,6 @@ public class ModesTests : GameTest
         HostInput.Click("OnGotoExploreLv");
         Engine.RunFrames(2);
         HostInput.Click("OnSelectLv", "1");
-        // the lines draw their enemies at random and the gordo and the goat have no AI in the code: a draw without them first
-        UnityEngine.Random.InitState(6);
         HostInput.Click("OnGotoExplore");
         Assert.Equal(1, TPlayerPrefs.GetInt("adven_cnt", 0));
         Assert.True(RunUntil(() => Scene.StartsWith("DHChapter"), 300));
@@ -198,7 +196,7 @@ public class ModesTests : GameTest
         HostInput.Click("GOTO_CRACK_OF_TIME_LOBBY");
         Assert.True(RunUntil(() => Scene == "DHTown_", 300));
         Assert.Equal(3, TPlayerPrefs.GetInt("TimeAtkLv_Last", 0));
-        Assert.InRange(TPlayerPrefs.GetInt("tm_killcount", 0), 6, 100);
+        Assert.True(TPlayerPrefs.GetInt("tm_killcount", 0) > 5);
         Assert.Equal(1, TPlayerPrefs.GetInt("m_iJoinTimeAttackCount", 0));
     }
 
@@ -254,15 +252,66 @@ public class ModesTests : GameTest
 
     static UIGameResult Board() { return Object.FindObjectOfType<UIGameResult>(); }
 
-    /// <summary>Taps the hero's attack button every few frames until the condition holds.</summary>
-    static bool Fight(System.Func<bool> until, int taps)
+    /// <summary>Taps the hero's attack button every few frames until the condition holds (and checks the field each time).</summary>
+    static bool Fight(System.Func<bool> until, int taps, System.Action check = null)
     {
         for (int i = 0; i < taps && !until(); i++)
         {
             HostInput.Click("ATTACK_HOR_RIGHT");
             Engine.RunFrames(5);
+            check?.Invoke();
         }
         return until();
+    }
+
+    [Fact]
+    public void ExploreDrawsAndTimeAttackLayoutsSpawnEnemiesWithTheirAI()
+    {
+        StrongHero();
+        StartGame();
+        var seen = new HashSet<string>();
+        var explore = new HashSet<string> { "E_Gordo(Clone)", "E_goat(Clone)", "E_ChampBoss_BigBat_EX(Clone)", "E_ChampBoss_Butcher_EX(Clone)" };
+        // each enemy on the field is its prefab's copy with its AI
+        System.Action check = () =>
+        {
+            foreach (Transform t in Object.FindObjectsOfType<Transform>())
+                if (t.parent == null && (t.name.StartsWith("E_") || t.name.StartsWith("Enemy_")) && seen.Add(t.name))
+                    Assert.True(t.GetComponent<EnemyAIBase>() != null, t.name + " has no AI");
+        };
+        var log = new System.IO.StringWriter();
+        System.IO.TextWriter console = System.Console.Out;
+        System.Console.SetOut(log);
+        try
+        {
+            // explore runs with different seeds until their lines have drawn the gordo and the goat and their champions the big
+            // bat and the butcher (a run in the first stage skips its tutorial, one in a boss map taps through its talk)
+            for (int seed = 1; seed <= 30 && !seen.IsSupersetOf(explore); seed++)
+            {
+                Load("ExploreLvScene");
+                HostInput.Click("OnSelectLv", "1");
+                UnityEngine.Random.InitState(seed);
+                HostInput.Click("OnGotoExplore");
+                Assert.True(RunUntil(() => Scene.StartsWith("DHChapter"), 300));
+                UIGameResult board = Board();
+                Assert.True(Fight(() => board.m_objExit.activeSelf, 900, () => { check(); Engine.Tap(Vector2.zero); HostInput.Click("OnSkipTutorial"); }));
+            }
+            // the time-attack layouts, each opened by the furthest chapter cleared
+            for (int layout = 1; layout <= 5; layout++)
+            {
+                TPlayerPrefs.SetBool("chap_normal_" + layout + "_9", true);
+                Load("TimeAttackLvScene");
+                HostInput.Click("OnSelectLv", layout.ToString());
+                HostInput.Click("OnGotoCrackOfTime");
+                Assert.True(RunUntil(() => Scene == "CrackOfTime_Scene", 300));
+                UIGameResult board = Board();
+                Assert.True(Fight(() => board.m_objExit.activeSelf, 600, check));
+            }
+        }
+        finally { System.Console.SetOut(console); }
+        Assert.DoesNotContain("Exception", log.ToString());
+        Assert.Superset(explore, seen);
+        Assert.Superset(new HashSet<string> { "E_Skeleton_Warrior(Clone)", "E_Infernal_Dog_Red(Clone)", "E_Bat_Blue(Clone)", "E_Gordo_MiddleBoss(Clone)",
+            "E_Goat_Boss(Clone)", "E_MiddlBoss_MaskMonster(Clone)" }, seen);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 // Stand-in for Unity 5's NavMeshAgent (the engine is not rebuilt): no navigation mesh; SetDestination stores the
 // destination and the agent walks its transform straight toward it at `speed` each frame until it is within
-// stoppingDistance; Stop/Resume pause and continue.
+// stoppingDistance; Stop/Resume pause and continue. The mesh lies on the top of the ground (the colliders tagged
+// "ground"): an agent pushed under it is put back on it, as Unity keeps an agent's object on the mesh.
 namespace UnityEngine
 {
     public enum NavMeshPathStatus { PathComplete = 0, PathPartial = 1, PathInvalid = 2 }
@@ -33,6 +34,7 @@ namespace UnityEngine
 
         internal void Tick()
         {
+            if (isActiveAndEnabled) KeepOnMesh();
             if (!m_HasPath || m_Stopped || !isActiveAndEnabled) { velocity = Vector3.zero; return; }
             Vector3 pos = transform.position;
             Vector3 to = destination - pos;
@@ -45,6 +47,19 @@ namespace UnityEngine
             transform.position = pos + dir * step;
             velocity = Time.deltaTime > 0f ? dir * (step / Time.deltaTime) : Vector3.zero;
             transform.rotation = Quaternion.LookRotation(dir);
+        }
+
+        void KeepOnMesh()
+        {
+            Vector3 pos = transform.position;
+            foreach (Object o in EngineCore.FindObjectsOfType(typeof(Collider)))
+            {
+                Collider c = (Collider)o;
+                if (c.gameObject.tag != "ground" || !c.enabled) continue;
+                Bounds b = c.bounds;
+                if (pos.x >= b.min.x && pos.x <= b.max.x && pos.z >= b.min.z && pos.z <= b.max.z && pos.y < b.max.y)
+                    transform.position = pos = new Vector3(pos.x, b.max.y, pos.z);
+            }
         }
     }
 
