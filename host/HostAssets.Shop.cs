@@ -35,7 +35,9 @@ public static partial class HostAssets
         ArrayLength("DHItemShopPopUpManager.m_NetWorkText", 6);
         // The buttons: the goods on the shop's pages (the price, count or event their click gives, as their handlers
         // read them), its exit and the free ad rewards (their counts set by the shop); each popup's OK or exit, and the
-        // three boxes of the one-pick popup.
+        // three boxes of the one-pick popup. The buy popup's detail button and the gold notice's second OK only close them;
+        // OnNo (which hides the whole popup manager) and the free charge and coupon notices' OKs are left out, as no
+        // code shows what would hold them.
         string[] events = { "EVENT_EQUIP_LV_LOW", "EVENT_EQUIP_LV_HIGHT", "EVENT_EQUIP_LV_COD", "EVENT_EQUIP_ONLY_WP1", "EVENT_EQUIP_ONLY_WP2",
             "EVENT_EQUIP_ONLY_SD1", "EVENT_EQUIP_ONLY_SD2", "EVENT_WING_HERO", "EVENT_WING_DARK", "MICHAEL_WING", "BETRAYER_WINGS", "PVP_ONLY_WP1",
             "PVP_ONLY_WP2", "PVP_EQUIPSET_1", "PVP_EQUIPSET_2", "PVP_TYANO", "RINDING_VELOCI_RAPTER", "RIDING_BOAR", "RIDING_RIHO", "RIDING_HORSE",
@@ -59,14 +61,14 @@ public static partial class HostAssets
             new[] { "m_StoneEventBtn", "OnFreeBtn_Stone" }, new[] { "m_GoldEventBtn", "OnFreeBtn_Gold" } })
             AssetTable.PlaceholderNames["DHItemShopManager." + free[0]] = free[1];
         Button("DHItemShopPopUpManager.objCanYouBuy_PopUp/DHCanYouBuyPopUp.m_uiLabel_OK", "OnBuyItemOk");
-        PopupButtons("DHItemShopPopUpManager.objCanYouBuy_PopUp", "OnItemPopupExit");
+        PopupButtons("DHItemShopPopUpManager.objCanYouBuy_PopUp", "OnItemPopupExit", "OnWiewDetail");
         foreach (string done in new[] { "objItemBuyDone", "objItemBuyFail" })
             Button("DHItemShopPopUpManager." + done + "/DHCanYouBuyPopUp.m_uiLabel_OK", "OnBuyItemDone");
         // the shortage notices: their OK goes to the gem (gold) page, their exit closes them
         Button("DHItemShopPopUpManager.objNoLessGem/DHCanYouBuyPopUp.m_uiLabel_OK", "GotoGemShop");
         PopupButtons("DHItemShopPopUpManager.objNoLessGem", "OnLessGemPopupExit");
         Button("DHItemShopPopUpManager.objNoLessGold/DHCanYouBuyPopUp.m_uiLabel_OK", "GotoGoldShop");
-        PopupButtons("DHItemShopPopUpManager.objNoLessGold", "OnLessGoldPopupExit");
+        PopupButtons("DHItemShopPopUpManager.objNoLessGold", "OnLessGoldPopupExit", "OnNogoldButtonOk");
         PopupButtons("DHItemShopPopUpManager.objRndEquipPopUpDone", "OnRndItemResultDone");
         foreach (string box in new[] { "objRndEquipPopUp", "objRndEquipOneSelectPopup" })
             PopupButtons("DHItemShopPopUpManager." + box, "OnBoxPopupExit");

@@ -31,8 +31,11 @@ public static partial class HostAssets
         Inactive("DHTownUIManager.m_objPortal");
         Inactive("DHTownUIManager.m_objWorldMapPopup");
         Inactive("DHTownUIManager.m_objPetStorePopup");
-        // The town menu's entries: the item shop, the pet store, the inventory and the world map.
-        HudButtons("DHTown_", eID.GOTO_ITEMSHOP_DEFAULT, eID.GOTO_PETSTORE, eID.WANT_TO_INVENTORY, eID.GOTO_WORLDMAP);
+        // The town menu's entries: the item shop, the inventory and the world map. The pet store's entry, GOTO_PETSTORE,
+        // is on its popup (the refusal below hero level 5 closes the popup).
+        HudButtons("DHTown_", eID.GOTO_ITEMSHOP_DEFAULT, eID.WANT_TO_INVENTORY, eID.GOTO_WORLDMAP);
+        AssetTable.Children["DHTownUIManager.m_objPetStorePopup"] = new List<SceneObject> { new SceneObject { Name = "GOTO_PETSTORE",
+            Components = new[] { typeof(DHUIButtonMessage), typeof(BoxCollider) }, Values = { { "m_eID", eID.GOTO_PETSTORE }, { "m_EVentType", eEventType.BUTTON } } } };
         // The town HUD's options: background music, sound effects, joystick or touch control, data reset.
         HudButtons("DHTown_", eID.FX_BG_ON_OFF, eID.FX_EF_ON_OFF, eID.SELECTED_JOYSTIC, eID.SELECTED_TOUCH, eID.RESET_DATA);
         // The ground the hero walks on.

@@ -30,6 +30,12 @@ public class ShopTests : GameTest
         TPlayerPrefs.SetEncryptGold(2000);
         TPlayerPrefs.SetInt("h_potion", 0);
         Load("DHItemShop");
+        // the buy popup's detail button closes it: nothing is bought
+        Assert.False(HostInput.Click("OnWiewDetail"));
+        HostInput.Click("OnBuyPotionGold", "1200");
+        Assert.True(HostInput.Click("OnWiewDetail"));
+        Assert.False(HostInput.Click("OnBuyItemOk"));
+        Assert.Equal(2000, TPlayerPrefs.GetEncryptGold());
         HostInput.Click("OnBuyPotionGold", "1200");
         HostInput.Click("OnBuyItemOk");
         Engine.RunFrames(5);
@@ -114,6 +120,15 @@ public class ShopTests : GameTest
         Engine.RunFrames(60);
         Assert.Equal(500, TPlayerPrefs.GetEncryptGold());
         Assert.Equal(items + 1, Count(slots));
+
+        // too little gold left: the gold notice, closed by its OK
+        Assert.False(HostInput.Click("OnNogoldButtonOk"));
+        HostInput.Click("OnRndNormalequip", "2500");
+        DHItemShopPopUpManager popups = Object.FindObjectOfType<DHItemShopPopUpManager>();
+        Assert.True(popups.objNoLessGold.activeSelf);
+        Assert.True(HostInput.Click("OnNogoldButtonOk"));
+        Assert.False(popups.objNoLessGold.activeSelf);
+        Assert.Equal(500, TPlayerPrefs.GetEncryptGold());
     }
 
     [Fact]

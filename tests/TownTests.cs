@@ -119,15 +119,20 @@ public class TownTests : GameTest
     {
         LoadTown();
         GameObject popup = Object.FindObjectOfType<DHTownUIManager>().m_objPetStorePopup;
+        Assert.False(HostInput.Click("GOTO_PETSTORE"));
         Assert.True(Walk("GotoPetStoreNav", () => popup.activeSelf));
 
         ObscuredPrefs.SetInt("p_lv_0", 4);
+        Engine.RunFrames(1);
         HostInput.Click("GOTO_PETSTORE");
         Engine.RunFrames(5);
         Assert.False(popup.activeSelf);
         Assert.Equal("DHTown_", Scene());
+        Assert.False(HostInput.Click("GOTO_PETSTORE"));
 
         ObscuredPrefs.SetInt("p_lv_0", 5);
+        Assert.True(Walk("GotoPetStoreNav", () => popup.activeSelf));
+        Engine.RunFrames(1);
         HostInput.Click("GOTO_PETSTORE");
         Assert.True(RunUntil(() => Scene() == "BWPetStoreScene", 30));
     }
