@@ -79,7 +79,7 @@ public static partial class HostAssets
         PlaceholderComponent("DHCrackOfTimeLobby.m_objMainLobby", "UIScrollView", "UIPanel");
         PlaceholderComponent("DHCrackOfTimeLobby.m_UIGridPannel", "UIGridInfiteRank", "UIGrid");
         AssetTable.PlaceholderParents["DHCrackOfTimeLobby.m_UIGridPannel"] = "m_objMainLobby";
-        PopupButtons("DHCrackOfTimeLobby.m_objMainLobby", "OnRightArrow", "OnGotoCrackOfTime", "OnGotoTown");
+        PopupButtons("DHCrackOfTimeLobby.m_objMainLobby", "OnRightArrow", "OnLeftArrow", "OnGotoCrackOfTime", "OnGotoTown");
         PopupButtons("DHCrackOfTimeLobby.m_objViewPlayer", "OnExitFriendView");
         SceneLink("DHUIGridRankingBase.m_objCrackOfTimeLobby", "DHCrackOfTimeLobby");
         Value("DHUIGridRankingBase.m_grid", null);
@@ -90,12 +90,12 @@ public static partial class HostAssets
         PlaceholderComponent("DHVisitTimeAttackPlayer.m_objPlayer", "DHRotationMenu");
         Scene("TimeAttackLvScene", "TimeAttackChapter");
         Companion("TimeAttackChapter", "DHTimeAttackLoadTxt");
-        // the five steps are the level buttons (OnSelectLv, the level as its parameter); the start button
+        // the five steps are the level buttons (OnSelectLv, the level as its parameter); the start button, the way back
         ArrayLength("TimeAttackChapter.m_uiSteps", 5);
         Button("TimeAttackChapter.m_uiSteps", "OnSelectLv");
         for (int step = 0; step < 5; step++)
             Value("TimeAttackChapter.m_uiSteps[" + step + "]/LVUIEventListener.m_OnClickParam", (step + 1).ToString());
-        Buttons("TimeAttackLvScene", "OnGotoCrackOfTime");
+        Buttons("TimeAttackLvScene", "OnGotoCrackOfTime", "BackToLobby");
         Scene("CrackOfTime_Scene", "DHCrackOfTimeManager", "CrackOfTimeEnemyManager", "DHUIManager", "WayPointManager", "DHDungueonManager");
         // The spawner's marks stand in front of the hero; the first layout's killable enemies (the dead man and undead
         // man share the dead man's AI and clips, the bat keeps its animation on a child); the ground as on the stages.
@@ -175,12 +175,12 @@ public static partial class HostAssets
         Scene("ExploreLvScene", "EXploreChapter");
         Companion("EXploreChapter", "DHExploreChpLoadText");
         PlaceholderComponent("EXploreChapter.m_UIGridManager", "UIGridExploreStep");
-        // its five steps are the level buttons (OnSelectLv, the level as its parameter); the start button
+        // its five steps are the level buttons (OnSelectLv, the level as its parameter); the start button, the way back
         ArrayLength("UIGridExploreStep.m_objSteps", 5);
         Button("UIGridExploreStep.m_objSteps", "OnSelectLv");
         for (int step = 0; step < 5; step++)
             Value("UIGridExploreStep.m_objSteps[" + step + "]/LVUIEventListener.m_OnClickParam", (step + 1).ToString());
-        Buttons("ExploreLvScene", "OnGotoExplore");
+        Buttons("ExploreLvScene", "OnGotoExplore", "BackToLobby");
 
         // PvP: lobby, matchmaking, battle.
         Scene("PVP_LobbyScene", "PvpLobbyManager");
@@ -199,12 +199,20 @@ public static partial class HostAssets
         ArrayLength("PvpLobbyManager.m_uiEnters", 4);
         PlaceholderComponent("PvpLobbyManager.m_objViewPlayer", "PVPVisitManager", "DHRankLoadText");
         PlaceholderComponent("PVPVisitManager.m_PivotCharacter", "DHRotationMenu");
-        // the main view's entry button opens the entry popup (a key or 10 gems); the error popup's close
-        PopupButtons("PvpLobbyManager.m_uiMainObject", "OnEnter", "onExitPvpLobby");
-        PopupButtons("PvpLobbyManager.m_objPvpEnterPopup", "GotoPvpByKey", "GotoPvpByGem10");
-        PopupButtons("PvpLobbyManager.m_objPvpEnter_Error_PopUp", "OnExitPopUp_Error");
+        // the main view's entry button opens the entry popup (a key, 10 gems or an ad each, its four entrances, and its
+        // close), its reward info button the reward popup (with its close), its page arrows page the rank list; the error
+        // popup's closes; the visit view's exit, its gear slots once the player is shown, each opening the gear popup
+        PopupButtons("PvpLobbyManager.m_uiMainObject", "OnEnter", "onExitPvpLobby", "RewardInfo", "OnRightArrow", "OnLeftArrow");
+        PopupButtons("PvpLobbyManager.m_objPvpEnterPopup", "GotoPvpByKey", "GotoPvpByGem10", "GotoPvpByAds1", "GotoPvpByAds2", "OnExitPopUp_PVP");
+        PopupButtons("PvpLobbyManager.m_objPvpEnter_Error_PopUp", "OnExitPopUp_Error", "Notic_OK");
+        PopupButtons("PvpLobbyManager.m_objRewardPp", "OnExittRewardPp");
         PopupButtons("PvpLobbyManager.m_objViewPlayer", "OnExitFriendView");
+        PopupButtons("PVPVisitManager.m_objUIPlayer", "OnSlot_Ring", "OnSlot_Shoulder", "OnSlot_Pants", "OnSlot_WP", "OnSlot_Neck", "OnSlot_Helmet",
+            "OnSlot_Shield", "OnSlot_Foot", "OnSlot_Wing");
+        PopupButtons("PVPVisitManager.m_objPopUp", "OnExitPopup");
+        // The matchmaking screen, with its way back to the lobby (which gives the spent key back).
         Scene("PVP_EnterScene", "PvpLobbyEnterManager");
+        Buttons("PVP_EnterScene", "OnExitToLobby");
         Companion("PvpLobbyEnterManager", "DHPvPRankLoadText");
         Prefab("Prefab/Players/PVPPlayer", "PVPPlayerManager", "UnityEngine.BoxCollider");
         Prefab("Prefab/Players/PVPPlayer_Female_Archer", "PVPPlayerManager", "UnityEngine.BoxCollider");

@@ -56,6 +56,14 @@ public static partial class HostAssets
         // The runtime permission the boot scene asks for (from SDK 23 on): storage, where the share picture goes.
         Value("PermissionTest.permissions", new[] { "android.permission.WRITE_EXTERNAL_STORAGE" });
         Value("PermissionTest.needPermissions", new[] { "android.permission.WRITE_EXTERNAL_STORAGE" });
+        // Its screen (the explanation and its OK, which asks the device) and the popup shown when a needed one is denied
+        // (its OK asks again); the explanation's texts are the scene's, left blank.
+        ArrayLength("PermissionTest.m_uiEnglish", 1);
+        ArrayLength("PermissionTest.m_uiHangle", 1);
+        ArrayLength("PermissionTest.m_uiExplain", 1);
+        PopupButtons("PermissionTest.m_objCanvas", "Ok_Button");
+        Inactive("PermissionTest.popup");
+        PopupButtons("PermissionTest.popup", "Ok_PopUpButton");
 
         // The title: its texts, the update notice and the quit popup, each with its OK (the game quits); the quit
         // popup's cancel.

@@ -87,6 +87,8 @@ public class PvpLobbyEnterManager : MonoBehaviour
 	void OnExitToLobby()
 	{
 		OnSendMessageToEventProcess(DHPlayerEvent.Type.BUTTON_PRESS);
+		// The key comes back, so the matchmaking and its countdown to the battle stop.
+		StopAllCoroutines();
 
 		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{

@@ -16,6 +16,12 @@ public class BootTests : GameTest
     protected void BootToLobby()
     {
         Load(HostAssets.FirstScene);
+        // from SDK 23 the permission is asked for first: the explanation's OK (the popup for a refusal stays closed)
+        if (AndroidJNI.SdkIntSetting >= 23)
+        {
+            Assert.False(HostInput.Click("Ok_PopUpButton"));
+            Assert.True(HostInput.Click("Ok_Button"));
+        }
         Assert.True(RunUntil(() => Scene == "WarnningScene" || Scene == "DHTitleScene", 300));
         if (Scene == "WarnningScene")
         {

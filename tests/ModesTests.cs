@@ -67,6 +67,12 @@ public class ModesTests : GameTest
         StartGame();
         TPlayerPrefs.SetString("PlayerName", "Hero7");
         Load("ExploreModeLobby");
+        Assert.False(HostInput.Click("BackToLobby"));
+        HostInput.Click("OnGotoExploreLv");
+        Engine.RunFrames(2);
+        Assert.True(HostInput.Click("BackToLobby"));
+        Engine.RunFrames(2);
+        Assert.Equal("ExploreModeLobby", Scene);
         HostInput.Click("OnGotoExploreLv");
         Engine.RunFrames(2);
         HostInput.Click("OnSelectLv", "1");
@@ -125,8 +131,19 @@ public class ModesTests : GameTest
         Engine.RunFrames(10);
         HostInput.Click("OnVisit", "RivalA");
         Engine.RunFrames(10);
-        Assert.Equal("RivalA", Object.FindObjectOfType<PVPVisitManager>().m_uiTitleName.text);
+        PVPVisitManager visit = Object.FindObjectOfType<PVPVisitManager>();
+        Assert.Equal("RivalA", visit.m_uiTitleName.text);
+        // a gear slot opens its popup, whose exit closes it
+        Assert.False(HostInput.Click("OnExitPopup"));
+        Assert.True(HostInput.Click("OnSlot_Helmet"));
+        Assert.True(HostInput.Click("OnExitPopup"));
+        Assert.False(visit.m_objPopUp.activeSelf);
         HostInput.Click("OnExitFriendView");
+        // the reward info opens and closes
+        Assert.False(HostInput.Click("OnExittRewardPp"));
+        HostInput.Click("RewardInfo");
+        Assert.True(HostInput.Click("OnExittRewardPp"));
+        Assert.False(Object.FindObjectOfType<PvpLobbyManager>().m_objRewardPp.activeSelf);
         HostInput.Click("OnEnter");
         HostInput.Click("GotoPvpByKey");
         Assert.Equal(2, TPlayerPrefs.GetInt("enterkey", 0));
@@ -144,15 +161,22 @@ public class ModesTests : GameTest
         TPlayerPrefs.SetInt("enterkey", 0);
         TPlayerPrefs.SetEncryptGem(9);
         Load("PVP_LobbyScene");
+        PvpLobbyManager lobby = Object.FindObjectOfType<PvpLobbyManager>();
+        Assert.False(HostInput.Click("GotoPvpByAds1"));
         HostInput.Click("OnEnter");
         HostInput.Click("GotoPvpByKey");
         HostInput.Click("OnExitPopUp_Error");
         HostInput.Click("GotoPvpByGem10");
+        Assert.True(HostInput.Click("Notic_OK"));
+        Assert.False(lobby.m_objPvpEnter_Error_PopUp.activeSelf);
+        // no ad is ever ready: the ad entrance leaves the lobby as it is; the entry popup's close
+        Assert.True(HostInput.Click("GotoPvpByAds1"));
+        Assert.True(HostInput.Click("OnExitPopUp_PVP"));
         Engine.RunFrames(30);
         Assert.Equal("PVP_LobbyScene", Scene);
         Assert.Equal(0, TPlayerPrefs.GetInt("enterkey", -1));
         Assert.Equal(9, TPlayerPrefs.GetEncryptGem());
-        Assert.True(Object.FindObjectOfType<PvpLobbyManager>().m_objPvpEnter_Error_PopUp.activeSelf);
+        Assert.False(lobby.m_objPvpEnterPopup.activeSelf);
     }
 
     [Fact]
@@ -164,6 +188,14 @@ public class ModesTests : GameTest
         HostInput.Click("GotoPvpByGem10");
         Assert.Equal(15, TPlayerPrefs.GetEncryptGem());
         Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
+        // the way back, in the countdown to the battle, gives a key and stays in the lobby
+        Assert.True(RunUntil(() => Object.FindObjectOfType<PvpLobbyEnterManager>().m_uiReadyTimer.text == "1", 600));
+        Engine.RunFrames(20);
+        Assert.True(HostInput.Click("OnExitToLobby"));
+        Assert.True(RunUntil(() => Scene == "PVP_LobbyScene", 300));
+        Engine.RunFrames(150);
+        Assert.Equal("PVP_LobbyScene", Scene);
+        Assert.Equal(1, TPlayerPrefs.GetInt("enterkey", 0));
     }
 
     [Fact]
@@ -181,7 +213,14 @@ public class ModesTests : GameTest
         HostInput.Click("OnShowPlayer", "RivalA");
         Engine.RunFrames(10);
         Assert.Equal("RivalA", Object.FindObjectOfType<DHVisitTimeAttackPlayer>().m_uiTitleName.text);
+        Assert.False(HostInput.Click("OnLeftArrow"));
         HostInput.Click("OnExitFriendView");
+        Assert.True(HostInput.Click("OnLeftArrow"));
+        HostInput.Click("OnGotoCrackOfTime");
+        Engine.RunFrames(2);
+        Assert.True(HostInput.Click("BackToLobby"));
+        Engine.RunFrames(2);
+        Assert.Equal("DHCrackOfTimeLobby", Scene);
         HostInput.Click("OnGotoCrackOfTime");
         Engine.RunFrames(2);
         Assert.Equal("TimeAttackLvScene", Scene);

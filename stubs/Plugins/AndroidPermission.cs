@@ -1,7 +1,10 @@
 // Stand-in for the Android runtime-permission plugin (AndroidPermission and its event args). There is no Android
-// device here: it answers as a device that has granted every permission, so nothing is ever denied. A check
-// reports "already granted"; a request (or a dialog, which leads to a request) reports a result with nothing denied.
+// device here: it answers as a fresh install, where a runtime permission is denied until it is requested, and the
+// player allows each request. The install's grants are kept in a file in the app's data folder. A check reports
+// "already granted"; a request (or a dialog, which leads to a request) grants and reports a result with nothing denied.
 using System;
+using System.IO;
+using System.Linq;
 
 public class CheckEventArgs
 {
@@ -29,9 +32,11 @@ public class AndroidPermission
 	{
 	}
 
+	static string Granted { get { return Path.Combine(UnityEngine.Application.persistentDataPath, "permissions.txt"); } }
+
 	public string[] DeninedPermissions(string[] permissions)
 	{
-		return new string[0];
+		return permissions.Except(File.Exists(Granted) ? File.ReadAllLines(Granted) : new string[0]).ToArray();
 	}
 
 	public void CheckPermission(string permission, int requestCode)
@@ -47,6 +52,7 @@ public class AndroidPermission
 
 	public void RequestPermissions(string[] permissions, int requestCode)
 	{
+		File.AppendAllLines(Granted, permissions);
 		if (OnResultAction != null)
 			OnResultAction(new ResultEventArgs { denined = new string[0] });
 	}
