@@ -88,6 +88,7 @@ public static partial class HostAssets
         AssetTable.PlaceholderNames["DHRankListBase.m_sprShowInfo"] = "OnShowPlayer";
         PlaceholderComponent("DHCrackOfTimeLobby.m_objViewPlayer", "DHVisitTimeAttackPlayer", "DHRankLoadText");
         PlaceholderComponent("DHVisitTimeAttackPlayer.m_objPlayer", "DHRotationMenu");
+        VisitSlots("DHVisitTimeAttackPlayer");
         Scene("TimeAttackLvScene", "TimeAttackChapter");
         Companion("TimeAttackChapter", "DHTimeAttackLoadTxt");
         // the five steps are the level buttons (OnSelectLv, the level as its parameter); the start button, the way back
@@ -113,6 +114,7 @@ public static partial class HostAssets
         Companion("DHExploreModeLobby", "DHExploreLobbyLoadText");
         PlaceholderComponent("DHExploreModeLobby.m_objViewPlayer", "DHVisitExploreModePlayer", "DHRankLoadText");
         PlaceholderComponent("DHVisitExploreModePlayer.m_objPlayer", "DHRotationMenu");
+        VisitSlots("DHVisitExploreModePlayer");
         AssetTable.PlaceholderParents["DHExploreModeLobby.m_grid"] = "m_objMainLobby";
         PopupButtons("DHExploreModeLobby.m_objMainLobby", "OnGotoExploreLv", "OnGotoTown");
         PopupButtons("DHExploreModeLobby.m_objViewPlayer", "OnExitFriendView");
@@ -199,17 +201,15 @@ public static partial class HostAssets
         ArrayLength("PvpLobbyManager.m_uiEnters", 4);
         PlaceholderComponent("PvpLobbyManager.m_objViewPlayer", "PVPVisitManager", "DHRankLoadText");
         PlaceholderComponent("PVPVisitManager.m_PivotCharacter", "DHRotationMenu");
-        // the main view's entry button opens the entry popup (a key, 10 gems or an ad each, its four entrances, and its
-        // close), its reward info button the reward popup (with its close), its page arrows page the rank list; the error
-        // popup's closes; the visit view's exit, its gear slots once the player is shown, each opening the gear popup
+        // the main view's entry button opens the entry popup (its four entrances: a key, 10 gems, two ads; and its close),
+        // its reward info button the reward popup (with its close), its arrows page the rank list; the error notice's two
+        // closes; the visit view's exit and its gear slots
         PopupButtons("PvpLobbyManager.m_uiMainObject", "OnEnter", "onExitPvpLobby", "RewardInfo", "OnRightArrow", "OnLeftArrow");
         PopupButtons("PvpLobbyManager.m_objPvpEnterPopup", "GotoPvpByKey", "GotoPvpByGem10", "GotoPvpByAds1", "GotoPvpByAds2", "OnExitPopUp_PVP");
         PopupButtons("PvpLobbyManager.m_objPvpEnter_Error_PopUp", "OnExitPopUp_Error", "Notic_OK");
         PopupButtons("PvpLobbyManager.m_objRewardPp", "OnExittRewardPp");
         PopupButtons("PvpLobbyManager.m_objViewPlayer", "OnExitFriendView");
-        PopupButtons("PVPVisitManager.m_objUIPlayer", "OnSlot_Ring", "OnSlot_Shoulder", "OnSlot_Pants", "OnSlot_WP", "OnSlot_Neck", "OnSlot_Helmet",
-            "OnSlot_Shield", "OnSlot_Foot", "OnSlot_Wing");
-        PopupButtons("PVPVisitManager.m_objPopUp", "OnExitPopup");
+        VisitSlots("PVPVisitManager");
         // The matchmaking screen, with its way back to the lobby (which gives the spent key back).
         Scene("PVP_EnterScene", "PvpLobbyEnterManager");
         Buttons("PVP_EnterScene", "OnExitToLobby");
@@ -236,5 +236,14 @@ public static partial class HostAssets
         // line and the ground); its way back to town is the pause menu's.
         Scene("DFBattlefield_1", "DFBattlefieldManger", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
         Ground("DFBattlefield_1");
+    }
+
+    /// <summary>A mode lobby's visit view (of that class): a button on each gear slot of the shown player's card, which
+    /// opens the gear popup, and the popup's exit.</summary>
+    static void VisitSlots(string visit)
+    {
+        PopupButtons(visit + ".m_objUIPlayer", "OnSlot_Ring", "OnSlot_Shoulder", "OnSlot_Pants", "OnSlot_WP", "OnSlot_Neck", "OnSlot_Helmet",
+            "OnSlot_Shield", "OnSlot_Foot", "OnSlot_Wing");
+        PopupButtons(visit + ".m_objPopUp", "OnExitPopup");
     }
 }

@@ -213,6 +213,8 @@ public class ModesTests : GameTest
         HostInput.Click("OnShowPlayer", "RivalA");
         Engine.RunFrames(10);
         Assert.Equal("RivalA", Object.FindObjectOfType<DHVisitTimeAttackPlayer>().m_uiTitleName.text);
+        Assert.True(HostInput.Click("OnSlot_WP"));
+        Assert.True(HostInput.Click("OnExitPopup"));
         Assert.False(HostInput.Click("OnLeftArrow"));
         HostInput.Click("OnExitFriendView");
         Assert.True(HostInput.Click("OnLeftArrow"));
