@@ -79,7 +79,7 @@ public static partial class HostAssets
         PlaceholderComponent("DHCrackOfTimeLobby.m_objMainLobby", "UIScrollView", "UIPanel");
         PlaceholderComponent("DHCrackOfTimeLobby.m_UIGridPannel", "UIGridInfiteRank", "UIGrid");
         AssetTable.PlaceholderParents["DHCrackOfTimeLobby.m_UIGridPannel"] = "m_objMainLobby";
-        PopupButtons("DHCrackOfTimeLobby.m_objMainLobby", "OnRightArrow", "OnGotoCrackOfTime", "OnGotoTown");
+        PopupButtons("DHCrackOfTimeLobby.m_objMainLobby", "OnRightArrow", "OnLeftArrow", "OnGotoCrackOfTime", "OnGotoTown");
         PopupButtons("DHCrackOfTimeLobby.m_objViewPlayer", "OnExitFriendView");
         SceneLink("DHUIGridRankingBase.m_objCrackOfTimeLobby", "DHCrackOfTimeLobby");
         Value("DHUIGridRankingBase.m_grid", null);
@@ -88,14 +88,15 @@ public static partial class HostAssets
         AssetTable.PlaceholderNames["DHRankListBase.m_sprShowInfo"] = "OnShowPlayer";
         PlaceholderComponent("DHCrackOfTimeLobby.m_objViewPlayer", "DHVisitTimeAttackPlayer", "DHRankLoadText");
         PlaceholderComponent("DHVisitTimeAttackPlayer.m_objPlayer", "DHRotationMenu");
+        VisitSlots("DHVisitTimeAttackPlayer");
         Scene("TimeAttackLvScene", "TimeAttackChapter");
         Companion("TimeAttackChapter", "DHTimeAttackLoadTxt");
-        // the five steps are the level buttons (OnSelectLv, the level as its parameter); the start button
+        // the five steps are the level buttons (OnSelectLv, the level as its parameter); the start button, the way back
         ArrayLength("TimeAttackChapter.m_uiSteps", 5);
         Button("TimeAttackChapter.m_uiSteps", "OnSelectLv");
         for (int step = 0; step < 5; step++)
             Value("TimeAttackChapter.m_uiSteps[" + step + "]/LVUIEventListener.m_OnClickParam", (step + 1).ToString());
-        Buttons("TimeAttackLvScene", "OnGotoCrackOfTime");
+        Buttons("TimeAttackLvScene", "OnGotoCrackOfTime", "BackToLobby");
         Scene("CrackOfTime_Scene", "DHCrackOfTimeManager", "CrackOfTimeEnemyManager", "DHUIManager", "WayPointManager", "DHDungueonManager");
         // The spawner's marks stand in front of the hero; the first layout's killable enemies (the dead man and undead
         // man share the dead man's AI and clips, the bat keeps its animation on a child); the ground as on the stages.
@@ -113,6 +114,7 @@ public static partial class HostAssets
         Companion("DHExploreModeLobby", "DHExploreLobbyLoadText");
         PlaceholderComponent("DHExploreModeLobby.m_objViewPlayer", "DHVisitExploreModePlayer", "DHRankLoadText");
         PlaceholderComponent("DHVisitExploreModePlayer.m_objPlayer", "DHRotationMenu");
+        VisitSlots("DHVisitExploreModePlayer");
         AssetTable.PlaceholderParents["DHExploreModeLobby.m_grid"] = "m_objMainLobby";
         PopupButtons("DHExploreModeLobby.m_objMainLobby", "OnGotoExploreLv", "OnGotoTown");
         PopupButtons("DHExploreModeLobby.m_objViewPlayer", "OnExitFriendView");
@@ -175,12 +177,12 @@ public static partial class HostAssets
         Scene("ExploreLvScene", "EXploreChapter");
         Companion("EXploreChapter", "DHExploreChpLoadText");
         PlaceholderComponent("EXploreChapter.m_UIGridManager", "UIGridExploreStep");
-        // its five steps are the level buttons (OnSelectLv, the level as its parameter); the start button
+        // its five steps are the level buttons (OnSelectLv, the level as its parameter); the start button, the way back
         ArrayLength("UIGridExploreStep.m_objSteps", 5);
         Button("UIGridExploreStep.m_objSteps", "OnSelectLv");
         for (int step = 0; step < 5; step++)
             Value("UIGridExploreStep.m_objSteps[" + step + "]/LVUIEventListener.m_OnClickParam", (step + 1).ToString());
-        Buttons("ExploreLvScene", "OnGotoExplore");
+        Buttons("ExploreLvScene", "OnGotoExplore", "BackToLobby");
 
         // PvP: lobby, matchmaking, battle.
         Scene("PVP_LobbyScene", "PvpLobbyManager");
@@ -199,12 +201,18 @@ public static partial class HostAssets
         ArrayLength("PvpLobbyManager.m_uiEnters", 4);
         PlaceholderComponent("PvpLobbyManager.m_objViewPlayer", "PVPVisitManager", "DHRankLoadText");
         PlaceholderComponent("PVPVisitManager.m_PivotCharacter", "DHRotationMenu");
-        // the main view's entry button opens the entry popup (a key or 10 gems); the error popup's close
-        PopupButtons("PvpLobbyManager.m_uiMainObject", "OnEnter", "onExitPvpLobby");
-        PopupButtons("PvpLobbyManager.m_objPvpEnterPopup", "GotoPvpByKey", "GotoPvpByGem10");
-        PopupButtons("PvpLobbyManager.m_objPvpEnter_Error_PopUp", "OnExitPopUp_Error");
+        // the main view's entry button opens the entry popup (its four entrances: a key, 10 gems, two ads; and its close),
+        // its reward info button the reward popup (with its close), its arrows page the rank list; the error notice's two
+        // closes; the visit view's exit and its gear slots
+        PopupButtons("PvpLobbyManager.m_uiMainObject", "OnEnter", "onExitPvpLobby", "RewardInfo", "OnRightArrow", "OnLeftArrow");
+        PopupButtons("PvpLobbyManager.m_objPvpEnterPopup", "GotoPvpByKey", "GotoPvpByGem10", "GotoPvpByAds1", "GotoPvpByAds2", "OnExitPopUp_PVP");
+        PopupButtons("PvpLobbyManager.m_objPvpEnter_Error_PopUp", "OnExitPopUp_Error", "Notic_OK");
+        PopupButtons("PvpLobbyManager.m_objRewardPp", "OnExittRewardPp");
         PopupButtons("PvpLobbyManager.m_objViewPlayer", "OnExitFriendView");
+        VisitSlots("PVPVisitManager");
+        // The matchmaking screen, with its way back to the lobby (which gives the spent key back).
         Scene("PVP_EnterScene", "PvpLobbyEnterManager");
+        Buttons("PVP_EnterScene", "OnExitToLobby");
         Companion("PvpLobbyEnterManager", "DHPvPRankLoadText");
         Prefab("Prefab/Players/PVPPlayer", "PVPPlayerManager", "UnityEngine.BoxCollider");
         Prefab("Prefab/Players/PVPPlayer_Female_Archer", "PVPPlayerManager", "UnityEngine.BoxCollider");
@@ -228,5 +236,14 @@ public static partial class HostAssets
         // line and the ground); its way back to town is the pause menu's.
         Scene("DFBattlefield_1", "DFBattlefieldManger", "DHUIManager", "WayPointManager", "DHEnemyPosManager", "DHDungueonManager");
         Ground("DFBattlefield_1");
+    }
+
+    /// <summary>A mode lobby's visit view (of that class): a button on each gear slot of the shown player's card, which
+    /// opens the gear popup, and the popup's exit.</summary>
+    static void VisitSlots(string visit)
+    {
+        PopupButtons(visit + ".m_objUIPlayer", "OnSlot_Ring", "OnSlot_Shoulder", "OnSlot_Pants", "OnSlot_WP", "OnSlot_Neck", "OnSlot_Helmet",
+            "OnSlot_Shield", "OnSlot_Foot", "OnSlot_Wing");
+        PopupButtons(visit + ".m_objPopUp", "OnExitPopup");
     }
 }
