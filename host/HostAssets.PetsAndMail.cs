@@ -56,10 +56,18 @@ public static partial class HostAssets
         Value("DHUIGridPetBase.m_grid", null);
         AssetTable.SceneLinks["DHUIGridPetBase.m_objPetyManager"] = typeof(DHPetStoreManager);
         Prefab("Prefab/UIGrid/PetItem", "DHItem_Pet");
-        // The owned pets' list (three to a page, paged by OnLeftMove/OnRightMove), scrolling in the store's panel:
-        // its rows are made from the PetElement prefab, each picking its pet (shown on the list's PetPosition).
-        PlaceholderComponent("DHPetStoreManager.m_pannelPetList", "DHUIGrid_PetList", "UIGrid");
+        // The owned pets' list (three to a page, paged by OnLeftMove/OnRightMove), on screen at the start, scrolls in its
+        // panel beside its exit (OnExit_PetList), which shows the pet's equipment panel instead; that panel's OnShowMyPet
+        // brings the list back. The rows are made from the PetElement prefab, each picking its pet (shown on the list's
+        // PetPosition). The pet's four gear slots show its gear.
+        PlaceholderComponent("DHPetStoreManager.m_pannelPetList", "UIPanel", "UIScrollView");
+        AssetTable.Children["DHPetStoreManager.m_pannelPetList"] = new List<SceneObject> { new SceneObject { Name = "PetList", Components = Types(new[] { "DHUIGrid_PetList", "UIGrid" }) },
+            new SceneObject { Name = "OnExit_PetList", Components = Types(new[] { "LVUIEventListener", "UnityEngine.BoxCollider" }) } };
         Prefab("Prefab/UIGrid/PetElement", "DHPetItem");
+        Inactive("DHPetStoreManager.m_pannelPetEquipMentList");
+        PopupButtons("DHPetStoreManager.m_pannelPetEquipMentList", "OnShowMyPet");
+        foreach (string slot in new[] { "WP", "Neck", "Ring", "Shield" })
+            Button("DHPopUp_PetManager.m_uibtn_Pet" + (slot == "Neck" ? "Necklare" : slot), "OnPet_Slot_" + slot + "BTN");
         // Each pet's model carries its AI (standing still outside battle) and its animation; the birds' animation is on
         // their model's dummy.
         string[,] pets = { { "bear_1", "DHPetBear", "DHPetBearAnimation" }, { "boar_1", "DHPetBoar", "DHPetBoarAnimation" },
@@ -120,6 +128,11 @@ public static partial class HostAssets
             for (int lv = 0; lv < 5; lv++)
                 Value("DHSkillManager." + skills[i, 0] + "[" + lv + "]/LVUIEventListener.m_OnClickParam", (lv + 1).ToString());
         }
+        // Each passive skill's icon picks it (its level against 15 beside it).
+        string[,] passives = { { "AtkUp", "OnPsvAtkUp" }, { "Criti_Ratio_Up", "OnPsvCriti_Ratio" }, { "Criti_Dmg_Up", "OnPsv_CritiDmg" },
+            { "Move_SpeedUp", "OnPsvSpeedUp" }, { "HP_Up", "OnPsvHpUp" }, { "Armor_Up", "OnPsvArmorUp" }, { "Mp_Up", "OnPsvMpUp" } };
+        for (int i = 0; i < passives.GetLength(0); i++)
+            Button("DHSkillManager.m_sprPsv_" + passives[i, 0], passives[i, 1]);
         Button("DHSkillManager.m_GoldButton", "OnBothSkillLearnByGold");
         Button("DHSkillManager.m_GemButton", "OnBothSkillLearnByGem");
         ArrayLength("DHSkillManager.m_uiLearnBtn", 2);

@@ -124,6 +124,12 @@ public class PetsAndMailTests : GameTest
         HostInput.Click("OnLeftMove");
         Assert.Equal("(1/2)", store.m_iuMaxGearCount.text);
 
+        // the list gives way to the pet's equipment panel and comes back, its rows rebuilt
+        Assert.False(HostInput.Click("OnShowMyPet"));
+        HostInput.Click("OnExit_PetList");
+        Assert.False(HostInput.Click("DHUIGrid_PetList", "2"));
+        HostInput.Click("OnShowMyPet");
+        Engine.RunFrames(1);
         // the list shows the newest pet first: the second pet is the third row
         Assert.True(HostInput.Click("DHUIGrid_PetList", "2"));
         Assert.Equal(1, Global.g_CurrentSelectedPetID);
@@ -275,6 +281,13 @@ public class PetsAndMailTests : GameTest
         HostInput.Click("OnBothSkillLearnByGem");
         Assert.Equal(2, SkillLevel);
         Assert.Equal(1000 - gems, TPlayerPrefs.GetEncryptGem());
+        // a passive picked by its icon is learned for gold
+        int gold = TPlayerPrefs.GetEncryptGold();
+        HostInput.Click("OnPsvHpUp");
+        HostInput.Click("OnBothSkillLearnByGold");
+        Assert.Equal(1, (int)ObscuredPrefs.GetInt("psv_hpup_lv"));
+        Assert.Equal(gold - DHSkill.GetNeedGoldPassive(eSKILL.PASSIVE_HP_UP, 0), TPlayerPrefs.GetEncryptGold());
+        Assert.Equal("1/15", Object.FindObjectOfType<DHSkillManager>().m_Psv_HP_Up.text);
     }
 
     [Fact]
