@@ -27,6 +27,17 @@ public static partial class HostAssets
         HudButton("BWUIManagerBase.m_Attack_Basic", eID.ATTACK_HOR_RIGHT);
         foreach (string button in new[] { "m_Attack_LandTremor", "m_Attack_Whilwing", "m_Attack_shield", "m_PowerMoveUp_BTN", "m_CountAttack", "m_FuriousAttack" })
             PlaceholderComponent("BWUIManagerBase." + button, "DHUIButtonMessage", "UnityEngine.BoxCollider");
+        // In a battle each skill button sends its skill (its collider is on once the skill is learned); on the stage HUDs
+        // the attack and skill buttons, with the archer's sword, sit on the skill panel, shown while the hero may fight.
+        string[,] skills = { { "m_Attack_LandTremor", "ATTACK_SECOND_SKILL" }, { "m_Attack_Whilwing", "ATTACK_WHIRL_WIND" }, { "m_Attack_shield", "ATTACK_SD_DASH_SKILL" },
+            { "m_PowerMoveUp_BTN", "SKILL_POWER_SPEED_MOVE" }, { "m_CountAttack", "SKILL_4_COUNT_ATTACK" }, { "m_FuriousAttack", "SKILL_6_JUMPATTACK" },
+            { "m_objArcherAtkBtn", "ATTACK_HOR_LEFT_HAND" }, { "m_Attack_Basic", "ATTACK_HOR_RIGHT" } };
+        foreach (string ui in new[] { "DHUIManager", "DHUITutorialManger", "PVPUIManager" })
+            for (int i = 0; i < skills.GetLength(0); i++)
+            {
+                HudButton(ui + "." + skills[i, 0], (eID)System.Enum.Parse(typeof(eID), skills[i, 1]));
+                if (ui != "PVPUIManager") AssetTable.PlaceholderParents[ui + "." + skills[i, 0]] = "m_SkillBtns";
+            }
         PlaceholderComponent("BWUIManagerBase.m_Joystic", "BWJoystics");
         // the joystick's cameras draw the UI layer, so the camera found for the hero's layer is the game camera
         Value("BWJoystics.m_Camera/GameObject.layer", 5);
@@ -53,6 +64,9 @@ public static partial class HostAssets
         HudButton("UIGameResult.m_objOnceMore", eID.RESTART_GAME);
         HudButton("UIGameResult.m_objRevive", eID.REVIVAL_PLAYER_INGAME);
         HudButton("UIGameResult.m_objNeedGemPopup", eID.GOTO_ITEMSHOP_GEM);
+        // beside the gem revive its ad revive, beside once more the ad that doubles the gold (no ad is ever shown)
+        PopupButtons("UIGameResult.m_objRevive", "OnRewardAds_Button");
+        PopupButtons("UIGameResult.m_objOnceMore", "OnGoldReward");
         // the clear screen after the last stage of a tier
         Scene("DHClearMode", "DHClearMode");
         PlaceholderComponent("BWUIManagerBase.m_PauseMenu", "DHPausePopUp");
@@ -71,7 +85,13 @@ public static partial class HostAssets
             // the potions' bottles on the item panel, each a button
             Button(ui + ".m_HP_Bottle", "OnAddPotion", "m_ItemInfos");
             Button(ui + ".m_MP_Bottle", "OnAddMana", "m_ItemInfos");
+            // the pet's revive for gold, shown in place of the pet's panel when it falls; the ride on a rider pet
+            Button(ui + ".m_Reivalbtn", "OnRivival");
+            HudButton(ui + ".m_PetRiderBtn", eID.RIDER_MODE_ON);
         }
+        // the boss maps' skip of the boss talk (shown on a map cleared before)
+        Button("DHUIManager.m_objBossTalk_SKipButton", "OnSkipBossTalk");
+        Button("DHUITutorialManger.m_objCameraShare", "OnShareEvent");
         // the way point the auto search walks to when no enemy is near: the first enemy line
         ArrayLength("WayPointManager.m_WayPoint", 1);
         Value("WayPointManager.m_WayPoint[0]/Transform.localPosition", new Vector3(0f, 0f, 4f));
