@@ -56,8 +56,17 @@ public class StageTests : GameTest
         Warrior();
         UIGameResult board = EnterFromTheWorldMap(1, 1);
         int gold = TPlayerPrefs.GetEncryptGold();
+        Assert.False(HostInput.Click("ATTACK_SECOND_SKILL"));
         HostInput.Click("OnSkipTutorial");
         Assert.True(TPlayerPrefs.GetBool("tutor_stage1", false));
+        Engine.RunFrames(1);
+        // at level 1 the land tremor is open (it spends mana, then cools down) and the whirlwind locked
+        Assert.False(HostInput.Click("ATTACK_WHIRL_WIND"));
+        float mp = DHMP.fCurrentMP;
+        Assert.True(HostInput.Click("ATTACK_SECOND_SKILL"));
+        Engine.RunFrames(90);
+        Assert.True(DHMP.fCurrentMP < mp);
+        Assert.False(HostInput.Click("ATTACK_SECOND_SKILL"));
         // the stage clear that completes the world mode mission sends its reward to the mailbox
         int mission = (int)eMISSION_NAME.WorldMode_Ranking;
         TPlayerPrefs.SetInt("ms_all_" + mission + "_0", DHGlobal.s_ScriptCSVPool.MissionTables[mission].totalCount - 1);
@@ -88,7 +97,9 @@ public class StageTests : GameTest
         Assert.True(RunUntil(() => board.m_objRevive.activeSelf, 3000));
         Engine.RunFrames(60);
 
-        // one gem is not enough: the not-enough-gems popup
+        // the ad revive gets no ad; one gem is not enough: the not-enough-gems popup
+        Assert.True(HostInput.Click("OnRewardAds_Button"));
+        Assert.True(board.m_objRevive.activeSelf);
         HostInput.Click("REVIVAL_PLAYER_INGAME");
         Assert.Equal(1, TPlayerPrefs.GetEncryptGem());
         Assert.True(board.m_objNeedGemPopup.activeSelf);
@@ -99,6 +110,7 @@ public class StageTests : GameTest
         Assert.Equal(3, TPlayerPrefs.GetEncryptGem());
         Assert.True(TPlayerPrefs.GetBool("Revival", false));
         Assert.False(board.m_objRevive.activeSelf);
+        Assert.False(HostInput.Click("OnRewardAds_Button"));
         Assert.True(SingltonBase<DHGlobal>.Instance.g_CharactorInfo.fHP > 0);
 
         Assert.True(RunUntil(() => board.m_objRevive.activeSelf, 3000));
@@ -131,13 +143,16 @@ public class StageTests : GameTest
         Warrior();
         ObscuredPrefs.SetInt("p_lv_0", 15);
         TPlayerPrefs.SetBool("chap_normal_1_9", true);
+        TPlayerPrefs.SetInt("max_normal_score1_9", 1);
         UIGameResult board = EnterFromTheWorldMap(1, 9);
         Assert.Equal(eGameMode.STAGE_BOSS, SingltonBase<DHGlobal>.Instance.g_eGameMode);
+        Assert.False(HostInput.Click("OnSkipBossTalk"));
 
         Assert.True(Fight(() => TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.ClearChapter_1 + "_0", 0) == 1));
         Assert.False(board.m_objOnceMore.activeSelf);
-        // the boss's closing talk goes on by taps
-        Assert.True(RunUntil(() => { Engine.Tap(Vector2.zero); return board.m_objOnceMore.activeSelf; }, 900));
+        // on a map cleared before, the boss's closing talk is skipped by its button
+        Assert.True(HostInput.Click("OnSkipBossTalk"));
+        Assert.True(RunUntil(() => board.m_objOnceMore.activeSelf, 900));
         Assert.True(TPlayerPrefs.GetBool("chap_normal_2_1", false));
         Assert.InRange(TPlayerPrefs.GetInt("curr_normal_score1_9", 0), 1, 4);
     }
