@@ -60,12 +60,14 @@ public class StageTests : GameTest
         HostInput.Click("OnSkipTutorial");
         Assert.True(TPlayerPrefs.GetBool("tutor_stage1", false));
         Engine.RunFrames(1);
-        // at level 1 the land tremor is open (it spends mana, then cools down) and the whirlwind locked
+        // at level 1 the land tremor is open (it hits the dead men come near, spends mana, then cools down) and the whirlwind locked
         Assert.False(HostInput.Click("ATTACK_WHIRL_WIND"));
+        Engine.RunFrames(60);
         float mp = DHMP.fCurrentMP;
         Assert.True(HostInput.Click("ATTACK_SECOND_SKILL"));
         Engine.RunFrames(90);
         Assert.True(DHMP.fCurrentMP < mp);
+        Assert.NotEmpty(Object.FindObjectsOfType<EnemyGauge>());
         Assert.False(HostInput.Click("ATTACK_SECOND_SKILL"));
         // the stage clear that completes the world mode mission sends its reward to the mailbox
         int mission = (int)eMISSION_NAME.WorldMode_Ranking;
