@@ -138,8 +138,10 @@ public static partial class HostAssets
         Clip("warrior_anim_" + ((int)AnimationID.ATK01 + 1), 0.6f, Event(0.05f, "OnFrontMoveAccelator", 0), Event(0.15f, "OnPlayAttackOff", 1), Event(0.45f, "OnPlayAttackOff", 0));
         Clip("warrior_anim_" + ((int)AnimationID.COMBO_ATTAK1 + 1), 0.6f, Event(0.15f, "OnPlayAttackOff", 2), Event(0.45f, "OnPlayAttackOff", 0));
         Clip("warrior_anim_" + ((int)AnimationID.ATK02 + 1), 0.6f, Event(0.15f, "OnPlayAttackOff", 3), Event(0.45f, "OnPlayAttackOff", -3));
-        // the land tremor's blow on the ground
+        // the skills' blows: the land tremor's on the ground, the shield dash's, the furious attack's leap and landing
         Clip("warrior_anim_" + ((int)AnimationID.ATTACK_LAND_TREMOR_SKILL + 1), 1f, Event(0.5f, "OnPlayerSkill02", 0));
+        Clip("warrior_anim_" + ((int)AnimationID.ATTACK_SD_DASH + 1), 1f, Event(0.3f, "onPlayerShieldAttak", 0));
+        Clip("warrior_anim_" + ((int)AnimationID.JUMP_ATTACK + 1), 1f, Event(0.2f, "OnPlayerJumpSkill06", 0), Event(0.6f, "OnPlayerJumpSkill06", 1));
         foreach (string enemy in new[] { "dead_man_", "middle_boss_deadman_", "champ_boss_deadman_" })
             Clip(enemy + ((int)EnemeyAnimtionID.ATTACK01 + 1), 2f, Event(1f, "OnEnemyHitPlayerSkill", 0));
         // each enemy's animation, its body (the child the game finds by name) and its health gauge
@@ -157,6 +159,8 @@ public static partial class HostAssets
         Prefab("Prefab/FX/BloodSprite", "UnityEngine.ParticleSystem");
         Prefab("Prefab/Item/Purse", "DHPurse");
         Prefab("Prefab/FX/FX_Purse", "DHPurseGhost");
+        // the stars over a stunned enemy (the shield dash), gone when the stun ends
+        Prefab("Prefab/FX/Stun", "DeadTime");
         PlaceholderComponent("BWUIManagerBase.Noti_MessageToPlayer", "DHNotiToPlayerInGame");
         // the hero's shouting double when the rage gauge is touched
         PlaceholderComponent("DHPlayerManager.m_PlayerClone", "DHPlayerCloneMg");
