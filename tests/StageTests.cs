@@ -90,6 +90,26 @@ public class StageTests : GameTest
     }
 
     [Fact]
+    public void TheWhirlwindSpinsItsSoundAndFramesAndSpendsMana()
+    {
+        Warrior();
+        ObscuredPrefs.SetInt("p_lv_0", 15);
+        EnterStage(1, 2);
+        var log = new System.IO.StringWriter();
+        System.IO.TextWriter console = System.Console.Out;
+        System.Console.SetOut(log);
+        try
+        {
+            float mp = DHMP.fCurrentMP;
+            Assert.True(HostInput.Click("ATTACK_WHIRL_WIND"));
+            Engine.RunFrames(120);
+            Assert.True(DHMP.fCurrentMP < mp);
+        }
+        finally { System.Console.SetOut(console); }
+        Assert.DoesNotContain("Exception", log.ToString());
+    }
+
+    [Fact]
     public void AnIdleHeroDiesAndIsRevivedForTwoGemsOnceMoreThenLeaves()
     {
         Warrior();

@@ -1,7 +1,8 @@
 // Stand-in for Unity's Resources and TextAsset (the engine is not rebuilt): a TextAsset is read from the
 // resources folder (env var UNITY_RESOURCES_PATH, else <app>/Resources), a prefab is built from AssetTable.Prefabs
 // as a template GameObject that is not in the scene (Instantiate copies it), and any other asset is a blank
-// placeholder of the requested type (an unknown GameObject is an empty template, so the game runs on).
+// placeholder of the requested type (an unknown GameObject is an empty template, so the game runs on); LoadAll of an
+// art folder that is not here gives one such placeholder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -153,6 +154,9 @@ namespace UnityEngine
                     if (o != null) l.Add(o);
                 }
             }
+            // a folder of art that is not here (a texture sequence) holds one blank placeholder, as Load gives for one asset
+            else if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
+                l.Add(Load(path, systemTypeInstance));
             return l.ToArray();
         }
         public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
