@@ -83,6 +83,11 @@ public static partial class HostAssets
             Prefab("Prefab/Pets/" + pets[i, 0], new[] { "DHPetEquipment", "UnityEngine.NavMeshAgent", pets[i, 1], pets[i, 2] ?? "UnityEngine.Animation", "UnityEngine.Animation" }.Distinct().ToArray());
         foreach (string bird in new[] { "DHPetCrow", "DHPetEagle", "DHPetOwl" })
             PlaceholderComponent(bird + ".m_Dummy_Animation", bird + "Animation", "UnityEngine.Animation");
+        // a pet's bite lands halfway through its attack clip (the birds' clips play on their dummy, away from their AI)
+        foreach (string pet in new[] { "bear", "fox", "wolf", "crocodile", "lion", "rhinoceros", "goat", "boar", "stag", "tyannosaurus", "velociraptor",
+            "sponosaurus", "wolf_saddle", "tiger_saddle", "boar_saddle" })
+            Clip(pet + "_attack", 1f, Event(0.5f, "OnPetHitToEnemy", 0));
+        PlaceholderComponent("PetAIBase.objSkinMeshRender", "UnityEngine.SkinnedMeshRenderer");
 
         // The town's mail box: the popup holds the mail list's grid (in the popup's panel) and its exit; the rows are
         // made from the PostItem prefab, each with its button (OnReceiveMail, the mail's mission name as the click

@@ -291,8 +291,31 @@ public class StageTests : GameTest
         TPlayerPrefs.SetBool("chap_normal_1_2", true);
         UIGameResult board = EnterFromTheWorldMap(1, 2);
         Assert.NotNull(Object.FindObjectOfType<PetAIBase>());
+        // the pet bites the enemies that come near the idle hero
+        Assert.True(RunUntil(() => Object.FindObjectsOfType<EnemyGauge>().Length > 0, 1500));
         Assert.True(Fight(() => board.m_objExit.activeInHierarchy));
         Assert.True(global.PetStoreSlot[0].LV > 1);
+    }
+
+    [Fact]
+    public void APetFelledBesideAStrongIdleHeroIsRevivedForGold()
+    {
+        Warrior();
+        ObscuredPrefs.SetInt("p_lv_0", 60);
+        DHGlobal global = SingltonBase<DHGlobal>.Instance;
+        global.LoadCSVData();
+        global.CreateBasicBear();
+        Load("BWPetStoreScene");
+        HostInput.Click("PartyJoin");
+        TPlayerPrefs.SetBool("chap_normal_1_2", true);
+        TPlayerPrefs.SetEncryptGold(100000);
+        EnterFromTheWorldMap(1, 2);
+        Assert.False(HostInput.Click("OnRivival"));
+        Assert.True(RunUntil(() => global.m_bpetDie, 6000));
+        Engine.RunFrames(80);
+        Assert.True(HostInput.Click("OnRivival"));
+        Assert.False(global.m_bpetDie);
+        Assert.True(TPlayerPrefs.GetEncryptGold() < 100000);
     }
 
     [Fact]
