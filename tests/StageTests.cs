@@ -279,8 +279,8 @@ public class StageTests : GameTest
         Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHWorldMap", 600));
     }
 
-    [Fact]
-    public void APetInThePartyFightsBesideTheHeroAndGoesUpLevelsToTheBoard()
+    /// <summary>A warrior's basic bear joins his party at the pet store; stage 1_2 is open.</summary>
+    DHGlobal BearInTheParty()
     {
         Warrior();
         DHGlobal global = SingltonBase<DHGlobal>.Instance;
@@ -289,6 +289,13 @@ public class StageTests : GameTest
         Load("BWPetStoreScene");
         HostInput.Click("PartyJoin");
         TPlayerPrefs.SetBool("chap_normal_1_2", true);
+        return global;
+    }
+
+    [Fact]
+    public void APetInThePartyFightsBesideTheHeroAndGoesUpLevelsToTheBoard()
+    {
+        DHGlobal global = BearInTheParty();
         UIGameResult board = EnterFromTheWorldMap(1, 2);
         Assert.NotNull(Object.FindObjectOfType<PetAIBase>());
         // the pet bites the enemies that come near the idle hero
@@ -300,14 +307,8 @@ public class StageTests : GameTest
     [Fact]
     public void APetFelledBesideAStrongIdleHeroIsRevivedForGold()
     {
-        Warrior();
+        DHGlobal global = BearInTheParty();
         ObscuredPrefs.SetInt("p_lv_0", 60);
-        DHGlobal global = SingltonBase<DHGlobal>.Instance;
-        global.LoadCSVData();
-        global.CreateBasicBear();
-        Load("BWPetStoreScene");
-        HostInput.Click("PartyJoin");
-        TPlayerPrefs.SetBool("chap_normal_1_2", true);
         TPlayerPrefs.SetEncryptGold(100000);
         EnterFromTheWorldMap(1, 2);
         Assert.False(HostInput.Click("OnRivival"));
