@@ -92,10 +92,7 @@ public static partial class HostAssets
         Scene("TimeAttackLvScene", "TimeAttackChapter");
         Companion("TimeAttackChapter", "DHTimeAttackLoadTxt");
         // the five steps are the level buttons (OnSelectLv, the level as its parameter); the start button, the way back
-        ArrayLength("TimeAttackChapter.m_uiSteps", 5);
-        Button("TimeAttackChapter.m_uiSteps", "OnSelectLv");
-        for (int step = 0; step < 5; step++)
-            Value("TimeAttackChapter.m_uiSteps[" + step + "]/LVUIEventListener.m_OnClickParam", (step + 1).ToString());
+        NumberedButtons("TimeAttackChapter.m_uiSteps", "OnSelectLv", 5);
         Buttons("TimeAttackLvScene", "OnGotoCrackOfTime", "BackToLobby");
         Scene("CrackOfTime_Scene", "DHCrackOfTimeManager", "CrackOfTimeEnemyManager", "DHUIManager", "WayPointManager", "DHDungueonManager");
         // The spawner's marks stand in front of the hero; the first layout's killable enemies (the dead man and undead
@@ -178,10 +175,7 @@ public static partial class HostAssets
         Companion("EXploreChapter", "DHExploreChpLoadText");
         PlaceholderComponent("EXploreChapter.m_UIGridManager", "UIGridExploreStep");
         // its five steps are the level buttons (OnSelectLv, the level as its parameter); the start button, the way back
-        ArrayLength("UIGridExploreStep.m_objSteps", 5);
-        Button("UIGridExploreStep.m_objSteps", "OnSelectLv");
-        for (int step = 0; step < 5; step++)
-            Value("UIGridExploreStep.m_objSteps[" + step + "]/LVUIEventListener.m_OnClickParam", (step + 1).ToString());
+        NumberedButtons("UIGridExploreStep.m_objSteps", "OnSelectLv", 5);
         Buttons("ExploreLvScene", "OnGotoExplore", "BackToLobby");
 
         // PvP: lobby, matchmaking, battle.

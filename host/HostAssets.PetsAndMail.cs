@@ -127,12 +127,7 @@ public static partial class HostAssets
         string[,] skills = { { "m_Activr_SkillOne", "OnSkillOne" }, { "m_Activr_SkillTwo", "OnSkillTwo" }, { "m_Active_SkillThree", "OnSkillThree" },
             { "m_Active_SkillFour", "OnSkillFour" }, { "m_Active_SkillFive", "OnSkillFive" }, { "m_Active_SkillSix", "OnSkillSix" } };
         for (int i = 0; i < skills.GetLength(0); i++)
-        {
-            ArrayLength("DHSkillManager." + skills[i, 0], 5);
-            Button("DHSkillManager." + skills[i, 0], skills[i, 1]);
-            for (int lv = 0; lv < 5; lv++)
-                Value("DHSkillManager." + skills[i, 0] + "[" + lv + "]/LVUIEventListener.m_OnClickParam", (lv + 1).ToString());
-        }
+            NumberedButtons("DHSkillManager." + skills[i, 0], skills[i, 1], 5);
         // Each passive skill's icon picks it (its level against 15 beside it).
         string[,] passives = { { "AtkUp", "OnPsvAtkUp" }, { "Criti_Ratio_Up", "OnPsvCriti_Ratio" }, { "Criti_Dmg_Up", "OnPsv_CritiDmg" },
             { "Move_SpeedUp", "OnPsvSpeedUp" }, { "HP_Up", "OnPsvHpUp" }, { "Armor_Up", "OnPsvArmorUp" }, { "Mp_Up", "OnPsvMpUp" } };

@@ -140,6 +140,15 @@ public static partial class HostAssets
     /// <summary>The length a scene gives an array field ("Type.field").</summary>
     static void ArrayLength(string field, int length) { AssetTable.ArrayLengths[field] = length; }
 
+    /// <summary>An array field of that many buttons, each sending the click with its place from 1 as its parameter.</summary>
+    static void NumberedButtons(string field, string click, int count)
+    {
+        ArrayLength(field, count);
+        Button(field, click);
+        for (int i = 0; i < count; i++)
+            Value(field + "[" + i + "]/LVUIEventListener.m_OnClickParam", (i + 1).ToString());
+    }
+
     /// <summary>The value a scene gives a field ("Type.field").</summary>
     static void Value(string field, object value) { AssetTable.Values[field] = value; }
 
