@@ -39,7 +39,7 @@ public static partial class HostAssets
         Scene("DHLoaderScene", "DHLoaderScene");
         Scene("DHShortLoaderScene", "DHLoaderScene");
         Scene("FraudScene", "DHFraudPage");
-        Scene("DHLobby", "BWLobbyManager");
+        Scene("DHLobby", "BWLobbyManager", "Prime31.IOS_ANDROID_EventListener");
         // the prefabs whose instances SingltonObject keeps across scenes; the cheat manager carries DHCheckHackingApp
         foreach (string prefab in new[] { "PEF", "CameraEffect", "CheatManager", "DHHUD", "NetWorkReview", "GameConfig", "QualityCheck" })
             AssetTable.PrefabFields.Add("SingltonObject." + prefab);

@@ -90,6 +90,26 @@ public class BootTests : GameTest
     }
 
     [Fact]
+    public void APaidLobbySaleReachesTheServerReceiptCheckWhichRefusesIt()
+    {
+        Server.EventIndex = 2;
+        BootToLobby();
+        EnterName("Hero7");
+        Assert.True(RunUntil(() => Lobby.m_objSellGemEventPopup.activeSelf, 30));
+        int gems = TPlayerPrefs.GetEncryptGem();
+        Prime31.GoogleIAB.TestPurchasePaid = true;
+        try
+        {
+            Assert.True(HostInput.Click("OnBuyItem_Ads2"));
+            Assert.True(RunUntil(() => Server.ReportCount("verify_market_in_app") == 1));
+            Engine.RunFrames(30);
+        }
+        finally { Prime31.GoogleIAB.TestPurchasePaid = false; }
+        Assert.Equal(gems, TPlayerPrefs.GetEncryptGem());
+        Assert.False(TPlayerPrefs.GetBool("event1000", false));
+    }
+
+    [Fact]
     public void AnOutdatedBuildStaysOnTheTitleScreenWithTheUpdateNotice()
     {
         TPlayerPrefs.SetBool("Visitor", true);
