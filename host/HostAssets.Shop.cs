@@ -77,7 +77,7 @@ public static partial class HostAssets
         for (int i = 1; i <= 3; i++)
         {
             Button("DHOneEquipChoicePopUp.m_sprItem" + i, "OnRndSelecOneEquip");
-            Value("DHOneEquipChoicePopUp.m_sprItem" + i + "/LVUIEventListener.m_OnClickParam", i.ToString());
+            Value("DHOneEquipChoicePopUp.m_sprItem" + i + "/LVUIEventListener.m_OnClickParam", (i - 1).ToString());
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -132,6 +134,35 @@ public class ShopTests : GameTest
     }
 
     [Fact]
+    public void EachOnePickBoxGrantsItsOwnItem()
+    {
+        DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
+        TPlayerPrefs.SetEncryptGem(90);
+        TPlayerPrefs.SetEncryptGold(7500);
+        Load("DHItemShop");
+        DHItemShopPopUpManager popups = Object.FindObjectOfType<DHItemShopPopUpManager>();
+        DHOneEquipChoicePopUp boxes = popups.objRndEquipOneSelectPopup.GetComponent<DHOneEquipChoicePopUp>();
+        DHEquipRndBoxResult result = popups.objRndEquipPopUpDone.GetComponent<DHEquipRndBoxResult>();
+        Aquired_SlotList slots = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList;
+        // the premium weapon pick (gems) and the general pick (gold), each box in turn
+        foreach (string[] shop in new[] { new[] { "OnRndSelectOneBox_WP", "30" }, new[] { "OnRndNormalequip", "2500" } })
+            for (int i = 0; i < 3; i++)
+            {
+                List<PartsItem> before = Items(slots);
+                HostInput.Click(shop[0], shop[1]);
+                UISprite box = new[] { boxes.m_sprItem1, boxes.m_sprItem2, boxes.m_sprItem3 }[i];
+                Assert.True(HostInput.Click("OnRndSelecOneEquip", box.GetComponent<LVUIEventListener>().m_OnClickParam));
+                Engine.RunFrames(60);
+                PartsItem granted = Assert.Single(Items(slots).Except(before));
+                UISprite shown = new[] { result.m_sprSelected_EqupItem1, result.m_sprSelected_EqupItem2, result.m_sprSelected_EqupItem3 }[i];
+                Assert.Equal(shown.spriteName, granted.Item_Name);
+                HostInput.Click("OnRndItemResultDone");
+            }
+        Assert.Equal(0, TPlayerPrefs.GetEncryptGem());
+        Assert.Equal(0, TPlayerPrefs.GetEncryptGold());
+    }
+
+    [Fact]
     public void UnpaidGemPurchaseGrantsNothing()
     {
         TPlayerPrefs.SetEncryptGem(50);
@@ -221,8 +252,14 @@ public class ShopTests : GameTest
     /// <summary>Pieces of equipment the player holds, over all slots.</summary>
     protected static int Count(Aquired_SlotList s)
     {
-        return s.SlotPartItem_Helmet.Count + s.SlotPartItem_Soulder.Count + s.SlotPartItem_Pants.Count + s.SlotPartItem_WP.Count
-            + s.SlotPartItem_Shield.Count + s.SlotPartItem_Necklare.Count + s.SlotPartItem_Ring.Count + s.SlotPartItem_Foot.Count
-            + s.SlotPartItem_Wing.Count;
+        return Items(s).Count;
+    }
+
+    /// <summary>The pieces themselves, over all slots.</summary>
+    static List<PartsItem> Items(Aquired_SlotList s)
+    {
+        return s.SlotPartItem_Helmet.Concat(s.SlotPartItem_Soulder).Concat(s.SlotPartItem_Pants).Concat(s.SlotPartItem_WP)
+            .Concat(s.SlotPartItem_Shield).Concat(s.SlotPartItem_Necklare).Concat(s.SlotPartItem_Ring).Concat(s.SlotPartItem_Foot)
+            .Concat(s.SlotPartItem_Wing).ToList();
     }
 }
