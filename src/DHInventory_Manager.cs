@@ -177,7 +177,7 @@ public class DHInventory_Manager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Clears the check marks of every owned item (sell and reinforce selection).
+	/// Clears the check marks of every owned item (sell and reinforce selection) and the reinforce target's mark.
 	/// </summary>
 	public void ResetCheckedIn()
 	{
@@ -198,6 +198,7 @@ public class DHInventory_Manager : MonoBehaviour
 		foreach (PartsItem item in list)
 		{
 			item.bCheck = false;
+			item.bSelectedForReInforce = false;
 		}
 	}
 

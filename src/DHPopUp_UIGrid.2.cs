@@ -23,7 +23,9 @@ public partial class DHPopUp_UIGrid : DHPopUpBase, ISoundMessage
         else
         {
             SingltonBase<DHGlobal>.Instance.g_InventoryState = eInventoryState.REINFORCE_POPU_FROM_UIGRID_LIST;
+            DHInventory_Manager.GetSlotList(this.eCurrentParts)[this.iCurrentSlot_Index].bSelectedForReInforce = true;
             this.transform.parent.GetComponent<DHInventoryPopup_Manager>().OnReInfocePopUpShow(this.eCurrentParts, this.iCurrentSlot_Index);
+            m_InventoryMananer.UpdateSlotSpriteClass(this.eCurrentParts);
         }
         // Runs after either popup is opened.
         this.transform.parent.GetComponent<DHInventoryPopup_Manager>().RePreshCharacterInfo();

@@ -51,8 +51,8 @@ public class PartsItem
     public bool bCheck;
 
     /// <summary>
-    /// Marks the item as chosen material in a reinforce selection, separate from the general bCheck
-    /// flag.
+    /// Marks the bag item being reinforced (the target), which the lists leave out of the material
+    /// choice; the materials are marked by bCheck.
     /// </summary>
     public bool bSelectedForReInforce;
 

@@ -272,12 +272,14 @@ public class InventoryTests : GameTest
         Assert.Equal(gold, TPlayerPrefs.GetEncryptGold());
     }
 
-    /// <summary>Opens the reinforce popup of the first helmet and feeds it the second as material.</summary>
+    /// <summary>Opens the reinforce popup of the first helmet and feeds it the second as material (the
+    /// target leaves the list, so the second is then its first row).</summary>
     static void ReinforceFirstHelmetWithSecond()
     {
         PickHelmet(0);
         HostInput.Click("OnMakeStrong_UIGrid");
-        PickHelmet(1);
+        Engine.RunFrames(1);
+        PickHelmet(0);
         Engine.RunFrames(15);
     }
 
@@ -287,10 +289,12 @@ public class InventoryTests : GameTest
         PartsItem target = Helmet(1), material = Helmet(3);
         DHInventoryPopup_Manager inventory = OpenInventory(1000, target, material);
         ReinforceFirstHelmetWithSecond();
+        Assert.False(HostInput.Click("DHUIGrid_Helmet", "1"));
         HostInput.Click("OnMakeReInfoceItem");
         Engine.RunFrames(40);
         Assert.Equal(1000 - 2 * material.Price, TPlayerPrefs.GetEncryptGold());
-        Assert.Equal(1, Assert.Single(Helmets).Item_StrongLv);
+        Assert.Equal(target, Assert.Single(Helmets));
+        Assert.Equal(1, target.Item_StrongLv);
         Assert.True(HostInput.Click("OnReInfoceDone"));
         Assert.False(inventory.m_PopUp_ReInforce_Done.activeSelf);
     }
@@ -339,6 +343,7 @@ public class InventoryTests : GameTest
         // the notice closed by its button, the same target is reinforced with gold and keeps its place
         Assert.True(HostInput.Click("OnCancelToGoShop"));
         Assert.False(popups.m_PopUp_GotoShop.activeSelf);
+        Engine.RunFrames(1);
         TPlayerPrefs.SetEncryptGold(1000);
         ReinforceFirstHelmetWithSecond();
         HostInput.Click("OnMakeReInfoceItem");
