@@ -317,6 +317,10 @@ public class StageTests : GameTest
         Assert.True(HostInput.Click("OnRivival"));
         Assert.False(global.m_bpetDie);
         Assert.True(TPlayerPrefs.GetEncryptGold() < 100000);
+        // the revived pet is set down on the ground beside the enemies and bites them again
+        float hp = Object.FindObjectsOfType<EnemyGauge>().Sum(g => g.GetComponent<UISlider>().value);
+        Assert.True(RunUntil(() => Object.FindObjectsOfType<EnemyGauge>().Sum(g => g.GetComponent<UISlider>().value) < hp, 600));
+        Assert.Equal(0f, Object.FindObjectOfType<PetAIBase>().transform.position.y);
     }
 
     [Fact]

@@ -1,7 +1,8 @@
 // Stand-in for Unity 5's NavMeshAgent (the engine is not rebuilt): no navigation mesh; SetDestination stores the
 // destination and the agent walks its transform straight toward it at `speed` each frame until it is within
 // stoppingDistance; Stop/Resume pause and continue. The mesh lies on the top of the ground (the colliders tagged
-// "ground"): an agent pushed under it is put back on it, as Unity keeps an agent's object on the mesh.
+// "ground"): an enabled agent over it, pushed under it or placed above it, is put back on it, as Unity keeps an
+// agent's object on the mesh.
 namespace UnityEngine
 {
     public enum NavMeshPathStatus { PathComplete = 0, PathPartial = 1, PathInvalid = 2 }
@@ -57,7 +58,7 @@ namespace UnityEngine
                 Collider c = (Collider)o;
                 if (c.gameObject.tag != "ground" || !c.enabled) continue;
                 Bounds b = c.bounds;
-                if (pos.x >= b.min.x && pos.x <= b.max.x && pos.z >= b.min.z && pos.z <= b.max.z && pos.y < b.max.y)
+                if (pos.x >= b.min.x && pos.x <= b.max.x && pos.z >= b.min.z && pos.z <= b.max.z && pos.y != b.max.y)
                     transform.position = pos = new Vector3(pos.x, b.max.y, pos.z);
             }
         }
