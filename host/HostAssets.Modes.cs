@@ -216,6 +216,7 @@ public static partial class HostAssets
         Value("DHPlayerPVPEqupment.m_BodyPants", new Material((Shader)null));
         Value("DHPlayerPVPEqupment.m_Foot", new Material((Shader)null));
         Scene("PVP_BattleScene", "DHDungueonManager");
+        Ground("PVP_BattleScene");
         Prefab("Prefab/UIRoot_2d_PvpInGame", "PVPUIManager", "DHInGameLoadText");
         // the hero's critical hits show their damage; the winner's heat wave
         PlaceholderComponent("PVPUIManager.m_PopUpCritical", "DHCritical");

@@ -127,6 +127,8 @@ public class ModesTests : GameTest
         StrongHero();
         StartGame();
         TPlayerPrefs.SetInt("enterkey", 3);
+        // the touch control, as the pause menu keeps it
+        TPlayerPrefs.SetInt("SelectedControler", (int)CONTROLTYPE.TOUCH);
         Load("PVP_LobbyScene");
         Engine.RunFrames(10);
         HostInput.Click("OnVisit", "RivalA");
@@ -149,8 +151,11 @@ public class ModesTests : GameTest
         Assert.Equal(2, TPlayerPrefs.GetInt("enterkey", 0));
         Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
         Assert.True(RunUntil(() => Scene == "PVP_BattleScene", 900));
-        // the opponent falls to the sword: a win, scored
-        Assert.True(Fight(() => Board().m_objExit.activeSelf, 600));
+        // the opponent falls to the sword: a win, scored; the hero stands on the arena's floor throughout
+        Transform hero = GameObject.FindGameObjectWithTag("Player").transform;
+        float lowest = hero.position.y;
+        Assert.True(Fight(() => Board().m_objExit.activeSelf, 600, () => lowest = Mathf.Min(lowest, hero.position.y)));
+        Assert.True(lowest > -0.1f, "the hero fell to " + lowest);
         Assert.Equal(1, TPlayerPrefs.GetInt("pvp_0_nwin", 0));
         Assert.True(TPlayerPrefs.GetInt("pvp_0_tscores", 0) > 0);
     }
