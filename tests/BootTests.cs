@@ -90,7 +90,7 @@ public class BootTests : GameTest
     }
 
     [Fact]
-    public void APaidLobbySaleReachesTheServerReceiptCheckWhichRefusesIt()
+    public void APaidLobbySaleGrantsItsGemsAndEventFlag()
     {
         Server.EventIndex = 2;
         BootToLobby();
@@ -101,12 +101,10 @@ public class BootTests : GameTest
         try
         {
             Assert.True(HostInput.Click("OnBuyItem_Ads2"));
-            Assert.True(RunUntil(() => Server.ReportCount("verify_market_in_app") == 1));
-            Engine.RunFrames(30);
+            Assert.True(RunUntil(() => TPlayerPrefs.GetBool("event1000", false)));
         }
         finally { Prime31.GoogleIAB.TestPurchasePaid = false; }
-        Assert.Equal(gems, TPlayerPrefs.GetEncryptGem());
-        Assert.False(TPlayerPrefs.GetBool("event1000", false));
+        Assert.Equal(gems + 1000, TPlayerPrefs.GetEncryptGem());
     }
 
     [Fact]

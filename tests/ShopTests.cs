@@ -175,7 +175,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void PaidGemPurchaseIsRefusedByTheServerReceiptCheck()
+    public void PaidGemPurchaseIsGrantedOnceTheServerChecksItsReceipt()
     {
         TPlayerPrefs.SetEncryptGem(50);
         Load("DHItemShop");
@@ -184,12 +184,11 @@ public class ShopTests : GameTest
         {
             HostInput.Click("OnBuyGemItem", "1000");
             HostInput.Click("OnBuyItemOk");
-            DHItemShopPopUpManager popup = Object.FindObjectOfType<DHItemShopPopUpManager>();
-            Assert.True(RunUntil(() => popup.objItemBuyFail.activeSelf));
+            Assert.True(RunUntil(() => TPlayerPrefs.GetEncryptGem() > 50));
         }
         finally { Prime31.GoogleIAB.TestPurchasePaid = false; }
         Assert.Equal(1, Server.ReportCount("verify_market_in_app"));
-        Assert.Equal(50, TPlayerPrefs.GetEncryptGem());
+        Assert.False(Object.FindObjectOfType<DHItemShopPopUpManager>().objItemBuyFail.activeSelf);
     }
 
     [Fact]

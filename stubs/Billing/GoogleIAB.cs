@@ -2,7 +2,8 @@
 // init reports billing supported; queryInventory reports what this stand-in holds as bought (nothing, unless a test
 // paid); purchaseProduct fails as a purchase the user cancelled. Only a test's own call to TestPurchasePaid = true
 // makes the next purchases complete: they then go to the game's own receipt check with the game's server, which
-// stays in force (nothing here grants an item).
+// stays in force (nothing here grants an item): the server stand-in passes only a receipt this store signed
+// (IssuedReceipt), as the real server checks the store's signature.
 using System.Collections.Generic;
 
 namespace Prime31
@@ -16,6 +17,16 @@ namespace Prime31
 		public static bool TestPurchasePaid;
 
 		private static readonly List<string> ownedProducts = new List<string>();
+
+		// The receipts this store signed: purchase data -> signature.
+		private static readonly Dictionary<string, string> receipts = new Dictionary<string, string>();
+
+		/// <summary>For the server stand-in's receipt check: whether this store signed the purchase data.</summary>
+		public static bool IssuedReceipt(string purchaseData, string signature)
+		{
+			string signed;
+			return receipts.TryGetValue(purchaseData, out signed) && signed == signature;
+		}
 
 		public static void init(string publicKey)
 		{
@@ -43,7 +54,9 @@ namespace Prime31
 			ownedProducts.Add(sku);
 			GooglePurchase purchase = new GooglePurchase { productId = sku };
 			string purchaseData = "{\"productId\":\"" + sku + "\",\"purchaseState\":0}";
-			GoogleIABManager.RaisePurchaseCompleteAwaitingVerification(purchaseData, "test-signature");
+			string signature = System.Guid.NewGuid().ToString("N");
+			receipts[purchaseData] = signature;
+			GoogleIABManager.RaisePurchaseCompleteAwaitingVerification(purchaseData, signature);
 			GoogleIABManager.RaisePurchaseSucceeded(purchase);
 		}
 

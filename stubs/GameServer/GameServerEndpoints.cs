@@ -1,7 +1,8 @@
 // Stand-in for the game's own server (not rebuilt): the endpoints of DHGlobal.GetURL that a caller in src/ reaches,
 // each answering in the format its caller parses, computed from what it was sent and from what was saved to it
 // (kept as GameServerState.cs says). What it has no record of, it answers as for a new player. Purchase
-// verification refuses; the restore, refund, black-list and coupon checks pass nothing that the real server would refuse.
+// verification passes only a receipt the billing stand-in signed (none unless a test paid);
+// the restore, refund, black-list and coupon checks pass nothing that the real server would refuse.
 // Not served (no caller reaches them): SAVE_PVP_RANK, LOAD_EXPLORE_LOBBY, LOBBY_MODE_DEL, STAGE_CHECK,
 // UPDATE_URL_LINK (IELoadVersion is never started), CHECK_MASTER_KEY_VALUE, CHECK_REWARD_USER.
 using System;
@@ -87,8 +88,8 @@ namespace GameServer
 				// panel's, is refused); each refund request is kept and granted only to a listed member.
 				{ Dir + "Check_RefundList.php", f => Refundable(f) ? "1" : "0" },
 				{ Dir + "Refund_GemStoreTable.php", f => Report("Refund_GemStoreTable", f, Refundable(f) ? "1" : "0") },
-				// There is no store here to confirm a receipt with: verification always refuses.
-				{ Dir + "verify_market_in_app.php", f => Report("verify_market_in_app", f, "0") },
+				// The billing stand-in is the store that confirms a receipt: only one it signed passes (none unless a test paid).
+				{ Dir + "verify_market_in_app.php", f => Report("verify_market_in_app", f, Prime31.GoogleIAB.IssuedReceipt(f.S("strPurchaseData"), f.S("strSignature")) ? "1" : "0") },
 				{ Dir + "AddItembuy_gem.php", f => Report("AddItembuy_gem", f, "1") },
 				{ Dir + "AddItemShop.php", f => Report("AddItemShop", f, "1") },
 				{ Dir + "AddTotalGem.php", f => Report("AddTotalGem", f, "1") },
