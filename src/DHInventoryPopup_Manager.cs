@@ -1685,6 +1685,24 @@ public class DHInventoryPopup_Manager : MonoBehaviour, ISoundMessage
                     }
                 }
                 return -1;
+            case eParts.NECKLARE:
+                foreach (PartsItem h in SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Necklare)
+                {
+                    if (h.bSelectedForReInforce == true)
+                    {
+                        return SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Necklare.IndexOf(h);
+                    }
+                }
+                return -1;
+            case eParts.RING:
+                foreach (PartsItem h in SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring)
+                {
+                    if (h.bSelectedForReInforce == true)
+                    {
+                        return SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring.IndexOf(h);
+                    }
+                }
+                return -1;
             case eParts.WING:
                 foreach (PartsItem h in SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Wing)
                 {

@@ -12,7 +12,7 @@ public class InventoryTests : GameTest
     }
 
     /// <summary>Opens the inventory of the female archer (level 10) holding the given items.</summary>
-    DHInventoryPopup_Manager OpenInventory(int gold, params PartsItem[] helmets)
+    DHInventoryPopup_Manager OpenInventory(int gold, params PartsItem[] items)
     {
         DHGlobal.g_CurrentPlayerIndex = PLAYER.FEMALE_ARCHER;
         ObscuredPrefs.SetInt("p_lv_1", 10);
@@ -22,7 +22,8 @@ public class InventoryTests : GameTest
         global.g_bKeyLock = false;
         global.bDelayTime = false;
         global.g_Aquired_SlotList = new Aquired_SlotList();
-        global.g_Aquired_SlotList.SlotPartItem_Helmet.AddRange(helmets);
+        foreach (PartsItem item in items)
+            (item.InPart == eParts.RING ? global.g_Aquired_SlotList.SlotPartItem_Ring : Helmets).Add(item);
         global.fMountOfExpArr.Clear();
         Load("DHInventoryScene");
         return Object.FindObjectOfType<DHInventoryPopup_Manager>();
@@ -297,6 +298,30 @@ public class InventoryTests : GameTest
         Assert.Equal(1, target.Item_StrongLv);
         Assert.True(HostInput.Click("OnReInfoceDone"));
         Assert.False(inventory.m_PopUp_ReInforce_Done.activeSelf);
+    }
+
+    [Fact]
+    public void ReinforcingARingFindsTheTargetAgainOnceItsMaterialIsGone()
+    {
+        Helmet(1);
+        PartsItem target = DHUtility.OnCreateBasicPartsItem(1, eParts.RING), material = DHUtility.OnCreateBasicPartsItem(3, eParts.RING);
+        OpenInventory(1000, target, material);
+        Pick("DHUIGrid_Ring", 0);
+        HostInput.Click("OnMakeStrong_UIGrid");
+        Engine.RunFrames(1);
+        Pick("DHUIGrid_Ring", 0);
+        Engine.RunFrames(15);
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        System.IO.TextWriter console = System.Console.Out;
+        System.Console.SetOut(log);
+        try
+        {
+            HostInput.Click("OnMakeReInfoceItem");
+            Engine.RunFrames(40);
+        }
+        finally { System.Console.SetOut(console); }
+        Assert.Contains("후 iCurrentSlot_Index:0", log.ToString());
+        Assert.Equal(1, Assert.Single(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring).Item_StrongLv);
     }
 
     [Fact]
