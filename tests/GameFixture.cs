@@ -46,6 +46,17 @@ public abstract class GameTest : IDisposable
         return condition();
     }
 
+    /// <summary>What the game prints (its log) while the player does what is given.</summary>
+    protected static string Printed(Action play)
+    {
+        var log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(log);
+        try { play(); }
+        finally { Console.SetOut(console); }
+        return log.ToString();
+    }
+
     /// <summary>A restart of the program: it quits, and a new engine and the game's statics start again from the save
     /// (TPlayerPrefs reads its file once per process), with the first hero selected.</summary>
     protected static void Restart()

@@ -311,16 +311,12 @@ public class InventoryTests : GameTest
         Engine.RunFrames(1);
         Pick("DHUIGrid_Ring", 0);
         Engine.RunFrames(15);
-        System.IO.StringWriter log = new System.IO.StringWriter();
-        System.IO.TextWriter console = System.Console.Out;
-        System.Console.SetOut(log);
-        try
+        string log = Printed(() =>
         {
             HostInput.Click("OnMakeReInfoceItem");
             Engine.RunFrames(40);
-        }
-        finally { System.Console.SetOut(console); }
-        Assert.Contains("후 iCurrentSlot_Index:0", log.ToString());
+        });
+        Assert.Contains("후 iCurrentSlot_Index:0", log);
         Assert.Equal(1, Assert.Single(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring).Item_StrongLv);
     }
 

@@ -324,10 +324,7 @@ public class ModesTests : GameTest
                 if (t.parent == null && (t.name.StartsWith("E_") || t.name.StartsWith("Enemy_")) && seen.Add(t.name))
                     Assert.True(t.GetComponent<EnemyAIBase>() != null, t.name + " has no AI");
         };
-        var log = new System.IO.StringWriter();
-        System.IO.TextWriter console = System.Console.Out;
-        System.Console.SetOut(log);
-        try
+        string log = Printed(() =>
         {
             // explore runs with different seeds until their lines have drawn the gordo and the goat and their champions the big
             // bat and the butcher (a run in the first stage skips its tutorial, one in a boss map taps through its talk)
@@ -352,9 +349,8 @@ public class ModesTests : GameTest
                 UIGameResult board = Board();
                 Assert.True(Fight(() => board.m_objExit.activeSelf, 600, check));
             }
-        }
-        finally { System.Console.SetOut(console); }
-        Assert.DoesNotContain("Exception", log.ToString());
+        });
+        Assert.DoesNotContain("Exception", log);
         Assert.Superset(explore, seen);
         Assert.Superset(new HashSet<string> { "E_Skeleton_Warrior(Clone)", "E_Infernal_Dog_Red(Clone)", "E_Bat_Blue(Clone)", "E_Gordo_MiddleBoss(Clone)",
             "E_Goat_Boss(Clone)", "E_MiddlBoss_MaskMonster(Clone)" }, seen);

@@ -95,18 +95,14 @@ public class StageTests : GameTest
         Warrior();
         ObscuredPrefs.SetInt("p_lv_0", 15);
         EnterStage(1, 2);
-        var log = new System.IO.StringWriter();
-        System.IO.TextWriter console = System.Console.Out;
-        System.Console.SetOut(log);
-        try
+        string log = Printed(() =>
         {
             float mp = DHMP.fCurrentMP;
             Assert.True(HostInput.Click("ATTACK_WHIRL_WIND"));
             Engine.RunFrames(120);
             Assert.True(DHMP.fCurrentMP < mp);
-        }
-        finally { System.Console.SetOut(console); }
-        Assert.DoesNotContain("Exception", log.ToString());
+        });
+        Assert.DoesNotContain("Exception", log);
     }
 
     [Fact]

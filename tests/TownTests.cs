@@ -195,14 +195,21 @@ public class TownTests : GameTest
         }
     }
 
-    [Fact]
-    public void MissionBoardListsItsMissionsAndCountsTheDailyOnesDone()
+    /// <summary>In the town with the three daily missions done, the hero walks to the mission board, which opens.</summary>
+    DHTownUIManager WalkToTheMissionBoardWithTheDailiesDone()
     {
         LoadTown();
         for (int i = 1; i <= 3; i++)
             TPlayerPrefs.SetInt("ms_all_" + i + "_0", 100);
         DHTownUIManager ui = Object.FindObjectOfType<DHTownUIManager>();
         Assert.True(Walk("GotoMissionNav", () => ui.m_objMissionList.activeSelf));
+        return ui;
+    }
+
+    [Fact]
+    public void MissionBoardListsItsMissionsAndCountsTheDailyOnesDone()
+    {
+        DHTownUIManager ui = WalkToTheMissionBoardWithTheDailiesDone();
         Engine.RunFrames(2);
         Assert.True(ui.m_objMissionList.GetComponentsInChildren<BWMissionItem>().Length >= 4);
         Assert.Equal(3, TPlayerPrefs.GetInt("ms_all_" + (int)eMISSION_NAME.DayMission_Clear + "_0", 0));
@@ -211,11 +218,7 @@ public class TownTests : GameTest
     [Fact]
     public void DailyClearAllRewardIsMailedOnceAndReportedToTheServer()
     {
-        LoadTown();
-        for (int i = 1; i <= 3; i++)
-            TPlayerPrefs.SetInt("ms_all_" + i + "_0", 100);
-        DHTownUIManager ui = Object.FindObjectOfType<DHTownUIManager>();
-        Assert.True(Walk("GotoMissionNav", () => ui.m_objMissionList.activeSelf));
+        DHTownUIManager ui = WalkToTheMissionBoardWithTheDailiesDone();
         Assert.True(Walk("GotoPostOfficeNav", () => ui.m_objMailBox.activeSelf));
         Assert.True(Walk("GotoMissionNav", () => ui.m_objMissionList.activeSelf));
         // the hero left the mail box: it closed, and its mail can't be taken from here
