@@ -115,11 +115,11 @@ public class DHArcherFire_Down : DHSwordBase
         // from hitting twice.
         if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.PVP_BATTLE)
         {
-            base.OnCheckPVPTriger(other, false);
+            this.OnCheckPVPTriger(other, false);
         }
         else
         {
-            base.OnCheckTriger(other, false);
+            this.OnCheckTriger(other, false);
         }
     }
 
@@ -127,11 +127,11 @@ public class DHArcherFire_Down : DHSwordBase
     {
         if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.PVP_BATTLE)
         {
-            base.OnCheckPVPTriger(other, false);
+            this.OnCheckPVPTriger(other, false);
         }
         else
         {
-            base.OnCheckTriger(other, false);
+            this.OnCheckTriger(other, false);
         }
     }
 
@@ -139,11 +139,11 @@ public class DHArcherFire_Down : DHSwordBase
     {
         if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.PVP_BATTLE)
         {
-            base.OnCheckPVPTriger(other, false);
+            this.OnCheckPVPTriger(other, false);
         }
         else
         {
-            base.OnCheckTriger(other, false);
+            this.OnCheckTriger(other, false);
         }
     }
 
