@@ -131,7 +131,32 @@ public static partial class HostAssets
         Value("DHWarriorAnimFunction.m_PlayerSword/BoxCollider.size", new Vector3(2f, 2f, 1.8f));
         AssetTable.ParentLinks.Add("DHSword.m_PlayerAnim");
         Value("DHSword.m_RootTransform", null);
-        Value("DHSword.m_DHWarriorAnimFunction", null);
+        // no sword or arrow holds a warrior's receiver of its own
+        Value("DHSwordBase.m_DHWarriorAnimFunction", null);
+        // The archer's model (her own AnimPlayer, HostAssets.Town.cs) holds the same sword for her sword button, her left hand
+        // at her chest, from which her arrows fly where she faces, and takes the stage's pool at her start.
+        PlaceholderComponent("DHFemaleArcherAnimFunction.m_PlayerSword", "DHSword", "UnityEngine.BoxCollider");
+        Value("DHFemaleArcherAnimFunction.m_PlayerSword/BoxCollider.isTrigger", true);
+        Value("DHFemaleArcherAnimFunction.m_PlayerSword/BoxCollider.center", new Vector3(0f, 1f, 0.9f));
+        Value("DHFemaleArcherAnimFunction.m_PlayerSword/BoxCollider.size", new Vector3(2f, 2f, 1.8f));
+        Value("DHFemaleArcherAnimFunction.m_LeftHand/Transform.localPosition", new Vector3(0f, 1f, 0.5f));
+        Value("DHFemaleArcherAnimFunction.PoolManager", null);
+        // Her arrows (the pools of the story stages, time attack and PvP load them; the bow's flash, which nothing reads,
+        // loads blank): a trigger half a unit across that flies and hits what it meets, and the sky skill's nine arrows
+        // that fall around a point in front of her and lie until the group is gone.
+        Prefab("Prefab/FX/Arrow_Player", "DHFemaleArcherFire", "UnityEngine.BoxCollider");
+        Value("Prefab/FX/Arrow_Player/BoxCollider.isTrigger", true);
+        Value("Prefab/FX/Arrow_Player/BoxCollider.size", new Vector3(0.5f, 0.5f, 1f));
+        Prefab("Prefab/FX/ArrowDownSkill", "Down_Arrow_DeadTime");
+        Value("Prefab/FX/ArrowDownSkill/Down_Arrow_DeadTime.deadTime", 2f);
+        for (int i = 0; i < 9; i++)
+        {
+            string arrow = "Prefab/FX/ArrowDownSkill/Arrow" + i;
+            Prefab(arrow, "DHArcherFire_Down", "UnityEngine.BoxCollider");
+            Value(arrow + "/BoxCollider.isTrigger", true);
+            Value(arrow + "/BoxCollider.size", new Vector3(0.5f, 1f, 0.5f));
+            Value(arrow + "/Transform.localPosition", new Vector3(i % 3 * 1.5f - 1.5f, 0f, i / 3 * 1.5f - 1.5f));
+        }
         // The clips (names from CSVAnimationTable / CSVEnemyAnimationTable, row = animation id + 1) with their lengths and
         // events: the warrior's opening swing steps up to a near enemy; his swings turn the sword on and off (1 right,
         // 2 combo, 3 back to front); an enemy's first attack hits halfway through.
@@ -142,6 +167,12 @@ public static partial class HostAssets
         Clip("warrior_anim_" + ((int)AnimationID.ATTACK_LAND_TREMOR_SKILL + 1), 1f, Event(0.5f, "OnPlayerSkill02", 0));
         Clip("warrior_anim_" + ((int)AnimationID.ATTACK_SD_DASH + 1), 1f, Event(0.3f, "onPlayerShieldAttak", 0));
         Clip("warrior_anim_" + ((int)AnimationID.JUMP_ATTACK + 1), 1f, Event(0.2f, "OnPlayerJumpSkill06", 0), Event(0.6f, "OnPlayerJumpSkill06", 1));
+        // the archer's shots loose one, two, then three arrows; her sword swings as his; her sky skill drops its arrows
+        Clip("archer_anim_" + ((int)AnimationID.ATK01 + 1), 0.6f, Event(0.05f, "OnBaseAttakSnd", 0), Event(0.3f, "OnPlayAttackOff", 1));
+        Clip("archer_anim_" + ((int)AnimationID.COMBO_ATTAK1 + 1), 0.6f, Event(0.3f, "OnPlayAttackOff", 2));
+        Clip("archer_anim_" + ((int)AnimationID.ATK02 + 1), 0.6f, Event(0.3f, "OnPlayAttackOff", 3));
+        Clip("archer_anim_" + ((int)AnimationID.EXTRA_ATTACK_BASE + 1), 0.6f, Event(0.05f, "OnBaseAttakSnd", -1), Event(0.15f, "OnPlayerFronSwordAttack", 1), Event(0.45f, "OnPlayerFronSwordAttack", 0));
+        Clip("archer_anim_" + ((int)AnimationID.ATTACK_LAND_TREMOR_SKILL + 1), 1f, Event(0.1f, "OnBaseAttakSnd", 1), Event(0.5f, "OnSkilltoSky", 0));
         foreach (string enemy in new[] { "dead_man_", "middle_boss_deadman_", "champ_boss_deadman_" })
             Clip(enemy + ((int)EnemeyAnimtionID.ATTACK01 + 1), 2f, Event(1f, "OnEnemyHitPlayerSkill", 0));
         // each enemy's animation, its body (the child the game finds by name) and its health gauge

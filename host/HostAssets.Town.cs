@@ -97,6 +97,8 @@ public static partial class HostAssets
         Prefab("Prefab/Players/Player", "DHPlayerManager", "UnityEngine.NavMeshAgent");
         Prefab("Prefab/Players/Player_Female_Archer", "DHPlayerManager", "UnityEngine.NavMeshAgent");
         PlaceholderComponent("DHPlayerManager.AnimPlayer", "DHPlayerEquiptment", "UnityEngine.Animation", "DHWarriorAnimFunction");
+        // the archer's model receives her own clips' events
+        PlaceholderComponent("Prefab/Players/Player_Female_Archer/DHPlayerManager.AnimPlayer", "DHPlayerEquiptment", "UnityEngine.Animation", "DHFemaleArcherAnimFunction");
         AssetTable.PlaceholderNames["DHPlayerManager.AnimPlayer"] = "Player";
         PlaceholderComponent("DHPlayerManager.m_PlaneFxManager", "UnityEngine.MeshRenderer");
         PlaceholderComponent("DHPlaneFXManager.m_LefttTransform", "UnityEngine.MeshRenderer");

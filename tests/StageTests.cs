@@ -25,14 +25,15 @@ public class StageTests : GameTest
         return Object.FindObjectOfType<DHDungeonController>();
     }
 
-    /// <summary>Enters stage C_S from the world map with the entry key it spends.</summary>
+    /// <summary>Enters stage C_S from the world map with the entry key it spends (the archer's keys are her own).</summary>
     protected UIGameResult EnterFromTheWorldMap(int chapter, int stage)
     {
-        TPlayerPrefs.SetInt("enterkey", 1);
+        string key = DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR ? "enterkey" : "enterkey_" + (int)DHGlobal.g_CurrentPlayerIndex;
+        TPlayerPrefs.SetInt(key, 1);
         Load("DHWorldMap");
         HostInput.Click("OnSelectStage", chapter + "_" + stage);
         Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHChapter" + chapter + "_" + stage, 600));
-        Assert.Equal(0, TPlayerPrefs.GetInt("enterkey", 0));
+        Assert.Equal(0, TPlayerPrefs.GetInt(key, 0));
         Engine.RunFrames(30);
         return Object.FindObjectOfType<UIGameResult>();
     }
@@ -87,6 +88,32 @@ public class StageTests : GameTest
         Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHWorldMap", 600));
         EnterFromTheWorldMap(1, 1);
         Assert.True(Object.FindObjectOfType<BWUIManagerBase>().m_AutoAttackBtn.activeSelf);
+    }
+
+    [Fact]
+    public void AnArchersSwordAndSkyArrowsHarmTheDeadMenAndHerArrowsWinTheFirstStage()
+    {
+        // a new archer, chosen in the lobby
+        StartGame();
+        Load("DHLobby");
+        Assert.True(HostInput.Click("select_archer"));
+        UIGameResult board = EnterFromTheWorldMap(1, 1);
+        System.Func<float> health = () => Object.FindObjectsOfType<EnemyGauge>().Sum(g => g.GetComponent<UISlider>().value);
+        // the three dead men come up to her: her sword cuts them; her first skill, for mana, drops arrows on them
+        Engine.RunFrames(100);
+        Assert.True(HostInput.Click("ATTACK_HOR_LEFT_HAND"));
+        Engine.RunFrames(20);
+        float hp = health();
+        Assert.Equal(3, Object.FindObjectsOfType<EnemyGauge>().Length);
+        Assert.True(hp < 3);
+        float mp = DHMP.fCurrentMP;
+        Assert.True(HostInput.Click("ATTACK_SECOND_SKILL"));
+        Engine.RunFrames(60);
+        Assert.True(DHMP.fCurrentMP < mp);
+        Assert.True(health() < hp);
+        // her arrows finish the dead men and the boss: the stage is won and opens 1_2 for her
+        Assert.True(Fight(() => board.m_objOnceMore.activeSelf));
+        Assert.True(TPlayerPrefs.GetBool("chap_normal_1_2_1", false));
     }
 
     [Fact]
