@@ -210,7 +210,25 @@ public static partial class HostAssets
         Companion("PvpLobbyEnterManager", "DHPvPRankLoadText");
         Prefab("Prefab/Players/PVPPlayer", "PVPPlayerManager", "UnityEngine.BoxCollider");
         Prefab("Prefab/Players/PVPPlayer_Female_Archer", "PVPPlayerManager", "UnityEngine.BoxCollider");
-        PlaceholderComponent("PVPPlayerManager.AnimPlayer", "DHPlayerPVPEqupment", "UnityEngine.Animation");
+        // The rival, tagged "enemy" (its sword finds its root by that tag, also on the matchmaking screen), fights as its
+        // prefab's kind: its model receives the events of its clips (a warrior's or an archer's, the hero's clips of that
+        // kind) and holds a sword, a trigger box in front of it as the hero's is, that hits the hero while a swing has it
+        // on; the archer takes the battle's pool, whose arrows are the archer hero's (FX/Arrow_Player).
+        AssetTable.Tags[typeof(PVPPlayerManager)] = "enemy";
+        Value("Prefab/Players/PVPPlayer_Female_Archer/PVPPlayerManager.m_SelectedPVPAIPlayer", PLAYER.FEMALE_ARCHER);
+        PlaceholderComponent("PVPPlayerManager.AnimPlayer", "DHPlayerPVPEqupment", "UnityEngine.Animation", "DHPVPWAnimFunction");
+        PlaceholderComponent("Prefab/Players/PVPPlayer_Female_Archer/PVPPlayerManager.AnimPlayer", "DHPlayerPVPEqupment", "UnityEngine.Animation",
+            "DHPVPFemaleArcherAnimFunction");
+        foreach (string sword in new[] { "DHPVPWAnimFunction.m_PlayerSword", "DHPVPFemaleArcherAnimFunction.m_PlayerSword" })
+        {
+            PlaceholderComponent(sword, "DHPVPSword", "UnityEngine.BoxCollider");
+            Value(sword + "/BoxCollider.isTrigger", true);
+            Value(sword + "/BoxCollider.center", new Vector3(0f, 1f, 0.9f));
+            Value(sword + "/BoxCollider.size", new Vector3(2f, 2f, 1.8f));
+        }
+        Value("DHPVPSword.m_RootTransform", null);
+        Value("DHPVPSword.m_DHWarriorAnimFunction", null);
+        Value("DHPVPFemaleArcherAnimFunction.PoolManager", null);
         PlaceholderComponent("PVPPlayerManager.m_PlaneFxManager", "UnityEngine.MeshRenderer");
         Value("DHPlayerPVPEqupment.m_Body", new Material((Shader)null));
         Value("DHPlayerPVPEqupment.m_BodyPants", new Material((Shader)null));

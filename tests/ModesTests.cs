@@ -146,18 +146,63 @@ public class ModesTests : GameTest
         HostInput.Click("RewardInfo");
         Assert.True(HostInput.Click("OnExittRewardPp"));
         Assert.False(Object.FindObjectOfType<PvpLobbyManager>().m_objRewardPp.activeSelf);
-        HostInput.Click("OnEnter");
-        HostInput.Click("GotoPvpByKey");
+        EnterPvpBattle();
         Assert.Equal(2, TPlayerPrefs.GetInt("enterkey", 0));
-        Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
-        Assert.True(RunUntil(() => Scene == "PVP_BattleScene", 900));
-        // the opponent falls to the sword: a win, scored; the hero stands on the arena's floor throughout
+        // the opponent (the bundled table's archer, who keeps her distance) falls to the sword once the hero, turned to her
+        // by his first swing, rolls up to her: a win, scored; the hero stands on the arena's floor throughout
         Transform hero = GameObject.FindGameObjectWithTag("Player").transform;
         float lowest = hero.position.y;
-        Assert.True(Fight(() => Board().m_objExit.activeSelf, 600, () => lowest = Mathf.Min(lowest, hero.position.y)));
+        bool rolled = false;
+        Assert.True(Fight(() => Board().m_objExit.activeSelf, 600, () =>
+        {
+            lowest = Mathf.Min(lowest, hero.position.y);
+            rolled = rolled || HostInput.Click("SKILL_POWER_SPEED_MOVE");
+        }));
         Assert.True(lowest > -0.1f, "the hero fell to " + lowest);
         Assert.Equal(1, TPlayerPrefs.GetInt("pvp_0_nwin", 0));
         Assert.True(TPlayerPrefs.GetInt("pvp_0_tscores", 0) > 0);
+    }
+
+    /// <summary>From the PvP lobby, a key spent on a match, through the matchmaking to the battle.</summary>
+    void EnterPvpBattle()
+    {
+        HostInput.Click("OnEnter");
+        HostInput.Click("GotoPvpByKey");
+        Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
+        Assert.True(RunUntil(() => Scene == "PVP_BattleScene", 900));
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    public void PvpRivalBeatsAStillHeroByHp(int rivalType)
+    {
+        // the matchmaking draws the second of the saved players nearest the hero's level: a warrior (0) or an archer (1)
+        SaveOtherPlayersRank("RivalA", 1, type: rivalType);
+        SaveOtherPlayersRank("RivalB", 2, type: rivalType);
+        StartGame();
+        TPlayerPrefs.SetInt("enterkey", 1);
+        Load("PVP_LobbyScene");
+        float closest = float.MaxValue;
+        Transform hero = null, rival = null;
+        string log = Printed(() =>
+        {
+            EnterPvpBattle();
+            hero = GameObject.FindGameObjectWithTag("Player").transform;
+            rival = GameObject.FindGameObjectWithTag("enemy").transform;
+            // the hero stands still: the rival's blows take all his HP, the loss comes before the clock (90 s) runs out
+            Assert.True(RunUntil(() =>
+            {
+                closest = Mathf.Min(closest, (hero.position - rival.position).magnitude);
+                return TPlayerPrefs.GetInt("pvp_0_nlose", 0) == 1;
+            }, 900));
+        });
+        Assert.Equal(rivalType, TPlayerPrefs.GetInt("pvplayer_type", -1));
+        Assert.Equal(0f, (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.fHP);
+        Assert.Same(rival, hero.GetComponent<DHPlayerManager>().GetHitedByThisEnemey());
+        // the warrior walks up to him, the archer shoots from where she stands; no script fails on the way
+        Assert.Equal(rivalType == 0, closest < 3f);
+        Assert.DoesNotContain("[error]", log);
     }
 
     [Fact]
@@ -389,13 +434,13 @@ public class ModesTests : GameTest
     }
 
     /// <summary>Another player's record, as their game uploads it (SAVE_RANK_DATA, SAVE_TIME_ATTACK_MODE...).</summary>
-    void SaveOtherPlayersRank(string name, int level, string php = "SaveScoreWorldRank_AOS.php")
+    void SaveOtherPlayersRank(string name, int level, string php = "SaveScoreWorldRank_AOS.php", int type = 0)
     {
         using (var http = new System.Net.Http.HttpClient())
         {
             var form = new System.Net.Http.FormUrlEncodedContent(new Dictionary<string, string>
                 { { "name", name }, { "player_lv", level.ToString() }, { "hm_lv", "1" }, { "wp_lv", "1" }, { "atk_score", "90" }, { "def_score", "40" }, { "hp", "250" },
-                  { "chpter", "2" }, { "kill_count", "30" }, { "player_type", "0" }, { "country_code", "USA" } });
+                  { "chpter", "2" }, { "kill_count", "30" }, { "player_type", type.ToString() }, { "country_code", "USA" } });
             http.PostAsync(Server.Url + "/db_bloodwarrior/aos/" + php, form).Result.EnsureSuccessStatusCode();
         }
     }
