@@ -48,7 +48,6 @@ public static partial class HostAssets
         Value("DHPlayerAIManager.objSword/BoxCollider.center", new Vector3(0f, 1f, 0.9f));
         Value("DHPlayerAIManager.objSword/BoxCollider.size", new Vector3(2f, 2f, 1.8f));
         AssetTable.ParentLinks.Add("DHSubWarriorSword.m_RootTransform");
-        Value("DHSubWarriorSword.m_DHWarriorAnimFunction", null);
         Value("DHWarriorAIAnimFunction.m_PlaneFXManager", null); // taken from its effects object at its start
         PlaceholderComponent("DHPlayerAIManager.m_objPlayerAnimatonClip", "DHAIPlayerAnimation", "UnityEngine.Animation", "DHWarriorAIAnimFunction");
         AssetTable.PlaceholderParents["DHPlayerAIManager.m_objPlayerAnimatonClip"] = "objSword";
@@ -227,7 +226,6 @@ public static partial class HostAssets
             Value(sword + "/BoxCollider.size", new Vector3(2f, 2f, 1.8f));
         }
         Value("DHPVPSword.m_RootTransform", null);
-        Value("DHPVPSword.m_DHWarriorAnimFunction", null);
         Value("DHPVPFemaleArcherAnimFunction.PoolManager", null);
         PlaceholderComponent("PVPPlayerManager.m_PlaneFxManager", "UnityEngine.MeshRenderer");
         Value("DHPlayerPVPEqupment.m_Body", new Material((Shader)null));
