@@ -85,7 +85,7 @@ public class DHUIGridBossRaidScene : MonoBehaviour {
 		{
 			for(int i = 1; i <= 10; ++i)
 			{
-				if(TPlayerPrefs.GetInt("max_normal_score"+i+"_9_"+DHGlobal.g_CurrentPlayerIndex, 0) >0)
+				if(TPlayerPrefs.GetInt("max_normal_score"+i+"_9_"+(int)DHGlobal.g_CurrentPlayerIndex, 0) >0)
 				{
 					OnSetUIGridList(i,false);
 				}

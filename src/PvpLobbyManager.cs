@@ -63,7 +63,7 @@ public class PvpLobbyManager : MonoBehaviour {
         }
         else
         {
-            name = TPlayerPrefs.GetString("curPlayername_" + DHGlobal.g_CurrentPlayerIndex, string.Empty);
+            name = TPlayerPrefs.GetString("curPlayername_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
         }
 
         form.AddField("name", name);
@@ -254,7 +254,7 @@ public class PvpLobbyManager : MonoBehaviour {
         }
         else
         {
-            enterkey = TPlayerPrefs.GetInt("enterkey_" + DHGlobal.g_CurrentPlayerIndex, 0);
+            enterkey = TPlayerPrefs.GetInt("enterkey_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
         }
         // Shows the cost of one key against the stored count. For example, 3 keys gives "1 / 3".
         m_uiEnterKeyCount.text = "1 / " + enterkey.ToString();
@@ -347,7 +347,7 @@ public class PvpLobbyManager : MonoBehaviour {
         }
         else
         {
-            iEnterKey = TPlayerPrefs.GetInt("enterkey_" + DHGlobal.g_CurrentPlayerIndex, 0);
+            iEnterKey = TPlayerPrefs.GetInt("enterkey_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
         }
 
         m_uiGold.text = iGold.ToString();
@@ -466,7 +466,7 @@ public class PvpLobbyManager : MonoBehaviour {
         }
         else
         {
-            enterkey = TPlayerPrefs.GetInt("enterkey_" + DHGlobal.g_CurrentPlayerIndex, 0);
+            enterkey = TPlayerPrefs.GetInt("enterkey_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
         }
 
         // Zero or fewer keys shows the need-key message and leaves the count unchanged.
@@ -488,8 +488,8 @@ public class PvpLobbyManager : MonoBehaviour {
         }
         else
         {
-            TPlayerPrefs.SetInt("enterkey_" + DHGlobal.g_CurrentPlayerIndex, enterkey);
-            enterkey = TPlayerPrefs.GetInt("enterkey_" + DHGlobal.g_CurrentPlayerIndex, 0);
+            TPlayerPrefs.SetInt("enterkey_" + (int)DHGlobal.g_CurrentPlayerIndex, enterkey);
+            enterkey = TPlayerPrefs.GetInt("enterkey_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
         }
 
         DHGlobal.m_bJustBackOut = true;

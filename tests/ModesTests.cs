@@ -160,6 +160,51 @@ public class ModesTests : GameTest
         Assert.True(TPlayerPrefs.GetInt("pvp_0_tscores", 0) > 0);
     }
 
+    /// <summary>A program started on the save of a set-up archer (the lobby's second hero), who holds three entry keys.</summary>
+    void StartAsArcher()
+    {
+        TPlayerPrefs.SetBool("g_bSetupArcher", true);
+        TPlayerPrefs.SetInt("selectedPlayer", (int)PLAYER.FEMALE_ARCHER);
+        TPlayerPrefs.SetString("curPlayername_1", "Archer7");
+        TPlayerPrefs.SetInt("enterkey_1", 3);
+        StartGame();
+        Assert.Equal(PLAYER.FEMALE_ARCHER, DHGlobal.g_CurrentPlayerIndex);
+    }
+
+    [Fact]
+    public void AnArcherEntersPvpWithHerOwnKeyAndHerMatchEndsOnTheBoard()
+    {
+        SaveOtherPlayersRank("RivalA", 1);
+        Post("CheckMyPvPInfo.php", "RivalA");
+        StartAsArcher();
+        Load("PVP_LobbyScene");
+        Engine.RunFrames(10);
+        // the lobby opened her PvP table under her name, after RivalA's
+        Assert.Equal("2", Object.FindObjectOfType<DHPVPRank_UIGRID>().uiMyRank.text);
+        HostInput.Click("OnEnter");
+        HostInput.Click("GotoPvpByKey");
+        Assert.Equal(2, TPlayerPrefs.GetInt("enterkey_1", 0));
+        Assert.True(RunUntil(() => Scene == "PVP_BattleScene", 1200));
+        Assert.True(Fight(() => Board().m_objExit.activeSelf, 600));
+        Assert.Equal(1, TPlayerPrefs.GetInt("pvp_1_nwin", 0) + TPlayerPrefs.GetInt("pvp_1_nlose", 0));
+        Engine.RunFrames(1);
+        HostInput.Click("GOTO_MENU");
+        Assert.True(RunUntil(() => Scene == "DHWorldMap", 300));
+    }
+
+    [Fact]
+    public void AnArchersOwnClearOfStageOneNineOpensHerFirstBossRaid()
+    {
+        StartAsArcher();
+        TPlayerPrefs.SetInt("max_normal_score1_9_1", 3);
+        Load("DHBossRaidLobby");
+        Assert.True(HostInput.Click("m_objButton"));
+        HostInput.Click("Hero1");
+        HostInput.Click("Hero2");
+        HostInput.Click("OnGotoBossRaid");
+        Assert.True(RunUntil(() => Scene == "DHSingleBossBattle_1", 300));
+    }
+
     [Fact]
     public void PvpEntryIsRefusedWithoutAKeyOrTenGems()
     {
