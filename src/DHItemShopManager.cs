@@ -2343,7 +2343,6 @@ public class DHItemShopManager : DHUIManagerBase,ISoundMessage {
 				
 				SingltonBase<DHGlobal>.Instance.check_key_10++;
 
-				TPlayerPrefs.SetInt("enterkey",enterkey + 10);
 
 				if( DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR )
 					TPlayerPrefs.SetInt("enterkey",enterkey + 10);

@@ -80,6 +80,25 @@ public class ShopTests : GameTest
     }
 
     [Fact]
+    public void TenKeysBoughtByTheArcherAreHersAndTheWarriorKeepsHis()
+    {
+        // the save of a set-up archer, the hero selected
+        TPlayerPrefs.SetBool("g_bSetupArcher", true);
+        TPlayerPrefs.SetInt("selectedPlayer", (int)PLAYER.FEMALE_ARCHER);
+        StartGame();
+        TPlayerPrefs.SetEncryptGem(20);
+        TPlayerPrefs.SetInt("enterkey", 5);
+        TPlayerPrefs.SetInt("enterkey_1", 3);
+        Load("DHItemShop");
+        HostInput.Click("OnEnterSoul", "20");
+        HostInput.Click("OnBuyItemOk");
+        Engine.RunFrames(5);
+        Assert.Equal(0, TPlayerPrefs.GetEncryptGem());
+        Assert.Equal(13, TPlayerPrefs.GetInt("enterkey_1", 0));
+        Assert.Equal(5, TPlayerPrefs.GetInt("enterkey", 0));
+    }
+
+    [Fact]
     public void EveryPaidBoxGivesItsItems()
     {
         DHGlobal.g_CurrentPlayerIndex = PLAYER.WARRIOR;
