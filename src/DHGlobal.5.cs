@@ -277,7 +277,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 			}
 			else
 			{
-				gameLv = TPlayerPrefs.GetInt("ExploreLv_" + currentPlayerOrder, 0);
+				gameLv = TPlayerPrefs.GetInt("ExploreLv", 0);
 				TPlayerPrefs.SetInt("ExploreLv_Last_" + currentPlayerOrder, gameLv);
 				TPlayerPrefs.SetInt("ExClearTime_" + currentPlayerOrder, DHGameTimer.GetTotalTime());
 			}
@@ -293,7 +293,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 			wp_index = TPlayerPrefs.GetInt("wp_index_" + currentPlayerOrder, 0);
 			total_atk = (int)TPlayerPrefs.GetFloat("total_atk_" + currentPlayerOrder, 0f);
 			total_def = (int)TPlayerPrefs.GetFloat("total_def_" + currentPlayerOrder, 0f);
-			total_hp = (int)TPlayerPrefs.GetFloat("total_def_" + currentPlayerOrder, 0f);
+			total_hp = (int)TPlayerPrefs.GetFloat("total_hp_" + currentPlayerOrder, 0f);
 		}
 		form.AddField("uuid", uuid);
 		form.AddField("name", name);
@@ -331,7 +331,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		}
 		else
 		{
-			form.AddField("chpter", TPlayerPrefs.GetInt("ExploreLv_" + currentPlayerOrder, 0));
+			form.AddField("chpter", TPlayerPrefs.GetInt("ExploreLv", 0));
 			form.AddField("cleartime", TPlayerPrefs.GetInt("ExClearTime_" + currentPlayerOrder, 0));
 		}
 		form.AddField("player_type", player_type);

@@ -160,9 +160,12 @@ public class ModesTests : GameTest
         Assert.True(TPlayerPrefs.GetInt("pvp_0_tscores", 0) > 0);
     }
 
-    /// <summary>A program started on the save of a set-up archer (the lobby's second hero), who holds three entry keys.</summary>
+    /// <summary>A program started on the save of a set-up archer (the lobby's second hero) of level 60 with a weapon of
+    /// attack 1000, who holds three entry keys.</summary>
     void StartAsArcher()
     {
+        ObscuredPrefs.SetInt("p_lv_1", 60);
+        TPlayerPrefs.SetFloat("wp_atk_1", 1000f);
         TPlayerPrefs.SetBool("g_bSetupArcher", true);
         TPlayerPrefs.SetInt("selectedPlayer", (int)PLAYER.FEMALE_ARCHER);
         TPlayerPrefs.SetString("curPlayername_1", "Archer7");
@@ -185,11 +188,35 @@ public class ModesTests : GameTest
         HostInput.Click("GotoPvpByKey");
         Assert.Equal(2, TPlayerPrefs.GetInt("enterkey_1", 0));
         Assert.True(RunUntil(() => Scene == "PVP_BattleScene", 1200));
+        // the match, fought with her arrows, ends on the board and is counted as hers
         Assert.True(Fight(() => Board().m_objExit.activeSelf, 600));
         Assert.Equal(1, TPlayerPrefs.GetInt("pvp_1_nwin", 0) + TPlayerPrefs.GetInt("pvp_1_nlose", 0));
         Engine.RunFrames(1);
         HostInput.Click("GOTO_MENU");
         Assert.True(RunUntil(() => Scene == "DHWorldMap", 300));
+    }
+
+    [Fact]
+    public void AnArchersExploreWinRecordsHerLevelAndHerHealth()
+    {
+        StartAsArcher();
+        Load("ExploreLvScene");
+        HostInput.Click("OnSelectLv", "1");
+        // a map other than the warrior's explore test draws (a run never draws the map of the run before)
+        UnityEngine.Random.InitState(2);
+        HostInput.Click("OnGotoExplore");
+        Assert.True(RunUntil(() => Scene.StartsWith("DHChapter"), 300));
+        UIGameResult board = Board();
+        Assert.True(Fight(() => board.m_objExit.activeSelf, 600));
+        Assert.Equal(1, TPlayerPrefs.GetInt("ExploreLv_Last_1", 0));
+        Engine.RunFrames(1);
+        HostInput.Click("GOTO_MENU");
+        Assert.True(RunUntil(() => Scene == "DHWorldMap", 300));
+        // her record in the explore ranking shows her health
+        Load("ExploreModeLobby");
+        HostInput.Click("OnShowPlayer", "Archer7");
+        Engine.RunFrames(10);
+        Assert.EndsWith("]" + (int)TPlayerPrefs.GetFloat("total_hp_1", 0f), Object.FindObjectOfType<DHVisitExploreModePlayer>().m_uiShowLife.text);
     }
 
     [Fact]
