@@ -197,6 +197,27 @@ public class ModesTests : GameTest
     }
 
     [Fact]
+    public void AnArchersTimeAttackRunsToItsBoardAndSavesHerRecord()
+    {
+        StartAsArcher();
+        string log = Printed(() =>
+        {
+            Load("TimeAttackLvScene");
+            HostInput.Click("OnSelectLv", "2");
+            HostInput.Click("OnGotoCrackOfTime");
+            Assert.True(RunUntil(() => Scene == "CrackOfTime_Scene", 300));
+            UIGameResult board = Board();
+            Assert.True(Fight(() => board.m_objExit.activeSelf, 600));
+            Engine.RunFrames(1);
+            HostInput.Click("GOTO_CRACK_OF_TIME_LOBBY");
+            Assert.True(RunUntil(() => Scene == "DHTown_", 300));
+        });
+        Assert.DoesNotContain("Exception", log);
+        Assert.Equal(2, TPlayerPrefs.GetInt("TimeAtkLv_Last_1", 0));
+        Assert.True(TPlayerPrefs.GetInt("tm_killcount_1", 0) > 5);
+    }
+
+    [Fact]
     public void AnArchersExploreWinRecordsHerLevelAndHerHealth()
     {
         StartAsArcher();
