@@ -205,6 +205,97 @@ public class ModesTests : GameTest
         Assert.DoesNotContain("[error]", log);
     }
 
+    /// <summary>A program started on the save of a set-up archer (the lobby's second hero) of level 60 with a weapon of
+    /// attack 1000, who holds three entry keys.</summary>
+    void StartAsArcher()
+    {
+        ObscuredPrefs.SetInt("p_lv_1", 60);
+        TPlayerPrefs.SetFloat("wp_atk_1", 1000f);
+        TPlayerPrefs.SetBool("g_bSetupArcher", true);
+        TPlayerPrefs.SetInt("selectedPlayer", (int)PLAYER.FEMALE_ARCHER);
+        TPlayerPrefs.SetString("curPlayername_1", "Archer7");
+        TPlayerPrefs.SetInt("enterkey_1", 3);
+        StartGame();
+        Assert.Equal(PLAYER.FEMALE_ARCHER, DHGlobal.g_CurrentPlayerIndex);
+    }
+
+    [Fact]
+    public void AnArcherEntersPvpWithHerOwnKeyAndHerMatchEndsOnTheBoard()
+    {
+        SaveOtherPlayersRank("RivalA", 1);
+        Post("CheckMyPvPInfo.php", "RivalA");
+        StartAsArcher();
+        Load("PVP_LobbyScene");
+        Engine.RunFrames(10);
+        // the lobby opened her PvP table under her name, after RivalA's
+        Assert.Equal("2", Object.FindObjectOfType<DHPVPRank_UIGRID>().uiMyRank.text);
+        EnterPvpBattle();
+        Assert.Equal(2, TPlayerPrefs.GetInt("enterkey_1", 0));
+        // the match, fought with her arrows, ends on the board and is counted as hers
+        Assert.True(Fight(() => Board().m_objExit.activeSelf, 600));
+        Assert.Equal(1, TPlayerPrefs.GetInt("pvp_1_nwin", 0) + TPlayerPrefs.GetInt("pvp_1_nlose", 0));
+        Engine.RunFrames(1);
+        HostInput.Click("GOTO_MENU");
+        Assert.True(RunUntil(() => Scene == "DHWorldMap", 300));
+    }
+
+    [Fact]
+    public void AnArchersTimeAttackRunsToItsBoardAndSavesHerRecord()
+    {
+        StartAsArcher();
+        string log = Printed(() =>
+        {
+            Load("TimeAttackLvScene");
+            HostInput.Click("OnSelectLv", "2");
+            HostInput.Click("OnGotoCrackOfTime");
+            Assert.True(RunUntil(() => Scene == "CrackOfTime_Scene", 300));
+            UIGameResult board = Board();
+            Assert.True(Fight(() => board.m_objExit.activeSelf, 600));
+            Engine.RunFrames(1);
+            HostInput.Click("GOTO_CRACK_OF_TIME_LOBBY");
+            Assert.True(RunUntil(() => Scene == "DHTown_", 300));
+        });
+        Assert.DoesNotContain("Exception", log);
+        Assert.Equal(2, TPlayerPrefs.GetInt("TimeAtkLv_Last_1", 0));
+        Assert.True(TPlayerPrefs.GetInt("tm_killcount_1", 0) > 5);
+    }
+
+    [Fact]
+    public void AnArchersExploreWinRecordsHerLevelAndHerHealth()
+    {
+        StartAsArcher();
+        Load("ExploreLvScene");
+        HostInput.Click("OnSelectLv", "1");
+        // a map other than the warrior's explore test draws (a run never draws the map of the run before)
+        UnityEngine.Random.InitState(2);
+        HostInput.Click("OnGotoExplore");
+        Assert.True(RunUntil(() => Scene.StartsWith("DHChapter"), 300));
+        UIGameResult board = Board();
+        Assert.True(Fight(() => board.m_objExit.activeSelf, 600));
+        Assert.Equal(1, TPlayerPrefs.GetInt("ExploreLv_Last_1", 0));
+        Engine.RunFrames(1);
+        HostInput.Click("GOTO_MENU");
+        Assert.True(RunUntil(() => Scene == "DHWorldMap", 300));
+        // her record in the explore ranking shows her health
+        Load("ExploreModeLobby");
+        HostInput.Click("OnShowPlayer", "Archer7");
+        Engine.RunFrames(10);
+        Assert.EndsWith("]" + (int)TPlayerPrefs.GetFloat("total_hp_1", 0f), Object.FindObjectOfType<DHVisitExploreModePlayer>().m_uiShowLife.text);
+    }
+
+    [Fact]
+    public void AnArchersOwnClearOfStageOneNineOpensHerFirstBossRaid()
+    {
+        StartAsArcher();
+        TPlayerPrefs.SetInt("max_normal_score1_9_1", 3);
+        Load("DHBossRaidLobby");
+        Assert.True(HostInput.Click("m_objButton"));
+        HostInput.Click("Hero1");
+        HostInput.Click("Hero2");
+        HostInput.Click("OnGotoBossRaid");
+        Assert.True(RunUntil(() => Scene == "DHSingleBossBattle_1", 300));
+    }
+
     [Fact]
     public void PvpEntryIsRefusedWithoutAKeyOrTenGems()
     {
