@@ -130,10 +130,10 @@ public class DHE_MiddleBoss_Abeth : EnemyAIBase
         }
         if (DHGlobal.g_CurrentPlayerIndex != 0)
         {
-            num4 = TPlayerPrefs.GetInt("cur_chap_normal_" + DHGlobal.g_CurrentPlayerIndex, 0);
+            num4 = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
             if (DHGlobal.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
             {
-                num4 = TPlayerPrefs.GetInt("max_chap_lv_" + DHGlobal.g_CurrentPlayerIndex, 0);
+                num4 = TPlayerPrefs.GetInt("max_chap_lv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
             }
         }
         // Every table read for this boss uses the same row.

@@ -119,10 +119,10 @@ public class DHEnemy_MiddleBoss_Mask : EnemyAIBase
 		// slot number appended, e.g. slot 2 reads "cur_chap_normal_2".
 		if(DHGlobal.g_CurrentPlayerIndex != 0)
 		{
-			iCurStageindex = TPlayerPrefs.GetInt("cur_chap_normal_" + DHGlobal.g_CurrentPlayerIndex);
+			iCurStageindex = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex);
 			if(SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
 			{
-				iCurStageindex = TPlayerPrefs.GetInt("max_chap_lv_" + DHGlobal.g_CurrentPlayerIndex);
+				iCurStageindex = TPlayerPrefs.GetInt("max_chap_lv_" + (int)DHGlobal.g_CurrentPlayerIndex);
 			}
 		}
 		nCoin_Bunus = DHGlobal.s_ScriptCSVPool.MiddleBossTable[5].rewardcoin;

@@ -111,34 +111,34 @@ public class PvpLobbyManager : MonoBehaviour {
             // the reset.
             if (strReceveData.Contains("-1") || strReceveData == "-1")
             {
-                int current_win = TPlayerPrefs.GetInt("pvp_" + DHGlobal.g_CurrentPlayerIndex + "_nwin", 0);
-                int current_lose = TPlayerPrefs.GetInt("pvp_" + DHGlobal.g_CurrentPlayerIndex + "_nlose", 0);
-                int current_tscores = TPlayerPrefs.GetInt("pvp_" + DHGlobal.g_CurrentPlayerIndex + "_tscores", 0);
+                int current_win = TPlayerPrefs.GetInt("pvp_" + (int)DHGlobal.g_CurrentPlayerIndex + "_nwin", 0);
+                int current_lose = TPlayerPrefs.GetInt("pvp_" + (int)DHGlobal.g_CurrentPlayerIndex + "_nlose", 0);
+                int current_tscores = TPlayerPrefs.GetInt("pvp_" + (int)DHGlobal.g_CurrentPlayerIndex + "_tscores", 0);
 
-                int best_win = TPlayerPrefs.GetInt("pvp_" + DHGlobal.g_CurrentPlayerIndex + "_bestnwin", 0);
-                int best_tscores = TPlayerPrefs.GetInt("pvp_" + DHGlobal.g_CurrentPlayerIndex + "_tbestscores", 0);
+                int best_win = TPlayerPrefs.GetInt("pvp_" + (int)DHGlobal.g_CurrentPlayerIndex + "_bestnwin", 0);
+                int best_tscores = TPlayerPrefs.GetInt("pvp_" + (int)DHGlobal.g_CurrentPlayerIndex + "_tbestscores", 0);
 
                 // Best losses are stored only together with best wins, so the pair always comes
                 // from the same season.
                 if (current_win > best_win)
                 {
-                    TPlayerPrefs.SetInt("pvp_" + DHGlobal.g_CurrentPlayerIndex + "_bestnwin", current_win);
-                    TPlayerPrefs.SetInt("pvp_" + DHGlobal.g_CurrentPlayerIndex + "_bestlose", current_lose);
+                    TPlayerPrefs.SetInt("pvp_" + (int)DHGlobal.g_CurrentPlayerIndex + "_bestnwin", current_win);
+                    TPlayerPrefs.SetInt("pvp_" + (int)DHGlobal.g_CurrentPlayerIndex + "_bestlose", current_lose);
                 }
 
                 // Best score is tracked separately from wins and can come from a different season.
                 if (current_tscores > best_tscores)
                 {
-                    TPlayerPrefs.SetInt("pvp_" + DHGlobal.g_CurrentPlayerIndex + "_tbestscores", current_tscores);
+                    TPlayerPrefs.SetInt("pvp_" + (int)DHGlobal.g_CurrentPlayerIndex + "_tbestscores", current_tscores);
                 }
                 // These counters are zeroed only after the bests are copied. Reversing the order
                 // would lose the season.
-                TPlayerPrefs.SetInt("pvp_" + DHGlobal.g_CurrentPlayerIndex + "_nwin", 0);
-                TPlayerPrefs.SetInt("pvp_" + DHGlobal.g_CurrentPlayerIndex + "_nlose", 0);
-                TPlayerPrefs.SetInt("pvp_" + DHGlobal.g_CurrentPlayerIndex + "_tscores", 0);
+                TPlayerPrefs.SetInt("pvp_" + (int)DHGlobal.g_CurrentPlayerIndex + "_nwin", 0);
+                TPlayerPrefs.SetInt("pvp_" + (int)DHGlobal.g_CurrentPlayerIndex + "_nlose", 0);
+                TPlayerPrefs.SetInt("pvp_" + (int)DHGlobal.g_CurrentPlayerIndex + "_tscores", 0);
                 // The win streak lives in plain PlayerPrefs, not TPlayerPrefs. Reads must use the
                 // same store.
-                PlayerPrefs.SetInt("pvp_" + DHGlobal.g_CurrentPlayerIndex + "_wins_streak", 0);
+                PlayerPrefs.SetInt("pvp_" + (int)DHGlobal.g_CurrentPlayerIndex + "_wins_streak", 0);
 
                 TPlayerPrefs.Save();
 

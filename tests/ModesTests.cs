@@ -321,6 +321,21 @@ public class ModesTests : GameTest
     }
 
     [Fact]
+    public void ASeasonThatTurnedOverEndsTheHerosPvpRecordInTheLobby()
+    {
+        // the server last saw the hero's table in its first season: the lobby keeps his wins as his best and starts anew
+        string state = System.IO.Path.Combine(SaveFolder, "server.json");
+        System.IO.File.WriteAllText(state, "{ \"pvpSeasons\": { \"Hero7\": 0 } }");
+        using GameServer.GameServerStandIn server = GameServer.GameServerStandIn.Start(0, state);
+        WWW.GameServerUrl = server.Url;
+        TPlayerPrefs.SetString("PlayerName", "Hero7");
+        TPlayerPrefs.SetInt("pvp_0_nwin", 3);
+        Load("PVP_LobbyScene");
+        Assert.True(RunUntil(() => TPlayerPrefs.GetInt("pvp_0_nwin", -1) == 0, 100));
+        Assert.Equal(3, TPlayerPrefs.GetInt("pvp_0_bestnwin", 0));
+    }
+
+    [Fact]
     public void PvpEntryByGemsCostsTen()
     {
         TPlayerPrefs.SetEncryptGem(25);

@@ -233,7 +233,7 @@ namespace Prime31
 			}
 			else
 			{
-				name = TPlayerPrefs.GetString("curPlayername_"+DHGlobal.g_CurrentPlayerIndex,string.Empty);
+				name = TPlayerPrefs.GetString("curPlayername_"+(int)DHGlobal.g_CurrentPlayerIndex,string.Empty);
 			}
 			int m_CurrentGem = TPlayerPrefs.GetEncryptGem();
 			
