@@ -214,6 +214,11 @@ public static partial class HostAssets
         // kind) and holds a sword, a trigger box in front of it as the hero's is, that hits the hero while a swing has it
         // on; the archer takes the battle's pool, whose arrows are the archer hero's (FX/Arrow_Player).
         AssetTable.Tags[typeof(PVPPlayerManager)] = "enemy";
+        foreach (string rival in new[] { "Prefab/Players/PVPPlayer", "Prefab/Players/PVPPlayer_Female_Archer" })
+        {
+            Value(rival + "/BoxCollider.center", new Vector3(0f, 1f, 0f));
+            Value(rival + "/BoxCollider.size", new Vector3(1f, 2f, 1f));
+        }
         Value("Prefab/Players/PVPPlayer_Female_Archer/PVPPlayerManager.m_SelectedPVPAIPlayer", PLAYER.FEMALE_ARCHER);
         PlaceholderComponent("PVPPlayerManager.AnimPlayer", "DHPlayerPVPEqupment", "UnityEngine.Animation", "DHPVPWAnimFunction");
         PlaceholderComponent("Prefab/Players/PVPPlayer_Female_Archer/PVPPlayerManager.AnimPlayer", "DHPlayerPVPEqupment", "UnityEngine.Animation",

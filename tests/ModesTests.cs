@@ -205,6 +205,23 @@ public class ModesTests : GameTest
         Assert.DoesNotContain("[error]", log);
     }
 
+    [Fact]
+    public void ANewArchersArrowsStrikeTheWarriorRivalWhoComesUpToHer()
+    {
+        SaveOtherPlayersRank("RivalA", 1);
+        SaveOtherPlayersRank("RivalB", 2);
+        StartGame();
+        Load("DHLobby");
+        Assert.True(HostInput.Click("select_archer"));
+        TPlayerPrefs.SetInt("enterkey_1", 1);
+        Load("PVP_LobbyScene");
+        Engine.RunFrames(10);
+        EnterPvpBattle();
+        // he comes up to her on the arena's floor, where her arrows, loosed at her chest's height, still meet his body
+        Fight(() => PVPCharacterInfo.fPvpCurrentHP < PVPCharacterInfo.PvpHp / 2, 120);
+        Assert.True(PVPCharacterInfo.fPvpCurrentHP < PVPCharacterInfo.PvpHp / 2);
+    }
+
     /// <summary>A program started on the save of a set-up archer (the lobby's second hero) of level 60 with a weapon of
     /// attack 1000, who holds three entry keys.</summary>
     void StartAsArcher()
@@ -231,9 +248,9 @@ public class ModesTests : GameTest
         Assert.Equal("2", Object.FindObjectOfType<DHPVPRank_UIGRID>().uiMyRank.text);
         EnterPvpBattle();
         Assert.Equal(2, TPlayerPrefs.GetInt("enterkey_1", 0));
-        // the match, fought with her arrows, ends on the board and is counted as hers
+        // her arrows strike the rival who walks up to her: the match is won on the board and counted as hers
         Assert.True(Fight(() => Board().m_objExit.activeSelf, 600));
-        Assert.Equal(1, TPlayerPrefs.GetInt("pvp_1_nwin", 0) + TPlayerPrefs.GetInt("pvp_1_nlose", 0));
+        Assert.Equal(1, TPlayerPrefs.GetInt("pvp_1_nwin", 0));
         Engine.RunFrames(1);
         HostInput.Click("GOTO_MENU");
         Assert.True(RunUntil(() => Scene == "DHWorldMap", 300));
