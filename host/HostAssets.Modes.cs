@@ -42,11 +42,8 @@ public static partial class HostAssets
         Value("BWTouchScreenCamera.m_DHDungeonPoolManager", null);
         // A companion's sword is a trigger box in front of it (a kinematic body, as the hero's sword has); it holds the model
         // with the clips, whose swing events reach the sword above it; the companion's effects (its whirlwind) and the model's.
-        PlaceholderComponent("DHPlayerAIManager.objSword", "DHSubWarriorSword", "UnityEngine.BoxCollider", "UnityEngine.Rigidbody");
+        Sword("DHPlayerAIManager.objSword", "DHSubWarriorSword", "UnityEngine.Rigidbody");
         Value("DHPlayerAIManager.objSword/Rigidbody.isKinematic", true);
-        Value("DHPlayerAIManager.objSword/BoxCollider.isTrigger", true);
-        Value("DHPlayerAIManager.objSword/BoxCollider.center", new Vector3(0f, 1f, 0.9f));
-        Value("DHPlayerAIManager.objSword/BoxCollider.size", new Vector3(2f, 2f, 1.8f));
         AssetTable.ParentLinks.Add("DHSubWarriorSword.m_RootTransform");
         Value("DHWarriorAIAnimFunction.m_PlaneFXManager", null); // taken from its effects object at its start
         PlaceholderComponent("DHPlayerAIManager.m_objPlayerAnimatonClip", "DHAIPlayerAnimation", "UnityEngine.Animation", "DHWarriorAIAnimFunction");
@@ -223,13 +220,8 @@ public static partial class HostAssets
         PlaceholderComponent("PVPPlayerManager.AnimPlayer", "DHPlayerPVPEqupment", "UnityEngine.Animation", "DHPVPWAnimFunction");
         PlaceholderComponent("Prefab/Players/PVPPlayer_Female_Archer/PVPPlayerManager.AnimPlayer", "DHPlayerPVPEqupment", "UnityEngine.Animation",
             "DHPVPFemaleArcherAnimFunction");
-        foreach (string sword in new[] { "DHPVPWAnimFunction.m_PlayerSword", "DHPVPFemaleArcherAnimFunction.m_PlayerSword" })
-        {
-            PlaceholderComponent(sword, "DHPVPSword", "UnityEngine.BoxCollider");
-            Value(sword + "/BoxCollider.isTrigger", true);
-            Value(sword + "/BoxCollider.center", new Vector3(0f, 1f, 0.9f));
-            Value(sword + "/BoxCollider.size", new Vector3(2f, 2f, 1.8f));
-        }
+        Sword("DHPVPWAnimFunction.m_PlayerSword", "DHPVPSword");
+        Sword("DHPVPFemaleArcherAnimFunction.m_PlayerSword", "DHPVPSword");
         Value("DHPVPSword.m_RootTransform", null);
         Value("DHPVPFemaleArcherAnimFunction.PoolManager", null);
         PlaceholderComponent("PVPPlayerManager.m_PlaneFxManager", "UnityEngine.MeshRenderer");

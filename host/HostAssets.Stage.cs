@@ -125,20 +125,14 @@ public static partial class HostAssets
             if (t.IsSubclassOf(typeof(EnemyAIBase))) AssetTable.Tags[t] = "enemy";
         // The warrior's model (DHPlayerManager.AnimPlayer, the child the pool names PlayerAnimation) receives its clips'
         // events; the sword in its hand is a trigger box in front of him that hits what it overlaps while a swing has it on.
-        PlaceholderComponent("DHWarriorAnimFunction.m_PlayerSword", "DHSword", "UnityEngine.BoxCollider");
-        Value("DHWarriorAnimFunction.m_PlayerSword/BoxCollider.isTrigger", true);
-        Value("DHWarriorAnimFunction.m_PlayerSword/BoxCollider.center", new Vector3(0f, 1f, 0.9f));
-        Value("DHWarriorAnimFunction.m_PlayerSword/BoxCollider.size", new Vector3(2f, 2f, 1.8f));
+        Sword("DHWarriorAnimFunction.m_PlayerSword", "DHSword");
         AssetTable.ParentLinks.Add("DHSword.m_PlayerAnim");
         Value("DHSword.m_RootTransform", null);
         // no sword or arrow holds a warrior's receiver of its own
         Value("DHSwordBase.m_DHWarriorAnimFunction", null);
         // The archer's model (her own AnimPlayer, HostAssets.Town.cs) holds the same sword for her sword button, her left hand
         // at her chest, from which her arrows fly where she faces, and takes the stage's pool at her start.
-        PlaceholderComponent("DHFemaleArcherAnimFunction.m_PlayerSword", "DHSword", "UnityEngine.BoxCollider");
-        Value("DHFemaleArcherAnimFunction.m_PlayerSword/BoxCollider.isTrigger", true);
-        Value("DHFemaleArcherAnimFunction.m_PlayerSword/BoxCollider.center", new Vector3(0f, 1f, 0.9f));
-        Value("DHFemaleArcherAnimFunction.m_PlayerSword/BoxCollider.size", new Vector3(2f, 2f, 1.8f));
+        Sword("DHFemaleArcherAnimFunction.m_PlayerSword", "DHSword");
         Value("DHFemaleArcherAnimFunction.m_LeftHand/Transform.localPosition", new Vector3(0f, 1f, 0.5f));
         Value("DHFemaleArcherAnimFunction.PoolManager", null);
         // Her arrows (the pools of the story stages, time attack and PvP load them; the bow's flash, which nothing reads,
@@ -212,6 +206,16 @@ public static partial class HostAssets
         AssetTable.Tags[typeof(DHBossCameraSetup)] = "Boss_TalkCam";
         ArrayLength("DHButtoneBase.m_objMessage", 4);
         PlaceholderComponent("DHButtoneBase.m_objMessage", "UISprite");
+    }
+
+    /// <summary>A sword in a model's hand (that field, of that class): a trigger box in front of it that hits what it
+    /// overlaps while a swing has it on.</summary>
+    static void Sword(string field, params string[] components)
+    {
+        PlaceholderComponent(field, components.Concat(new[] { "UnityEngine.BoxCollider" }).ToArray());
+        Value(field + "/BoxCollider.isTrigger", true);
+        Value(field + "/BoxCollider.center", new Vector3(0f, 1f, 0.9f));
+        Value(field + "/BoxCollider.size", new Vector3(2f, 2f, 1.8f));
     }
 
     static void Clip(string name, float length, params AnimationEvent[] events) { AssetTable.Clips[name] = new AnimationClip { name = name, length = length, events = events }; }
