@@ -125,6 +125,8 @@ public class ModesTests : GameTest
         SaveOtherPlayersRank("RivalA", 1);
         Post("CheckMyPvPInfo.php", "RivalA");
         StrongHero();
+        // armour that stands a few blows of a rival of his level from the bundled table (attack 50 a level)
+        TPlayerPrefs.SetFloat("W_PT_HPAdd", 20000f);
         StartGame();
         TPlayerPrefs.SetInt("enterkey", 3);
         // the touch control, as the pause menu keeps it
@@ -148,8 +150,8 @@ public class ModesTests : GameTest
         Assert.False(Object.FindObjectOfType<PvpLobbyManager>().m_objRewardPp.activeSelf);
         EnterPvpBattle();
         Assert.Equal(2, TPlayerPrefs.GetInt("enterkey", 0));
-        // the opponent (the bundled table's archer, who keeps her distance) falls to the sword once the hero, turned to her
-        // by his first swing, rolls up to her: a win, scored; the hero stands on the arena's floor throughout
+        // the opponent (a rival of his level from the bundled table) falls to the sword, the hero swinging and rolling at
+        // him: a win, scored; the hero stands on the arena's floor throughout
         Transform hero = GameObject.FindGameObjectWithTag("Player").transform;
         float lowest = hero.position.y;
         bool rolled = false;
@@ -170,6 +172,20 @@ public class ModesTests : GameTest
         HostInput.Click("GotoPvpByKey");
         Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
         Assert.True(RunUntil(() => Scene == "PVP_BattleScene", 900));
+    }
+
+    [Fact]
+    public void ALevel38HeroOnAnElevenWinStreakMeetsARivalOfTheBundledTablesLastRows()
+    {
+        ObscuredPrefs.SetInt("p_lv_0", 38);
+        StartGame();
+        TPlayerPrefs.SetInt("enterkey", 1);
+        TPlayerPrefs.SetInt("pvp_0_wins_streak", 11);
+        Load("PVP_LobbyScene");
+        string log = Printed(EnterPvpBattle);
+        // rows 490..499, all at the hero level's cap
+        Assert.Equal(120, TPlayerPrefs.GetInt("pvp_lv", 0));
+        Assert.DoesNotContain("[error]", log);
     }
 
     [Theory]
@@ -361,8 +377,9 @@ public class ModesTests : GameTest
         HostInput.Click("GotoPvpByGem10");
         Assert.Equal(15, TPlayerPrefs.GetEncryptGem());
         Assert.True(RunUntil(() => Scene == "PVP_EnterScene", 300));
-        // the way back, in the countdown to the battle, gives a key and stays in the lobby
-        Assert.True(RunUntil(() => Object.FindObjectOfType<PvpLobbyEnterManager>().m_uiReadyTimer.text == "1", 600));
+        // the way back, in the countdown to the battle (after the matchmaking has read the bundled table, a row a frame),
+        // gives a key and stays in the lobby
+        Assert.True(RunUntil(() => Object.FindObjectOfType<PvpLobbyEnterManager>().m_uiReadyTimer.text == "1", 900));
         Engine.RunFrames(20);
         Assert.True(HostInput.Click("OnExitToLobby"));
         Assert.True(RunUntil(() => Scene == "PVP_LobbyScene", 300));
