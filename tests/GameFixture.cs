@@ -38,6 +38,16 @@ public abstract class GameTest : IDisposable
         Engine.RunFrames(2);
     }
 
+    /// <summary>A server stand-in started from a state file holding the operator's data given, in place of the empty one.</summary>
+    protected GameServerStandIn ServerWith(string stateJson)
+    {
+        string state = Path.Combine(SaveFolder, "server.json");
+        File.WriteAllText(state, stateJson);
+        GameServerStandIn server = GameServerStandIn.Start(0, state);
+        WWW.GameServerUrl = server.Url;
+        return server;
+    }
+
     /// <summary>Runs frames until the condition holds or the frame budget is spent.</summary>
     protected bool RunUntil(Func<bool> condition, int frames = 600)
     {

@@ -357,10 +357,7 @@ public class ModesTests : GameTest
     public void ASeasonThatTurnedOverEndsTheHerosPvpRecordInTheLobby()
     {
         // the server last saw the hero's table in its first season: the lobby keeps his wins as his best and starts anew
-        string state = System.IO.Path.Combine(SaveFolder, "server.json");
-        System.IO.File.WriteAllText(state, "{ \"pvpSeasons\": { \"Hero7\": 0 } }");
-        using GameServer.GameServerStandIn server = GameServer.GameServerStandIn.Start(0, state);
-        WWW.GameServerUrl = server.Url;
+        using GameServer.GameServerStandIn server = ServerWith("{ \"pvpSeasons\": { \"Hero7\": 0 } }");
         TPlayerPrefs.SetString("PlayerName", "Hero7");
         TPlayerPrefs.SetInt("pvp_0_nwin", 3);
         Load("PVP_LobbyScene");

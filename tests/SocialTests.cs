@@ -106,10 +106,7 @@ public class SocialTests : SocialTest
     [Fact]
     public void RefundPanelOpensOnlyToAMemberOnTheOperatorsList()
     {
-        string state = System.IO.Path.Combine(SaveFolder, "server.json");
-        System.IO.File.WriteAllText(state, "{ \"refundList\": [7] }");
-        using GameServer.GameServerStandIn server = GameServer.GameServerStandIn.Start(0, state);
-        WWW.GameServerUrl = server.Url;
+        using GameServer.GameServerStandIn server = ServerWith("{ \"refundList\": [7] }");
         TPlayerPrefs.SetEncryptGem(250);
         DHMasterCheck master = null;
         foreach (int member in new[] { 8, 7 })
