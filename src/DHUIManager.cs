@@ -1518,6 +1518,7 @@ public class DHUIManager : BWUIManagerBase
                 StartCoroutine("SetEnegyShiledDash");
                 break;
             case eID.ATTACK_SECOND_SKILL://LandTrimor
+            case eID.ARCHER_SKILL_SKYUP:
                 StartCoroutine("SetEnegyTremor");
                 break;
             case eID.SKILL_POWER_SPEED_MOVE:

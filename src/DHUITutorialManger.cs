@@ -1900,6 +1900,7 @@ public class DHUITutorialManger : BWUIManagerBase
 			break;
 		// During the tutorial the tremor skill also runs the tutorial step for the tremor press.
 		case eID.ATTACK_SECOND_SKILL:
+		case eID.ARCHER_SKILL_SKYUP:
 			base.StartCoroutine("SetEnegyTremor");
 			if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR && !TPlayerPrefs.GetBool("tutor_stage1", false))
 			{

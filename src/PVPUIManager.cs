@@ -1074,6 +1074,7 @@ public class PVPUIManager : BWUIManagerBase
                 }
                 break;
             case eID.ATTACK_SECOND_SKILL:
+            case eID.ARCHER_SKILL_SKYUP:
                 {
                     StartCoroutine("SetEnegyTremor");
                 }

@@ -117,6 +117,25 @@ public class StageTests : GameTest
     }
 
     [Fact]
+    public void TheArchersSkyArrowsTakeTheirButtonOffScreenForTheirCooldown()
+    {
+        StartGame();
+        Load("DHLobby");
+        HostInput.Click("select_archer");
+        // strong enough to stand among the dead men, far from her next level (a level up sets the skill buttons back on)
+        ObscuredPrefs.SetInt("p_lv_1", 60);
+        EnterFromTheWorldMap(1, 1);
+        Assert.True(HostInput.Click("ATTACK_SECOND_SKILL"));
+        Engine.RunFrames(5);
+        Assert.False(HostInput.Click("ATTACK_SECOND_SKILL"));
+        // her table's 9 s: 270 frames
+        Engine.RunFrames(250);
+        Assert.False(HostInput.Click("ATTACK_SECOND_SKILL"));
+        Engine.RunFrames(30);
+        Assert.True(HostInput.Click("ATTACK_SECOND_SKILL"));
+    }
+
+    [Fact]
     public void TheWhirlwindSpinsItsSoundAndFramesAndSpendsMana()
     {
         Warrior();
