@@ -193,5 +193,8 @@ public class DHTownPoolManager : DHPoolBase, IPlayer {
 		AddObjectList(eID.FX_TOUCH_GROUND, (GameObject)Instantiate(PNGResourceLoader.GetPrefab("Effect/OnGroundTouch"), Vector3.zero, Quaternion.identity), this.gameObject);
 		AddObjectList(eID.SHOUT_WAVE, (GameObject)Instantiate(PNGResourceLoader.GetPrefab("FX/FX_Shouting"), Vector3.zero, Quaternion.identity), this.gameObject);
 		AddObjectList(eID.GET_ITEM_INGAME, (GameObject)Instantiate(PNGResourceLoader.GetPrefab("Item/Purse"), Vector3.zero, Quaternion.identity), this.gameObject);
+
+		AddObjectList(eID.ARCHER_ARROW_BASE, (GameObject)Instantiate(PNGResourceLoader.GetPrefab("FX/Arrow_Player"), Vector3.zero, Quaternion.identity), this.gameObject);
+		AddObjectList(eID.FX_ARCHER_BASE, (GameObject)Instantiate(PNGResourceLoader.GetPrefab("FX/bow_base_shotfx"), Vector3.zero, Quaternion.identity), this.gameObject);
 	}
 }

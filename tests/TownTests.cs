@@ -319,4 +319,23 @@ public class TownTests : GameTest
         Program.Run(new System.IO.StringReader("resume\nframes 10\n"), System.IO.TextWriter.Null);
         Assert.Equal(0, TPlayerPrefs.GetInt("BossRaidLimitTime", -1));
     }
+
+    [Fact]
+    public void TheArchersShotInTownLoosesAnArrowThatFliesOffWithoutAnError()
+    {
+        TPlayerPrefs.SetBool("g_bSetupArcher", true);
+        TPlayerPrefs.SetInt("selectedPlayer", (int)PLAYER.FEMALE_ARCHER);
+        TPlayerPrefs.SetBool("tutor_town", true);
+        StartGame();
+        Load("DHTown_");
+        Engine.RunFrames(60);
+        string log = Printed(() =>
+        {
+            Assert.True(HostInput.Click("ATTACK_HOR_RIGHT"));
+            Assert.True(RunUntil(() => Object.FindObjectOfType<DHFemaleArcherFire>() != null, 60));
+        });
+        Assert.DoesNotContain("[error]", log);
+        // nothing in town is hers to hit: the arrow flies its second and is gone
+        Assert.True(RunUntil(() => Object.FindObjectOfType<DHFemaleArcherFire>() == null, 120));
+    }
 }
