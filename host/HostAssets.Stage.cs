@@ -161,11 +161,13 @@ public static partial class HostAssets
         Clip("warrior_anim_" + ((int)AnimationID.ATTACK_LAND_TREMOR_SKILL + 1), 1f, Event(0.5f, "OnPlayerSkill02", 0));
         Clip("warrior_anim_" + ((int)AnimationID.ATTACK_SD_DASH + 1), 1f, Event(0.3f, "onPlayerShieldAttak", 0));
         Clip("warrior_anim_" + ((int)AnimationID.JUMP_ATTACK + 1), 1f, Event(0.2f, "OnPlayerJumpSkill06", 0), Event(0.6f, "OnPlayerJumpSkill06", 1));
-        // the archer's shots loose one, two, then three arrows; her sword swings as his; her sky skill drops its arrows
+        // the archer's shots loose one, two, then three arrows; her sword swings as his (and the PvP rival's, clip 8, as hers); her
+        // sky skill drops its arrows
         Clip("archer_anim_" + ((int)AnimationID.ATK01 + 1), 0.6f, Event(0.05f, "OnBaseAttakSnd", 0), Event(0.3f, "OnPlayAttackOff", 1));
         Clip("archer_anim_" + ((int)AnimationID.COMBO_ATTAK1 + 1), 0.6f, Event(0.3f, "OnPlayAttackOff", 2));
         Clip("archer_anim_" + ((int)AnimationID.ATK02 + 1), 0.6f, Event(0.3f, "OnPlayAttackOff", 3));
         Clip("archer_anim_" + ((int)AnimationID.EXTRA_ATTACK_BASE + 1), 0.6f, Event(0.05f, "OnBaseAttakSnd", -1), Event(0.15f, "OnPlayerFronSwordAttack", 1), Event(0.45f, "OnPlayerFronSwordAttack", 0));
+        Clip("archer_anim_" + ((int)AnimationID.PHYSIC_ATTACK4 + 1), 0.6f, Event(0.05f, "OnBaseAttakSnd", -1), Event(0.15f, "OnPlayerFronSwordAttack", 1), Event(0.45f, "OnPlayerFronSwordAttack", 0));
         Clip("archer_anim_" + ((int)AnimationID.ATTACK_LAND_TREMOR_SKILL + 1), 1f, Event(0.1f, "OnBaseAttakSnd", 1), Event(0.5f, "OnSkilltoSky", 0));
         foreach (string enemy in new[] { "dead_man_", "middle_boss_deadman_", "champ_boss_deadman_" })
             Clip(enemy + ((int)EnemeyAnimtionID.ATTACK01 + 1), 2f, Event(1f, "OnEnemyHitPlayerSkill", 0));

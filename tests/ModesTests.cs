@@ -222,6 +222,24 @@ public class ModesTests : GameTest
     }
 
     [Fact]
+    public void AnArcherRivalWhoComesUpToAStillHeroCutsHimWithHerSword()
+    {
+        // a level-60 hero draws a level-58 archer, who whirls up to him and within 2 units swings her sword
+        ObscuredPrefs.SetInt("p_lv_0", 60);
+        SaveOtherPlayersRank("RivalA", 59, type: 1);
+        SaveOtherPlayersRank("RivalB", 58, type: 1);
+        StartGame();
+        TPlayerPrefs.SetInt("enterkey", 1);
+        Load("PVP_LobbyScene");
+        EnterPvpBattle();
+        DHPVPSword sword = Object.FindObjectOfType<DHPVPSword>();
+        float hp = 0f;
+        bool cut = false;
+        // his HP falls on a frame her sword is on, before the clock runs out
+        Assert.True(RunUntil(() => cut |= hp > (hp = SingltonBase<DHGlobal>.Instance.g_CharactorInfo.fHP) && sword.m_bPlayAttakColider, 2700));
+    }
+
+    [Fact]
     public void ANewArchersArrowsStrikeTheWarriorRivalWhoComesUpToHer()
     {
         SaveOtherPlayersRank("RivalA", 1);
