@@ -30,6 +30,7 @@ public class PVPCharacterInfo
         // HP is loaded from the integer key pvp_hp_lv, and current HP starts full.
         PvpHp = TPlayerPrefs.GetInt("pvp_hp_lv", 0);
         fPvpCurrentHP = PvpHp;
+        g_fGetHealth();
 
         // Skill levels are rolled 1..5 each time, because the int max of 6 is excluded.
         PVPskill1_LandTremorLv = UnityEngine.Random.Range(1, 6);
@@ -81,8 +82,8 @@ public class PVPCharacterInfo
             else
                 myDamage += myDamage * 0.1f;
 
-            // As a last resort, damage is a share of fTotalHealth: 5..10% below level 20, 3..7%
-            // from level 20 on. This is 0 unless g_fGetHealth has loaded the value.
+            // As a last resort, damage is a share of fTotalHealth (W_TotalHealth, which Initilize
+            // loads): 5..10% below level 20, 3..7% from level 20 on.
             if (0f >= myDamage)
             {
                 if (20f > PVPPlayerLv)

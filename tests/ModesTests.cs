@@ -238,6 +238,20 @@ public class ModesTests : GameTest
         Assert.True(PVPCharacterInfo.fPvpCurrentHP < PVPCharacterInfo.PvpHp / 2);
     }
 
+    [Fact]
+    public void ANewArchersArrowsLowerATableRivalsHpThoughHisDefenceTakesTheWholeBlow()
+    {
+        // no saved players: the matchmaking draws a rival of her level from the bundled table
+        StartGame();
+        Load("DHLobby");
+        Assert.True(HostInput.Click("select_archer"));
+        TPlayerPrefs.SetInt("enterkey_1", 1);
+        Load("PVP_LobbyScene");
+        Engine.RunFrames(10);
+        EnterPvpBattle();
+        Assert.True(Fight(() => PVPCharacterInfo.fPvpCurrentHP < PVPCharacterInfo.PvpHp, 120));
+    }
+
     /// <summary>A program started on the save of a set-up archer (the lobby's second hero) of level 60 with a weapon of
     /// attack 1000, who holds three entry keys.</summary>
     void StartAsArcher()
