@@ -244,13 +244,7 @@ public class ModesTests : GameTest
     {
         SaveOtherPlayersRank("RivalA", 1);
         SaveOtherPlayersRank("RivalB", 2);
-        StartGame();
-        Load("DHLobby");
-        Assert.True(HostInput.Click("select_archer"));
-        TPlayerPrefs.SetInt("enterkey_1", 1);
-        Load("PVP_LobbyScene");
-        Engine.RunFrames(10);
-        EnterPvpBattle();
+        EnterPvpBattleAsNewArcher();
         // he comes up to her on the arena's floor, where her arrows, loosed at her chest's height, still meet his body
         Fight(() => PVPCharacterInfo.fPvpCurrentHP < PVPCharacterInfo.PvpHp / 2, 120);
         Assert.True(PVPCharacterInfo.fPvpCurrentHP < PVPCharacterInfo.PvpHp / 2);
@@ -260,6 +254,13 @@ public class ModesTests : GameTest
     public void ANewArchersArrowsLowerATableRivalsHpThoughHisDefenceTakesTheWholeBlow()
     {
         // no saved players: the matchmaking draws a rival of her level from the bundled table
+        EnterPvpBattleAsNewArcher();
+        Assert.True(Fight(() => PVPCharacterInfo.fPvpCurrentHP < PVPCharacterInfo.PvpHp, 120));
+    }
+
+    /// <summary>A new program in whose lobby the archer is picked, who spends her entry key on a match.</summary>
+    void EnterPvpBattleAsNewArcher()
+    {
         StartGame();
         Load("DHLobby");
         Assert.True(HostInput.Click("select_archer"));
@@ -267,7 +268,6 @@ public class ModesTests : GameTest
         Load("PVP_LobbyScene");
         Engine.RunFrames(10);
         EnterPvpBattle();
-        Assert.True(Fight(() => PVPCharacterInfo.fPvpCurrentHP < PVPCharacterInfo.PvpHp, 120));
     }
 
     /// <summary>A program started on the save of a set-up archer (the lobby's second hero) of level 60 with a weapon of
