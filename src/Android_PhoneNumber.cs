@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Android_PhoneNumber
+public class Android_PhoneNumber : MonoBehaviour
 {
     /// <summary>
     /// Stays null until CheckPhoneNumber stores a value.
