@@ -148,7 +148,7 @@ public class BWJoystics : DHJoysticBase
 			{
 				// A touch that begins inside the area moves the base under the finger and fades
 				// the stick in.
-				if ( isArea( t.position.x, t.position.y ) == true )
+				if ( m_iLastfingerid == -1 && isArea( t.position.x, t.position.y ) == true )
 				{
 					m_bLatchFinger = true;
 					

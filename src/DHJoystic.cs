@@ -145,7 +145,7 @@ public class DHJoystic : DHJoysticBase
 				{
 					// Only a touch starting inside the allowed screen area latches. The joystick's
 					// parent jumps to that point, so the stick appears under the finger.
-					if ( isArea( touch.position.x , touch.position.y) ){
+					if ( m_iLastfingerid == -1 && isArea( touch.position.x , touch.position.y) ){
 						m_bLatchFinger					= true;
 						UpdateDelta( touch );
 						//============================
