@@ -715,16 +715,26 @@ public class BWUIManagerBase : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Rereads the character-0 style skill keys. The button is enabled when the skill was unlocked
+	/// Rereads the current character's skill keys. The button is enabled when the skill was unlocked
 	/// or when the level passed in reaches its limit.
 	/// </summary>
 	protected virtual void ReFreshSKill(int level)
 	{
-		Skill1_LV_Tremor 		= ObscuredPrefs.GetInt("act_skill_1");
-		Skill2_LV_WhrilWind 	= ObscuredPrefs.GetInt("act_skill_2"); 
-		Skill3_LV_ShieldStun 	= ObscuredPrefs.GetInt("act_skill_3");
-		Skill4_LV_SpeedMoveUp 	= ObscuredPrefs.GetInt("act_skill_4");
-		Skill5_LV_CounterAttack = ObscuredPrefs.GetInt("act_skill_5");
+		int Index = (int)DHGlobal.g_CurrentPlayerIndex;
+		if(Index == 0)
+		{
+			Skill1_LV_Tremor 		= ObscuredPrefs.GetInt("act_skill_1");
+			Skill2_LV_WhrilWind 	= ObscuredPrefs.GetInt("act_skill_2"); 
+			Skill3_LV_ShieldStun 	= ObscuredPrefs.GetInt("act_skill_3");
+			Skill4_LV_SpeedMoveUp 	= ObscuredPrefs.GetInt("act_skill_4");
+			Skill5_LV_CounterAttack = ObscuredPrefs.GetInt("act_skill_5");
+		}else {
+			Skill1_LV_Tremor 		= ObscuredPrefs.GetInt("act_skill1_"+Index);
+			Skill2_LV_WhrilWind 	= ObscuredPrefs.GetInt("act_skill2_"+Index); 
+			Skill3_LV_ShieldStun 	= ObscuredPrefs.GetInt("act_skill3_"+Index);
+			Skill4_LV_SpeedMoveUp 	= ObscuredPrefs.GetInt("act_skill4_"+Index);
+			Skill5_LV_CounterAttack = ObscuredPrefs.GetInt("act_skill5_"+Index);
+		}
 		Skill6_LV_FuriousAttack = ObscuredPrefs.GetInt("act_skill6_"+(int)DHGlobal.g_CurrentPlayerIndex);
 			
 		if(Skill1_LV_Tremor >= 1 ||   level >= m_iTremor_LimiLv)
@@ -1337,8 +1347,8 @@ public class BWUIManagerBase : MonoBehaviour
 		m_FuriousAttack.GetComponent<DHUIButtonMessage>().m_objMessage[1].SetActive(false);
 		
 		float ft = 0f;
-		// Furious attack drives its loop with the same m_bActive_Stun flag as the shield stun.
-		m_bActive_Stun = true;
+		// Furious attack drives its loop with its own m_bActive_FuriousAttack flag.
+		m_bActive_FuriousAttack = true;
 		
 		// 쿨타임.
 		int fTableData = DHSkill.GetCoolTime (eSKILL.ACTIVE_SKILL_6_FURIOUS_ATTACK, Skill6_LV_FuriousAttack - 1);
@@ -1354,7 +1364,7 @@ public class BWUIManagerBase : MonoBehaviour
 		}
 		float fWDelay = Time.time + fTableData;
 		float fMount = 0f;
-		while(m_bActive_Stun)
+		while(m_bActive_FuriousAttack)
 		{
 			fMount = Mathf.Lerp(0f,1f,ft = ft+Time.deltaTime/fTableData);
 			
@@ -1367,7 +1377,7 @@ public class BWUIManagerBase : MonoBehaviour
 			
 			if(fMount >= 1f || ((Time.time - fWDelay) > 0))
 			{
-				m_bActive_Stun = false;
+				m_bActive_FuriousAttack = false;
 			}
 			yield return new WaitForEndOfFrame();
 		}
@@ -1512,12 +1522,16 @@ public class BWUIManagerBase : MonoBehaviour
 	}
 
 
+	private bool m_bAppPaused = false;
 	/// <summary>
 	/// Pausing saves everything and sends the state to the server. Resuming shows the pause popup,
 	/// unless an ad is being returned from.
 	/// </summary>
 	void OnPauseGame (bool pauseStatus)
 	{
+		// Focus and pause both arrive for one leave or return; only the first of them counts.
+		if (m_bAppPaused == pauseStatus) return;
+		m_bAppPaused = pauseStatus;
 			if (pauseStatus)
 			{
 				SingltonBase<DHGlobal>.Instance.SaveDataAll();
@@ -1538,12 +1552,12 @@ public class BWUIManagerBase : MonoBehaviour
 	DHMissionManager.OnMissionPauseTimer(pauseStatus);
 	}
 	/// <summary>
-	/// A focus change goes through the same path, so gaining focus counts as a pause and losing it
+	/// A focus change goes through the same path, so losing focus counts as a pause and gaining it
 	/// counts as a resume.
 	/// </summary>
 	void OnApplicationFocus( bool focusStatus )
 	{
-		OnPauseGame(focusStatus);
+		OnPauseGame(!focusStatus);
 	}
 	protected void OnApplicationPause(bool pauseStatus)
 	{
