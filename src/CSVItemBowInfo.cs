@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Bow item table: 17 columns per row in tagPartItemRow layout, read by 1-based index.
@@ -66,19 +67,19 @@ public class CSVItemBowInfo
             dCSV.getTok(); 
             data[i].strGrade = dCSV.getTok(); 
             dCSV.getTok(); 
-            // float.Parse uses the current culture, so a device whose decimal separator is a comma
-            // can misread values such as "1.5".
-            data[i].fAtk_Speed = float.Parse ( dCSV.getTok()); 
+            // float.Parse uses the invariant culture, so values such as "1.5" read the same
+            // on every device.
+            data[i].fAtk_Speed = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fAtk = float.Parse ( dCSV.getTok()); 
+            data[i].fAtk = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fDef = float.Parse ( dCSV.getTok()); 
+            data[i].fDef = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fAddHP = float.Parse ( dCSV.getTok()); 
+            data[i].fAddHP = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fCriti_Rate = float.Parse ( dCSV.getTok()); 
+            data[i].fCriti_Rate = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fCriti_Demage_Ratio = float.Parse ( dCSV.getTok()); 
+            data[i].fCriti_Demage_Ratio = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
             data[i].strUIName = dCSV.getTok(); 
             dCSV.getTok(); 
@@ -86,13 +87,13 @@ public class CSVItemBowInfo
             dCSV.getTok(); 
             data[i].iPrice = int.Parse ( dCSV.getTok()); 
             dCSV.getTok(); 
-            data[i].fGetBackHP = float.Parse ( dCSV.getTok()); 
+            data[i].fGetBackHP = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
             data[i].iEquip_LimitLv = int.Parse ( dCSV.getTok()); 
             dCSV.getTok(); 
             data[i].iZone = int.Parse ( dCSV.getTok()); 
             dCSV.getTok(); 
-            data[i].fMoveSpeed = float.Parse ( dCSV.getTok()); 
+            data[i].fMoveSpeed = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
             data[i].strArcher_UIName = dCSV.getTok(); 
             dCSV.getTok();            

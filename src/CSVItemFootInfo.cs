@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Foot item table using the same 17-column layout as the bow and helmet tables, read by 1-based
@@ -66,18 +67,18 @@ public class CSVItemFootInfo
             dCSV.getTok(); 
             data[i].strGrade = dCSV.getTok(); 
             dCSV.getTok(); 
-            // float.Parse depends on the current culture's decimal separator.
-            data[i].fAtk_Speed = float.Parse ( dCSV.getTok()); 
+            // float.Parse uses the invariant culture, not the device's decimal separator.
+            data[i].fAtk_Speed = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fAtk = float.Parse ( dCSV.getTok()); 
+            data[i].fAtk = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fDef = float.Parse ( dCSV.getTok()); 
+            data[i].fDef = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fAddHP = float.Parse ( dCSV.getTok()); 
+            data[i].fAddHP = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fCriti_Rate = float.Parse ( dCSV.getTok()); 
+            data[i].fCriti_Rate = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fCriti_Demage_Ratio = float.Parse ( dCSV.getTok()); 
+            data[i].fCriti_Demage_Ratio = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
             data[i].strUIName = dCSV.getTok(); 
             dCSV.getTok(); 
@@ -85,13 +86,13 @@ public class CSVItemFootInfo
             dCSV.getTok(); 
             data[i].iPrice = int.Parse ( dCSV.getTok()); 
             dCSV.getTok(); 
-            data[i].fGetBackHP = float.Parse ( dCSV.getTok()); 
+            data[i].fGetBackHP = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
             data[i].iEquip_LimitLv = int.Parse ( dCSV.getTok()); 
             dCSV.getTok(); 
             data[i].iZone = int.Parse ( dCSV.getTok()); 
             dCSV.getTok(); 
-            data[i].fMoveSpeed = float.Parse ( dCSV.getTok()); 
+            data[i].fMoveSpeed = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
             data[i].strArcher_UIName = dCSV.getTok(); 
             dCSV.getTok(); 

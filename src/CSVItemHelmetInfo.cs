@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Helmet item table using the same 17-column layout as the bow and foot tables, read by 1-based
@@ -68,18 +69,18 @@ public class CSVItemHelmetInfo
             dCSV.getTok(); 
             data[i].strGrade = dCSV.getTok(); 
             dCSV.getTok(); 
-            // Float cells are parsed with the current culture, so the decimal separator matters.
-            data[i].fAtk_Speed = float.Parse ( dCSV.getTok()); 
+            // Float cells are parsed with the invariant culture, whatever the device's decimal separator.
+            data[i].fAtk_Speed = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fAtk = float.Parse ( dCSV.getTok()); 
+            data[i].fAtk = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fDef = float.Parse ( dCSV.getTok()); 
+            data[i].fDef = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fAddHP = float.Parse ( dCSV.getTok()); 
+            data[i].fAddHP = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fCriti_Rate = float.Parse ( dCSV.getTok()); 
+            data[i].fCriti_Rate = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
-            data[i].fCriti_Demage_Ratio = float.Parse ( dCSV.getTok()); 
+            data[i].fCriti_Demage_Ratio = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
             data[i].strUIName = dCSV.getTok(); 
             dCSV.getTok(); 
@@ -87,13 +88,13 @@ public class CSVItemHelmetInfo
             dCSV.getTok(); 
             data[i].iPrice = int.Parse ( dCSV.getTok()); 
             dCSV.getTok(); 
-            data[i].fGetBackHP = float.Parse ( dCSV.getTok()); 
+            data[i].fGetBackHP = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
             data[i].iEquip_LimitLv = int.Parse ( dCSV.getTok()); 
             dCSV.getTok(); 
             data[i].iZone = int.Parse ( dCSV.getTok()); 
             dCSV.getTok(); 
-            data[i].fMoveSpeed = float.Parse ( dCSV.getTok()); 
+            data[i].fMoveSpeed = float.Parse ( dCSV.getTok(), CultureInfo.InvariantCulture); 
             dCSV.getTok(); 
             data[i].strArcher_UIName = dCSV.getTok(); 
             dCSV.getTok(); 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Typed view of the strengthening table, one tagStrongRow per data row, filled once from the
@@ -66,13 +67,13 @@ public class CSVStrongLevelTable
         {
             // m_Num is kept as text here, unlike the integer m_Num of the level-up table.
             data[i].m_Num = parser.getTok(0);		parser.getTok(0);
-            data[i].HM_fEnd = float.Parse(parser.getTok(0));		parser.getTok(0);
-            data[i].Body_fEnd = float.Parse(parser.getTok(0));		parser.getTok(0);
-            data[i].SH_fEnd = float.Parse(parser.getTok(0));		parser.getTok(0);
-            data[i].WP_fEnd = float.Parse(parser.getTok(0));		parser.getTok(0);
-            data[i].Shield_fEnd = float.Parse(parser.getTok(0));		parser.getTok(0);
-            data[i].Foot_fEnd = float.Parse(parser.getTok(0));		parser.getTok(0);
-            data[i].Wing_fEnd= float.Parse(parser.getTok(0));		parser.getTok(0);
+            data[i].HM_fEnd = float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+            data[i].Body_fEnd = float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+            data[i].SH_fEnd = float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+            data[i].WP_fEnd = float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+            data[i].Shield_fEnd = float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+            data[i].Foot_fEnd = float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+            data[i].Wing_fEnd= float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
         }
     }
 }

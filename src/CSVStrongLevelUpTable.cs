@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Typed view of the strengthening level-up table: per level, an attack and a defence factor for
@@ -68,20 +69,20 @@ public class CSVStrongLevelUpTable
 				// needs the same change here, or int.Parse or float.Parse throws on the shifted
 				// text.
 				data[i].m_Num =int.Parse(parser.getTok(0));	parser.getTok(0);
-				data[i].W_ATK =float.Parse(parser.getTok(0));	parser.getTok(0);
-				data[i].W_DEF =float.Parse(parser.getTok(0));	parser.getTok(0);
-				data[i].H_ATK =float.Parse(parser.getTok(0));	parser.getTok(0);
-				data[i].H_DEF =float.Parse(parser.getTok(0));	parser.getTok(0);
-				data[i].SH_ATK =float.Parse(parser.getTok(0));	parser.getTok(0);
-				data[i].SH_DEF =float.Parse(parser.getTok(0));	parser.getTok(0);
-				data[i].B_ATK =float.Parse(parser.getTok(0));	parser.getTok(0);
-				data[i].B_DEF =float.Parse(parser.getTok(0));	parser.getTok(0);
-				data[i].FT_ATK =float.Parse(parser.getTok(0));	parser.getTok(0);
-				data[i].FT_DEF =float.Parse(parser.getTok(0));	parser.getTok(0);
-				data[i].SD_ATK =float.Parse(parser.getTok(0));	parser.getTok(0);
-				data[i].SD_DEF =float.Parse(parser.getTok(0));	parser.getTok(0);
-				data[i].WG_ATK =float.Parse(parser.getTok(0));	parser.getTok(0);
-				data[i].WG_DEF =float.Parse(parser.getTok(0));	parser.getTok(0);
+				data[i].W_ATK =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);	parser.getTok(0);
+				data[i].W_DEF =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);	parser.getTok(0);
+				data[i].H_ATK =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);	parser.getTok(0);
+				data[i].H_DEF =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);	parser.getTok(0);
+				data[i].SH_ATK =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);	parser.getTok(0);
+				data[i].SH_DEF =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);	parser.getTok(0);
+				data[i].B_ATK =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);	parser.getTok(0);
+				data[i].B_DEF =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);	parser.getTok(0);
+				data[i].FT_ATK =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);	parser.getTok(0);
+				data[i].FT_DEF =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);	parser.getTok(0);
+				data[i].SD_ATK =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);	parser.getTok(0);
+				data[i].SD_DEF =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);	parser.getTok(0);
+				data[i].WG_ATK =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);	parser.getTok(0);
+				data[i].WG_DEF =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);	parser.getTok(0);
 		}
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 
 /// <summary>
@@ -61,16 +62,16 @@ public class CSV_WarriorInfoTable
 		// keep this column order.
 		for (i = 1; i < Info_Row; i++) {
 				data[i].iLevel =int.Parse(parser.getTok(0));		parser.getTok(0);
-				data[i].fAtk =float.Parse(parser.getTok(0));		parser.getTok(0);
-				data[i].fDef =float.Parse(parser.getTok(0));		parser.getTok(0);
-				data[i].fHP =float.Parse(parser.getTok(0));		parser.getTok(0);
-				data[i].fNeed_EXP =float.Parse(parser.getTok(0));		parser.getTok(0);
-				data[i].fCritiDmg =float.Parse(parser.getTok(0));		parser.getTok(0);
-				data[i].fGetBackHP =float.Parse(parser.getTok(0));		parser.getTok(0);
-				data[i].fCritiRatio =float.Parse(parser.getTok(0));		parser.getTok(0);
-				data[i].fGetBackMP =float.Parse(parser.getTok(0));		parser.getTok(0);
-				data[i].fMP =float.Parse(parser.getTok(0));		parser.getTok(0);
-				data[i].fMoveSpeed =float.Parse(parser.getTok(0));		parser.getTok(0);
+				data[i].fAtk =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+				data[i].fDef =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+				data[i].fHP =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+				data[i].fNeed_EXP =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+				data[i].fCritiDmg =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+				data[i].fGetBackHP =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+				data[i].fCritiRatio =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+				data[i].fGetBackMP =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+				data[i].fMP =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
+				data[i].fMoveSpeed =float.Parse(parser.getTok(0), CultureInfo.InvariantCulture);		parser.getTok(0);
 		}
 	}
 }
