@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -65,15 +66,15 @@ public class CSVPet_BearInfo
 			dHCSVParser.getTok();
 			data[j].Hp = int.Parse(dHCSVParser.getTok());
 			dHCSVParser.getTok();
-			// float.Parse follows the current culture, so a decimal point in the file depends on
-			// the device locale.
-			data[j].m_AddCriti = float.Parse(dHCSVParser.getTok());
+			// float.Parse uses the invariant culture, so a decimal point in the file reads the same
+			// on every device locale.
+			data[j].m_AddCriti = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
 			data[j].Sell_Gold = int.Parse(dHCSVParser.getTok());
 			dHCSVParser.getTok();
 			data[j].Up_NeedGold = int.Parse(dHCSVParser.getTok());
 			dHCSVParser.getTok();
-			data[j].fAddBuf = float.Parse(dHCSVParser.getTok());
+			data[j].fAddBuf = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
 		}
 	}

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -64,13 +65,13 @@ public class CSVPet_WolfInfoTable
 			dHCSVParser.getTok();
 			data[j].Hp = int.Parse(dHCSVParser.getTok());
 			dHCSVParser.getTok();
-			data[j].m_AddCriti = float.Parse(dHCSVParser.getTok());
+			data[j].m_AddCriti = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
 			data[j].Sell_Gold = int.Parse(dHCSVParser.getTok());
 			dHCSVParser.getTok();
 			data[j].Up_NeedGold = int.Parse(dHCSVParser.getTok());
 			dHCSVParser.getTok();
-			data[j].fAddBuf = float.Parse(dHCSVParser.getTok());
+			data[j].fAddBuf = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
 		}
 	}
