@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -64,15 +65,15 @@ public class CSVPet_FoxInfoTable
 			dHCSVParser.getTok();
 			data[j].Hp = int.Parse(dHCSVParser.getTok());
 			dHCSVParser.getTok();
-			// Culture-dependent parse: a comma decimal locale can misread values written with a
-			// point.
-			data[j].m_AddCriti = float.Parse(dHCSVParser.getTok());
+			// Invariant-culture parse: values written with a point read the same in every
+			// locale.
+			data[j].m_AddCriti = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
 			data[j].Sell_Gold = int.Parse(dHCSVParser.getTok());
 			dHCSVParser.getTok();
 			data[j].Up_NeedGold = int.Parse(dHCSVParser.getTok());
 			dHCSVParser.getTok();
-			data[j].fAddBuf = float.Parse(dHCSVParser.getTok());
+			data[j].fAddBuf = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
 		}
 	}
