@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -57,8 +58,8 @@ public class CSVSkillActiveTable
 		{
 			data[j].strName = dHCSVParser.getTok();
 			dHCSVParser.getTok();
-			// Culture-dependent float parse of the damage value.
-			data[j].w_damge = float.Parse(dHCSVParser.getTok());
+			// Invariant-culture float parse of the damage value.
+			data[j].w_damge = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
 			data[j].w_cool_time = int.Parse(dHCSVParser.getTok());
 			dHCSVParser.getTok();

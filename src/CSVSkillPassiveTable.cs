@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -51,25 +52,25 @@ public class CSVSkillPassiveTable
 			// Skips the separator token after each header cell.
 			dHCSVParser.getTok();
 		}
-		// Twelve columns per row, starting with the name. The float columns use the device culture
+		// Twelve columns per row, starting with the name. The float columns use the invariant culture
 		// when parsed.
 		for (int j = 1; j < Info_Row; j++)
 		{
 			data[j].strName = dHCSVParser.getTok();
 			dHCSVParser.getTok();
-			data[j].w_psv_atkup = float.Parse(dHCSVParser.getTok());
+			data[j].w_psv_atkup = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
-			data[j].w_psv_criti_ratio = float.Parse(dHCSVParser.getTok());
+			data[j].w_psv_criti_ratio = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
-			data[j].w_psv_criti_dmg = float.Parse(dHCSVParser.getTok());
+			data[j].w_psv_criti_dmg = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
-			data[j].w_psv_mpup = float.Parse(dHCSVParser.getTok());
+			data[j].w_psv_mpup = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
-			data[j].w_psv_speedup = float.Parse(dHCSVParser.getTok());
+			data[j].w_psv_speedup = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
-			data[j].w_psv_hpup = float.Parse(dHCSVParser.getTok());
+			data[j].w_psv_hpup = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
-			data[j].w_psv_armor = float.Parse(dHCSVParser.getTok());
+			data[j].w_psv_armor = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
 			// From here the columns must hold whole numbers; a decimal value makes int.Parse
 			// throw.
