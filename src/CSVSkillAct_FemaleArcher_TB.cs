@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -57,8 +58,8 @@ public class CSVSkillAct_FemaleArcher_TB
 		{
 			data[j].strName = dHCSVParser.getTok();
 			dHCSVParser.getTok();
-			// Damage is the only float column here and is parsed using the device culture.
-			data[j].w_damge = float.Parse(dHCSVParser.getTok());
+			// Damage is the only float column here and is parsed using the invariant culture.
+			data[j].w_damge = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
 			data[j].w_cool_time = int.Parse(dHCSVParser.getTok());
 			dHCSVParser.getTok();

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -52,24 +53,24 @@ public class CSVSkillPsv_FemaleArcher_TB
 			dHCSVParser.getTok();
 		}
 		// Twelve columns, in the order of the reads below. Float columns are parsed using the
-		// current culture.
+		// invariant culture.
 		for (int j = 1; j < Info_Row; j++)
 		{
 			data[j].strName = dHCSVParser.getTok();
 			dHCSVParser.getTok();
-			data[j].w_psv_atkup = float.Parse(dHCSVParser.getTok());
+			data[j].w_psv_atkup = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
-			data[j].w_psv_criti_ratio = float.Parse(dHCSVParser.getTok());
+			data[j].w_psv_criti_ratio = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
-			data[j].w_psv_criti_dmg = float.Parse(dHCSVParser.getTok());
+			data[j].w_psv_criti_dmg = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
-			data[j].w_psv_mpup = float.Parse(dHCSVParser.getTok());
+			data[j].w_psv_mpup = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
-			data[j].w_psv_speedup = float.Parse(dHCSVParser.getTok());
+			data[j].w_psv_speedup = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
-			data[j].w_psv_hpup = float.Parse(dHCSVParser.getTok());
+			data[j].w_psv_hpup = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
-			data[j].w_psv_armor = float.Parse(dHCSVParser.getTok());
+			data[j].w_psv_armor = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
 			dHCSVParser.getTok();
 			// The last four columns are integers; a fractional value throws.
 			data[j].w_psv_gold = int.Parse(dHCSVParser.getTok());
