@@ -342,8 +342,8 @@ using UnityEngine;
         public DHTownLoadText() { }
 
         /// <summary>
-        /// The CHINESE value has no case in this switch, so it loads the English town file on first
-        /// load. OnUpdateLoad does have a CHINESE case.
+        /// Each listed language, CHINESE included, loads its own town file on first load.
+        /// OnUpdateLoad has the same cases.
         /// </summary>
         protected override void OnLoad()
         {
@@ -360,6 +360,9 @@ using UnityEngine;
                     break;
                 case eLangugage.RUSIAN:
                     _txtFile = (TextAsset)Resources.Load("Language/Town_Rusian");
+                    break;
+                case eLangugage.CHINESE:
+                    _txtFile = (TextAsset)Resources.Load("Language/Town_China");
                     break;
                 case eLangugage.JAPAN:
                     _txtFile = (TextAsset)Resources.Load("Language/Town_Japan");
