@@ -48,9 +48,14 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Named Destroy, not OnDestroy, so Unity does not call it on teardown. The observer removal
-	/// and list clearing here run only if something calls it directly.
+	/// Named Destroy, not OnDestroy; OnDestroy below calls it on teardown so the observer removal
+	/// and list clearing run.
 	/// </summary>
+	private void OnDestroy()
+	{
+		Destroy();
+	}
+	
 	private void Destroy()
 	{
 		stringListArray			=  null;
@@ -713,8 +718,9 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 			yield return new WaitForSeconds(0.25f);
 			GetEnemy(x_horzoneData,y_verticalData).transform.position = m_FXGround[7].transform.position;
 			yield return new WaitForSeconds(0.25f);
-			// No OnCheckMaxCount here; the next loop's first marker reads y before it is checked.
+			// Checked here too, so the next loop's first marker reads a y within the row.
 			y_verticalData++;
+			OnCheckMaxCount();
 			
 			yield return new WaitForEndOfFrame();
 		}
@@ -725,9 +731,8 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 	/// </summary>
 	private void OnCheckMaxCount()
 	{
-		// With 31 columns per row, y runs 0..30. Markers 0-6 each advance y and check the bound,
-		// but marker 7 advances y without a check. So y can reach 31 and be read once before the
-		// next check resets it; GetEnemy clamps only values above 31.
+		// With 31 columns per row, y runs 0..30. Every marker advances y and checks the bound,
+		// so y is reset before it can be read as 31; GetEnemy clamps only values above 31.
 		if( y_verticalData >= 31 )
 		{
 			y_verticalData = 0;
