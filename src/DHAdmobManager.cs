@@ -14,6 +14,7 @@ public class DHAdmobManager : MonoBehaviour {
     float fAlpha = 0;
     bool bOrder = false;
     float ft = 0;
+    bool m_bLoading = false;
 
     void OnEnable()
     {
@@ -43,7 +44,10 @@ public class DHAdmobManager : MonoBehaviour {
 
     void OnTouch()
     {
-        // Any touch starts the load; nothing blocks a second touch from queueing it again.
+        // The first touch starts the load; later touches are ignored.
+        if (m_bLoading)
+            return;
+        m_bLoading = true;
         MoveDirectScene("DHLobby");
     }
 
