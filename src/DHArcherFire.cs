@@ -19,6 +19,7 @@ public class DHArcherFire : DHSwordBase
 		gameObject.AddComponent<Rigidbody>().isKinematic = true;
 		gameObject.GetComponent<Rigidbody>().useGravity = false;
 		m_trans = transform;
+		StartCoroutine(OnTime());
 	}
 	public override void OnWeaponLevelType(WeaponType InWeaponeType, eWeapon InWeaponeLevel)
 	{
