@@ -469,11 +469,12 @@ public class DHBossRaidLobbyManager : MonoBehaviour,ISoundMessage
         {
             bool stopCheck = true;
 
-            // Done within 2 s counts as online; still pending after 2 s counts as offline. Either
+            // Done within 2 s with a round-trip time counts as online; failed, or still pending
+            // after 2 s, counts as offline. Either
             // way the ping is dropped so it is judged once.
-            if (ping.isDone)
+            if (ping.isDone && ping.time >= 0)
                 InternetAvailable();
-            else if (Time.time - pingStartTime < waitingTime)
+            else if (!ping.isDone && Time.time - pingStartTime < waitingTime)
                 stopCheck = false;
             else
                 InternetIsNotAvailable();

@@ -84,14 +84,14 @@ public class DHWifiManager : MonoBehaviour {
 		}
 		
 		
-		// A ping gets up to waitingTime (2 s) to finish; at timeout it counts as no internet. The
-		// field is cleared once decided so each ping is judged once.
+		// A ping gets up to waitingTime (2 s) to finish with a round-trip time; failed, or at timeout,
+		// it counts as no internet. The field is cleared once decided so each ping is judged once.
 		if( ping != null )
 		{
 			var done = true; // forces a frame wait
-			if( ping.isDone )
+			if( ping.isDone && ping.time >= 0 )
 				InternetAvailable();
-			else if( Time.time - pingStartTime < waitingTime )
+			else if( !ping.isDone && Time.time - pingStartTime < waitingTime )
 				done = false; // not done waiting, ping still in progress
 			else
 				InternetIsNotAvailable();
