@@ -246,7 +246,6 @@ public class DHBoss_Champ_Butcher : EnemyAIBase
 
     void OnDestroy()
     {
-        Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
         OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
         DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy -= OnEventEnemy;

@@ -221,9 +221,6 @@ public class DHBoss_Champ_DeadMan : EnemyAIBase
 	}
 	void OnDestroy()
 	{
-		// This destroys the pool manager component taken from the dungeon manager, not a copy.
-		Destroy(m_DHDungeonPoolManager);
-		
 		m_DHDungeonPoolManager						= null;
 
 		OnEventSound								-= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;

@@ -196,8 +196,6 @@ public class DHE_MiddleBoss_DevileDog : EnemyAIBase
 
 	void OnDestroy()
 	{
-		// Destroy is called on the shared pool manager reference when this enemy is destroyed.
-		Destroy( m_DHDungeonPoolManager );
 		m_DHDungeonPoolManager = null;
 
 		// Unsubscribes what AddEvent and Initialize subscribed, so the dungeon managers must still
