@@ -244,7 +244,6 @@ public class DHBoss_Champ_Wirinom : EnemyAIBase
     }
    void OnDestroy()
     {
-        Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
         OnEventSound                                        -= new eIDDelegate(DHUIScene.DungeonManager.m_SoundManager.OnEventSound);
         DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy     -= new DHControlBase.eIDDelegate(OnEventEnemy);
