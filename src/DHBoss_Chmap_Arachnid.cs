@@ -24,7 +24,6 @@ public class DHBoss_Chmap_Arachnid : EnemyAIBase
 	/// </summary>
 	void OnDestroy()
 	{
-		Object.Destroy(m_DHDungeonPoolManager);
 		m_DHDungeonPoolManager = null;
 
 		OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
