@@ -240,6 +240,7 @@ public class DHBoss_Champ_Wirinom : EnemyAIBase
             // In a boss zone, following gives up beyond about 6.3 units (sqrt 40) instead of about
             // 22.4.
             _moveDistanceSquared = 40.0f;
+            _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
         }
     }
    void OnDestroy()

@@ -251,6 +251,7 @@ public class DHBoss_Chmap_Arachnid : EnemyAIBase
 		if(InEnemyOption == EnemyOption.BOSS_ZONE)
 		{
 			_moveDistanceSquared = 40.0f;
+			_idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
 		}
 	}
 

@@ -162,6 +162,7 @@ public class DHBoss_Middle_Goat : EnemyAIBase
 			// gives up and idles much sooner than the default 500 set in SetLevel; SetLevel must
 			// run before this or it overwrites the value.
 			_moveDistanceSquared = 40.0f;	
+			_idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
 		}
 	}
 	
@@ -210,7 +211,6 @@ public class DHBoss_Middle_Goat : EnemyAIBase
 
 	void OnDestroy()
 	{
-		Destroy(m_DHDungeonPoolManager);
 		m_DHDungeonPoolManager = null;
 		
 		// Unsubscribes the handlers added in AddEvent so the sound manager and player controller

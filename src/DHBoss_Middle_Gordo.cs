@@ -166,6 +166,7 @@ public class DHBoss_Middle_Gordo : EnemyAIBase
         if (InEnemyOption == EnemyOption.BOSS_ZONE)
         {
             _moveDistanceSquared = 40f;
+            _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
             return;
         }
     }

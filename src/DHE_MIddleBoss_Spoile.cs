@@ -204,6 +204,7 @@ public class DHE_MIddleBoss_Spoile : EnemyAIBase
             // In a boss zone the chase gives up at about 6.3 units (the square root of 40), so the
             // boss stays near its area.
             _moveDistanceSquared = 40f;
+            _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
         }
     }
 

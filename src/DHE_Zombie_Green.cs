@@ -327,6 +327,7 @@ public class DHE_Zombie_Green : EnemyAIBase
 		if( InEnemyOption == EnemyOption.BOSS_ZONE )
 		{
 			_moveDistanceSquared = 40;
+			_idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
 		}
 	}
 	

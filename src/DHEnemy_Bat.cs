@@ -220,6 +220,7 @@ public class DHEnemy_Bat : EnemyAIBase
             // Inside a boss zone the bat gives up its chase beyond about 6.3 units (the square
             // root of 40) instead of about 22.4, so it stays near its area.
             _moveDistanceSquared = 40 ;
+            _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared) ;
         }
     }
 

@@ -181,6 +181,7 @@ public class DHEnemy_MiddleBoss_Mask : EnemyAIBase
 		if (InEnemyOption == EnemyOption.BOSS_ZONE)
 		{
 			_moveDistanceSquared = 40;
+			_idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
 		}
 	}
 	void OnDestroy()

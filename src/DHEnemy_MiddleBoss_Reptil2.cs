@@ -150,6 +150,7 @@ public class DHEnemy_MiddleBoss_Reptil2 : EnemyAIBase
             case EnemyOption.BOSS_ZONE:
                 // In a boss zone the chase gives up sooner: about 6.3 units instead of about 22.4.
                 _moveDistanceSquared = 40.0f;
+                _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
                 break;
             default:
                 break;

@@ -296,6 +296,7 @@ public class DHEnemy_SkeletonWarroir2 : EnemyAIBase
             // In a boss zone the enemy gives up the chase at about 6.3 units (40 squared) instead
             // of about 22 (500 squared).
             _moveDistanceSquared = 40f;
+            _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
         }
     }
 

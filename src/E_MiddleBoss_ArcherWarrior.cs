@@ -161,6 +161,7 @@ public class E_MiddleBoss_ArcherWarrior : EnemyAIBase
         {
             // Inside a boss zone the leash shrinks to 40, about 6.3 units.
             _moveDistanceSquared = 40f;
+            _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
         } 
     }
 
