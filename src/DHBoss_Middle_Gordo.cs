@@ -217,7 +217,6 @@ public class DHBoss_Middle_Gordo : EnemyAIBase
     /// </summary>
     void OnDestroy()
     {
-        GameObject.Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
         OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
         DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy -= OnEventEnemy;
