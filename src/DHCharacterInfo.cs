@@ -165,9 +165,8 @@ public class DHCharacterInfo
 
                 if (SingltonBase<DHGlobal>.Instance.g_bCheckDef10Up)
                 {
-                    // Only the defence term is halved here, unlike the first PvP branch, which
-                    // halves the whole difference.
-                    if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.PVP_BATTLE) fRet = fenemyAbility - ((fDef_Ability_ratio * 0.1f) + (fDef_Ability_ratio * 0.1f)) * 0.5f;
+                    // Same as the first PvP branch, which halves the whole difference.
+                    if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.PVP_BATTLE) fRet = (fenemyAbility - ((fDef_Ability_ratio * 0.1f) + (fDef_Ability_ratio * 0.1f))) * 0.5f;
                     else fRet = fenemyAbility - (fDef_Ability_ratio + (fDef_Ability_ratio * 0.1f));
                 }
                 else
