@@ -67,7 +67,7 @@ public class DHCouponCheck : MonoBehaviour
 				name = TPlayerPrefs.GetString( "curPlayername_" + (int)DHGlobal.g_CurrentPlayerIndex,string.Empty );
 			}
 			int imem_id = TPlayerPrefs.GetInt("mem_id");
-			string coupon_type = strCouponnum.Substring( 0,4 );		
+			string coupon_type = strCouponnum.Substring( 0, Math.Min( 4, strCouponnum.Length ) );		
 			
 			form.AddField("name",name);
 			form.AddField("type","APP");
@@ -81,6 +81,12 @@ public class DHCouponCheck : MonoBehaviour
 			{
 				m_uiStateMsg.text = m_LoadTextBase.GetList( eTownTxt.CONNECT_SERVER );
 				yield return null;
+			}
+			if( !webRequest.isDone )
+			{
+				m_uiStateMsg.text = m_LoadTextBase.GetList( eTownTxt.CONNECT_ERROR );
+				webRequest.Dispose();
+				yield break;
 			}
 			Debug.Log( "webRequest.text:"+webRequest.text );
 			if( webRequest.error == null  && !string.IsNullOrEmpty( webRequest.text ) )
