@@ -66,8 +66,8 @@ public class DHCrackOfDiamond : MonoBehaviour {
 		
 	}
 	IEnumerator OnCrackOfDiamondUp() {
-		GameObject m_GoldPoint = (GameObject)Instantiate (PNGResourceLoader.GetPrefab ("FX/FX_CrackOfDiamond"), Vector3.zero, Quaternion.identity);
-		m_GoldPoint.transform.parent = this.transform.parent;
+		GameObject m_GoldPoint = (GameObject)Instantiate (PNGResourceLoader.GetPrefab ("FX/FX_CrackOfDiamond"), this.transform.position, Quaternion.identity);
+		m_GoldPoint.transform.parent = this.transform.parent.parent;
 		m_GoldPoint.SetActive (true);
 
 		// The collider goes off before the notification, so staying in contact cannot collect the
