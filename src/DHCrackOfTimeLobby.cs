@@ -106,7 +106,7 @@ public class DHCrackOfTimeLobby : MonoBehaviour, ISoundMessage
 		LVEventListener.AddListener("OnLeftArrow", this);
 		DungeonDLL.DHNotificationCenter.instance.AddObserver(this, new DungeonDLL.DHNotificationCenter.NTCFunction(this.OnFinisiList), "OnFinisiList");
 		// One scroll stop per page, 390 units apart starting at -220: page 1 is -220 and page 3 is
-		// 560. Indexing fails past 30 pages.
+		// 560. The array grows when paging goes past 30 pages.
 		this.ChapterPosition = new int[30];
 		for (int i = 0; i < 30; i++)
 		{
@@ -185,6 +185,15 @@ public class DHCrackOfTimeLobby : MonoBehaviour, ISoundMessage
 		if (this.Chapter_Index >= SingltonBase<DHGlobal>.Instance.g_iUIGridCount)
 		{
 			this.Chapter_Index = SingltonBase<DHGlobal>.Instance.g_iUIGridCount;
+		}
+		if (this.Chapter_Index > this.ChapterPosition.Length)
+		{
+			int oldLength = this.ChapterPosition.Length;
+			Array.Resize<int>(ref this.ChapterPosition, this.Chapter_Index);
+			for (int i = oldLength; i < this.Chapter_Index; i++)
+			{
+				this.ChapterPosition[i] = -220 + i * 390;
+			}
 		}
 		this.m_iuCounttext.text = string.Concat(new object[]
 		{

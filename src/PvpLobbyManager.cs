@@ -275,7 +275,7 @@ public class PvpLobbyManager : MonoBehaviour {
         UpdateAsset();
 
         // Scroll position of each list page: page i sits at y = 150 + 450·i. Page 1 is 150 and
-        // page 3 is 1050, so the page count must stay at 30 or below.
+        // page 3 is 1050; OnRightArrow adds pages past 30.
         ChapterPosition = new int[30];
         for (int i = 0; i < 30; i++)
         {
@@ -410,10 +410,19 @@ public class PvpLobbyManager : MonoBehaviour {
         ResetListCount();
 
         Chapter_Index++;
-        // Clamped to the page count. ChapterPosition only covers 30 pages.
+        // Clamped to the page count. ChapterPosition grows past 30 pages when the list needs more.
         if (Chapter_Index >= m_iUIGridCount)
         {
             Chapter_Index = m_iUIGridCount;
+        }
+        if (Chapter_Index > ChapterPosition.Length)
+        {
+            int oldLength = ChapterPosition.Length;
+            System.Array.Resize<int>(ref ChapterPosition, Chapter_Index);
+            for (int i = oldLength; i < Chapter_Index; i++)
+            {
+                ChapterPosition[i] = 150 + i * 450;
+            }
         }
 
         OnSendMessageToEventProcess(DHPlayerEvent.Type.DRAG_GRIRD);
