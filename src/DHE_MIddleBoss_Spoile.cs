@@ -210,7 +210,6 @@ public class DHE_MIddleBoss_Spoile : EnemyAIBase
 
     void OnDestroy()
     {
-        Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
         OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
         DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy -= OnEventEnemy;
