@@ -213,7 +213,6 @@ public class DHE_MiddleBoss_Abeth : EnemyAIBase
     {
         // Unhooks every event and observer added in AddEvent and Initialize, so nothing calls into
         // this enemy after it is gone.
-        UnityEngine.Object.Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
         OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
         DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy -= OnEventEnemy;
