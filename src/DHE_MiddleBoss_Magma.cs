@@ -219,7 +219,6 @@ public class DHE_MiddleBoss_Magma : EnemyAIBase
     void OnDestroy()
     {
         // Event handlers are unsubscribed here to match the additions in AddEvent and Initialize.
-        Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
 
         OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
