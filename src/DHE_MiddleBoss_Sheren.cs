@@ -218,7 +218,6 @@ public class DHE_MiddleBoss_Sheren : EnemyAIBase
     void OnDestroy()
     {
 
-        Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
         
         // These detach the same handlers that AddEvent attached. Without this, the managers would
