@@ -255,7 +255,6 @@ public class DHE_MiddleBoss_TwoHead : EnemyAIBase
     /// </summary>
     void OnDestroy()
     {
-        Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
         OnEventSound -= new eIDDelegate(DHUIScene.DungeonManager.m_SoundManager.OnEventSound);
 		DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy -= new DHControlBase.eIDDelegate(OnEventEnemy);
