@@ -537,7 +537,7 @@ public class DHE_Spoile : EnemyAIBase
 			// Squared distances are compared throughout. A value of 4.5 is about 2.1 units of real
 			// range.
 			float fAddDistance = _minAttackEffectRangeSquared;
-			float fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position-m_Transform.position).sqrMagnitude;
+			float fDistanceBWN = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position-m_Transform.position).sqrMagnitude : 0f;
 			
             while (eCurrentState == EnemyState.ATTACKING)
             {

@@ -505,16 +505,16 @@ public class DHE_Xiezi : EnemyAIBase
             }
 
             float fAddDistance = _minAttackEffectRangeSquared;
-            float fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
+            float fDistanceBWN = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude : 0f;
 
             while (eCurrentState == EnemyState.ATTACKING)
             {
                 if(m_eDeadmanType == eDeadmanType.LONG_DISTANCE_ATTACK)
                 {
-                    fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
-
                     if (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE))
                     {
+                        fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
+
                         // Inside 4 squared units (2 units) the ranged type bites with ATTACK01.
                         // Between 4 and its reach it uses ATTACK02. A distance of exactly 4, or
                         // anything beyond reach, leaves the attack state.

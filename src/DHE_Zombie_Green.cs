@@ -558,15 +558,15 @@ public class DHE_Zombie_Green : EnemyAIBase
 			
 			float fAddDistance		= _minAttackEffectRangeSquared;
 			
-			float fDistanceBWN 		= (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
+			float fDistanceBWN 		= OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude : 0f;
 			
 			while(eCurrentState == EnemyState.ATTACKING)
 			{	
 				if( m_eDeadmanType == eDeadmanType.LONG_DISTANCE_ATTACK)
 				{				
-					fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
 					if( OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) )
 					{	
+						fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
 						// Distances are squared, so 4.0 means within 2 units the close attack
 						// plays, and between 2 units and the square root of the attack range the
 						// ranged hand attack plays.

@@ -517,14 +517,15 @@ public class DHEnemy_DeadMan : EnemyAIBase
             }
 
             float fAddDistance = _minAttackEffectRangeSquared;
-            float fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
+            float fDistanceBWN = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude : 0f;
             while (eCurrentState == EnemyState.ATTACKING)
             {
                 if (m_eDeadmanType == eDeadmanType.LONG_DISTANCE_ATTACK)
                 {
-                    fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
                     if (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE))
                     {
+                        fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
+
                         // Ranged type: within a squared distance of 4 it uses the close attack;
                         // between 4 and the engage range it uses the ranged one.
                         if (4.0f > fDistanceBWN)

@@ -532,7 +532,7 @@ public class DHEnemy_SkeletonWarroir2 : EnemyAIBase
             // affect this attack.
             float fAddDistance = _minAttackEffectRangeSquared;
 
-            float fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
+            float fDistanceBWN = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude : 0f;
 
             while (eCurrentState == EnemyState.ATTACKING)
             {
@@ -540,9 +540,10 @@ public class DHEnemy_SkeletonWarroir2 : EnemyAIBase
                 if(m_eDeadmanType == eDeadmanType.LONG_DISTANCE_ATTACK)
                 {
 
-                    fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
                     if (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE))
                     {
+                        fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
+
                         // Within 2 units (4 squared) the ranged enemy strikes in melee with
                         // ATTACK01, and otherwise up to its reach it uses ATTACK02. At exactly 4
                         // it leaves the attack state.
