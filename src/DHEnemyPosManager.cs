@@ -330,11 +330,11 @@ public class DHEnemyPosManager : MonoBehaviour
 
             case EnemyType.MASKER:
                 {
-                    if (!PoolManager.GetObjectExist(eID.POOL_DEADMAN))
+                    if (!PoolManager.GetObjectExist(eID.POOL_MASKER))
                     {
                         GameObject Enemy = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("Enemy/E_MaskMonster"),
                             Vector3.zero, Quaternion.identity);
-                        PoolManager.AddObjectList(eID.POOL_DEADMAN, Enemy, gameObject);
+                        PoolManager.AddObjectList(eID.POOL_MASKER, Enemy, gameObject);
                     }
                 }
                 break;

@@ -223,11 +223,9 @@ public class EFElementBase : MonoBehaviour
 				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_DEADMAN), base.transform.position, Quaternion.identity);
 				break;
 			}
-			// MASKER reuses the DEADMAN pool entry, so it looks the same as DEADMAN and differs
-			// only in its stats.
 			case EnemyType.MASKER:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_DEADMAN), base.transform.position, Quaternion.identity);
+				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MASKER), base.transform.position, Quaternion.identity);
 				break;
 			}
 			case EnemyType.SMALL_BOMB:

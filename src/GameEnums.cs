@@ -359,6 +359,7 @@ public enum eID
 	WORLDMAP_POPUP_CLOSE,
 	WORLDMAP_POPUP_OPEN,
 	WP_HIRED_ARCHER_N01,
+	POOL_MASKER,
 }
 /// <summary>
 /// Enemy FSM state; NextState runs the coroutine named after the state plus "_STATE".
