@@ -201,7 +201,6 @@ public class DHEnemy_BombMonster : EnemyAIBase {
     /// </summary>
     void OnDestroy()
     {
-        Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
 
         OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
