@@ -217,6 +217,7 @@ public class DHBoss_Champ_DeadMan : EnemyAIBase
 		if(InEnemyOption == EnemyOption.BOSS_ZONE)
 		{
 			_moveDistanceSquared						= 40f;
+			_idleDistanceSquared						= Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
 		}	
 	}
 	void OnDestroy()

@@ -191,6 +191,7 @@ public class DHE_MiddleBoss_DevileDog : EnemyAIBase
 			// In a boss zone the chase gives up at about 6.3 units, 40 squared, instead of about
 			// 22.4.
 			_moveDistanceSquared = 40;	
+			_idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
 		}
 	}
 

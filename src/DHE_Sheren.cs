@@ -317,6 +317,7 @@ public class DHE_Sheren : EnemyAIBase
                     // In a boss zone the chase gives up at a squared distance of 40, about 6.3
                     // units, instead of the wider default set in SetLevel.
                     _moveDistanceSquared = 40.0f;
+                    _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
                     break;
                 }
             case EnemyOption.DEFAULT:

@@ -299,6 +299,7 @@ public class DHE_Spoile : EnemyAIBase
         if (InEnemyOption == EnemyOption.BOSS_ZONE)
         {
             _moveDistanceSquared = 40f;
+            _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
         }
     }
 

@@ -192,6 +192,7 @@ public class DHEnemy_BombMonster : EnemyAIBase {
             // In a boss zone the bomb gives up chasing at about 7 units (50 squared) instead of
             // about 22.
             _moveDistanceSquared = 50f;
+            _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
         }
     }
 

@@ -309,6 +309,7 @@ public class DHEnemy_DeadMan : EnemyAIBase
             // Inside a boss zone the chase ends at a squared distance of 40, about 6.3 units,
             // rather than 500.
             _moveDistanceSquared = 40.0f;
+            _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
         }
     }
    

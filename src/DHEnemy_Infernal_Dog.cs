@@ -8,7 +8,7 @@ public class DHEnemy_Infernal_Dog : EnemyAIBase
 	bool bFinish = false;
 	/// <summary>
 	/// Placeholder values; SetLevel sets the real ones (500 to move, 80 to idle), and SetOption may
-	/// then cut the move range to 40.
+	/// then cut the move range to 40 and keep the idle range within it.
 	/// </summary>
 	float _moveDistanceSquared = 20.0f;
 	float _idleDistanceSquared = 20.0f;
@@ -211,6 +211,7 @@ public class DHEnemy_Infernal_Dog : EnemyAIBase
 		if(InEnemyOption == EnemyOption.BOSS_ZONE)
 		{
 			_moveDistanceSquared		= 40.0f;
+			_idleDistanceSquared		= Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
 		}
 	}
 

@@ -254,6 +254,7 @@ public class DHEnemy_YetiMonster : EnemyAIBase
 			// Inside a boss zone the chase is dropped beyond 40 squared (about 6.3 units) instead
 			// of 500.
 			_moveDistanceSquared = 40f;
+			_idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
 		}
 	}
 	
