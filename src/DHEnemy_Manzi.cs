@@ -237,6 +237,7 @@ public class DHEnemy_Manzi : EnemyAIBase
             // Inside a boss zone the monster gives up the chase sooner: squared 40, about 6.3
             // units, against the usual 500.
             _moveDistanceSquared = 40f;
+            _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
         }
 
     }
