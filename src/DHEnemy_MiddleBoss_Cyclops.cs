@@ -238,7 +238,6 @@ public class DHEnemy_MiddleBoss_Cyclops : EnemyAIBase
 
     private void OnDestroy()
     {
-        Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
 
         // Removing a new delegate instance still detaches the handler, because delegates built
