@@ -186,7 +186,6 @@ public class DHEnemy_MiddleBoss_Mask : EnemyAIBase
 	}
 	void OnDestroy()
 	{
-		Destroy(this.m_DHDungeonPoolManager);
 		this.m_DHDungeonPoolManager = null;
 		OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
 		DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy -= OnEventEnemy;
