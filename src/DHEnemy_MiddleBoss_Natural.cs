@@ -186,7 +186,6 @@ public class DHEnemy_MiddleBoss_Natural : EnemyAIBase
 	
 	void OnDestroy()
 	{	
-		Destroy(m_DHDungeonPoolManager);		
 		m_DHDungeonPoolManager = null;				
 		this.OnEventSound     -= new eIDDelegate(DHUIScene.DungeonManager.m_SoundManager.OnEventSound);		
 		DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy   -= new DHControlBase.eIDDelegate(OnEventEnemy);
