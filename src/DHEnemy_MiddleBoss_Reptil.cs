@@ -174,6 +174,7 @@ public class DHEnemy_MiddleBoss_Reptil : EnemyAIBase
             // SetOption only narrows the chase range. If it runs before SetLevel, the 500 set
             // there overwrites this value.
             _moveDistanceSquared = 40.0f;
+            _idleDistanceSquared = _moveDistanceSquared;
         }
     }
     protected override void OnBlink(bool Blink, int id)
@@ -225,8 +226,7 @@ public class DHEnemy_MiddleBoss_Reptil : EnemyAIBase
     void OnDestroy()
     {
         //===========
-        //Delete Pool
-        Destroy(m_DHDungeonPoolManager);
+        //Release Pool reference
         m_DHDungeonPoolManager = null;
 
         // Unsubscribing here mirrors AddEvent, so the managers do not keep calling a destroyed
@@ -346,8 +346,8 @@ public class DHEnemy_MiddleBoss_Reptil : EnemyAIBase
                 agent.SetDestination(OnFocusTransform(SubWarriorFocusState.FOLLOW_STATE).position);
             }
             // The chase gives up when the target is more than about 22.4 units away (500 squared),
-            // or about 6.3 units in a boss zone (40). That is wider than the idle pickup range, so
-            // the boss does not flicker between idle and chase at one boundary.
+            // or about 6.3 units in a boss zone (40). That is never narrower than the idle pickup
+            // range, so the boss does not flicker between idle and chase at one boundary.
             if (distanceSquared > _moveDistanceSquared)
             {
                 SetNextState(EnemyState.IDLE, 5);

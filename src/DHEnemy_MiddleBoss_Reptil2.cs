@@ -213,9 +213,7 @@ public class DHEnemy_MiddleBoss_Reptil2 : EnemyAIBase
 
     void OnDestroy()
     {
-        // Destroys the pool manager this enemy referenced, then unhooks the events added in
-        // AddEvent.
-        Destroy(m_DHDungeonPoolManager);
+        // Drops the pool manager reference, then unhooks the events added in AddEvent.
         m_DHDungeonPoolManager = null;
 
         this.OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
