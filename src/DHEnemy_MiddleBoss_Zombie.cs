@@ -223,7 +223,6 @@ public class DHEnemy_MiddleBoss_Zombie : EnemyAIBase
     //Destroy==========================
 	void OnDestroy()
 	{
-		Destroy(m_DHDungeonPoolManager);														
 		m_DHDungeonPoolManager 			= null ;
 		OnEventSound 			-= new eIDDelegate(DHUIScene.DungeonManager.m_SoundManager.OnEventSound );
         DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy -= new DHControlBase.eIDDelegate(OnEventEnemy);
