@@ -561,10 +561,10 @@ public class DHE_Sheren : EnemyAIBase
                     yield return new WaitForEndOfFrame();
 
                     // When the target has moved out of range, the full animation reset lets the
-                    // enemy leave the attack pose; the state drops to idle when no target is left.
+                    // enemy leave the attack pose and follow the target.
                     if (distance >= _minAttackEffectRangeSquared)
                     {
-                        eCurrentState = ((bool)OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE)) ? EnemyState.ATTACKING : EnemyState.IDLE;
+                        eCurrentState = EnemyState.FOLLOWING;
                         m_Enmeynimation.SetFullCurrentAnimatoin(0);
                     }
                 }
@@ -572,7 +572,7 @@ public class DHE_Sheren : EnemyAIBase
                 {
                     if ((OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude > _minAttackEffectRangeSquared)
                     {
-                        eCurrentState = ((bool)OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE)) ? EnemyState.ATTACKING : EnemyState.IDLE;
+                        eCurrentState = EnemyState.FOLLOWING;
                         m_Enmeynimation.SetFullCurrentAnimatoin(0);
                     }
                 }

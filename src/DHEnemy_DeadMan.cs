@@ -541,9 +541,8 @@ public class DHEnemy_DeadMan : EnemyAIBase
                         }
                         else
                         {
-                            // Out of range with a valid target, the state stays ATTACKING, so the
-                            // loop keeps checking the distance.
-                            eCurrentState = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.IDLE);
+                            // Out of range with a valid target, the enemy follows it.
+                            eCurrentState = EnemyState.FOLLOWING;
                             m_Enmeynimation.SetFullCurrentAnimatoin(0.0f);
                         }
                     }
@@ -569,7 +568,7 @@ public class DHEnemy_DeadMan : EnemyAIBase
                         // change.
                         if (m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK01) == false)
                         {
-                            eCurrentState = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.IDLE);
+                            eCurrentState = EnemyState.FOLLOWING;
                             m_Enmeynimation.SetFullCurrentAnimatoin(0.0f);
                         }
                     }

@@ -477,7 +477,7 @@ public class DHEnemy_YetiMonster : EnemyAIBase
 					{
 						if (m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK02) == false)
 						{
-							eCurrentState = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE)) ? EnemyState.ATTACKING : EnemyState.IDLE;
+							eCurrentState = EnemyState.FOLLOWING;
 							m_Enmeynimation.SetFullCurrentAnimatoin(0f);
 						}
 					}
