@@ -127,8 +127,8 @@ public class DHEquipRndBoxResult : MonoBehaviour {
 			
 			Debug.Log("=========A=============");
 			
-			// The integer Random.Range excludes the upper bound, so this returns 0 or 1.
-			rndPosition = Random.Range(0, 2);
+			// The integer Random.Range excludes the upper bound, so this returns 0, 1 or 2.
+			rndPosition = Random.Range(0, 3);
 			
 
 			Debug.LogError("rndRatio>>>>>>>>>>>>>>" + rndRatio + "rndPosition:" + rndPosition);
@@ -355,7 +355,7 @@ public class DHEquipRndBoxResult : MonoBehaviour {
 		// reach the shuffled layout.
 		if (rndRatio > 500 && rndRatio < 650){
 
-			rndPosition = Random.Range(0, 2);
+			rndPosition = Random.Range(0, 3);
 
 			Debug.LogError("rndRatio>>>>>>>>>>>>>>" + rndRatio + "rndPosition:" + rndPosition);
 
@@ -466,7 +466,12 @@ public class DHEquipRndBoxResult : MonoBehaviour {
 				{
 					m_sprColorOfLevel1	.spriteName = "ClassA"	;
 					m_sprColorOfLevel2	.spriteName = "ClassA"	;
-					m_sprColorOfLevel3	.spriteName = "ClassS"	;
+					if (bClassA == true){
+						m_sprColorOfLevel3.spriteName = "ClassA"	;
+					}
+					else {
+						m_sprColorOfLevel3.spriteName = "ClassS"	;
+					}
 
 					if (InSelected == 0){
 						AddPremiumEquipMent(	Inpart1, cCLASSEQ.A, 0);
