@@ -35,11 +35,11 @@ public class DHFemaleArcherAnimFunction : MonoBehaviour
             // The parent is used, so spawn offsets follow the character root rather than this
             // animated child.
             this.m_Transform = this.transform.parent;
-            if (this.PoolManager == null)
+            if (this.PoolManager == null && DHUIScene.DungeonManager != null)
             {
                 this.PoolManager = DHUIScene.DungeonManager.m_PoolManager;
             }
-            if (this.DhControlerBase == null)
+            if (this.DhControlerBase == null && DHUIScene.DungeonManager != null)
             {
                 this.DhControlerBase = DHUIScene.DungeonManager.m_PlayerController;
             }
