@@ -26,7 +26,7 @@ public class DHFemalePvPArcherFxManager : MonoBehaviour {
 	private int TextureLength;
 	private bool isExecute_default_swing = true;
 	
-	void Destroy()
+	void OnDestroy()
 	{
 		if(m_bAIPlayer == false)
 			DHNotificationCenter.instance.RemoveObserver(this, "OnPvpSequencFX");
