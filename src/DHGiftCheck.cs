@@ -112,7 +112,7 @@ public class DHGiftCheck : MonoBehaviour {
 							int ilv = int.Parse( keyAndValue[1] );                            
 							if( ilv > 0 )
 							{                                
-                                ObscuredPrefs.SetInt("p_lv_" + 0, ilv);								
+                                ObscuredPrefs.SetInt("p_lv_" + iPlayer_Type, ilv);								
 							}
 						}
 						if( keyAndValue[2] == "gem" )
@@ -302,7 +302,7 @@ public class DHGiftCheck : MonoBehaviour {
                                         }
                                         for (int j = 0; j < stage; j++)
                                         {
-                                            TPlayerPrefs.SetBool("chap_hard_" + chapter + "_" + j + "_" + iCurrentPlayer, true);
+                                            TPlayerPrefs.SetBool("chap_hard_" + (hardChpater - DHGlobal.g_ChapterLockCh) + "_" + j + "_" + iCurrentPlayer, true);
                                         }
                                     }
                                     // hero
@@ -321,7 +321,7 @@ public class DHGiftCheck : MonoBehaviour {
                                         }
                                         for (int j = 0; j < stage; j++)
                                         {
-                                            TPlayerPrefs.SetBool("chap_hero_" + chapter + "_" + j + "_" + iCurrentPlayer, true);
+                                            TPlayerPrefs.SetBool("chap_hero_" + (hardChpater - (DHGlobal.g_ChapterLockCh + DHGlobal.g_ChapterLockCh)) + "_" + j + "_" + iCurrentPlayer, true);
                                         }
                                     }
                                         // hell
@@ -340,7 +340,7 @@ public class DHGiftCheck : MonoBehaviour {
                                         }
                                         for (int j = 0; j < stage; j++)
                                         {
-                                            TPlayerPrefs.SetBool("chap_hell_" + chapter + "_" + j + "_" + iCurrentPlayer, true);
+                                            TPlayerPrefs.SetBool("chap_hell_" + (hellChpater - (DHGlobal.g_ChapterLockCh + DHGlobal.g_ChapterLockCh + DHGlobal.g_ChapterLockCh)) + "_" + j + "_" + iCurrentPlayer, true);
                                         }
                                     }
                                 }
