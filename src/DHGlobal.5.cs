@@ -584,7 +584,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 				TPlayerPrefs.SetInt("BossRaidLimitTime", 0);
 			}
 		}
-		else if (g_bSetupArcher)
+		else if (!g_bSetupArcher)
 		{
 			TPlayerPrefs.SetInt("Free_key_dtime_" + (int)g_CurrentPlayerIndex, 0);
 			TPlayerPrefs.SetInt("Free_gem_dtime_" + (int)g_CurrentPlayerIndex, 0);
