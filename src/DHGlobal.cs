@@ -498,7 +498,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 
     /// <summary>
     /// Rebuilds all per-character state from preferences. The setup flags are read before loading,
-    /// because LoadSlotGearsData only loads gear and mailbox once g_bSetUpDone is true.
+    /// because LoadSlotGearsData only loads gear and mailbox once the current character's flag is true.
     /// </summary>
     public void RestUpdate()
     {
@@ -800,7 +800,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
     }
     void LoadSlotGearsData()
     {
-        if (g_bSetUpDone == true)
+        if ((g_CurrentPlayerIndex == PLAYER.WARRIOR ? g_bSetUpDone : g_bSetupArcher) == true)
         {
             LoadMailBoxList();
             LoadSlotData(eParts.HELMET);
