@@ -898,16 +898,15 @@ public partial class DHItemShopPopUpManager : ISoundMessage
         yield return new WaitForSeconds(0.65f);
         this.OnSendMessageToEventProcess(DHPlayerEvent.Type.EQUIPMENT_CHANGE_PRESS);
         this.objRndEquipOneSelectPopup.SetActive(false);
-        // TOTAL is the gold-priced general box, so gold is reduced. The "checkgem" counter is
-        // still reduced by the same amount. For example, 2500 gold spent lowers both gold and
-        // "checkgem" by 2500.
+        // TOTAL is the gold-priced general box, so only gold is reduced. The "checkgem" counter
+        // follows gems and keeps its value. For example, 2500 gold spent lowers gold by 2500.
         if (this.m_eParts == eParts.TOTAL)
         {
             int encryptGold = TPlayerPrefs.GetEncryptGold();
             int value = encryptGold - this.iSpendGemPrice;
             TPlayerPrefs.SetEncryptGold(value);
             int checkGem = TPlayerPrefs.GetInt("checkgem", 0);
-            int value2 = checkGem - this.iSpendGemPrice;
+            int value2 = checkGem;
             TPlayerPrefs.SetInt("checkgem", value2);
         }
         else
