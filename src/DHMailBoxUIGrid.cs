@@ -144,8 +144,8 @@ public class DHMailBoxUIGrid : MonoBehaviour {
         // hours on the day-1 branch.
         int NowDay = (RestTime) / 3600 / 24;
         int HourInt = (RestTime) / 3600;
-        if (NowDay == 2) {
-            HourInt = 0;
+        if (NowDay >= 2) {
+            HourInt = HourInt - NowDay * 24;
         } else if (NowDay == 1) {
             HourInt = HourInt - 24;
         }
@@ -201,8 +201,8 @@ public class DHMailBoxUIGrid : MonoBehaviour {
         }
         int NowDay = (RestTime) / 3600 / 24;
         int HourInt = (RestTime) / 3600;
-        if (NowDay == 2) {
-            HourInt = 0;
+        if (NowDay >= 2) {
+            HourInt = HourInt - NowDay * 24;
         } else if (NowDay == 1) {
             HourInt = HourInt - 24;
         }
