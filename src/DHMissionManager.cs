@@ -560,7 +560,7 @@ public class DHMissionManager
                             bool bExplreModeOpen = TPlayerPrefs.GetBool("ExplpreModeOpen", false);
                             if (bExplreModeOpen == false)
                             {
-                                TPlayerPrefs.SetBool("ExplpreModeOpe", true);
+                                TPlayerPrefs.SetBool("ExplpreModeOpen", true);
                             }
                         }
 
