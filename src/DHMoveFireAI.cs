@@ -104,43 +104,43 @@ public class DHMoveFireAI : DHAIEquipBase
 			rand = Random.Range(0,100);
 			if(rand>50)
 			{
-				// Transform.right and forward are directions, so these destinations are points
-				// near the world origin, not offsets from the enemy.
-				if(agent.enabled) agent.SetDestination(m_Transform.right);
+				// Transform.right and forward are directions, so these destinations are offsets
+				// from the enemy or the player.
+				if(agent.enabled) agent.SetDestination(m_Transform.position + m_Transform.right);
 			}
 			else
 			{
-				if(agent.enabled) agent.SetDestination(-m_Transform.right);
+				if(agent.enabled) agent.SetDestination(m_Transform.position - m_Transform.right);
 			} 
 			yield return new WaitForSeconds(1f);
 			rand = Random.Range (0,100);
 			if(rand>50)
 			{
-				if(agent.enabled) agent.SetDestination(-targetPlayer.right);
+				if(agent.enabled) agent.SetDestination(targetPlayer.position - targetPlayer.right);
 			}
 			else 
 			{
-				if(agent.enabled) agent.SetDestination(targetPlayer.right);
+				if(agent.enabled) agent.SetDestination(targetPlayer.position + targetPlayer.right);
 			}
 			yield return new WaitForSeconds(1.5f);
 			rand = Random.Range (0,100);
 			if(rand>50)
 			{
-				if(agent.enabled) agent.SetDestination(-m_Transform.forward);
+				if(agent.enabled) agent.SetDestination(m_Transform.position - m_Transform.forward);
 			}
 			else
 			{
-				if(agent.enabled) agent.SetDestination(m_Transform.forward);
+				if(agent.enabled) agent.SetDestination(m_Transform.position + m_Transform.forward);
 			}
 		yield return new WaitForSeconds(1f);
 		rand = Random.Range(0,100);
 		if(rand>50)
 		{
-			if(agent.enabled) agent.SetDestination(targetPlayer.forward);
+			if(agent.enabled) agent.SetDestination(targetPlayer.position + targetPlayer.forward);
 		}
 		else 
 		{
-			if(agent.enabled) agent.SetDestination(-targetPlayer.forward);
+			if(agent.enabled) agent.SetDestination(targetPlayer.position - targetPlayer.forward);
 		}
 		yield return new WaitForSeconds(1f);
 		// Each wander cycle lasts about 4.5 seconds plus a frame before checking bTime again.
