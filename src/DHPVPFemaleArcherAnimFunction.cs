@@ -30,8 +30,8 @@ public class DHPVPFemaleArcherAnimFunction : MonoBehaviour {
         {
             if (DHUIScene.DungeonManager != null)
             {
-                // Without this subscription OnEventSound stays null and every sound call below
-                // throws.
+                // Without this subscription OnEventSound stays null and the unchecked sound calls
+                // below throw.
                 OnEventSound += DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
             }
             else
@@ -45,8 +45,8 @@ public class DHPVPFemaleArcherAnimFunction : MonoBehaviour {
 
             // A pool or controller assigned in the Inspector is kept; the dungeon manager is only
             // a fallback.
-            if (null == PoolManager) PoolManager = DHUIScene.DungeonManager.m_PoolManager;
-            if (null == DhControlerBase) DhControlerBase = DHUIScene.DungeonManager.m_PlayerController;
+            if (null == PoolManager && null != DHUIScene.DungeonManager) PoolManager = DHUIScene.DungeonManager.m_PoolManager;
+            if (null == DhControlerBase && null != DHUIScene.DungeonManager) DhControlerBase = DHUIScene.DungeonManager.m_PlayerController;
 
         }
 
@@ -101,6 +101,7 @@ public class DHPVPFemaleArcherAnimFunction : MonoBehaviour {
 
         // Placed 3 units in front of the character root, in world terms because the new object has
         // no parent.
+        if (null == m_Transform) m_Transform = transform.parent;
         goWhirWind.transform.localPosition = m_Transform.forward * 3f + m_Transform.position;
         goWhirWind.transform.rotation = Quaternion.identity;
 
@@ -183,10 +184,12 @@ public class DHPVPFemaleArcherAnimFunction : MonoBehaviour {
 
         if (null == DhControlerBase)
             DhControlerBase = DHUIScene.DungeonManager.m_PlayerController;
+        if (null == m_Transform) m_Transform = transform.parent;
 
 
 
-        OnEventSound(gameObject, eID.SND_BOW_RELEASE);
+        if (OnEventSound != null)
+            OnEventSound(gameObject, eID.SND_BOW_RELEASE);
         if (iOn > 0)
         {
 
