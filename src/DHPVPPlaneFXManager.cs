@@ -27,9 +27,14 @@ public class DHPVPPlaneFXManager : MonoBehaviour {
     int TextureLength = 0;
 
     /// <summary>
-    /// Named Destroy, not OnDestroy, so Unity does not call it on its own; the observer stays
-    /// registered unless something calls this.
+    /// Named Destroy, not OnDestroy; Unity reaches it through OnDestroy below, which removes
+    /// the observer when this component is destroyed.
     /// </summary>
+    void OnDestroy()
+    {
+        Destroy();
+    }
+
     void Destroy()
     {
         DHNotificationCenter.instance.RemoveObserver(this, "OnPvpSequencFX");
