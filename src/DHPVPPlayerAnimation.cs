@@ -394,7 +394,7 @@ public class DHPVPPlayerAnimation : DHState , IPlayer
         PlayAnimation(m_AnimationCurrent);
 
         // The flag is set during the first 45% of the defend clip and cleared once the hold loop
-        // starts.
+        // starts or the state ends.
         DHGlobal.g_bSD_PVP_ATTACK_WORKDING = true;
 
         yield return new WaitForSeconds(m_objAnimatonClip.GetComponent<Animation>()[m_strArrayAnimName[(int)m_AnimationCurrent]].length * 0.45f);
@@ -409,6 +409,8 @@ public class DHPVPPlayerAnimation : DHState , IPlayer
 
             yield return new WaitForEndOfFrame();
         }
+
+        DHGlobal.g_bSD_PVP_ATTACK_WORKDING = false;
 
         NextState(17);
 
