@@ -32,6 +32,11 @@ public class DHPeople : MonoBehaviour
             if (Player == null)
             {
                 Player = GameObject.FindGameObjectWithTag("Player");
+                if (Player == null)
+                {
+                    yield return new WaitForEndOfFrame();
+                    continue;
+                }
                 Target = Player.transform;
             }
            
