@@ -29,13 +29,18 @@ public class DHPlaneFXManager : MonoBehaviour
 	{
 		if(m_bAIPlayer == false)
 			DHNotificationCenter.instance.RemoveObserver(this, "OnSequencFX");
-		// The arrays are cleared here, but Unity calls OnDestroy, not Destroy, so this method runs
-		// only when invoked by name.
+		// The arrays are cleared here; Unity calls OnDestroy, not Destroy, so OnDestroy forwards
+		// to this method.
 		objects_sp1 = null;
 		objects_sp2 = null;
 		textures = null;
 		textures_ver = null;
 		textures_BackDoor = null;
+	}
+	
+	void OnDestroy()
+	{
+		Destroy();
 	}
 	
 	void Awake()
