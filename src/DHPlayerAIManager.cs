@@ -187,6 +187,8 @@ public class DHPlayerAIManager : MonoBehaviour
 
 				for (int i = 0; i < 3; ++i)
 				{
+					if (_render.materials[i].shader != DissolveShader)
+						_render.materials[i].shader = DissolveShader;
 					_render.materials[i].SetFloat("_Amount", fMount);
 				}
 			}
@@ -219,6 +221,7 @@ public class DHPlayerAIManager : MonoBehaviour
 			{
 				// Only the state is set here; NextState then starts DIE_STATE. The numeric ids
 				// passed to SetNextState and NextState are ignored by the base implementations.
+				StopAllCoroutines();
 				SetNextState(ePlayAIState.DIE, 4);
 				NextState(900);
 			}
