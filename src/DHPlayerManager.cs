@@ -67,6 +67,11 @@ public class DHPlayerManager : MonoBehaviour {
 
     public DHPlayerManager() { }
 
+    private void OnDestroy()
+    {
+        Destroy();
+    }
+
     /// <summary>
     /// Clears cached references and unregisters the heat notification observer.
     /// </summary>
