@@ -32,8 +32,7 @@ public class DHPoolBase : MonoBehaviour
 	}
 	/// <summary>
 	/// Returns false for eID.NONE, a null object, or an object already stored under an existing
-	/// key. Reusing a key with a different object goes on to Add, which throws because the key
-	/// exists.
+	/// key. Reusing a key with a different object replaces the object stored under that key.
 	/// </summary>
 	public bool AddObjectList(eID IneID, GameObject obj, GameObject parent)
 	{
@@ -76,7 +75,7 @@ public class DHPoolBase : MonoBehaviour
 				obj.transform.parent = parent.transform;
 				obj.SetActive(false);
 			}
-			this.PoolList.Add(IneID, obj);
+			this.PoolList[IneID] = obj;
 			result = true;
 		}
 		return result;
@@ -176,7 +175,7 @@ public class DHPoolBase : MonoBehaviour
 					// DHPetInfo.PetUpDateInfomation below reads the new values.
 					this.SetPetCondition(SingltonBase<DHGlobal>.Instance.PetStoreSlot[i].Ui_Prefabe_Name);
 					// A parent of null leaves the pet active and unparented. If PET is already
-					// registered, AddObjectList fails or throws instead of replacing the old pet.
+					// registered, AddObjectList replaces the old pet entry with the new one.
 					this.AddObjectList(eID.PET, obj, null);
 					this.GetObjectList(eID.PET).name = string.Empty + SingltonBase<DHGlobal>.Instance.PetStoreSlot[i].Ui_Prefabe_Name;
 					this.SetPosition(eID.PET, this.PetPos, new Vector3(0f, 0f, 0f), true);
