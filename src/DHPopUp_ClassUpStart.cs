@@ -71,7 +71,7 @@ public class DHPopUp_ClassUpStart : DHPopUpBase
         tempLevel = DHReInforce.GetEquipmentLevel(eCurrentParts, iCurrentSlot_Index, DHReInforce.g_bAttachEquip);
         tempClass = DHReInforce.GetEquipmentClass(eCurrentParts, iCurrentSlot_Index, DHReInforce.g_bAttachEquip);
         int playerGold = TPlayerPrefs.GetEncryptGold();
-        int needGold = DHReInforce.GetReInforceNeedGold(tempClass, tempLevel);
+        int needGold = DHReInforce.GetReInforceNeedGold(tempClass, iMAX + 1);
 
         // The player must keep more gold than the cost. Example: 1000 gold with a cost of 1000
         // gives 0, which counts as too little and goes to the shop, so the balance never reaches
