@@ -527,21 +527,25 @@ public class DHPopUp_PetManager : MonoBehaviour, ISoundMessage {
 	void OnPet_Slot_WPBTN()
 	{
 		OnSendMessageToEventProcess(DHPlayerEvent.Type.BUTTON_PRESS);
+		m_SelectedSlotParts = eParts.WEAPON;
 	}
 	
 	void OnPet_Slot_NeckBTN()
 	{
 		OnSendMessageToEventProcess(DHPlayerEvent.Type.BUTTON_PRESS);
+		m_SelectedSlotParts = eParts.NECKLARE;
 	}
 	
 	void OnPet_Slot_RingBTN()
 	{
 		OnSendMessageToEventProcess(DHPlayerEvent.Type.BUTTON_PRESS);
+		m_SelectedSlotParts = eParts.RING;
 	}
 	
 	void OnPet_Slot_ShieldBTN()
 	{
 		OnSendMessageToEventProcess(DHPlayerEvent.Type.BUTTON_PRESS);
+		m_SelectedSlotParts = eParts.SHIELD;
 
 	}
 	
