@@ -498,7 +498,7 @@ public class DHPopUp_ReInfoce : DHPopUpBase, ISoundMessage
 				objStrongUp.gameObject.SetActive (false);
 			
 			uilbel_LvDifference.text = SlectedStrongCompire.ToString ();
-			uilabel_StateVale.text = string.Format ("{0:#0.0}",m_fCurrentDef + (result));
+			uilabel_StateVale.text = string.Format ("{0:#0.0}",(ItemType.text == InvenText.GetList(eTXT.ATK) ? m_fCurrentAtk : m_fCurrentDef) + (result));
 		}
 	}
 	
