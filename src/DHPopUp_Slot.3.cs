@@ -350,13 +350,11 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			PartItemParent.Item_Atk = TPlayerPrefs.GetFloat ("rg_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Def = TPlayerPrefs.GetFloat ("rg_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_CriDamageRatio = TPlayerPrefs.GetFloat ("rg_cri_dmg_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
-			// This read uses the key "rg_cri_ratio" with no underscore before the index. For
-			// player index 1, it reads "rg_cri_ratio1".
-			PartItemParent.Item_CritiRatio = TPlayerPrefs.GetFloat ("rg_cri_ratio"+(int)DHGlobal.g_CurrentPlayerIndex,0);
+			// This read uses the key "rg_cri_ratio_" with an underscore before the index. For
+			// player index 1, it reads "rg_cri_ratio_1".
+			PartItemParent.Item_CritiRatio = TPlayerPrefs.GetFloat ("rg_cri_ratio_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Name = TPlayerPrefs.GetString ("rg_itemname_"+(int)DHGlobal.g_CurrentPlayerIndex,string.Empty);
-			// The ring equip value uses "rg_evalue" with no underscore before the index, and the
-			// reset below writes the same form.
-			PartItemParent.Item_EquipValue = TPlayerPrefs.GetFloat("rg_evalue"+(int)DHGlobal.g_CurrentPlayerIndex,0);
+			PartItemParent.Item_EquipValue = TPlayerPrefs.GetFloat("rg_evalue_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Name_Content = TPlayerPrefs.GetString("rg_ctname_"+(int)DHGlobal.g_CurrentPlayerIndex,string.Empty);
 			PartItemParent.item_Grade = (eItemClass)TPlayerPrefs.GetInt("rg_grade_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.PowerUp = TPlayerPrefs.GetFloat("rg_p_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -382,8 +380,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			// is "rg_cri_ratio_1".
 			TPlayerPrefs.SetFloat("rg_cri_ratio_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetString("rg_itemname_"+(int)DHGlobal.g_CurrentPlayerIndex,"0");
-			// This writes the same no-underscore key that the equip value was read from.
-			TPlayerPrefs.SetFloat("rg_evalue"+(int)DHGlobal.g_CurrentPlayerIndex,0);
+			TPlayerPrefs.SetFloat("rg_evalue_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 				//회복,hp 추가
 			TPlayerPrefs.SetFloat ("rg_getbackhp_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat ("rg_hpadd_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -466,8 +463,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			PartItemParent.Item_CriDamageRatio = TPlayerPrefs.GetFloat ("ft_cri_dmg_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_CritiRatio = TPlayerPrefs.GetFloat ("ft_cri_ratio_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Name = TPlayerPrefs.GetString ("ft_itemname_"+(int)DHGlobal.g_CurrentPlayerIndex,string.Empty);
-			// The foot case reads Item_NormalName but does not read Item_EquipValue from
-			// "ft_evalue_", so the returned foot item keeps the PartsItem default for that field.
+			PartItemParent.Item_EquipValue = TPlayerPrefs.GetFloat("ft_evalue_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
+			// The foot case also reads Item_NormalName.
 			PartItemParent.Item_NormalName = TPlayerPrefs.GetString("ft_itemnormalname_"+(int)DHGlobal.g_CurrentPlayerIndex,string.Empty);
 			PartItemParent.Item_Name_Content = TPlayerPrefs.GetString("ft_ctname_"+(int)DHGlobal.g_CurrentPlayerIndex,string.Empty);
 			PartItemParent.item_Grade = (eItemClass)TPlayerPrefs.GetInt("ft_grade_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -527,6 +524,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			PartItemParent.Item_CriDamageRatio = TPlayerPrefs.GetFloat ("wg_cri_dmg_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_CritiRatio = TPlayerPrefs.GetFloat ("wg_cri_ratio_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Name = TPlayerPrefs.GetString ("wg_itemname_"+(int)DHGlobal.g_CurrentPlayerIndex,string.Empty);
+			PartItemParent.Item_EquipValue = TPlayerPrefs.GetFloat("wg_evalue_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_NormalName = TPlayerPrefs.GetString("wg_itemnormalname_"+(int)DHGlobal.g_CurrentPlayerIndex,string.Empty);
 			PartItemParent.Item_Name_Content = TPlayerPrefs.GetString("wg_ctname_"+(int)DHGlobal.g_CurrentPlayerIndex,string.Empty);
 			PartItemParent.item_Grade = (eItemClass)TPlayerPrefs.GetInt("wg_grade_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
