@@ -77,6 +77,7 @@ public class DHPurse : MonoBehaviour
                 fscale = Mathf.Lerp(1.0f, 1.45f,ft += Time.deltaTime * 2f);
                 yield return new WaitForEndOfFrame();
             }
+            if (bDestory) yield break;
             // Clearing m_bWaiting first stops OnStoreItem from also collecting this purse while
             // the ghost is being made.
             m_bWaiting = false;
@@ -105,6 +106,7 @@ public class DHPurse : MonoBehaviour
                 fscale = Mathf.Lerp(1.0f, 1.35f,ft += Time.deltaTime * 2f);
                 yield return new WaitForEndOfFrame();
             }
+            if (bDestory) yield break;
             m_bWaiting = false;
             GameObject objGhost = (GameObject)Instantiate(m_DHDungeonPoolManager.GetObjectList(eID.OBJ_PURSE_GHOST),
                             m_Transform.position + new Vector3(0,0.5f,0),
