@@ -2358,15 +2358,15 @@ public class DHReInforce
 	//가져와서 이 파츠가 +를 몇을 더해야 하는지 알아낸다.
     public static float GetStrongValue(eParts InParts,eItemClass InClass,int Lv ,bool InAtk_Def)
     {
-        // The +1 makes Lv 0 read row 1. The cap at 6 means Lv 5 and every higher level all read
+        // The +1 makes Lv 0 read row 1. The cap at 5 means Lv 4 and every higher level all read
         // the last row of the grade's block.
         Lv += 1;
 
-        if (Lv > 6)
+        if (Lv > 5)
         {
            
             Debug.LogError("overflow array over");
-            Lv = 6;
+            Lv = 5;
         }
 
         switch (InParts)

@@ -13,8 +13,8 @@ public static class DHStrongExp
         int Lv = InLv + 1;
         if (Lv < 1)
             Lv = 1;
-        if (Lv > 6)
-            Lv = 6;
+        if (Lv > 5)
+            Lv = 5;
 
         switch (InClass)
         {
