@@ -51,7 +51,7 @@ public class DHShowMove : MonoBehaviour {
 			bSwitch = !bSwitch;
 		}	
 
-		m_trans.rotation = Quaternion.Euler(m_CurrentRotX,
+		m_trans.localRotation = Quaternion.Euler(m_CurrentRotX,
 		                                    m_Distance, 
 		                                    m_CurrentRotZ);
 	}
