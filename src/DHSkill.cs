@@ -158,8 +158,8 @@ public class DHSkill {
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredInt p_lv = 
 				(CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt ("p_lv_" + (int)DHGlobal.g_CurrentPlayerIndex);
 			// Rows 1, 6, 11, 16, 21 and 26 are the first row of each skill's block and are
-			// skipped, so only rows 2 to 29 are tested. Stopping at i < 30 leaves row 30 untested.
-			for( int i = 1 ; i < 30 ; i ++ )
+			// skipped, so only rows 2 to 30 are tested. Stopping at i <= 30 includes row 30.
+			for( int i = 1 ; i <= 30 ; i ++ )
 			{
 				if( i == 1 ||i == 6 ||i == 11 ||i == 16 || i == 21||i == 26 )
 				{
