@@ -999,10 +999,10 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		{
 			iSkill1 = ObscuredPrefs.GetInt("act_skill1_" + (int)DHGlobal.g_CurrentPlayerIndex);
 		}
-		// This hides both buttons when the selected slot is already owned. With a stored level of
-		// 3, slots 0 to 2 are owned. Picking "3" (index 2) hides them, while picking "4" (index 3)
-		// shows them. A stored level of 0 leaves every slot buyable.
-		if(m_iCurrentLV <= (int)iSkill1-1)
+		// This hides both buttons unless the selected slot is the next one to buy. With a stored
+		// level of 3, slots 0 to 2 are owned. Picking "3" (index 2) or "5" (index 4) hides them,
+		// while picking "4" (index 3) shows them. A stored level of 0 leaves only slot 0 buyable.
+		if(m_iCurrentLV != (int)iSkill1)
 		{
 			m_GoldButton.SetActive(false);
 			m_GemButton.SetActive (false);
@@ -1072,7 +1072,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		{
 			iSkill2 = ObscuredPrefs.GetInt("act_skill2_" + (int)DHGlobal.g_CurrentPlayerIndex);
 		}
-		if(m_iCurrentLV <= (int)iSkill2-1)
+		if(m_iCurrentLV != (int)iSkill2)
 		{
 			m_GoldButton.SetActive(false);
 			m_GemButton.SetActive (false);
@@ -1141,7 +1141,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		{
 			iSkill3 = ObscuredPrefs.GetInt("act_skill3_" + (int)DHGlobal.g_CurrentPlayerIndex);
 		}
-		if(m_iCurrentLV <= (int)iSkill3-1)
+		if(m_iCurrentLV != (int)iSkill3)
 		{
 			m_GoldButton.SetActive(false);
 			m_GemButton.SetActive (false);
@@ -1209,7 +1209,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		{
 			iSkill4 = ObscuredPrefs.GetInt("act_skill4_" + (int)DHGlobal.g_CurrentPlayerIndex);
 		}
-		if(m_iCurrentLV <= (int)iSkill4-1)
+		if(m_iCurrentLV != (int)iSkill4)
 		{
 			m_GoldButton.SetActive(false);
 			m_GemButton.SetActive (false);
@@ -1280,7 +1280,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		}
 
 		Debug.Log("iMySkillLv:"+iMySkillLv+"m_iCurrentLV:"+m_iCurrentLV);
-		if(m_iCurrentLV <= (int)iMySkillLv-1)
+		if(m_iCurrentLV != (int)iMySkillLv)
 		{
 			m_GoldButton.SetActive(false);
 			m_GemButton.SetActive (false);
@@ -1348,7 +1348,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
         }
         ObscuredInt iMySkillLv = ObscuredPrefs.GetInt("act_skill6_" + (int)DHGlobal.g_CurrentPlayerIndex);
         Debug.Log("iMySkillLv:" + iMySkillLv + "m_iCurrentLV:" + m_iCurrentLV);
-        if (m_iCurrentLV <= (int)iMySkillLv - 1)
+        if (m_iCurrentLV != (int)iMySkillLv)
         {
             m_GoldButton.SetActive(false);
             m_GemButton.SetActive(false);
@@ -1486,6 +1486,10 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		m_Psv_Criti_Dmg_Up.text = m_iCurrentLV.ToString() +"/"+ MAX_LV_15;
 		m_eCurrentSkill = eSKILL.PASSIVE_CRITICAL_DMG_UP;
 		int iLimitLv = DHSkill.GetLimitLvPassive(m_eCurrentSkill, m_iCurrentLV);
+		if( DHGlobal.g_CurrentPlayerIndex==PLAYER.FEMALE_ARCHER)
+		{
+			iLimitLv = DHSkill_FemaleArcher.GetLimitLvPassive(m_eCurrentSkill, m_iCurrentLV);
+		}
 		m_uiLimitLv.text = m_skilltext.GetList(eSkillTxt.LIMIT_LV) + iLimitLv;
 		m_TitleName.text = m_skilltext.GetList(eSkillTxt.CIRITICAL_DMG);
 		float fAddUpRatio = DHSkill.GetAddRatio(m_eCurrentSkill, m_iCurrentLV);
