@@ -199,7 +199,7 @@ public class DHSkill_FemaleArcher {
             int Lv = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("p_lv_" + (int)DHGlobal.g_CurrentPlayerIndex);
 
             // Lv1에는 활성화 스킬이 없으므로, for루프 1부터.
-            for (int i = 1; i < 20; i++)
+            for (int i = 1; i <= 30; i++)
             {
                 // Stop.
                 if(i == 1 || i == 6 || i == 11 || i == 16 || i == 21 || i == 26)
