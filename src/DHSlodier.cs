@@ -96,10 +96,10 @@ public class DHSlodier : DHSlodierBase
                 }
                 fSoldier_Atk = DHGlobal.s_ScriptCSVPool.GeneralInfo[lv].Atk;
                 fSoldier_Def = DHGlobal.s_ScriptCSVPool.GeneralInfo[lv].Def;
-                // Health comes from SolidersInfo at the general's level, while attack and defence
-                // come from GeneralInfo. The level key is "general_01" for every general-type
+                // Health, attack and defence all come from GeneralInfo at the general's level.
+                // The level key is "general_01" for every general-type
                 // soldier.
-                fSoldier_HP = DHGlobal.s_ScriptCSVPool.SolidersInfo[lv].Hp;
+                fSoldier_HP = DHGlobal.s_ScriptCSVPool.GeneralInfo[lv].Hp;
                 break;
         }
     }
