@@ -578,18 +578,26 @@ public class DHSlodierBase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This sets and checks different flags: it raises m_bPlayerLookingNow, which blocks
-	/// OnTargetChangeToPlayer for three seconds, and it never puts the target back to the player.
+	/// Looks at the damage source for three seconds, then puts the previous target back.
 	/// </summary>
 	protected virtual IEnumerator OnTargetChangeToEnemy(Transform InRootTransform)
 	{
 		if(!m_bEnemeyLookingNow)
 		{
-			m_bPlayerLookingNow = true;
+			m_bEnemeyLookingNow = true;
+			Transform prevTarget = targetPlayer;
 			SetLookAt(eLOOKTARGET.ENEMY);
-			targetPlayer = InRootTransform;
+			if(InRootTransform != null)
+			{
+				targetPlayer = InRootTransform;
+			}
 			yield return new WaitForSeconds(3.0f);
-			m_bPlayerLookingNow	= false;
+			m_bEnemeyLookingNow	= false;
+			if(InRootTransform != null && targetPlayer == InRootTransform)
+			{
+				targetPlayer = prevTarget;
+			}
+			SetLookAt(eLOOKTARGET.PLYAER);
 		}
 		yield return new WaitForEndOfFrame();
 	}
