@@ -82,6 +82,7 @@ public class DHSmithyManager : MonoBehaviour
     private eParts m_ePartsSelected;
     private int iFinalPrice;
     private int iUpgradePrice;
+    private bool m_bUpgrading;
 
     /// <summary>
     /// Bonus percent from the last roll. It is read again by Ok_StartApply, so it must not change
@@ -126,6 +127,7 @@ public class DHSmithyManager : MonoBehaviour
 
     private void OnEnable()
     {
+        m_bUpgrading = false;
     }
 
     private void Start()
@@ -400,6 +402,7 @@ public class DHSmithyManager : MonoBehaviour
     /// </summary>
     private void Ok_StartStrong()
     {
+        if (m_bUpgrading) return;
         //성공서버씬을 뿌려주고.OK
         if (m_sprTargetEquip.spriteName == "Exit")
         {
@@ -677,6 +680,7 @@ public class DHSmithyManager : MonoBehaviour
         // which store at least 1.
         if (itrycount <= 0) itrycount = 1;
         // Started by name, so it can also be stopped by name.
+        m_bUpgrading = true;
         StartCoroutine("IEStartUpgrade", itrycount);
     }
 
@@ -1193,6 +1197,7 @@ public class DHSmithyManager : MonoBehaviour
         UpdateWorkingPrice();
         UpdateMyAsset();
         m_DHTownUIManager.UpdateMyAsset();
+        m_bUpgrading = false;
     }
 
     /// <summary>
