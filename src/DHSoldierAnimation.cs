@@ -86,6 +86,11 @@ public class DHSoldierAnimation : DHSoldierAnimBase
 
 	public override void SetSpeedAnimation( EnemeyAnimtionID InAnimCurrentID, float Inspeed ) 
 	{
+		if( m_objAnimatonClip == null )
+		{
+			Initialize();
+		}
+
 		string strAnim = m_strEnemyArrayAnimName[(int)InAnimCurrentID];
 
 		// A table value of "n" marks an unused slot; there is no clip to set a speed on.
