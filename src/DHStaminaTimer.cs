@@ -131,6 +131,7 @@ public class DHStaminaTimer
 		// The sub-second accumulator is zeroed so the first decrement lands a full second after
 		// this call.
 		ftBossRaidNextTime = 0f;
+		m_Finish_BossRaidWaitingTime = false;
 		//워리어 
 		TPlayerPrefs.SetInt( "BossRaidLimitTime", BOSS_RAID_LIMIT_TIME );
 		// The value is read back from storage because the per-second tick also works from the
@@ -139,6 +140,7 @@ public class DHStaminaTimer
 		//아쳐
 		TPlayerPrefs.SetInt( "bossraid_dtime_" + (int)DHGlobal.g_CurrentPlayerIndex, BOSS_RAID_LIMIT_TIME );
 		m_iBossRaid_NextEnterTime_arch = TPlayerPrefs.GetInt("bossraid_dtime_" + (int)DHGlobal.g_CurrentPlayerIndex,0);
+		m_Finish_BossRaidWaitingTime_arch = false;
 	}
 	//보스레이드 히든던전 연출시간 archer
 	public static int OnBossRaidLimitTime_FemaleArcher( float fdeltatime)
@@ -341,17 +343,17 @@ public class DHStaminaTimer
 			if(ftItemStone_RewardNextTime_arch >= 1f)
 			{
 				ftItemStone_RewardNextTime_arch 						= 0f;
-				m_iITEM_STONE_NextRewardTime_arch		= TPlayerPrefs.GetInt("Free_Stone_DelayTime_arch ",0);
+				m_iITEM_STONE_NextRewardTime_arch		= TPlayerPrefs.GetInt("Free_Stone_DelayTime_arch",0);
 				m_iITEM_STONE_NextRewardTime_arch--;
 				
 				if(	m_iITEM_STONE_NextRewardTime_arch	> 0	)
 				{
-					TPlayerPrefs.SetInt("Free_Stone_DelayTime_arch ",m_iITEM_STONE_NextRewardTime_arch );
+					TPlayerPrefs.SetInt("Free_Stone_DelayTime_arch",m_iITEM_STONE_NextRewardTime_arch );
 					m_Finish_ItemStoneWaitingTime_arch 		= false;		
 				}
 				else
 				{
-					TPlayerPrefs.SetInt("Free_Stone_DelayTime_arch ",0 );
+					TPlayerPrefs.SetInt("Free_Stone_DelayTime_arch",0 );
 					m_Finish_ItemStoneWaitingTime_arch 		= true;
 					DHNotificationCenter.instance.PostNotification("OnMessageToItemShop", eID.ADS_ITEMSHOP_GREEN_STON_REWARD );
 				}
@@ -484,17 +486,17 @@ public class DHStaminaTimer
 			if(ftItemKey_RewardNextTime_arch >= 1f)
 			{
 				ftItemKey_RewardNextTime_arch 						= 0f;
-				m_iITEM_KEY_NextRewardTime_arch		= TPlayerPrefs.GetInt("Free_Key_DelayTime_arch ",0);
+				m_iITEM_KEY_NextRewardTime_arch		= TPlayerPrefs.GetInt("Free_key_dtime_" + (int)DHGlobal.g_CurrentPlayerIndex,0);
 				m_iITEM_KEY_NextRewardTime_arch--;
 				
 				if(	m_iITEM_KEY_NextRewardTime_arch	> 0	)
 				{
-					TPlayerPrefs.SetInt("Free_Key_DelayTime_arch ",m_iITEM_KEY_NextRewardTime_arch );
+					TPlayerPrefs.SetInt("Free_key_dtime_" + (int)DHGlobal.g_CurrentPlayerIndex,m_iITEM_KEY_NextRewardTime_arch );
 					m_Finish_ItemKeyWaitingTime_arch 		= false;		
 				}
 				else
 				{
-					TPlayerPrefs.SetInt("Free_Key_DelayTime_arch ",0 );
+					TPlayerPrefs.SetInt("Free_key_dtime_" + (int)DHGlobal.g_CurrentPlayerIndex,0 );
 					m_Finish_ItemKeyWaitingTime_arch 		= true;
 					DHNotificationCenter.instance.PostNotification("OnMessageToItemShop", eID.ADS_ITEMSHOP_KEY_REWARD );
 				}
@@ -614,9 +616,14 @@ public class DHStaminaTimer
 				{
 					iEnterKey = MAX_COUNT_20;
 				}
-				// The per-character key count, keyed by player index, is refilled in the same tick
-				// and decides the final done flag and timer, overriding the shared-count result
-				// above.
+			}
+			if(DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
+			{
+			iCurrentTimer_arch--;
+			if(m_bDone_arch == false && iCurrentTimer_arch <	0)
+			{
+				// The per-character key count, keyed by player index, is refilled for the other
+				// characters on their own countdown and decides their done flag and timer.
 				int player = TPlayerPrefs.GetInt("enterkey_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 				if( player < MAX_COUNT_20 )
 				{
@@ -630,18 +637,19 @@ public class DHStaminaTimer
 				player	= TPlayerPrefs.GetInt("enterkey_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 				if( player >= MAX_COUNT_20 )
 				{
-					m_bDone = true;
-					iCurrentTimer = DEFAULT_SECOND;
+					m_bDone_arch = true;
+					iCurrentTimer_arch = DEFAULT_SECOND;
 				}
 				else
 				{
-					iCurrentTimer = DEFAULT_SECOND;
-					m_bDone = false;
+					iCurrentTimer_arch = DEFAULT_SECOND;
+					m_bDone_arch = false;
 				}
 				if( player > MAX_COUNT_20 )
 				{
 					player = MAX_COUNT_20;
 				}
+			}
 			}
 		}
 		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.FEMALE_ARCHER)
@@ -704,6 +712,7 @@ public class DHStaminaTimer
 				int		iKeyTime = iCurrentTimer;
 				TPlayerPrefs.SetInt("PauseTime"				,iPauseTime );
 				TPlayerPrefs.SetInt("Keytime"				,iKeyTime );
+				TPlayerPrefs.SetInt("PauseTime_" + (int)DHGlobal.g_CurrentPlayerIndex, iPauseTime);
 			}//아쳐
 			else
 			{
@@ -711,6 +720,7 @@ public class DHStaminaTimer
 				int		iKeyTime = iCurrentTimer_arch;
 				TPlayerPrefs.SetInt("PauseTime_" + (int)DHGlobal.g_CurrentPlayerIndex, iPauseTime);
 				TPlayerPrefs.SetInt("Keytime_" +(int)DHGlobal.g_CurrentPlayerIndex	, iKeyTime );
+				TPlayerPrefs.SetInt("PauseTime", iPauseTime);
 			}
 		}
 		else
