@@ -173,7 +173,7 @@ public class DHTheOtherPlayersInfo {
 				{
 					if(SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.PVP_BATTLE)
 					{
-						fPlayerDef = fEnemyAtakAblity - ((fCurrentBlock * 0.1f) + (fCurrentBlock * 0.1f)) * 0.5f;
+						fPlayerDef = (fEnemyAtakAblity - ((fCurrentBlock * 0.1f) + (fCurrentBlock * 0.1f))) * 0.5f;
 					}
 					else
 					{
@@ -565,7 +565,7 @@ public class DHTheOtherPlayersInfo {
 		}
 		if( TPlayerPrefs.GetInt("pt_index_" + (int)(DHGlobal.g_CurrentPlayerIndex),0) > 0 )
 		{
-			fpt_def  = TPlayerPrefs.GetFloat("pt_def_"    + (int)(DHGlobal.g_CurrentPlayerIndex),0) + TPlayerPrefs.GetFloat("nk_def_gy_"    + (int)(DHGlobal.g_CurrentPlayerIndex),0f);
+			fpt_def  = TPlayerPrefs.GetFloat("pt_def_"    + (int)(DHGlobal.g_CurrentPlayerIndex),0) + TPlayerPrefs.GetFloat("pt_def_gy_"    + (int)(DHGlobal.g_CurrentPlayerIndex),0f);
 		}
 		if( TPlayerPrefs.GetInt("nk_index_" + (int)(DHGlobal.g_CurrentPlayerIndex),0) > 0 )
 		{
