@@ -311,6 +311,7 @@ public class DHTitleManager : DHUIManagerBase , ISoundMessage
 	private void OnCancelExit()
 	{
 
+			base.StopCoroutine("OnQuitGame");
 			// Undoes the pause that OnQuitGame applies after its popup animation.
 			Time.timeScale = 1f;
 			AudioListener.pause = false;
