@@ -45,8 +45,8 @@ public class DHTownDayMessage : MonoBehaviour
 		this.m_sprBg.transform.localScale = new Vector3(1f, 1f, 1f);
 		this.m_uiPressAnyKey.enabled = true;
 		this.m_Message.enabled = true;
-		// HELPER_FINISH can be posted twice: once by a tap in Update and once here after five
-		// seconds.
+		// HELPER_FINISH is posted here after five seconds, unless a tap in Update posts it first
+		// and stops this coroutine.
 		yield return new WaitForSeconds(5f);
 		DHNotificationCenter.instance.PostNotification("OnMessageToUIManager", eID.HELPER_FINISH);
 		yield break;
@@ -60,6 +60,7 @@ public class DHTownDayMessage : MonoBehaviour
 			this.m_uiPressAnyKey.enabled = false;
 			this.m_sprBg.enabled = false;
 			this.m_Message.enabled = false;
+			base.StopCoroutine("OnShowMessage");
 			DHNotificationCenter.instance.PostNotification("OnMessageToUIManager", eID.HELPER_FINISH);
 		}
 	}
