@@ -274,9 +274,10 @@ public class DHTownManager : MonoBehaviour {
 
 			}
 			
-			// Set after either outcome, success or error, so this check does not run again on
-			// later town entries; it is skipped only when mem_id is 0 or parsing throws.
-			TPlayerPrefs.SetBool("NetReceiveDone", true);
+			// Set only after a successful reply, so a failed request is tried again on a later
+			// town entry; it is also skipped when mem_id is 0 or parsing throws.
+			if (webRequest.error == null)
+				TPlayerPrefs.SetBool("NetReceiveDone", true);
 			webRequest.Dispose();
 		}
 	}	
@@ -347,8 +348,8 @@ public class DHTownManager : MonoBehaviour {
 					PostGift.MissionName = eMISSION_NAME.PUSH_GIFT_GEM;
 					PostGift.RewardType = ePostRewardType.GEM;
 					PostGift.iVlaue = Value;
-					// The gem branch does not clear PushEventchk, so the check runs again on the
-					// next town entry.
+					// The gem branch clears PushEventchk once the mail is added, so the check does
+					// not repeat on the next town entry.
 					PostGift.iStartTime = timestamp+ 86400;
 					PostGift.Msg = string.Empty;
 					
@@ -356,6 +357,7 @@ public class DHTownManager : MonoBehaviour {
 					
 					SingltonBase<DHGlobal>.Instance.g_MailBoxList.g_MailBoxElementList.Add(PostGift);
 					
+					TPlayerPrefs.SetBool("PushEventchk", false);
 					DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", eMISSION_NAME.COUPONE_REWARD_SPECIAL_NOR);
 				}
 				else if(keyAndValue[0] == "e")
