@@ -72,6 +72,7 @@ public class DHTutorial_Worldmap : MonoBehaviour
 				StartCoroutine( "OnStartTutotial_Stage1" );	
 			break;
 			case InGameTalk.CAMERA_FX_MOVE_END			: 
+				m_bTalkFinish = true;
 				break;
 		}
 	}
@@ -79,8 +80,8 @@ public class DHTutorial_Worldmap : MonoBehaviour
 	
 	public void OnShowMessage( eWorldMapSara InMessage , int nCount  )
 	{
-		// m_bHelperTap sends Update into the helper-message branch. It is never cleared in the
-		// code shown, so later taps keep hitting that branch.
+		// m_bHelperTap sends Update into the helper-message branch. It is cleared when the
+		// message is closed with a tap.
 		m_bHelperTap = true;
 		m_sprPet.enabled = false;
 		Debug.Log( "InMessage:" + InMessage );
@@ -169,6 +170,7 @@ public class DHTutorial_Worldmap : MonoBehaviour
 			if( Input.GetMouseButtonUp(0) )
 			{
 				
+				m_bHelperTap = false;
 				m_sprSara.enabled = false;
 				m_objBG.SetActive(false);
 				
