@@ -62,7 +62,8 @@ public class DHUIGridGemList : MonoBehaviour
 		foreach(Transform child in m_grid.transform)
 			UnityEngine.Object.Destroy(child.gameObject);
 		
-		m_PanelDragger.ResetPosition();
+		if (m_PanelDragger != null)
+			m_PanelDragger.ResetPosition();
 		m_grid.GetComponent<UIGrid>().Reposition();
 		m_grid.transform.parent.GetComponent<UIPanel>().Refresh();
 		return true;

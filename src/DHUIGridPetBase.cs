@@ -81,9 +81,10 @@ public class DHUIGridPetBase : MonoBehaviour, ISoundMessage
         foreach (Transform child in m_grid.transform)
             Destroy(child.gameObject);
 
-        // m_PanelDragger is only set in Initialze, so this needs Initialze to have run once
+        // m_PanelDragger is only set in Initialze, so it is skipped until Initialze has run once
         // already.
-        m_PanelDragger.ResetPosition();
+        if (m_PanelDragger != null)
+            m_PanelDragger.ResetPosition();
         m_grid.GetComponent<UIGrid>().Reposition();
         m_grid.transform.parent.GetComponent<UIPanel>().Refresh();
 

@@ -27,7 +27,8 @@ public class DHUIGridRankingBase : MonoBehaviour {
 			Destroy(child.gameObject);
 		}
 		
-		m_PanelDragger.ResetPosition();
+		if (m_PanelDragger != null)
+			m_PanelDragger.ResetPosition();
 		m_grid.transform .GetComponent<UIGrid>().Reposition();
 		m_grid.transform.parent.GetComponent<UIPanel>().Refresh();
 		
