@@ -67,6 +67,10 @@ public class DHUIGrid_CountryCode : MonoBehaviour
         m_uiLoading.enabled = true;
         if (m_EnemyStore != null)
         {
+            foreach (GameObject _old in m_EnemyStore)
+            {
+                Destroy(_old);
+            }
             m_EnemyStore.Clear();
         }
         m_EnemyStore = new ArrayList();
@@ -94,10 +98,6 @@ public class DHUIGrid_CountryCode : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
         
-        // Set only after every row exists; OnEnable starts the coroutine again while this is
-        // false, so disabling the object mid-load lets a second run begin.
-        m_bFirst = true;
-
         // From here icount counts created rows, not table rows, so it is one less than Info_Row.
         icount = m_EnemyStore.Count;
 
@@ -145,6 +145,10 @@ public class DHUIGrid_CountryCode : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
 
+
+        // Set only after every row is shown; OnEnable starts the coroutine again while this is
+        // false, so disabling the object mid-load lets a second run begin.
+        m_bFirst = true;
 
         m_uislider.gameObject.SetActive(false);
         m_uiLoading.enabled = false;
