@@ -971,7 +971,7 @@ public class DHUIManager : BWUIManagerBase
 		yield return new WaitForSeconds(5.5f);
 		CurrentGoldCoin = TPlayerPrefs.GetEncryptGold();
 
-        CurrentGoldCoin = CurrentGoldCoin + SingltonBase<DHGlobal>.Instance.InGameTempGoldCoin;
+        m_uiGoldCoin.text = "" + (CurrentGoldCoin + SingltonBase<DHGlobal>.Instance.InGameTempGoldCoin);
 	}
 
 	public override void OnEventHPUI(GameObject go, float InDemage)
@@ -1988,7 +1988,7 @@ public class DHUIManager : BWUIManagerBase
         fEXP = (int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iEXP;
         iLV = (int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel;
         if (iLV > SingltonBase<DHGlobal>.Instance.MAX_PLAYER_LV) {
-            SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel = (int)SingltonBase<DHGlobal>.Instance.MAX_PLAYER_LV;
+            SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel = iLV = (int)SingltonBase<DHGlobal>.Instance.MAX_PLAYER_LV;
         }
 		
         fLevel = (int)DHGlobal.s_ScriptCSVPool.WarriorInfoTable[iLV].fNeed_EXP;
