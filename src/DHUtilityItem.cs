@@ -353,11 +353,11 @@ public class DHUtilityItem
         }
 
         int maxLv = InLv + 5;
-        // When InLv+5 reaches 1000 the lower bound is set to 1000 and the upper bound is left
-        // alone, so the range becomes 1000..maxLv-1.
+        // When InLv+5 reaches 1000 the lower bound is raised to at least 1000 and the upper bound
+        // is left alone, so the range stays near InLv.
         if (maxLv >= 1000)
         {
-            minLv = 1000;
+            minLv = Mathf.Max(minLv, 1000);
         }
 
         int randLv = UnityEngine.Random.Range(minLv, maxLv);
