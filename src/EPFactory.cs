@@ -217,7 +217,10 @@ public class EPFactory : MonoBehaviour
 					if (m_EnemyObtacleCreatArr[a] == null)
 					{
 						m_EnemyObtacleCreatArr[a] = m_EnemyObtaclePos[a].GetComponent<EFElement_Hard>().OnObtableCreate();
-						m_EnemyObtacleCreatArr[a].SetActive(true);
+						if (m_EnemyObtacleCreatArr[a] != null)
+						{
+							m_EnemyObtacleCreatArr[a].SetActive(true);
+						}
 					}
 				}
 			}
