@@ -170,7 +170,6 @@ public class E_MiddleBoss_ArcherWarrior : EnemyAIBase
     /// </summary>
     void OnDestroy()
     {
-        Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
 
         OnEventSound -= new eIDDelegate(DHUIScene.DungeonManager.m_SoundManager.OnEventSound);
@@ -283,13 +282,13 @@ public class E_MiddleBoss_ArcherWarrior : EnemyAIBase
             
         }
 
-        // While the state stays APPEAR, the animation is requested and the show coroutine is
-        // restarted on every frame.
+        // The show coroutine is started once; while the state stays APPEAR, the animation is
+        // requested on every frame.
+        StartCoroutine("OnStartAnimationBoss");
         while (eCurrentState == EnemyState.APPEAR)
         {
             m_Enmeynimation.EnemyAnimation(EnemeyAnimtionID.APPEAR);
             SetNextState(EnemyState.IDLE, 5);
-            StartCoroutine("OnStartAnimationBoss");
             yield return new WaitForEndOfFrame();
         }
 
@@ -420,13 +419,21 @@ public class E_MiddleBoss_ArcherWarrior : EnemyAIBase
         {
             m_Enmeynimation.EnemyAnimation(EnemeyAnimtionID.MOVE); 
 
-            Vector3 difference = OnFocusTransform(SubWarriorFocusState.FOLLOW_STATE).position - m_Transform.position;
+            Transform focus = OnFocusTransform(SubWarriorFocusState.FOLLOW_STATE);
+            if (focus == null)
+            {
+                SetNextState(EnemyState.IDLE, 5);
+                yield return new WaitForEndOfFrame();
+                continue;
+            }
+
+            Vector3 difference = focus.position - m_Transform.position;
             float distanceSquared = difference.sqrMagnitude;
 
             if (agent.enabled)
             {
                 agent.Resume();
-                agent.SetDestination(OnFocusTransform(SubWarriorFocusState.FOLLOW_STATE).position);
+                agent.SetDestination(focus.position);
             }
 
             // Beyond the leash the boss gives up the chase; inside reach it attacks.
