@@ -1068,9 +1068,8 @@ public class EnemyAIBase : MonoBehaviour {
                 }
                 else
                 {
-                    // fDistan is 0 or 1, and the threshold is 0.45, so this hit lands only when
-                    // the enemy and target share a position.
-                    if (fDistan < _minAttackEffectRangeSquared)
+                    // The hit lands only when the target is within the squared attack range.
+                    if ((OnFocusTransform(SubWarriorFocusState.ENEMY_DISTANCE).position - m_Transform.position).sqrMagnitude < _minAttackEffectRangeSquared)
                     {
 
                         if (targetPlayer != null)
