@@ -16,11 +16,6 @@ public class GDShowGUIStageList : MonoBehaviour {
 		m_sprLockCheck[0].enabled = false;
 		m_uiLevel[0].text = "1";
 
-		for( int i = 1;  i < MAX_STAGE; i++ )
-		{
-			TPlayerPrefs.SetBool("OpenDfStage_"+i,false);
-		}
-		
 		for( int i = 1; i < MAX_STAGE; i++ )
 		{
 			if( TPlayerPrefs.GetBool("OpenDfStage_"+i,false) == true )
