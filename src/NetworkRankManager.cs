@@ -46,9 +46,9 @@ public class NetworkRankManager : MonoBehaviour
 		{
 			print ("There was OKOKOK getting the high score: " + hs_get.text);
 			string[] result = hs_get.text.Split(':');
-			for(int i=0; i<result.Length; i+=4)
+			for(int i=0; i+4<result.Length; i+=4)
 			{
-				Debug.Log(result[0]+":"+result[i+1]+result[i+2]+result[i+3]+result[i+4]);
+				Debug.Log(result[i]+":"+result[i+1]+result[i+2]+result[i+3]+result[i+4]);
 			}
 		}
 	}
