@@ -461,7 +461,7 @@ public class PVPPlayerManager : MonoBehaviour {
     
     void OnSelectAI()
     {
-        int ran = UnityEngine.Random.Range(1, 0);
+        int ran = UnityEngine.Random.Range(0, 100);
         if (ran <= 50)
         {
             m_eSelectedAI = SELECTED_AI.USE_AI_NO2;
@@ -1707,6 +1707,14 @@ public class PVPPlayerManager : MonoBehaviour {
         eCurrentState = InNext;
     }
 
+    private void SetNextStateAndStart(EnemyState InNext, int id)
+    {
+        // Looping states start the next state themselves when their loop ends.
+        bool bLoopRunning = eCurrentState == EnemyState.IDLE || eCurrentState == EnemyState.FOLLOWING || eCurrentState == EnemyState.ATTACKING;
+        SetNextState(InNext, id);
+        if (!bLoopRunning) NextState();
+    }
+
     public void MakePlayer()
     {
         GameObject player_clone = (GameObject)Instantiate(AnimPlayer, m_cashedTrans.position, m_cashedTrans.rotation);
@@ -2496,14 +2504,12 @@ public class PVPPlayerManager : MonoBehaviour {
 				break;
 			case eID.VICTORY_STAGE:
 				m_bGameFInish = true;
-				SetNextState(EnemyState.VICTORY, 6);
-				NextState();
+				SetNextStateAndStart(EnemyState.VICTORY, 6);
 				break;
 			case eID.LOSE_GAME:
 				OnEventSound(this.gameObject,  eID.FX_SOUND_MISSION_CLEAR);
 				m_bGameFInish = true;
-				SetNextState(EnemyState.PLAYER_DIE, 6);
-				NextState();
+				SetNextStateAndStart(EnemyState.PLAYER_DIE, 6);
 				break;
 		}
 	}
@@ -2590,8 +2596,7 @@ public class PVPPlayerManager : MonoBehaviour {
         yield return new WaitForEndOfFrame();
         if (eCurrentState != EnemyState.MOVE_BACK)
         {
-            SetNextState(EnemyState.MOVE_BACK, 5);
-            NextState();
+            SetNextStateAndStart(EnemyState.MOVE_BACK, 5);
         }
         while (m_bcheckTime)
         {
