@@ -1493,6 +1493,7 @@ public class PVPUIManager : BWUIManagerBase
                     if(iPlayerlv > SingltonBase<DHGlobal>.Instance.MAX_PLAYER_LV )
                     {
                         SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel          = SingltonBase<DHGlobal>.Instance.MAX_PLAYER_LV;
+                        iPlayerlv                                                       = SingltonBase<DHGlobal>.Instance.MAX_PLAYER_LV;
                     }
 
                     
