@@ -696,6 +696,7 @@ public class PVPVisitManager : MonoBehaviour
 		this.m_uilevel.text = m_DHRankLoadText.GetList(eRankList.LEVEL) + ":";
 		eItemClass enumClass = eItemClass.C;
 		// The part enum value doubles as the atlas slot number, as laid out in LoadAtlas.
+		// Helmet, shoulder, armor and foot then take the gender-specific atlas of their slot sprite.
 		this.m_sprEquipPhoto.atlas = this.GetAtals((int)InPart);
 		switch (InPart)
 		{
@@ -719,6 +720,7 @@ public class PVPVisitManager : MonoBehaviour
 			m_uiDefValue.text = DHGlobal.s_ScriptCSVPool.ItemFootInfo[Index].fDef.ToString();
 			enumClass = DHReInforce.GetEnumClass(DHGlobal.s_ScriptCSVPool.ItemFootInfo[Index].strGrade);
 			m_sprGrade.spriteName = DHReInforce.GetSprClassName(enumClass);
+			m_sprEquipPhoto.atlas = m_sprFoot.atlas;
 			m_sprEquipPhoto.spriteName = DHGlobal.s_ScriptCSVPool.ItemFootInfo[Index].strUIName;
 			m_uiLevelValue.text = DHGlobal.s_ScriptCSVPool.ItemFootInfo[Index].strGrade;
 			break;
@@ -729,6 +731,7 @@ public class PVPVisitManager : MonoBehaviour
 			m_uiDefValue.text = DHGlobal.s_ScriptCSVPool.ItemPants[Index].fDef.ToString();
 			enumClass = DHReInforce.GetEnumClass(DHGlobal.s_ScriptCSVPool.ItemPants[Index].strGrade);
 			m_sprGrade.spriteName = DHReInforce.GetSprClassName(enumClass);
+			m_sprEquipPhoto.atlas = m_sprArmor.atlas;
 			m_sprEquipPhoto.spriteName = DHGlobal.s_ScriptCSVPool.ItemPants[Index].strUIName;
 			m_uiLevelValue.text = DHGlobal.s_ScriptCSVPool.ItemPants[Index].strGrade;
 			break;
@@ -739,6 +742,7 @@ public class PVPVisitManager : MonoBehaviour
 			m_uiDefValue.text = DHGlobal.s_ScriptCSVPool.ItemHelmet[Index].fDef.ToString();
 			enumClass = DHReInforce.GetEnumClass(DHGlobal.s_ScriptCSVPool.ItemHelmet[Index].strGrade);
 			m_sprGrade.spriteName = DHReInforce.GetSprClassName(enumClass);
+			m_sprEquipPhoto.atlas = m_sprHelmet.atlas;
 			m_sprEquipPhoto.spriteName = DHGlobal.s_ScriptCSVPool.ItemHelmet[Index].strUIName;
 			m_uiLevelValue.text = DHGlobal.s_ScriptCSVPool.ItemHelmet[Index].strGrade;
 			break;
@@ -749,6 +753,7 @@ public class PVPVisitManager : MonoBehaviour
 			m_uiDefValue.text = DHGlobal.s_ScriptCSVPool.ItemShoulder[Index].fDef.ToString();
 			enumClass = DHReInforce.GetEnumClass(DHGlobal.s_ScriptCSVPool.ItemShoulder[Index].strGrade);
 			m_sprGrade.spriteName = DHReInforce.GetSprClassName(enumClass);
+			m_sprEquipPhoto.atlas = m_sprShoulder.atlas;
 			m_sprEquipPhoto.spriteName = DHGlobal.s_ScriptCSVPool.ItemShoulder[Index].strUIName;
 			m_uiLevelValue.text = DHGlobal.s_ScriptCSVPool.ItemShoulder[Index].strGrade;
 			break;
