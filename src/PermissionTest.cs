@@ -230,8 +230,7 @@ public class PermissionTest : MonoBehaviour
         MoveNextScene();
     }
     /// <summary>
-    /// When only permissions outside needPermissions are denied, the scene stays put and nothing is
-    /// shown.
+    /// When only permissions outside needPermissions are denied, the next scene is loaded.
     /// </summary>
     public void OnRequestResult(ResultEventArgs args)
     {
@@ -258,6 +257,10 @@ public class PermissionTest : MonoBehaviour
             {
                 // Closing the popup asks again for whatever is still denied.
                 popup.Show(() => CheckPermissions());
+            }
+            else
+            {
+                MoveNextScene();
             }
             
         }
