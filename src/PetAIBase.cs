@@ -643,7 +643,10 @@ public class PetAIBase : MonoBehaviour {
 		if( other.GetComponent<Collider>().tag == "Player")
 		{
 			if( m_bcheckTime == false )
-				StartCoroutine( "OnEnterStart", true );
+			{
+				m_bcheckTime = true;
+				StartCoroutine( "OnEnterStart" );
+			}
 		}
 		else if( other.GetComponent<Collider>().tag == "barricade")
 		{
@@ -706,6 +709,7 @@ public class PetAIBase : MonoBehaviour {
 					NextState(5);
 				}
 			}
+			yield return null;
 		}
 	}
 
