@@ -404,7 +404,12 @@ public class PvpLobbyEnterManager : MonoBehaviour
 				}
 				// Field 0 of a record is the name. A record with the player's own name must not
 				// become the opponent.
-				if(Myname == Rank[0])
+				if(Myname == Rank[0] && ncount <= 2)
+				{
+					// The only record is the player's own, so the bundled table supplies the opponent.
+					StartCoroutine("LoadPlayerListFromClient", false);
+				}
+				else if(Myname == Rank[0])
 				{
 					int temp_rnd = rnd;
 					for(int i = 0 ; i < 10 ; i++  )
