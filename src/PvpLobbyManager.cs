@@ -296,8 +296,10 @@ public class PvpLobbyManager : MonoBehaviour {
         ++adcount;
         if (adcount > 99999)
         {
-            TPlayerPrefs.SetInt("adscount", 0);
+            adcount = 0;
         }
+        TPlayerPrefs.SetInt("adscount", adcount);
+        TPlayerPrefs.Save();
     }
 
     /// <summary>
