@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Necklace table from CSV/CSVItemNecklareInfo. Rows live at the index of their line in the file,
@@ -73,24 +74,24 @@ public class CSVItemNecklareInfo
 		// Starts at 1 so an item's array index equals its line number in the file.
 		for(ii=1 ; ii<Info_Row  ; ++ii)
 		{ 
-			// int.Parse and float.Parse throw on empty or non-numeric cells and follow the current
-			// culture's number format, so one bad cell aborts the whole load.
+			// int.Parse and float.Parse throw on empty or non-numeric cells, so one bad cell aborts
+			// the whole load. Decimal cells are read with the invariant culture's number format.
 			data[ii].iID = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].iNeedExp = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].strGrade = pr.getTok(0) ; pr.getTok(0);
-			data[ii].fAtk_Speed = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fAtk = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fDef = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fAddHP  = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fCriti_Rate = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fCriti_Demage_Ratio = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fAtk_Speed = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fAtk = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fDef = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fAddHP  = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fCriti_Rate = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fCriti_Demage_Ratio = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].strUIName = pr.getTok(0) ; pr.getTok(0);
  			data[ii].strNormalName = pr.getTok(0) ; pr.getTok(0);
 			data[ii].iPrice = int.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fGetBackHP = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fGetBackHP = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].iEquip_LimitLv = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].iZone = int.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fMoveSpeed = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fMoveSpeed = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			// This is the last column read per row. Extra columns in the file are not skipped, so
 			// they would be read as the next row's first field.
 			data[ii].strArcher_UIName = pr.getTok(0) ; pr.getTok(0);
@@ -156,19 +157,19 @@ public class CSVItemPantsInfo
 			data[ii].iID = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].iNeedExp = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].strGrade = pr.getTok(0) ; pr.getTok(0);
-			data[ii].fAtk_Speed = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fAtk = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fDef = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fAddHP  = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fCriti_Rate = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fCriti_Demage_Ratio = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fAtk_Speed = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fAtk = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fDef = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fAddHP  = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fCriti_Rate = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fCriti_Demage_Ratio = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].strUIName = pr.getTok(0) ; pr.getTok(0);
  			data[ii].strNormalName = pr.getTok(0) ; pr.getTok(0);
 			data[ii].iPrice = int.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fGetBackHP = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fGetBackHP = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].iEquip_LimitLv = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].iZone = int.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fMoveSpeed = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fMoveSpeed = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].strArcher_UIName = pr.getTok(0) ; pr.getTok(0);
 		}
 	}
@@ -231,19 +232,19 @@ public class CSVItemRingInfo
 			data[ii].iID = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].iNeedExp = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].strGrade = pr.getTok(0) ; pr.getTok(0);
-			data[ii].fAtk_Speed = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fAtk = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fDef = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fAddHP  = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fCriti_Rate = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fCriti_Demage_Ratio = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fAtk_Speed = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fAtk = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fDef = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fAddHP  = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fCriti_Rate = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fCriti_Demage_Ratio = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].strUIName = pr.getTok(0) ; pr.getTok(0);
  			data[ii].strNormalName = pr.getTok(0) ; pr.getTok(0);
 			data[ii].iPrice = int.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fGetBackHP = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fGetBackHP = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].iEquip_LimitLv = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].iZone = int.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fMoveSpeed = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fMoveSpeed = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].strArcher_UIName = pr.getTok(0) ; pr.getTok(0);
 		}
 	}
@@ -301,19 +302,19 @@ public class CSVItemShieldInfo
 			data[ii].iID = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].iNeedExp = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].strGrade = pr.getTok(0) ; pr.getTok(0);
-			data[ii].fAtk_Speed = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fAtk = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fDef = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fAddHP  = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fCriti_Rate = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fCriti_Demage_Ratio = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fAtk_Speed = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fAtk = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fDef = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fAddHP  = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fCriti_Rate = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fCriti_Demage_Ratio = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].strUIName = pr.getTok(0) ; pr.getTok(0);
  			data[ii].strNormalName = pr.getTok(0) ; pr.getTok(0);
 			data[ii].iPrice = int.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fGetBackHP = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fGetBackHP = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].iEquip_LimitLv = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].iZone = int.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fMoveSpeed = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fMoveSpeed = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].strArcher_UIName = pr.getTok(0) ; pr.getTok(0);
 		}
 	}
@@ -372,19 +373,19 @@ public class CSVItemShoulderInfo
 			data[ii].iID = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].iNeedExp = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].strGrade = pr.getTok(0) ; pr.getTok(0);
-			data[ii].fAtk_Speed = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fAtk = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fDef = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fAddHP  = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fCriti_Rate = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fCriti_Demage_Ratio = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fAtk_Speed = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fAtk = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fDef = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fAddHP  = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fCriti_Rate = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fCriti_Demage_Ratio = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].strUIName = pr.getTok(0) ; pr.getTok(0);
  			data[ii].strNormalName = pr.getTok(0) ; pr.getTok(0);
 			data[ii].iPrice = int.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fGetBackHP = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fGetBackHP = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].iEquip_LimitLv = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].iZone = int.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fMoveSpeed = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fMoveSpeed = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].strArcher_UIName = pr.getTok(0) ; pr.getTok(0);
 		}
 	}
@@ -559,19 +560,19 @@ public class CSVItemWPInfo
 			data[ii].iID = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].iNeedExp = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].strGrade = pr.getTok(0) ; pr.getTok(0);
-			data[ii].fAtk_Speed = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fAtk = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fDef = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fAddHP  = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fCriti_Rate = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fCriti_Demage_Ratio = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fAtk_Speed = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fAtk = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fDef = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fAddHP  = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fCriti_Rate = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fCriti_Demage_Ratio = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].strUIName = pr.getTok(0) ; pr.getTok(0);
  			data[ii].strNormalName = pr.getTok(0) ; pr.getTok(0);
 			data[ii].iPrice = int.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fGetBackHP = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fGetBackHP = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].iEquip_LimitLv = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].iZone = int.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fMoveSpeed = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fMoveSpeed = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].strArcher_UIName = pr.getTok(0) ; pr.getTok(0);
 		}
 	}
@@ -630,19 +631,19 @@ public class CSVItemWingInfo
 			data[ii].iID = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].iNeedExp = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].strGrade = pr.getTok(0) ; pr.getTok(0);
-			data[ii].fAtk_Speed = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fAtk = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fDef = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fAddHP  = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fCriti_Rate = float.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fCriti_Demage_Ratio = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fAtk_Speed = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fAtk = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fDef = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fAddHP  = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fCriti_Rate = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
+			data[ii].fCriti_Demage_Ratio = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].strUIName = pr.getTok(0) ; pr.getTok(0);
  			data[ii].strNormalName = pr.getTok(0) ; pr.getTok(0);
 			data[ii].iPrice = int.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fGetBackHP = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fGetBackHP = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].iEquip_LimitLv = int.Parse(pr.getTok(0)) ; pr.getTok(0);
 			data[ii].iZone = int.Parse(pr.getTok(0)) ; pr.getTok(0);
-			data[ii].fMoveSpeed = float.Parse(pr.getTok(0)) ; pr.getTok(0);
+			data[ii].fMoveSpeed = float.Parse(pr.getTok(0), CultureInfo.InvariantCulture) ; pr.getTok(0);
 			data[ii].strArcher_UIName = pr.getTok(0) ; pr.getTok(0);
 		}
 	}
