@@ -1192,10 +1192,20 @@ public class TPlayerPrefs
             // it likes.
             bf.Binder = new PreferenceBinder();
             FileStream file = File.Open( path, FileMode.Open );
-            // This replaces the whole in-memory table rather than merging into it. Values that
-            // were set but not saved are lost. A missing file leaves the current table untouched.
-            m_PlayerPreference = (Dictionary<string, string>)bf.Deserialize( file );
-            file.Close();
+            try
+            {
+                // This replaces the whole in-memory table rather than merging into it. Values that
+                // were set but not saved are lost. A missing file leaves the current table untouched.
+                m_PlayerPreference = (Dictionary<string, string>)bf.Deserialize( file );
+            }
+            catch( SerializationException )
+            {
+                // A file that cannot be read back also leaves the current table untouched.
+            }
+            finally
+            {
+                file.Close();
+            }
             // Both branches return null, so the return value carries no information about whether
             // the file was read.
             return null;
