@@ -7,6 +7,11 @@ public class WayPointManager : MonoBehaviour
 {
 	public Transform[] m_WayPoint;
 	
+	void OnDestroy()
+	{
+		Destroy();
+	}
+
 	void Destroy()
 	{
 		DHNotificationCenter.instance.RemoveObserver(this, "OnArrowShow");
