@@ -310,4 +310,19 @@ public class PetsAndMailTests : GameTest
         Assert.Equal(0, SkillLevel);
         Assert.Equal(100000, TPlayerPrefs.GetEncryptGold());
     }
+
+    [Fact]
+    public void ASkillSlotPastTheNextIsNotSold()
+    {
+        OpenSkillRoom(100000, 1000);
+        ObscuredPrefs.SetInt("act_skill_1", 2);
+        ObscuredPrefs.SetInt("act_skill_2", 1);
+        HostInput.Click("OnSkillOne", "4");
+        Assert.False(HostInput.Click("OnBothSkillLearnByGold"));
+        HostInput.Click("OnSkillTwo", "3");
+        Assert.False(HostInput.Click("OnBothSkillLearnByGem"));
+        Assert.Equal(2, SkillLevel);
+        Assert.Equal(100000, TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(1000, TPlayerPrefs.GetEncryptGem());
+    }
 }
