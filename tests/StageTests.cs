@@ -321,6 +321,18 @@ public class StageTests : GameTest
         Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "DHWorldMap", 600));
     }
 
+    [Fact]
+    public void AnHourAwayFromAStageTakesAnHourOffTheDaysMissionTime()
+    {
+        EnterStage(1, 2);
+        TPlayerPrefs.SetFloat("dm_time", 7200f);
+        Program.Run(new System.IO.StringReader("pause\nframes 10\n"), System.IO.TextWriter.Null);
+        // an hour away: the device's clock moves on while the app is in the background
+        TPlayerPrefs.SetFloat("paused_daymt", TPlayerPrefs.GetFloat("paused_daymt", 0f) - 3600f);
+        Program.Run(new System.IO.StringReader("resume\nframes 10\n"), System.IO.TextWriter.Null);
+        Assert.InRange(TPlayerPrefs.GetFloat("dm_time", 0f), 3500f, 3700f);
+    }
+
     /// <summary>A warrior's basic bear joins his party at the pet store; stage 1_2 is open.</summary>
     DHGlobal BearInTheParty()
     {
