@@ -399,6 +399,20 @@ public class BootTests : GameTest
     }
 
     [Fact]
+    public void ASaveFileCutShortStillLetsTheGameStart()
+    {
+        TPlayerPrefs.SetString("PlayerName", "Hero7");
+        TPlayerPrefs.Save();
+        // the device died while the save was written: only its first half is on disk
+        string path = System.IO.Path.Combine(SaveFolder, "binary_bw.dat");
+        byte[] save = System.IO.File.ReadAllBytes(path);
+        System.IO.File.WriteAllBytes(path, save[..(save.Length / 2)]);
+        StartProgram();
+        BootToLobby();
+        Assert.Equal("", TPlayerPrefs.GetString("PlayerName", ""));
+    }
+
+    [Fact]
     public void GooglePlaySignInFailsAndTheLobbyStaysOnTheGuestPath()
     {
         BootToLobby();
