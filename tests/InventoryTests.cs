@@ -451,4 +451,20 @@ public class InventoryTests : GameTest
         Assert.Equal(2, TPlayerPrefs.GetInt("mystone", 0));
         Assert.Equal(smithy.GetComponent<DHTownLoadText>().GetList(eTownTxt.NEED_GOLD), smithy.m_uiResultMes.text);
     }
+
+    [Fact]
+    public void TheArchersSavedGearLoadsAfterTheWarriorsDataWasCleared()
+    {
+        // the save of a set-up archer, the hero selected, holding one weapon, after the warrior's data was cleared
+        TPlayerPrefs.SetBool("ON_SETUP", false);
+        TPlayerPrefs.SetBool("g_bSetupArcher", true);
+        TPlayerPrefs.SetInt("selectedPlayer", (int)PLAYER.FEMALE_ARCHER);
+        TPlayerPrefs.SetInt("s_1_w", 1);
+        TPlayerPrefs.SetString("s_1_w_name0", "bow_7");
+        TPlayerPrefs.Save();
+        Restart();
+        StartGame();
+        Assert.Equal(PLAYER.FEMALE_ARCHER, DHGlobal.g_CurrentPlayerIndex);
+        Assert.Equal("bow_7", Assert.Single(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP).Item_Name);
+    }
 }
