@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +12,19 @@ public class DataTests : GameTest
         Assert.Equal(30, table.Info_Row);
         Assert.Equal("DEADMAN", table[1].monname);
         Assert.Equal(60, table[1].monhp);
+    }
+
+    [Fact]
+    public void TablesReadTheirDecimalPointsOnADeviceWithACommaDecimalSeparator()
+    {
+        CultureInfo device = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("ru-RU");
+        try
+        {
+            Assert.Equal(0.5f, new CSVPet_BearInfo()[1].fAddBuf);
+            Assert.Equal(1.5f, new CSVStrongLevelUpTable()[1].W_ATK);
+        }
+        finally { CultureInfo.CurrentCulture = device; }
     }
 
     [Fact]
