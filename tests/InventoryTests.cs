@@ -76,6 +76,24 @@ public class InventoryTests : GameTest
     }
 
     [Fact]
+    public void ARingTakenOffKeepsItsCriticalChance()
+    {
+        Helmet(1);
+        PartsItem ring = DHUtility.OnCreateBasicPartsItem(3, eParts.RING);
+        ring.Item_CritiRatio = 2.5f;
+        ring.Item_EquipValue = 4f;
+        OpenInventory(0, ring);
+        Pick("DHUIGrid_Ring", 0);
+        HostInput.Click("OnAttachPartsToSlot");
+        HostInput.Click("OnSlot_Ring");
+        Engine.RunFrames(1);
+        HostInput.Click("OnDetachParts_Slot");
+        PartsItem back = Assert.Single(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring);
+        Assert.Equal(2.5f, back.Item_CritiRatio);
+        Assert.Equal(4f, back.Item_EquipValue);
+    }
+
+    [Fact]
     public void AnItemAboveTheHerosLevelIsNotEquipped()
     {
         PartsItem helmet = Helmet(1);
@@ -439,6 +457,18 @@ public class InventoryTests : GameTest
         Assert.Equal(bonus, TPlayerPrefs.GetFloat("W_HM_Def_GY", 0));
         Assert.True(HostInput.Click("EXIT_StartStrong"));
         Assert.False(HostInput.Click("Ok_StartStrong"));
+    }
+
+    [Fact]
+    public void SmithyStartPressedTwiceChargesOnce()
+    {
+        OpenSmithy(1000, 2);
+        HostInput.Click("Ok_StartStrong");
+        HostInput.Click("Ok_StartStrong");
+        Engine.RunFrames(30);
+        Assert.Equal(1000 - (80 + 89), TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(1, TPlayerPrefs.GetInt("mystone", 0));
+        Assert.Equal(2, TPlayerPrefs.GetInt("CN_HM_GY", 0));
     }
 
     [Fact]
