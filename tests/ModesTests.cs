@@ -650,4 +650,18 @@ public class ModesTests : GameTest
         Assert.Equal(2, TPlayerPrefs.GetInt("pvp_lv", 0));
         Assert.Equal(90f, TPlayerPrefs.GetFloat("pvp_total_atk", 0f));
     }
+
+    [Fact]
+    public void PvpMatchmakingWhoseOnlyDrawableSnapshotIsTheHerosOwnStillStartsAMatch()
+    {
+        // the nearest saved players are RivalA, never drawn as the reply's first record, and the hero himself
+        SaveOtherPlayersRank("RivalA", 1);
+        SaveOtherPlayersRank("Hero7", 1);
+        StartGame();
+        TPlayerPrefs.SetString("PlayerName", "Hero7");
+        TPlayerPrefs.SetInt("enterkey", 1);
+        Load("PVP_LobbyScene");
+        // the matchmaking does not wait for good on a draw that only lands on him: the match starts
+        EnterPvpBattle();
+    }
 }
