@@ -217,13 +217,11 @@ public class DHBoss_Champ_DeadMan : EnemyAIBase
 		if(InEnemyOption == EnemyOption.BOSS_ZONE)
 		{
 			_moveDistanceSquared						= 40f;
+			_idleDistanceSquared						= Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
 		}	
 	}
 	void OnDestroy()
 	{
-		// This destroys the pool manager component taken from the dungeon manager, not a copy.
-		Destroy(m_DHDungeonPoolManager);
-		
 		m_DHDungeonPoolManager						= null;
 
 		OnEventSound								-= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;

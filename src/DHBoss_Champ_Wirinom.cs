@@ -240,11 +240,11 @@ public class DHBoss_Champ_Wirinom : EnemyAIBase
             // In a boss zone, following gives up beyond about 6.3 units (sqrt 40) instead of about
             // 22.4.
             _moveDistanceSquared = 40.0f;
+            _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
         }
     }
    void OnDestroy()
     {
-        Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
         OnEventSound                                        -= new eIDDelegate(DHUIScene.DungeonManager.m_SoundManager.OnEventSound);
         DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy     -= new DHControlBase.eIDDelegate(OnEventEnemy);

@@ -24,7 +24,6 @@ public class DHBoss_Chmap_Arachnid : EnemyAIBase
 	/// </summary>
 	void OnDestroy()
 	{
-		Object.Destroy(m_DHDungeonPoolManager);
 		m_DHDungeonPoolManager = null;
 
 		OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
@@ -252,6 +251,7 @@ public class DHBoss_Chmap_Arachnid : EnemyAIBase
 		if(InEnemyOption == EnemyOption.BOSS_ZONE)
 		{
 			_moveDistanceSquared = 40.0f;
+			_idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
 		}
 	}
 

@@ -166,6 +166,7 @@ public class DHBoss_Middle_Gordo : EnemyAIBase
         if (InEnemyOption == EnemyOption.BOSS_ZONE)
         {
             _moveDistanceSquared = 40f;
+            _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
             return;
         }
     }
@@ -216,7 +217,6 @@ public class DHBoss_Middle_Gordo : EnemyAIBase
     /// </summary>
     void OnDestroy()
     {
-        GameObject.Destroy(m_DHDungeonPoolManager);
         m_DHDungeonPoolManager = null;
         OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
         DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy -= OnEventEnemy;

@@ -191,13 +191,12 @@ public class DHE_MiddleBoss_DevileDog : EnemyAIBase
 			// In a boss zone the chase gives up at about 6.3 units, 40 squared, instead of about
 			// 22.4.
 			_moveDistanceSquared = 40;	
+			_idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
 		}
 	}
 
 	void OnDestroy()
 	{
-		// Destroy is called on the shared pool manager reference when this enemy is destroyed.
-		Destroy( m_DHDungeonPoolManager );
 		m_DHDungeonPoolManager = null;
 
 		// Unsubscribes what AddEvent and Initialize subscribed, so the dungeon managers must still

@@ -309,6 +309,7 @@ public class DHEnemy_DeadMan : EnemyAIBase
             // Inside a boss zone the chase ends at a squared distance of 40, about 6.3 units,
             // rather than 500.
             _moveDistanceSquared = 40.0f;
+            _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
         }
     }
    
@@ -517,14 +518,15 @@ public class DHEnemy_DeadMan : EnemyAIBase
             }
 
             float fAddDistance = _minAttackEffectRangeSquared;
-            float fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
+            float fDistanceBWN = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude : 0f;
             while (eCurrentState == EnemyState.ATTACKING)
             {
                 if (m_eDeadmanType == eDeadmanType.LONG_DISTANCE_ATTACK)
                 {
-                    fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
                     if (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE))
                     {
+                        fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
+
                         // Ranged type: within a squared distance of 4 it uses the close attack;
                         // between 4 and the engage range it uses the ranged one.
                         if (4.0f > fDistanceBWN)
@@ -539,9 +541,8 @@ public class DHEnemy_DeadMan : EnemyAIBase
                         }
                         else
                         {
-                            // Out of range with a valid target, the state stays ATTACKING, so the
-                            // loop keeps checking the distance.
-                            eCurrentState = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.IDLE);
+                            // Out of range with a valid target, the enemy follows it.
+                            eCurrentState = EnemyState.FOLLOWING;
                             m_Enmeynimation.SetFullCurrentAnimatoin(0.0f);
                         }
                     }
@@ -567,7 +568,7 @@ public class DHEnemy_DeadMan : EnemyAIBase
                         // change.
                         if (m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK01) == false)
                         {
-                            eCurrentState = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? EnemyState.ATTACKING : EnemyState.IDLE);
+                            eCurrentState = EnemyState.FOLLOWING;
                             m_Enmeynimation.SetFullCurrentAnimatoin(0.0f);
                         }
                     }

@@ -181,11 +181,11 @@ public class DHEnemy_MiddleBoss_Mask : EnemyAIBase
 		if (InEnemyOption == EnemyOption.BOSS_ZONE)
 		{
 			_moveDistanceSquared = 40;
+			_idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
 		}
 	}
 	void OnDestroy()
 	{
-		Destroy(this.m_DHDungeonPoolManager);
 		this.m_DHDungeonPoolManager = null;
 		OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;
 		DHUIScene.DungeonManager.m_PlayerController.OnEventEnemy -= OnEventEnemy;

@@ -150,6 +150,7 @@ public class DHEnemy_MiddleBoss_Reptil2 : EnemyAIBase
             case EnemyOption.BOSS_ZONE:
                 // In a boss zone the chase gives up sooner: about 6.3 units instead of about 22.4.
                 _moveDistanceSquared = 40.0f;
+                _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
                 break;
             default:
                 break;
@@ -212,9 +213,7 @@ public class DHEnemy_MiddleBoss_Reptil2 : EnemyAIBase
 
     void OnDestroy()
     {
-        // Destroys the pool manager this enemy referenced, then unhooks the events added in
-        // AddEvent.
-        Destroy(m_DHDungeonPoolManager);
+        // Drops the pool manager reference, then unhooks the events added in AddEvent.
         m_DHDungeonPoolManager = null;
 
         this.OnEventSound -= DHUIScene.DungeonManager.m_SoundManager.OnEventSound;

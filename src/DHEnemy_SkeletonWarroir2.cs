@@ -296,6 +296,7 @@ public class DHEnemy_SkeletonWarroir2 : EnemyAIBase
             // In a boss zone the enemy gives up the chase at about 6.3 units (40 squared) instead
             // of about 22 (500 squared).
             _moveDistanceSquared = 40f;
+            _idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
         }
     }
 
@@ -531,7 +532,7 @@ public class DHEnemy_SkeletonWarroir2 : EnemyAIBase
             // affect this attack.
             float fAddDistance = _minAttackEffectRangeSquared;
 
-            float fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
+            float fDistanceBWN = OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE) ? (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude : 0f;
 
             while (eCurrentState == EnemyState.ATTACKING)
             {
@@ -539,9 +540,10 @@ public class DHEnemy_SkeletonWarroir2 : EnemyAIBase
                 if(m_eDeadmanType == eDeadmanType.LONG_DISTANCE_ATTACK)
                 {
 
-                    fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
                     if (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE))
                     {
+                        fDistanceBWN = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE).position - m_Transform.position).sqrMagnitude;
+
                         // Within 2 units (4 squared) the ranged enemy strikes in melee with
                         // ATTACK01, and otherwise up to its reach it uses ATTACK02. At exactly 4
                         // it leaves the attack state.

@@ -254,6 +254,7 @@ public class DHEnemy_YetiMonster : EnemyAIBase
 			// Inside a boss zone the chase is dropped beyond 40 squared (about 6.3 units) instead
 			// of 500.
 			_moveDistanceSquared = 40f;
+			_idleDistanceSquared = Mathf.Min(_idleDistanceSquared, _moveDistanceSquared);
 		}
 	}
 	
@@ -476,7 +477,7 @@ public class DHEnemy_YetiMonster : EnemyAIBase
 					{
 						if (m_Enmeynimation.isPlayingNow(EnemeyAnimtionID.ATTACK02) == false)
 						{
-							eCurrentState = (OnFocusTransform(SubWarriorFocusState.ATTACKING_STATE)) ? EnemyState.ATTACKING : EnemyState.IDLE;
+							eCurrentState = EnemyState.FOLLOWING;
 							m_Enmeynimation.SetFullCurrentAnimatoin(0f);
 						}
 					}

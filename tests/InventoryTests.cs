@@ -76,6 +76,24 @@ public class InventoryTests : GameTest
     }
 
     [Fact]
+    public void ARingTakenOffKeepsItsCriticalChance()
+    {
+        Helmet(1);
+        PartsItem ring = DHUtility.OnCreateBasicPartsItem(3, eParts.RING);
+        ring.Item_CritiRatio = 2.5f;
+        ring.Item_EquipValue = 4f;
+        OpenInventory(0, ring);
+        Pick("DHUIGrid_Ring", 0);
+        HostInput.Click("OnAttachPartsToSlot");
+        HostInput.Click("OnSlot_Ring");
+        Engine.RunFrames(1);
+        HostInput.Click("OnDetachParts_Slot");
+        PartsItem back = Assert.Single(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring);
+        Assert.Equal(2.5f, back.Item_CritiRatio);
+        Assert.Equal(4f, back.Item_EquipValue);
+    }
+
+    [Fact]
     public void AnItemAboveTheHerosLevelIsNotEquipped()
     {
         PartsItem helmet = Helmet(1);
@@ -442,6 +460,18 @@ public class InventoryTests : GameTest
     }
 
     [Fact]
+    public void SmithyStartPressedTwiceChargesOnce()
+    {
+        OpenSmithy(1000, 2);
+        HostInput.Click("Ok_StartStrong");
+        HostInput.Click("Ok_StartStrong");
+        Engine.RunFrames(30);
+        Assert.Equal(1000 - (80 + 89), TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(1, TPlayerPrefs.GetInt("mystone", 0));
+        Assert.Equal(2, TPlayerPrefs.GetInt("CN_HM_GY", 0));
+    }
+
+    [Fact]
     public void SmithyRefusesWhenTheGoldIsShort()
     {
         DHSmithyManager smithy = OpenSmithy(168, 2);
@@ -450,5 +480,21 @@ public class InventoryTests : GameTest
         Assert.Equal(168, TPlayerPrefs.GetEncryptGold());
         Assert.Equal(2, TPlayerPrefs.GetInt("mystone", 0));
         Assert.Equal(smithy.GetComponent<DHTownLoadText>().GetList(eTownTxt.NEED_GOLD), smithy.m_uiResultMes.text);
+    }
+
+    [Fact]
+    public void TheArchersSavedGearLoadsAfterTheWarriorsDataWasCleared()
+    {
+        // the save of a set-up archer, the hero selected, holding one weapon, after the warrior's data was cleared
+        TPlayerPrefs.SetBool("ON_SETUP", false);
+        TPlayerPrefs.SetBool("g_bSetupArcher", true);
+        TPlayerPrefs.SetInt("selectedPlayer", (int)PLAYER.FEMALE_ARCHER);
+        TPlayerPrefs.SetInt("s_1_w", 1);
+        TPlayerPrefs.SetString("s_1_w_name0", "bow_7");
+        TPlayerPrefs.Save();
+        Restart();
+        StartGame();
+        Assert.Equal(PLAYER.FEMALE_ARCHER, DHGlobal.g_CurrentPlayerIndex);
+        Assert.Equal("bow_7", Assert.Single(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP).Item_Name);
     }
 }
