@@ -309,14 +309,14 @@ public class DHUITutorialManger : BWUIManagerBase
 		this.UpdatePlayerLevel();
 		this.OnPlayerHPReset();
 		this.OnPlayerMPReset();
-		float num = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel;
-		float num2 = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iEXP;
-		this.m_UILevelShow.text = num.ToString();
+		float fLevel = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel;
+		float fEXP = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iEXP;
+		this.m_UILevelShow.text = fLevel.ToString();
 		// The level is cast to an int to index WarriorInfoTable, so this lookup has no
 		// MAX_PLAYER_LV clamp, unlike UpdateExpPlayerAndPet.
-		this.staticPlayerEXP = DHGlobal.s_ScriptCSVPool.WarriorInfoTable[(int)num].fNeed_EXP;
-		float t = num2 / this.staticPlayerEXP;
-		this.m_PlayerExptxt.text = this.iShowPercent(num2, this.staticPlayerEXP) + "/100 %";
+		this.staticPlayerEXP = DHGlobal.s_ScriptCSVPool.WarriorInfoTable[(int)fLevel].fNeed_EXP;
+		float t = fEXP / this.staticPlayerEXP;
+		this.m_PlayerExptxt.text = this.iShowPercent(fEXP, this.staticPlayerEXP) + "/100 %";
 		this.m_Exp_Slider.value = t;
 		// Pet HP and experience are only read when the pet slot list has entries; g_PetCurentIndex
 		// must then be a valid index.
@@ -1079,13 +1079,13 @@ public class DHUITutorialManger : BWUIManagerBase
 
 	private void OnPlayerExpReset(int Rest = 0)
 	{
-		float num = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel;
+		float fLevel = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel;
 		SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iEXP = Rest;
-		float num2 = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iEXP;
-		this.m_UILevelShow.text = num.ToString();
-		this.staticPlayerEXP = DHGlobal.s_ScriptCSVPool.WarriorInfoTable[(int)num].fNeed_EXP;
-		float t = num2 / this.staticPlayerEXP;
-		this.m_PlayerExptxt.text = this.iShowPercent(num2, this.staticPlayerEXP) + "/100 %";
+		float fEXP = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iEXP;
+		this.m_UILevelShow.text = fLevel.ToString();
+		this.staticPlayerEXP = DHGlobal.s_ScriptCSVPool.WarriorInfoTable[(int)fLevel].fNeed_EXP;
+		float t = fEXP / this.staticPlayerEXP;
+		this.m_PlayerExptxt.text = this.iShowPercent(fEXP, this.staticPlayerEXP) + "/100 %";
 		this.m_Exp_Slider.value = t;
 	}
 
@@ -1192,14 +1192,14 @@ public class DHUITutorialManger : BWUIManagerBase
 	{
 		if (SingltonBase<DHGlobal>.Instance.g_bPetJoin && !this.bPetDie)
 		{
-			int num = SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].iExp;
+			int iPetExp = SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].iExp;
 			if (SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].LV > SingltonBase<DHGlobal>.Instance.MAX_ANIMAL_LV)
 			{
 				SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].LV = SingltonBase<DHGlobal>.Instance.MAX_ANIMAL_LV;
 			}
-			int lV = SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].LV;
-			float fNeedExp = DHGlobal.s_ScriptCSVPool.PetExpTable[lV].fNeedExp;
-			float fillAmount = (float)num / fNeedExp;
+			int Lv = SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].LV;
+			float fNeedExp = DHGlobal.s_ScriptCSVPool.PetExpTable[Lv].fNeedExp;
+			float fillAmount = (float)iPetExp / fNeedExp;
 			this.m_sliderPetExp.fillAmount = fillAmount;
 			if (fillAmount >= 1f)
 			{
@@ -1234,11 +1234,11 @@ public class DHUITutorialManger : BWUIManagerBase
 		{
 			this.m_UILevelShow.text = SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel.ToString();
 		}
-		float num = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iEXP;
+		float fEXP = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iEXP;
 		int iLevel = (int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel;
 		float fNeed_EXP = (int)DHGlobal.s_ScriptCSVPool.WarriorInfoTable[iLevel].fNeed_EXP;
-		float fillAmount = num / fNeed_EXP;
-		this.m_PlayerExptxt.text = this.iShowPercent(num, fNeed_EXP) + "/100 %";
+		float fillAmount = fEXP / fNeed_EXP;
+		this.m_PlayerExptxt.text = this.iShowPercent(fEXP, fNeed_EXP) + "/100 %";
 		this.m_Exp_Slider.value = fillAmount;
 	}
 
@@ -1280,8 +1280,8 @@ public class DHUITutorialManger : BWUIManagerBase
 	private void OnPlayerGoldCoin(object InGold)
 	{
 		// The payload must be a boxed int.
-		int num = (int)InGold;
-		if (num >= 0)
+		int iTotal = (int)InGold;
+		if (iTotal >= 0)
 		{
 			// A cached total of 0 is read again from storage before the run's gold is added on
 			// top.
@@ -1289,10 +1289,10 @@ public class DHUITutorialManger : BWUIManagerBase
 			{
 				this.CurrentGoldCoin = TPlayerPrefs.GetEncryptGold();
 			}
-			SingltonBase<DHGlobal>.Instance.InGameTempGoldCoin += num;
+			SingltonBase<DHGlobal>.Instance.InGameTempGoldCoin += iTotal;
 			this.m_uiGoldCoin.text = (this.CurrentGoldCoin + SingltonBase<DHGlobal>.Instance.InGameTempGoldCoin).ToString();
 		}
-		else if (num == -100)
+		else if (iTotal == -100)
 		{
 			base.StopCoroutine("OnCheckGold");
 			base.StartCoroutine("OnCheckGold");
@@ -1336,8 +1336,8 @@ public class DHUITutorialManger : BWUIManagerBase
 	/// </summary>
 	private void OnPlayerAIHPUI(object InHp)
 	{
-		string text = (string)InHp;
-		string[] array = text.Split(new char[]
+		string strPayload = (string)InHp;
+		string[] strMsg = strPayload.Split(new char[]
 		{
 			':'
 		});
@@ -1349,18 +1349,18 @@ public class DHUITutorialManger : BWUIManagerBase
 			return;
 		}
 		// The damage part must be an integer string, otherwise int.Parse throws.
-		float num = (float)int.Parse(array[0]);
-		this.m_ePlayerAI_UNIQUE = (ePlayerAI_UNIQUE)((int)Enum.Parse(typeof(ePlayerAI_UNIQUE), array[1]));
-		SingltonBase<DHGlobal>.Instance.PlayerLists[(int)this.m_ePlayerAI_UNIQUE].fHP -= num;
+		float InDemage = (float)int.Parse(strMsg[0]);
+		this.m_ePlayerAI_UNIQUE = (ePlayerAI_UNIQUE)((int)Enum.Parse(typeof(ePlayerAI_UNIQUE), strMsg[1]));
+		SingltonBase<DHGlobal>.Instance.PlayerLists[(int)this.m_ePlayerAI_UNIQUE].fHP -= InDemage;
 		this.UpdatePlayerAIHP();
 	}
 
 	private void OnPetHPUI(object InHp)
 	{
-		int num = (int)InHp;
+		int Inhp = (int)InHp;
 		if (SingltonBase<DHGlobal>.Instance.g_bPetJoin)
 		{
-			SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].Pet_Health -= num;
+			SingltonBase<DHGlobal>.Instance.PetStoreSlot[SingltonBase<DHGlobal>.Instance.g_PetCurentIndex].Pet_Health -= Inhp;
 			this.UpdatePetHP();
 		}
 	}
@@ -1452,13 +1452,13 @@ public class DHUITutorialManger : BWUIManagerBase
 				this.m_spriteArrow[i].SetActive(false);
 			}
 			// A stored count that is missing or negative is treated as 0 before the increment.
-			int num = TPlayerPrefs.GetInt("adscount", 0);
-			if (num <= 0)
+			int adcount = TPlayerPrefs.GetInt("adscount", 0);
+			if (adcount <= 0)
 			{
-				num = 0;
+				adcount = 0;
 			}
-			num++;
-			TPlayerPrefs.SetInt("adscount", num);
+			adcount++;
+			TPlayerPrefs.SetInt("adscount", adcount);
 		}
 		else
 		{
@@ -1510,8 +1510,8 @@ public class DHUITutorialManger : BWUIManagerBase
 		this.m_MP_Bottle.fillAmount = 1f;
 		this.m_HP_Bottle.fillAmount = 1f;
 		base.StartCoroutine("IEnHPInCrease");
-		int num = (int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel;
-		this.ReFreshSKill(num);
+		int iLv = (int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel;
+		this.ReFreshSKill(iLv);
 	}
 
 	private void SetChangeCoor(GameObject ingameObject)
@@ -2005,8 +2005,8 @@ public class DHUITutorialManger : BWUIManagerBase
 	/// </summary>
 	private void OnMessageToUIManager(object obj)
 	{
-		eID eID = (eID)((int)obj);
-		switch (eID)
+		eID eNoty = (eID)((int)obj);
+		switch (eNoty)
 		{
 		case eID.NOTI_YOU_NEED_MANA:
 			if (!this.Noti_MessageToPlayer.activeSelf)
@@ -2015,7 +2015,7 @@ public class DHUITutorialManger : BWUIManagerBase
 			}
 			break;
 		default:
-			switch (eID)
+			switch (eNoty)
 			{
 			case eID.GET_ITEM_INGAME:
 				base.StartCoroutine("OnGetItem");
@@ -2082,10 +2082,10 @@ public class DHUITutorialManger : BWUIManagerBase
 	{
 		this.InfinitePopupOffset.SetActive(true);
 		yield return new WaitForEndOfFrame();
-		int num = SingltonBase<DHGlobal>.Instance.fMountOfExpArr.Count - 1;
-		this.m_item.atlas = this.m_ResultBoard.GetComponent<UIGameResult>().GetAtals((int)SingltonBase<DHGlobal>.Instance.fMountOfExpArr[num].InPart);
-		this.m_ItemLvOfColor.spriteName = DHReInforce.GetSprClassName(SingltonBase<DHGlobal>.Instance.fMountOfExpArr[num].item_Grade, false);
-		this.m_item.spriteName = SingltonBase<DHGlobal>.Instance.fMountOfExpArr[num].Item_Name;
+		int InserItem = SingltonBase<DHGlobal>.Instance.fMountOfExpArr.Count - 1;
+		this.m_item.atlas = this.m_ResultBoard.GetComponent<UIGameResult>().GetAtals((int)SingltonBase<DHGlobal>.Instance.fMountOfExpArr[InserItem].InPart);
+		this.m_ItemLvOfColor.spriteName = DHReInforce.GetSprClassName(SingltonBase<DHGlobal>.Instance.fMountOfExpArr[InserItem].item_Grade, false);
+		this.m_item.spriteName = SingltonBase<DHGlobal>.Instance.fMountOfExpArr[InserItem].Item_Name;
 		this.m_RewardOfGem.text = "X" + SingltonBase<DHGlobal>.Instance.nCountOfGem;
 		yield return new WaitForSeconds(2f);
 		this.InfinitePopupOffset.SetActive(false);
@@ -2249,15 +2249,15 @@ public class DHUITutorialManger : BWUIManagerBase
 
 	private void UpdateExpPlayerAndPet()
 	{
-		float num = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iEXP;
+		float fEXP = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iEXP;
 		int iLevel = (int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel;
 		if (iLevel > SingltonBase<DHGlobal>.Instance.MAX_PLAYER_LV)
 		{
 			iLevel = SingltonBase<DHGlobal>.Instance.MAX_PLAYER_LV;
 		}
 		float fNeed_EXP = (int)DHGlobal.s_ScriptCSVPool.WarriorInfoTable[iLevel].fNeed_EXP;
-		float fillAmount = num / fNeed_EXP;
-		this.m_PlayerExptxt.text = this.iShowPercent(num, fNeed_EXP) + "/100 %";
+		float fillAmount = fEXP / fNeed_EXP;
+		this.m_PlayerExptxt.text = this.iShowPercent(fEXP, fNeed_EXP) + "/100 %";
 		this.m_Exp_Slider.value = fillAmount;
 		this.UpdatePetExp();
 	}
@@ -2291,7 +2291,7 @@ public class DHUITutorialManger : BWUIManagerBase
 				SingltonBase<DHGlobal>.Instance.m_CountOfMonsterKill++;
 			}
 			{
-				float num = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iEXP;
+				float fEXP = (float)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iEXP;
 				int iLevel = (int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel;
 				// The level is clamped to MAX_PLAYER_LV before it indexes WarriorInfoTable, so a
 				// level past the cap does not read beyond the table.
@@ -2302,14 +2302,14 @@ public class DHUITutorialManger : BWUIManagerBase
 				// The needed experience is truncated to a whole number before dividing, e.g. 150.7
 				// becomes 150.
 				float fNeed_EXP = (int)DHGlobal.s_ScriptCSVPool.WarriorInfoTable[iLevel].fNeed_EXP;
-				float num2 = num / fNeed_EXP;
+				float fValue = fEXP / fNeed_EXP;
 				this.UpdatePetExp();
 				// A ratio of exactly 1 still counts as "not yet levelled"; only experience above
 				// the requirement triggers the level-up branch.
-				if (num2 <= 1f)
+				if (fValue <= 1f)
 				{
-					this.m_PlayerExptxt.text = this.iShowPercent(num, fNeed_EXP) + "/100 %";
-					this.m_Exp_Slider.value = num2;
+					this.m_PlayerExptxt.text = this.iShowPercent(fEXP, fNeed_EXP) + "/100 %";
+					this.m_Exp_Slider.value = fValue;
 					if (!this.m_bMonsterGaugeWorking)
 					{
 						// Every kill below level-up adds 0.2 to the monster gauge, so five kills
@@ -2323,17 +2323,17 @@ public class DHUITutorialManger : BWUIManagerBase
 					this.m_NumEffect.OnSetNumEffectByType(100, PNGNumEffect.NumType.LELVEL_UP);
 					// Surplus experience carries over to the new level, e.g. 130 EXP against a 100
 					// requirement starts the next level at 30.
-					float num3 = num - fNeed_EXP;
-					if (num3 <= 0f)
+					float fCost = fEXP - fNeed_EXP;
+					if (fCost <= 0f)
 					{
-						num3 = 0f;
+						fCost = 0f;
 					}
 					// SetLevelUp is called before the HP, MP and EXP resets so they read the new
 					// level's values.
-					SingltonBase<DHGlobal>.Instance.SetLevelUp((int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel, (int)num3);
+					SingltonBase<DHGlobal>.Instance.SetLevelUp((int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel, (int)fCost);
 					this.OnPlayerHPReset();
 					this.OnPlayerMPReset();
-					this.OnPlayerExpReset((int)num3);
+					this.OnPlayerExpReset((int)fCost);
 					this.ReFreshSkillActiveState();
 					this.OpenSkill();
 					DHNotificationCenter.instance.PostNotification("OnMessageToPlayer", eID.RECOVER_FROM_DIE);
@@ -2446,21 +2446,21 @@ public class DHUITutorialManger : BWUIManagerBase
 	/// </summary>
 	private void MissionComplete(object obj)
 	{
-		eMISSION_NAME eMISSION_NAME = (eMISSION_NAME)((int)obj);
-		string text = null;
+		eMISSION_NAME eName = (eMISSION_NAME)((int)obj);
+		string strMsg = null;
 		this.onEventController(base.gameObject, eID.EFFECT_LEVELUP);
-		text = this.m_BWMissionLoadText.GetList(eMISSION_NAME);
-		DHPostOfficeUtil.OnStoreRewardMailBox(eMISSION_NAME);
-		base.StartCoroutine("EIShowMIssionUI", text);
-		if (eMISSION_NAME == eMISSION_NAME.DayMission_Clear)
+		strMsg = this.m_BWMissionLoadText.GetList(eName);
+		DHPostOfficeUtil.OnStoreRewardMailBox(eName);
+		base.StartCoroutine("EIShowMIssionUI", strMsg);
+		if (eName == eMISSION_NAME.DayMission_Clear)
 		{
 			base.StartCoroutine(SingltonBase<DHGlobal>.Instance.IENotiToServerMissoinDone(1));
 		}
-		else if (eMISSION_NAME == eMISSION_NAME.WeekMission_Clear)
+		else if (eName == eMISSION_NAME.WeekMission_Clear)
 		{
 			base.StartCoroutine(SingltonBase<DHGlobal>.Instance.IENotiToServerMissoinDone(2));
 		}
-		else if (eMISSION_NAME == eMISSION_NAME.Month_Mission_Clear)
+		else if (eName == eMISSION_NAME.Month_Mission_Clear)
 		{
 			base.StartCoroutine(SingltonBase<DHGlobal>.Instance.IENotiToServerMissoinDone(3));
 		}
