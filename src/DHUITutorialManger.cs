@@ -635,15 +635,15 @@ public class DHUITutorialManger : BWUIManagerBase
 	/// </summary>
 	private void PressTremorSkill()
 	{
-		Transform transform = GameObject.FindGameObjectWithTag("Player").transform;
-		Transform transform2 = DHUtility.FindNearestTarget(transform, 8, "enemy");
-		if (transform2 == null)
+		Transform Player = GameObject.FindGameObjectWithTag("Player").transform;
+		Transform Enemy = DHUtility.FindNearestTarget(Player, 8, "enemy");
+		if (Enemy == null)
 		{
 			return;
 		}
-		Vector3 vector = transform2.position - transform.position;
-		float angle = DHUtility.getAngle(0f, 0f, vector.x, vector.z);
-		transform.localRotation = Quaternion.Euler(0f, angle, 0f);
+		Vector3 vecDir = Enemy.position - Player.position;
+		float angle = DHUtility.getAngle(0f, 0f, vecDir.x, vecDir.z);
+		Player.localRotation = Quaternion.Euler(0f, angle, 0f);
 		this.m_Attack_LandTremor.GetComponent<DHUIButtonMessage>().m_objMessage[1].SetActive(false);
 		DHNotificationCenter.instance.PostNotification("OnInGameTalk", InGameTalk.PRESS_TREMOR_SKILL_BUTTON);
 		this.OpenSkill();
