@@ -994,11 +994,7 @@ public class DHUITutorialManger : BWUIManagerBase
 			if (this.iCrackOfTime <= 10)
 			{
 				this.m_GameTime_CrackOfTime.gameObject.transform.localScale = new Vector3(fScale, fScale, fScale);
-				float num = 2f;
-				float num2 = 1f;
-				float t;
-				fScaletime = (t = fScaletime + Time.deltaTime * 2f);
-				fScale = Mathf.Lerp(num, num2, t);
+				fScale = Mathf.Lerp(2f, 1f, fScaletime += Time.deltaTime * 2f);
 				if (fScale <= 1f)
 				{
 					fScaletime = 0f;
@@ -1042,15 +1038,11 @@ public class DHUITutorialManger : BWUIManagerBase
 			this.m_GameTime_CrackOfTime.transform.localScale = new Vector3(fScale, fScale, fScale);
 			this.m_GameTime_CrackOfTimeFX.SetActive(true);
 			yield return new WaitForSeconds(0.1f);
-			// The loop runs 0.5 s after a 0.1 s wait, so t reaches about 0.8 and the scale stops
+			// The loop runs 0.5 s after a 0.1 s wait, so ft reaches about 0.8 and the scale stops
 			// near 1.2 rather than 1.
 			while (fTime - Time.time > 0f)
 			{
-				float num = 2f;
-				float num2 = 1f;
-				float t;
-				ft = (t = ft + Time.deltaTime * 2f);
-				fScale = Mathf.Lerp(num, num2, t);
+				fScale = Mathf.Lerp(2f, 1f, ft += Time.deltaTime * 2f);
 				this.m_GameTime_CrackOfTime.transform.localScale = new Vector3(fScale, fScale, fScale);
 				yield return new WaitForEndOfFrame();
 			}
@@ -1665,19 +1657,13 @@ public class DHUITutorialManger : BWUIManagerBase
 		{
 			if (bChange)
 			{
-				float num = 1f;
-				float num2 = 1.05f;
-				float t2;
-				t = (t2 = t + Time.deltaTime * 5f);
-				fLefpSclae = Mathf.Lerp(num, num2, t2);
+				t += Time.deltaTime * 5f;
+				fLefpSclae = Mathf.Lerp(1f, 1.05f, t);
 			}
 			else
 			{
-				float num3 = 1.05f;
-				float num4 = 1f;
-				float t3;
-				t = (t3 = t + Time.deltaTime * 5f);
-				fLefpSclae = Mathf.Lerp(num3, num4, t3);
+				t += Time.deltaTime * 5f;
+				fLefpSclae = Mathf.Lerp(1.05f, 1f, t);
 			}
 			this.m_MonsterSlider.transform.localScale = new Vector3(fLefpSclae, fLefpSclae, fLefpSclae);
 			// Once the shrink reaches 1 or the grow reaches 1.05, the lerp restarts from 0 in the
@@ -2481,11 +2467,7 @@ public class DHUITutorialManger : BWUIManagerBase
 		DHNotificationCenter.instance.PostNotification("OnMessageToPlayer", eID.FX_SOUND_MISSION_CLEAR);
 		while (fShowTime - Time.time > 0f)
 		{
-			float num = 0f;
-			float num2 = 1f;
-			float t;
-			fTime = (t = fTime + Time.deltaTime);
-			fAlpha = Mathf.Lerp(num, num2, t);
+			fAlpha = Mathf.Lerp(0f, 1f, fTime += Time.deltaTime);
 			this.m_MissionTitle.alpha = fAlpha;
 			this.m_MissionContent.alpha = fAlpha;
 			yield return new WaitForEndOfFrame();
@@ -2496,11 +2478,7 @@ public class DHUITutorialManger : BWUIManagerBase
 		fShowTime = Time.time + 1f;
 		while (fShowTime - Time.time > 0f)
 		{
-			float num3 = 1f;
-			float num4 = 0f;
-			float t2;
-			fTime = (t2 = fTime + Time.deltaTime);
-			fAlpha = Mathf.Lerp(num3, num4, t2);
+			fAlpha = Mathf.Lerp(1f, 0f, fTime += Time.deltaTime);
 			this.m_MissionTitle.alpha = fAlpha;
 			this.m_MissionContent.alpha = fAlpha;
 			yield return new WaitForEndOfFrame();
