@@ -12,10 +12,10 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 	{
 		// Upgrade level shown in the level label. Only the cases that read a "_stronglv_" key
 		// overwrite it, so necklace and ring always show "+0".
-		int num = 0;
+		int iStrongLv = 0;
 		// Defaults to C until a case reads the slot's grade. The name label is coloured from this
 		// value.
-		eItemClass eItemClass = eItemClass.C;
+		eItemClass eGrade = eItemClass.C;
 		// Shows the upgrade button before the switch because the popup is reused between slots.
 		// Some cases hide it again further down. Without this line, a button hidden for one slot
 		// would stay hidden for the next.
@@ -24,8 +24,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 		// returns early.
 		base.OnSliderGaugeInfo(eUpgradeFrom.SLOT, InParts, -1);
 		this.uilabel_Selltxt.text = InvenText.GetList(eTXT.REMOVE);
-		float num2 = 0f;
-		float num3 = 0f;
+		float fAtk = 0f;
+		float fDef = 0f;
 		switch (InParts)
 		{
 		case eParts.HELMET:
@@ -39,11 +39,11 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			// Attack shown is the base value plus the "_gy_" bonus. For example, 12.5 + 3 = 15.5,
 			// which the (int) cast on the next line shows as "+15" because it truncates toward
 			// zero.
-			num2 = TPlayerPrefs.GetFloat("hm_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("hm_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + "+" + (int)num2;
+			fAtk = TPlayerPrefs.GetFloat("hm_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("hm_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + "+" + (int)fAtk;
 			// The defence label is always coloured C for this slot because its text is fixed to
 			// "+0" below. Defence is shown as the main stat in uilabel_StateVale instead.
-			if (num2 <= 0f)
+			if (fAtk <= 0f)
 			{
 				this.uilabel_atk.color = DHReInforce.GetLevelColor(eItemClass.C);
 				this.uilabel_def.color = DHReInforce.GetLevelColor(eItemClass.C);
@@ -111,12 +111,12 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			this.uilabel_MoveSpeed.text = InvenText.GetList(eTXT.MOVE_SPEED) + "+" + (int)TPlayerPrefs.GetFloat("hm_mv_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			// Grade read here is used for the name colour. The same key is read again for the
 			// global selected grade below.
-			eItemClass = (eItemClass)TPlayerPrefs.GetInt("hm_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			eGrade = (eItemClass)TPlayerPrefs.GetInt("hm_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 			this.uilabel_def.text = InvenText.GetList(eTXT.DEF) + "+0";
 			// Main stat for armour-type slots: base defence plus the "_gy_" bonus, formatted by
 			// DHReInforce.GetLimitDot.
-			num3 = TPlayerPrefs.GetFloat("hm_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("hm_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			this.uilabel_StateVale.text = InvenText.GetList(eTXT.DEF) + "+" + DHReInforce.GetLimitDot(num3);
+			fDef = TPlayerPrefs.GetFloat("hm_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("hm_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			this.uilabel_StateVale.text = InvenText.GetList(eTXT.DEF) + "+" + DHReInforce.GetLimitDot(fDef);
 			this.uilabel_life.text = InvenText.GetList(eTXT.LIFE) + "+" + TPlayerPrefs.GetFloat("hm_hpadd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_dmg.text = InvenText.GetList(eTXT.CRITI_DAMEAGE) + "+" + TPlayerPrefs.GetFloat("hm_cri_dmg_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_ratio.text = InvenText.GetList(eTXT.CRITICAL_CHANCE) + "+" + TPlayerPrefs.GetFloat("hm_cri_ratio_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
@@ -133,7 +133,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			// PrintItemName gets the slot's stored index, which the check above guarantees is
 			// above 0.
 			this.uilabel_EquipName.text = this.PrintItemName(eParts.HELMET, TPlayerPrefs.GetInt("hm_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
-			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
+			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eGrade);
 			// The atlas is chosen by the slot number and must be set before spriteName, so the
 			// name is looked up in the right atlas.
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
@@ -154,8 +154,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			});
 			// A value above iMAX counts as fully reinforced. For example, if iMAX is 10, a level
 			// of 11 or more switches the button to class-up.
-			num = TPlayerPrefs.GetInt("hm_stronglv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
-			if (num >= this.iMAX + 1)
+			iStrongLv = TPlayerPrefs.GetInt("hm_stronglv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			if (iStrongLv >= this.iMAX + 1)
 			{
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.CLASS_UP);
 				// A grade index of 4 or more has no class-up, so the button is hidden. Below 4,
@@ -176,9 +176,9 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.REINFORCE);
 				this.m_StrongBG.spriteName = "BTN_BOX_gRAY";
 			}
-			// Level text and colour both come from num, which the branch above does not change.
-			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + num;
-			this.uilabel_lv.color = DHUtilityItem.GetLvColor(num);
+			// Level text and colour both come from iStrongLv, which the branch above does not change.
+			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + iStrongLv;
+			this.uilabel_lv.color = DHUtilityItem.GetLvColor(iStrongLv);
 			break;
 		case eParts.SHOULDER:
 			if (TPlayerPrefs.GetInt("sh_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0) <= 0)
@@ -187,9 +187,9 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			}
 			// Shoulder follows the helmet layout: attack in the attack label, defence as the main
 			// stat.
-			num2 = TPlayerPrefs.GetFloat("sh_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("sh_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + "+" + (int)num2;
-			if (num2 <= 0f)
+			fAtk = TPlayerPrefs.GetFloat("sh_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("sh_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + "+" + (int)fAtk;
+			if (fAtk <= 0f)
 			{
 				this.uilabel_atk.color = DHReInforce.GetLevelColor(eItemClass.C);
 				this.uilabel_def.color = DHReInforce.GetLevelColor(eItemClass.C);
@@ -250,10 +250,10 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			// Unlike the helmet case, speeds here are printed as floats, so 2.5 shows as "+2.5".
 			this.uilabel_AtkSpeed.text = InvenText.GetList(eTXT.ATK_SPEED) + "+" + TPlayerPrefs.GetFloat("sh_atk_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_MoveSpeed.text = InvenText.GetList(eTXT.MOVE_SPEED) + "+" + TPlayerPrefs.GetFloat("sh_mv_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			eItemClass = (eItemClass)TPlayerPrefs.GetInt("sh_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			eGrade = (eItemClass)TPlayerPrefs.GetInt("sh_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 			this.uilabel_def.text = InvenText.GetList(eTXT.DEF) + "+0";
-			num3 = TPlayerPrefs.GetFloat("sh_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("sh_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			this.uilabel_StateVale.text = InvenText.GetList(eTXT.DEF) + "+" + DHReInforce.GetLimitDot(num3);
+			fDef = TPlayerPrefs.GetFloat("sh_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("sh_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			this.uilabel_StateVale.text = InvenText.GetList(eTXT.DEF) + "+" + DHReInforce.GetLimitDot(fDef);
 			this.uilabel_life.text = InvenText.GetList(eTXT.LIFE) + "+" + TPlayerPrefs.GetFloat("sh_hpadd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_dmg.text = InvenText.GetList(eTXT.CRITI_DAMEAGE) + "+" + TPlayerPrefs.GetFloat("sh_cri_dmg_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_ratio.text = InvenText.GetList(eTXT.CRITICAL_CHANCE) + "+" + TPlayerPrefs.GetFloat("sh_cri_ratio_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
@@ -266,7 +266,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				TPlayerPrefs.GetFloat("sh_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
 			this.uilabel_EquipName.text = this.PrintItemName(eParts.SHOULDER, TPlayerPrefs.GetInt("sh_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
-			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
+			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eGrade);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("sh_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
 			SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne = (eItemClass)TPlayerPrefs.GetInt("sh_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
@@ -280,8 +280,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				InvenText.GetList(eTXT.ZONE)
 			});
 			// Same reinforce and class-up rule as the helmet, using the shoulder keys.
-			num = TPlayerPrefs.GetInt("sh_stronglv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
-			if (num >= this.iMAX + 1)
+			iStrongLv = TPlayerPrefs.GetInt("sh_stronglv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			if (iStrongLv >= this.iMAX + 1)
 			{
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.CLASS_UP);
 				if ((int)SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= 4)
@@ -298,8 +298,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.REINFORCE);
 				this.m_StrongBG.spriteName = "BTN_BOX_gRAY";
 			}
-			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + num;
-			this.uilabel_lv.color = DHUtilityItem.GetLvColor(num);
+			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + iStrongLv;
+			this.uilabel_lv.color = DHUtilityItem.GetLvColor(iStrongLv);
 			break;
 		case eParts.ARMOR:
 			if (TPlayerPrefs.GetInt("pt_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0) <= 0)
@@ -308,9 +308,9 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			}
 			// Armour follows the helmet layout: attack in the attack label, defence as the main
 			// stat.
-			num2 = TPlayerPrefs.GetFloat("pt_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("pt_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + "+" + (int)num2;
-			if (num2 <= 0f)
+			fAtk = TPlayerPrefs.GetFloat("pt_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("pt_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + "+" + (int)fAtk;
+			if (fAtk <= 0f)
 			{
 				this.uilabel_atk.color = DHReInforce.GetLevelColor(eItemClass.C);
 				this.uilabel_def.color = DHReInforce.GetLevelColor(eItemClass.C);
@@ -370,10 +370,10 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			}
 			this.uilabel_AtkSpeed.text = InvenText.GetList(eTXT.ATK_SPEED) + "+" + TPlayerPrefs.GetFloat("pt_atk_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_MoveSpeed.text = InvenText.GetList(eTXT.MOVE_SPEED) + "+" + TPlayerPrefs.GetFloat("pt_mv_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			eItemClass = (eItemClass)TPlayerPrefs.GetInt("w_pt_grade", 0);
+			eGrade = (eItemClass)TPlayerPrefs.GetInt("w_pt_grade", 0);
 			this.uilabel_def.text = InvenText.GetList(eTXT.DEF) + "+0";
-			num3 = TPlayerPrefs.GetFloat("pt_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("pt_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			this.uilabel_StateVale.text = InvenText.GetList(eTXT.DEF) + "+" + DHReInforce.GetLimitDot(num3);
+			fDef = TPlayerPrefs.GetFloat("pt_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("pt_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			this.uilabel_StateVale.text = InvenText.GetList(eTXT.DEF) + "+" + DHReInforce.GetLimitDot(fDef);
 			this.uilabel_life.text = InvenText.GetList(eTXT.LIFE) + "+" + TPlayerPrefs.GetFloat("pt_hpadd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_dmg.text = InvenText.GetList(eTXT.CRITI_DAMEAGE) + "+" + TPlayerPrefs.GetFloat("pt_cri_dmg_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_ratio.text = InvenText.GetList(eTXT.CRITICAL_CHANCE) + "+" + TPlayerPrefs.GetFloat("pt_cri_ratio_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
@@ -386,7 +386,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				TPlayerPrefs.GetFloat("pt_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
 			this.uilabel_EquipName.text = this.PrintItemName(eParts.ARMOR, TPlayerPrefs.GetInt("pt_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
-			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
+			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eGrade);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("pt_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
 			SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne = (eItemClass)TPlayerPrefs.GetInt("pt_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
@@ -400,8 +400,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				InvenText.GetList(eTXT.ZONE)
 			});
 			// Same reinforce and class-up rule as the helmet, using the armour keys.
-			num = TPlayerPrefs.GetInt("pt_stronglv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
-			if (num >= this.iMAX + 1)
+			iStrongLv = TPlayerPrefs.GetInt("pt_stronglv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			if (iStrongLv >= this.iMAX + 1)
 			{
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.CLASS_UP);
 				if ((int)SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= 4)
@@ -418,8 +418,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.REINFORCE);
 				this.m_StrongBG.spriteName = "BTN_BOX_gRAY";
 			}
-			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + num;
-			this.uilabel_lv.color = DHUtilityItem.GetLvColor(num);
+			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + iStrongLv;
+			this.uilabel_lv.color = DHUtilityItem.GetLvColor(iStrongLv);
 			break;
 		case eParts.WEAPON:
 			if (TPlayerPrefs.GetInt("wp_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0) <= 0)
@@ -489,13 +489,13 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			}
 			this.uilabel_AtkSpeed.text = InvenText.GetList(eTXT.ATK_SPEED) + "+" + TPlayerPrefs.GetFloat("wp_atk_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_MoveSpeed.text = InvenText.GetList(eTXT.MOVE_SPEED) + "+" + TPlayerPrefs.GetFloat("wp_mv_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			eItemClass = (eItemClass)TPlayerPrefs.GetInt("wp_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			eGrade = (eItemClass)TPlayerPrefs.GetInt("wp_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 			this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + "+0";
 			// Weapon defence is truncated to int, so 4.7 shows as "+4".
 			this.uilabel_def.text = InvenText.GetList(eTXT.DEF) + "+" + (int)TPlayerPrefs.GetFloat("wp_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			// Main stat for the weapon: base attack plus the "_gy_" bonus.
-			num2 = TPlayerPrefs.GetFloat("wp_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("wp_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			this.uilabel_StateVale.text = InvenText.GetList(eTXT.ATK) + "+" + DHReInforce.GetLimitDot(num2);
+			fAtk = TPlayerPrefs.GetFloat("wp_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("wp_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			this.uilabel_StateVale.text = InvenText.GetList(eTXT.ATK) + "+" + DHReInforce.GetLimitDot(fAtk);
 			this.uilabel_life.text = InvenText.GetList(eTXT.LIFE) + "+" + TPlayerPrefs.GetFloat("wp_hpadd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_dmg.text = InvenText.GetList(eTXT.CRITI_DAMEAGE) + "+" + TPlayerPrefs.GetFloat("wp_cri_dmg_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_ratio.text = InvenText.GetList(eTXT.CRITICAL_CHANCE) + "+" + TPlayerPrefs.GetFloat("wp_cri_ratio_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
@@ -508,7 +508,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				TPlayerPrefs.GetFloat("wp_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
 			this.uilabel_EquipName.text = this.PrintItemName(eParts.WEAPON, TPlayerPrefs.GetInt("wp_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
-			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
+			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eGrade);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("wp_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
 			SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne = (eItemClass)TPlayerPrefs.GetInt("wp_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
@@ -522,8 +522,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				InvenText.GetList(eTXT.ZONE)
 			});
 			// Same reinforce and class-up rule as the helmet, using the weapon keys.
-			num = TPlayerPrefs.GetInt("wp_stronglv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
-			if (num >= this.iMAX + 1)
+			iStrongLv = TPlayerPrefs.GetInt("wp_stronglv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			if (iStrongLv >= this.iMAX + 1)
 			{
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.CLASS_UP);
 				if ((int)SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= 4)
@@ -540,8 +540,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.REINFORCE);
 				this.m_StrongBG.spriteName = "BTN_BOX_gRAY";
 			}
-			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + num;
-			this.uilabel_lv.color = DHUtilityItem.GetLvColor(num);
+			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + iStrongLv;
+			this.uilabel_lv.color = DHUtilityItem.GetLvColor(iStrongLv);
 			break;
 		case eParts.NECKLARE:
 			if (TPlayerPrefs.GetInt("nk_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0) <= 0)
@@ -550,9 +550,9 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			}
 			// Necklace follows the helmet layout: attack in the attack label, defence as the main
 			// stat.
-			num2 = TPlayerPrefs.GetFloat("nk_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("nk_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + "+" + (int)num2;
-			if (num2 <= 0f)
+			fAtk = TPlayerPrefs.GetFloat("nk_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("nk_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + "+" + (int)fAtk;
+			if (fAtk <= 0f)
 			{
 				this.uilabel_atk.color = DHReInforce.GetLevelColor(eItemClass.C);
 				this.uilabel_def.color = DHReInforce.GetLevelColor(eItemClass.C);
@@ -613,10 +613,10 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			}
 			this.uilabel_AtkSpeed.text = InvenText.GetList(eTXT.ATK_SPEED) + "+" + TPlayerPrefs.GetFloat("nk_atk_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_MoveSpeed.text = InvenText.GetList(eTXT.MOVE_SPEED) + "+" + TPlayerPrefs.GetFloat("nk_mv_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			eItemClass = (eItemClass)TPlayerPrefs.GetInt("nk_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			eGrade = (eItemClass)TPlayerPrefs.GetInt("nk_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 			this.uilabel_def.text = InvenText.GetList(eTXT.DEF) + "+0";
-			num3 = TPlayerPrefs.GetFloat("nk_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("nk_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			this.uilabel_StateVale.text = InvenText.GetList(eTXT.DEF) + "+" + DHReInforce.GetLimitDot(num3);
+			fDef = TPlayerPrefs.GetFloat("nk_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("nk_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			this.uilabel_StateVale.text = InvenText.GetList(eTXT.DEF) + "+" + DHReInforce.GetLimitDot(fDef);
 			this.uilabel_life.text = InvenText.GetList(eTXT.LIFE) + "+" + TPlayerPrefs.GetFloat("nk_hpadd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_dmg.text = InvenText.GetList(eTXT.CRITI_DAMEAGE) + "+" + TPlayerPrefs.GetFloat("nk_cri_dmg_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_ratio.text = InvenText.GetList(eTXT.CRITICAL_CHANCE) + "+" + TPlayerPrefs.GetFloat("nk_cri_ratio_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
@@ -629,7 +629,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				TPlayerPrefs.GetFloat("nk_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
 			this.uilabel_EquipName.text = this.PrintItemName(eParts.NECKLARE, TPlayerPrefs.GetInt("nk_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
-			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
+			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eGrade);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("nk_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
 			SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne = (eItemClass)TPlayerPrefs.GetInt("nk_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
@@ -642,11 +642,11 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				"[FFCC00]   ",
 				InvenText.GetList(eTXT.ZONE)
 			});
-			// The necklace never offers reinforce or class-up, so the button is always hidden. num
+			// The necklace never offers reinforce or class-up, so the button is always hidden. iStrongLv
 			// is still 0 here, so the level reads "+0".
 			this.objStrongUp.SetActive(false);
-			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + num;
-			this.uilabel_lv.color = DHUtilityItem.GetLvColor(num);
+			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + iStrongLv;
+			this.uilabel_lv.color = DHUtilityItem.GetLvColor(iStrongLv);
 			break;
 		case eParts.RING:
 			if (TPlayerPrefs.GetInt("rg_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0) <= 0)
@@ -720,25 +720,25 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			}
 			this.uilabel_AtkSpeed.text = InvenText.GetList(eTXT.ATK_SPEED) + "+" + TPlayerPrefs.GetFloat("rg_atk_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_MoveSpeed.text = InvenText.GetList(eTXT.MOVE_SPEED) + "+" + TPlayerPrefs.GetFloat("rg_mv_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			eItemClass = (eItemClass)TPlayerPrefs.GetInt("rg_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			eGrade = (eItemClass)TPlayerPrefs.GetInt("rg_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 			// Both totals are needed before the comparison, because the ring shows whichever is
 			// larger as the main stat.
-			num2 = TPlayerPrefs.GetFloat("rg_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("rg_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			num3 = TPlayerPrefs.GetFloat("rg_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("rg_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			fAtk = TPlayerPrefs.GetFloat("rg_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("rg_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			fDef = TPlayerPrefs.GetFloat("rg_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("rg_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			// On a tie, defence wins. For example, atk 5 and def 5 shows DEF as the main stat,
 			// with the attack label carrying the 5.
-			if (num2 > num3)
+			if (fAtk > fDef)
 			{
-				this.uilabel_StateVale.text = InvenText.GetList(eTXT.ATK) + "+" + DHReInforce.GetLimitDot(num2);
+				this.uilabel_StateVale.text = InvenText.GetList(eTXT.ATK) + "+" + DHReInforce.GetLimitDot(fAtk);
 				// The stat promoted to main is shown as "+0" in its own label, so it is not
 				// counted twice.
 				this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + "+0";
-				this.uilabel_def.text = InvenText.GetList(eTXT.DEF) + num3;
+				this.uilabel_def.text = InvenText.GetList(eTXT.DEF) + fDef;
 			}
 			else
 			{
-				this.uilabel_StateVale.text = InvenText.GetList(eTXT.DEF) + "+" + DHReInforce.GetLimitDot(num3);
-				this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + num2;
+				this.uilabel_StateVale.text = InvenText.GetList(eTXT.DEF) + "+" + DHReInforce.GetLimitDot(fDef);
+				this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + fAtk;
 				this.uilabel_def.text = InvenText.GetList(eTXT.DEF) + "+0";
 			}
 			this.uilabel_life.text = InvenText.GetList(eTXT.LIFE) + "+" + TPlayerPrefs.GetFloat("rg_hpadd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
@@ -753,7 +753,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				TPlayerPrefs.GetFloat("rg_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
 			this.uilabel_EquipName.text = this.PrintItemName(eParts.RING, TPlayerPrefs.GetInt("rg_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
-			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
+			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eGrade);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("rg_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
 			SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne = (eItemClass)TPlayerPrefs.GetInt("rg_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
@@ -766,10 +766,10 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				"[FFCC00]   ",
 				InvenText.GetList(eTXT.ZONE)
 			});
-			// The ring never offers reinforce or class-up. num stays 0, so the level reads "+0".
+			// The ring never offers reinforce or class-up. iStrongLv stays 0, so the level reads "+0".
 			this.objStrongUp.SetActive(false);
-			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + num;
-			this.uilabel_lv.color = DHUtilityItem.GetLvColor(num);
+			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + iStrongLv;
+			this.uilabel_lv.color = DHUtilityItem.GetLvColor(iStrongLv);
 			break;
 		case eParts.SHIELD:
 			// The shield reads its data from keys with the "bow_" prefix.
@@ -779,9 +779,9 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			}
 			// Shield defence total (base plus "_gy_") goes in the defence label, truncated to int.
 			// Attack becomes the main stat below.
-			float num4 = TPlayerPrefs.GetFloat("bow_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("bow_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			this.uilabel_def.text = InvenText.GetList(eTXT.DEF) + "+" + (int)num4;
-			if (num4 <= 0f)
+			float fShieldDef = TPlayerPrefs.GetFloat("bow_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("bow_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			this.uilabel_def.text = InvenText.GetList(eTXT.DEF) + "+" + (int)fShieldDef;
+			if (fShieldDef <= 0f)
 			{
 				this.uilabel_def.color = DHReInforce.GetLevelColor(eItemClass.C);
 			}
@@ -841,11 +841,11 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			}
 			this.uilabel_AtkSpeed.text = InvenText.GetList(eTXT.ATK_SPEED) + "+" + TPlayerPrefs.GetFloat("bow_atk_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_MoveSpeed.text = InvenText.GetList(eTXT.MOVE_SPEED) + "+" + TPlayerPrefs.GetFloat("bow_mv_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			eItemClass = (eItemClass)TPlayerPrefs.GetInt("bow_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			eGrade = (eItemClass)TPlayerPrefs.GetInt("bow_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 			this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + "+0";
 			// Main stat for the shield: base attack plus the "_gy_" bonus.
-			num2 = TPlayerPrefs.GetFloat("bow_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("bow_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			this.uilabel_StateVale.text = InvenText.GetList(eTXT.ATK) + "+" + DHReInforce.GetLimitDot(num2);
+			fAtk = TPlayerPrefs.GetFloat("bow_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("bow_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			this.uilabel_StateVale.text = InvenText.GetList(eTXT.ATK) + "+" + DHReInforce.GetLimitDot(fAtk);
 			this.uilabel_life.text = InvenText.GetList(eTXT.LIFE) + "+" + TPlayerPrefs.GetFloat("bow_hpadd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_dmg.text = InvenText.GetList(eTXT.CRITI_DAMEAGE) + "+" + TPlayerPrefs.GetFloat("bow_cri_dmg_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_ratio.text = InvenText.GetList(eTXT.CRITICAL_CHANCE) + "+" + TPlayerPrefs.GetFloat("bow_cri_ratio_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
@@ -858,7 +858,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				TPlayerPrefs.GetFloat("bow_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
 			this.uilabel_EquipName.text = this.PrintItemName(eParts.SHIELD, TPlayerPrefs.GetInt("bow_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
-			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
+			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eGrade);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("bow_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
 			// The zone is set before the global grade here. Neither depends on the other, so the
@@ -874,8 +874,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			this.m_ColorOfLevelBG.spriteName = DHReInforce.GetSprClassName(SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne, false);
 			this.m_ArrowUp_Down.spriteName = DHReInforce.GetStrClass(SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne);
 			// Same reinforce and class-up rule as the helmet, using the "bow_" keys.
-			num = TPlayerPrefs.GetInt("bow_stronglv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
-			if (num >= this.iMAX + 1)
+			iStrongLv = TPlayerPrefs.GetInt("bow_stronglv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			if (iStrongLv >= this.iMAX + 1)
 			{
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.CLASS_UP);
 				if ((int)SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= 4)
@@ -892,8 +892,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.REINFORCE);
 				this.m_StrongBG.spriteName = "BTN_BOX_gRAY";
 			}
-			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + num;
-			this.uilabel_lv.color = DHUtilityItem.GetLvColor(num);
+			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + iStrongLv;
+			this.uilabel_lv.color = DHUtilityItem.GetLvColor(iStrongLv);
 			break;
 		case eParts.FOOT:
 			if (TPlayerPrefs.GetInt("ft_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0) <= 0)
@@ -904,8 +904,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			// lines uses base plus "_gy_", so a foot with base 0 and a positive bonus shows "+0"
 			// in SKY_BLUE.
 			this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + "+" + (int)TPlayerPrefs.GetFloat("ft_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			num2 = TPlayerPrefs.GetFloat("ft_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("ft_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			if (num2 <= 0f)
+			fAtk = TPlayerPrefs.GetFloat("ft_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("ft_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			if (fAtk <= 0f)
 			{
 				this.uilabel_atk.color = DHReInforce.GetLevelColor(eItemClass.C);
 			}
@@ -964,11 +964,11 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			}
 			this.uilabel_AtkSpeed.text = InvenText.GetList(eTXT.ATK_SPEED) + "+" + TPlayerPrefs.GetFloat("ft_atk_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_MoveSpeed.text = InvenText.GetList(eTXT.MOVE_SPEED) + "+" + TPlayerPrefs.GetFloat("ft_mv_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			eItemClass = (eItemClass)TPlayerPrefs.GetInt("ft_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			eGrade = (eItemClass)TPlayerPrefs.GetInt("ft_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 			this.uilabel_def.text = InvenText.GetList(eTXT.DEF) + "+0";
 			// Main stat for the foot: defence total.
-			num3 = TPlayerPrefs.GetFloat("ft_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("ft_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			this.uilabel_StateVale.text = InvenText.GetList(eTXT.DEF) + "+" + DHReInforce.GetLimitDot(num3);
+			fDef = TPlayerPrefs.GetFloat("ft_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("ft_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			this.uilabel_StateVale.text = InvenText.GetList(eTXT.DEF) + "+" + DHReInforce.GetLimitDot(fDef);
 			this.uilabel_life.text = InvenText.GetList(eTXT.LIFE) + "+" + TPlayerPrefs.GetFloat("ft_hpadd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_dmg.text = InvenText.GetList(eTXT.CRITI_DAMEAGE) + "+" + TPlayerPrefs.GetFloat("ft_cri_dmg_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_ratio.text = InvenText.GetList(eTXT.CRITICAL_CHANCE) + "+" + TPlayerPrefs.GetFloat("ft_cri_ratio_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
@@ -981,7 +981,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				TPlayerPrefs.GetFloat("ft_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
 			this.uilabel_EquipName.text = this.PrintItemName(eParts.FOOT, TPlayerPrefs.GetInt("ft_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
-			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
+			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eGrade);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("ft_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
 			this.m_uiZone.text = string.Concat(new object[]
@@ -995,8 +995,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			this.m_ColorOfLevelBG.spriteName = DHReInforce.GetSprClassName(SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne, false);
 			this.m_ArrowUp_Down.spriteName = DHReInforce.GetStrClass(SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne);
 			// Same reinforce and class-up rule as the helmet, using the foot keys.
-			num = TPlayerPrefs.GetInt("ft_stronglv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
-			if (num >= this.iMAX + 1)
+			iStrongLv = TPlayerPrefs.GetInt("ft_stronglv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			if (iStrongLv >= this.iMAX + 1)
 			{
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.CLASS_UP);
 				if ((int)SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= 4)
@@ -1013,8 +1013,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.REINFORCE);
 				this.m_StrongBG.spriteName = "BTN_BOX_gRAY";
 			}
-			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + num;
-			this.uilabel_lv.color = DHUtilityItem.GetLvColor(num);
+			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + iStrongLv;
+			this.uilabel_lv.color = DHUtilityItem.GetLvColor(iStrongLv);
 			break;
 		case eParts.WING:
 			if (TPlayerPrefs.GetInt("wg_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0) <= 0)
@@ -1024,8 +1024,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			// Wing attack text shows the base value only. The colour uses the total, as in the
 			// foot case.
 			this.uilabel_atk.text = InvenText.GetList(eTXT.ATK) + "+" + (int)TPlayerPrefs.GetFloat("wg_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			num2 = TPlayerPrefs.GetFloat("wg_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("wg_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			if (num2 <= 0f)
+			fAtk = TPlayerPrefs.GetFloat("wg_atk_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("wg_atk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			if (fAtk <= 0f)
 			{
 				this.uilabel_atk.color = DHReInforce.GetLevelColor(eItemClass.C);
 			}
@@ -1084,19 +1084,19 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			}
 			this.uilabel_AtkSpeed.text = InvenText.GetList(eTXT.ATK_SPEED) + "+" + TPlayerPrefs.GetFloat("wg_atk_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_MoveSpeed.text = InvenText.GetList(eTXT.MOVE_SPEED) + "+" + TPlayerPrefs.GetFloat("wg_mv_spd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
-			eItemClass = (eItemClass)TPlayerPrefs.GetInt("wg_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			eGrade = (eItemClass)TPlayerPrefs.GetInt("wg_grade_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 			// The defence label is fixed to "+0" no matter which stat becomes the main stat below.
 			this.uilabel_def.text = InvenText.GetList(eTXT.DEF) + "+0";
-			num3 = TPlayerPrefs.GetFloat("wg_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("wg_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
+			fDef = TPlayerPrefs.GetFloat("wg_def_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f) + TPlayerPrefs.GetFloat("wg_def_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			// Larger total becomes the main stat, and a tie goes to defence. Unlike the ring case,
 			// the attack and defence labels are not swapped.
-			if (num2 > num3)
+			if (fAtk > fDef)
 			{
-				this.uilabel_StateVale.text = InvenText.GetList(eTXT.ATK) + "+" + DHReInforce.GetLimitDot(num2);
+				this.uilabel_StateVale.text = InvenText.GetList(eTXT.ATK) + "+" + DHReInforce.GetLimitDot(fAtk);
 			}
 			else
 			{
-				this.uilabel_StateVale.text = InvenText.GetList(eTXT.DEF) + "+" + DHReInforce.GetLimitDot(num3);
+				this.uilabel_StateVale.text = InvenText.GetList(eTXT.DEF) + "+" + DHReInforce.GetLimitDot(fDef);
 			}
 			this.uilabel_life.text = InvenText.GetList(eTXT.LIFE) + "+" + TPlayerPrefs.GetFloat("wg_hpadd_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
 			this.uilabel_criti_dmg.text = InvenText.GetList(eTXT.CRITI_DAMEAGE) + "+" + TPlayerPrefs.GetFloat("wg_cri_dmg_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f);
@@ -1110,7 +1110,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				TPlayerPrefs.GetFloat("wg_getbackmp_" + (int)DHGlobal.g_CurrentPlayerIndex, 0f)
 			});
 			this.uilabel_EquipName.text = this.PrintItemName(eParts.WING, TPlayerPrefs.GetInt("wg_index_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
-			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eItemClass);
+			this.uilabel_EquipName.color = DHReInforce.GetLevelColor(eGrade);
 			this.m_MainSprite.atlas = this.m_InventoryMananer.GetAtals((int)InParts);
 			this.m_MainSprite.spriteName = TPlayerPrefs.GetString("wg_itemname_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
 			this.m_uiZone.text = string.Concat(new object[]
@@ -1124,8 +1124,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			this.m_ColorOfLevelBG.spriteName = DHReInforce.GetSprClassName(SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne, false);
 			this.m_ArrowUp_Down.spriteName = DHReInforce.GetStrClass(SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne);
 			// Same reinforce and class-up rule as the helmet, using the wing keys.
-			num = TPlayerPrefs.GetInt("wg_stronglv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
-			if (num >= this.iMAX + 1)
+			iStrongLv = TPlayerPrefs.GetInt("wg_stronglv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			if (iStrongLv >= this.iMAX + 1)
 			{
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.CLASS_UP);
 				if ((int)SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= 4)
@@ -1142,8 +1142,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.REINFORCE);
 				this.m_StrongBG.spriteName = "BTN_BOX_gRAY";
 			}
-			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + num;
-			this.uilabel_lv.color = DHUtilityItem.GetLvColor(num);
+			this.uilabel_lv.text = InvenText.GetList(eTXT.LV) + "+" + iStrongLv;
+			this.uilabel_lv.color = DHUtilityItem.GetLvColor(iStrongLv);
 			break;
 		}
 	}

@@ -12,10 +12,10 @@ public partial class DHPopUp_UIGrid : DHPopUpBase, ISoundMessage
     {
         // The assignment inside the argument list sets the static DHReInforce.g_bAttachEquip to
         // false before the level lookup, so the query always reads the unequipped item.
-        int temp = DHReInforce.GetEquipmentLevel(this.eCurrentParts, this.iCurrentSlot_Index, DHReInforce.g_bAttachEquip = false);
+        int equipmentLevel = DHReInforce.GetEquipmentLevel(this.eCurrentParts, this.iCurrentSlot_Index, DHReInforce.g_bAttachEquip = false);
 
         // A level of iMAX + 1 or more opens rank-up; anything lower opens the strengthening popup.
-        if (temp >= this.iMAX + 1)
+        if (equipmentLevel >= this.iMAX + 1)
         {
             SingltonBase<DHGlobal>.Instance.g_InventoryState = eInventoryState.REINFORCE_POPU_FROM_UIGRID_LIST;
             this.transform.parent.GetComponent<DHInventoryPopup_Manager>().OnWantToClassUp(this.eCurrentParts, this.iCurrentSlot_Index);
