@@ -122,8 +122,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 		{
 			base.transform.parent.GetComponent<DHInventoryPopup_Manager>().objFXTouchAllButton.SetActive(true);
 		}
-		bool bAttachEquip = DHReInforce.g_bAttachEquip = true;
-		int equipmentLevel = DHReInforce.GetEquipmentLevel(eCurrentParts, iCurrentSlot_Index, bAttachEquip);
+		int equipmentLevel = DHReInforce.GetEquipmentLevel(eCurrentParts, iCurrentSlot_Index, DHReInforce.g_bAttachEquip = true);
 		// The level is read after g_bAttachEquip is set to true, so it is taken as the equipped
 		// item's level. Any level above iMAX opens class-up instead of the upgrade popup.
 		if (equipmentLevel >= iMAX + 1)
