@@ -36,8 +36,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			PartItemParent.InPart = eParts.HELMET;
 			// Each field is read with a default of 0 or an empty string. If a slot holds no saved
 			// item, an item built from those defaults is still added to the list.
-			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("hm_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
-			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("hm_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("hm_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
+			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("hm_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Atk = TPlayerPrefs.GetFloat ("hm_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Def = TPlayerPrefs.GetFloat ("hm_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_CriDamageRatio = TPlayerPrefs.GetFloat ("hm_cri_dmg_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -69,7 +69,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Helmet.Add(PartItemParent);
 
 			//로컬에저장했던거 넣었으니 지워준다
-			TPlayerPrefs.SetInt("hm_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			TPlayerPrefs.SetInt("hm_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			// Resets only happen after the item has been added to the owned list. Running them
 			// first would overwrite the values this item is built from, and the returned item
 			// would carry zeros.
@@ -114,8 +114,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			PartItemParent = new PartsItem ();
 			PartItemParent.InPart = eParts.SHOULDER;
 			// The shoulder slot uses the "sh_" prefix for all of its keys.
-			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("sh_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
-			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("sh_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("sh_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
+			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("sh_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Atk = TPlayerPrefs.GetFloat ("sh_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Def = TPlayerPrefs.GetFloat ("sh_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_CriDamageRatio = TPlayerPrefs.GetFloat ("sh_cri_dmg_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -141,7 +141,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			// way, and the code must use it as written.
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Soulder.Add(PartItemParent);
 
-			TPlayerPrefs.SetInt("sh_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			TPlayerPrefs.SetInt("sh_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetInt("sh_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("sh_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("sh_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -172,8 +172,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			PartItemParent.InPart = eParts.ARMOR;
 			// The ARMOR part uses the "pt_" prefix, and its item goes into SlotPartItem_Pants, not
 			// into a list named after armor.
-			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("pt_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
-			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("pt_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("pt_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
+			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("pt_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Atk = TPlayerPrefs.GetFloat ("pt_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Def = TPlayerPrefs.GetFloat ("pt_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_CriDamageRatio = TPlayerPrefs.GetFloat ("pt_cri_dmg_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -201,7 +201,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			// runs after the item is built, so the returned item keeps its price.
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Pants.Add(PartItemParent);
 			TPlayerPrefs.SetInt("pt_price_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
-			TPlayerPrefs.SetInt("pt_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			TPlayerPrefs.SetInt("pt_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetInt("pt_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("pt_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("pt_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -230,8 +230,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			PartItemParent = new PartsItem ();
 			PartItemParent.InPart = eParts.WEAPON;
 			// The weapon slot uses the "wp_" prefix, and its item goes into SlotPartItem_WP.
-			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("wp_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
-			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("wp_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("wp_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
+			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("wp_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Atk = TPlayerPrefs.GetFloat ("wp_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Def = TPlayerPrefs.GetFloat ("wp_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_CriDamageRatio = TPlayerPrefs.GetFloat ("wp_cri_dmg_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -255,7 +255,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP.Add(PartItemParent);
 
 			TPlayerPrefs.SetInt("wp_price_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
-			TPlayerPrefs.SetInt("wp_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			TPlayerPrefs.SetInt("wp_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetInt("wp_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("wp_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("wp_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -288,8 +288,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			// The necklace enum value is spelled NECKLARE, its list is SlotPartItem_Necklare, and
 			// its refresh is OnReFresh_NeclareCheck. Each of these has to be used exactly as
 			// spelled.
-			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("nk_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
-			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("nk_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("nk_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
+			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("nk_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Atk = TPlayerPrefs.GetFloat ("nk_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Def = TPlayerPrefs.GetFloat ("nk_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_CriDamageRatio = TPlayerPrefs.GetFloat ("nk_cri_dmg_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -316,7 +316,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Necklare.Add(PartItemParent);
 
 			TPlayerPrefs.SetInt("nk_price_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
-			TPlayerPrefs.SetInt("nk_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			TPlayerPrefs.SetInt("nk_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetInt("nk_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("nk_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("nk_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -345,8 +345,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			PartItemParent = new PartsItem ();
 			PartItemParent.InPart = eParts.RING;
 			// The ring slot uses the "rg_" prefix, and its item goes into SlotPartItem_Ring.
-			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("rg_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
-			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("rg_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("rg_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
+			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("rg_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Atk = TPlayerPrefs.GetFloat ("rg_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Def = TPlayerPrefs.GetFloat ("rg_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_CriDamageRatio = TPlayerPrefs.GetFloat ("rg_cri_dmg_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -371,7 +371,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring.Add(PartItemParent);
 			TPlayerPrefs.SetInt("rg_price_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
-			TPlayerPrefs.SetInt("rg_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			TPlayerPrefs.SetInt("rg_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetInt("rg_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("rg_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("rg_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -402,8 +402,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			// The SHIELD part keeps all of its saved values under "bow_" keys, and its item goes
 			// into SlotPartItem_Shield. Shield code elsewhere has to use the "bow_" prefix to find
 			// these values.
-			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("bow_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
-			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("bow_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("bow_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
+			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("bow_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Atk = TPlayerPrefs.GetFloat ("bow_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Def = TPlayerPrefs.GetFloat ("bow_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_CriDamageRatio = TPlayerPrefs.GetFloat ("bow_cri_dmg_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -427,7 +427,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Shield.Add(PartItemParent);
 			TPlayerPrefs.SetInt("bow_price_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
-			TPlayerPrefs.SetInt("bow_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			TPlayerPrefs.SetInt("bow_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetInt("bow_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("bow_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("bow_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -456,8 +456,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			PartItemParent = new PartsItem ();
 			PartItemParent.InPart = eParts.FOOT;
 			// The foot slot uses the "ft_" prefix, and its item goes into SlotPartItem_Foot.
-			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("ft_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
-			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("ft_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("ft_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
+			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("ft_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Atk = TPlayerPrefs.GetFloat ("ft_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Def = TPlayerPrefs.GetFloat ("ft_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_CriDamageRatio = TPlayerPrefs.GetFloat ("ft_cri_dmg_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -483,7 +483,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Foot.Add(PartItemParent);
 
 			TPlayerPrefs.SetInt("ft_price_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
-			TPlayerPrefs.SetInt("ft_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			TPlayerPrefs.SetInt("ft_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetInt("ft_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("ft_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("ft_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -517,8 +517,8 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			Debug.Log(" detach 시:"+TPlayerPrefs.GetFloat ("wg_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0));
 			PartItemParent.InPart = eParts.WING;
 			// The wing slot uses the "wg_" prefix, and its item goes into SlotPartItem_Wing.
-			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("wg_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
-			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("wg_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			PartItemParent.Item_Index = TPlayerPrefs.GetInt ("wg_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
+			PartItemParent.Item_StrongLv = TPlayerPrefs.GetInt ("wg_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Atk = TPlayerPrefs.GetFloat ("wg_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_Def = TPlayerPrefs.GetFloat ("wg_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			PartItemParent.Item_CriDamageRatio = TPlayerPrefs.GetFloat ("wg_cri_dmg_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -544,7 +544,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage {
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Wing.Add(PartItemParent);
 
 			TPlayerPrefs.SetInt("wg_price_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
-			TPlayerPrefs.SetInt("wg_index_"+(int)DHGlobal.g_CurrentPlayerIndex,(int)0);
+			TPlayerPrefs.SetInt("wg_index_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetInt("wg_stronglv_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("wg_atk_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			TPlayerPrefs.SetFloat("wg_def_"+(int)DHGlobal.g_CurrentPlayerIndex,0);

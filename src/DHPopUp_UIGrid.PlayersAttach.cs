@@ -29,7 +29,7 @@ protected override void OnAttachPartsToSlot_Players()
                 // Pulses the level-limit label and tells the manager, then leaves before any prefs
                 // or list change.
                 uilabel_LimitLv.gameObject.GetComponent<Animation>().Play("ScaleInOutAnim");
-			   ((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
+			   transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
 				return;
 			}
 			// A stored index of 0 (the default when the key is absent) means nothing is worn in
@@ -103,8 +103,8 @@ protected override void OnAttachPartsToSlot_Players()
 			// through iCurrentSlot_Index. Removing first would shift the list and save the wrong
 			// entry.
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Helmet.Remove(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Helmet[iCurrentSlot_Index]);
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnReFresh_HelmetCheck();
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnReFresh_HelmetCheck();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
 			break;
 			
 		// The shoulder case follows the helmet steps with "sh_" keys and SlotPartItem_Soulder.
@@ -113,7 +113,7 @@ protected override void OnAttachPartsToSlot_Players()
 			if(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Soulder[iCurrentSlot_Index].iEquipLimitLV > PlayerLv)
 			{
                 uilabel_LimitLv.gameObject.GetComponent<Animation>().Play("ScaleInOutAnim");
-			   ((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
+			   transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
 				return;
 			}
 			// A stored index of 0 or less means the shoulder slot is empty.
@@ -177,8 +177,8 @@ protected override void OnAttachPartsToSlot_Players()
 			TPlayerPrefs.SetInt ("cn_sh_gy_" + (int)DHGlobal.g_CurrentPlayerIndex,SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Soulder[iCurrentSlot_Index].iCN_GY);
 			// Removed last, since the writes above index into this list.
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Soulder.Remove(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Soulder[iCurrentSlot_Index]);
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnReFresh_ShoulderCheck();
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnReFresh_ShoulderCheck();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
 			break;
 			
 		// The ARMOR part is stored in SlotPartItem_Pants and under "pt_" keys.
@@ -187,7 +187,7 @@ protected override void OnAttachPartsToSlot_Players()
 			if(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Pants[iCurrentSlot_Index].iEquipLimitLV > PlayerLv)
 			{
                 uilabel_LimitLv.gameObject.GetComponent<Animation>().Play("ScaleInOutAnim");
-			   ((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
+			   transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
 				return;
 			}
 			// A stored index of 0 or less means no armor is worn.
@@ -257,8 +257,8 @@ protected override void OnAttachPartsToSlot_Players()
 			TPlayerPrefs.SetInt ("cn_pt_gy_" + (int)DHGlobal.g_CurrentPlayerIndex,SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Pants[iCurrentSlot_Index].iCN_GY);
 			// Removed only after every field has been read from it.
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Pants.Remove(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Pants[iCurrentSlot_Index]);
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnReFresh_ArmorCheck();
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnReFresh_ArmorCheck();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
 			break;
 			
 		// A weapon has a second gate after the level check.
@@ -267,14 +267,14 @@ protected override void OnAttachPartsToSlot_Players()
 			if(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP[iCurrentSlot_Index].iEquipLimitLV > PlayerLv)
 			{
                 uilabel_LimitLv.gameObject.GetComponent<Animation>().Play("ScaleInOutAnim");
-			   ((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
+			   transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
 				return;
 			}
 			// Only weapons whose m_WEAPONE_PROPERTY is NOTHING can be equipped here. Any other
 			// value shows the warning popup and returns before any state change.
 			if(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP[iCurrentSlot_Index].m_WEAPONE_PROPERTY != WEAPONE_PROPERTY.NOTHING)
 			{
-			   ((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnWarningPopUp();
+			   transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnWarningPopUp();
 				return;
 			}
 			// A stored index of 0 or less means no weapon is worn.
@@ -338,8 +338,8 @@ protected override void OnAttachPartsToSlot_Players()
 			TPlayerPrefs.SetInt ("cn_wp_gy_" + (int)DHGlobal.g_CurrentPlayerIndex,SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP[iCurrentSlot_Index].iCN_GY);
 			// Removed last, since the writes above index into the list.
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP.Remove(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP[iCurrentSlot_Index]);
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnReFresh_WeaponCheck();
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnReFresh_WeaponCheck();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
 			break;
 		// The necklace case uses "nk_" keys and SlotPartItem_Necklare.
 		case eParts.NECKLARE:
@@ -347,7 +347,7 @@ protected override void OnAttachPartsToSlot_Players()
 			if(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Necklare[iCurrentSlot_Index].iEquipLimitLV > PlayerLv)
 			{
                 uilabel_LimitLv.gameObject.GetComponent<Animation>().Play("ScaleInOutAnim");
-			   ((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
+			   transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
 				return;
 			}
 			// A stored index of 0 or less means no necklace is worn.
@@ -411,8 +411,8 @@ protected override void OnAttachPartsToSlot_Players()
 			TPlayerPrefs.SetInt ("cn_nk_gy_" + (int)DHGlobal.g_CurrentPlayerIndex,SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Necklare[iCurrentSlot_Index].iCN_GY);
 			// Removed only after all writes.
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Necklare.Remove(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Necklare[iCurrentSlot_Index]);
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnReFresh_NeclareCheck();
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnReFresh_NeclareCheck();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
 			break;
 		// The ring case uses "rg_" keys and SlotPartItem_Ring.
 		case eParts.RING:
@@ -420,7 +420,7 @@ protected override void OnAttachPartsToSlot_Players()
 			if(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring[iCurrentSlot_Index].iEquipLimitLV > PlayerLv)
 			{
                 uilabel_LimitLv.gameObject.GetComponent<Animation>().Play("ScaleInOutAnim");
-			   ((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
+			   transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
 				return;
 			}
 			// A stored index of 0 or less means no ring is worn.
@@ -484,8 +484,8 @@ protected override void OnAttachPartsToSlot_Players()
 			TPlayerPrefs.SetInt ("cn_rg_gy_" + (int)DHGlobal.g_CurrentPlayerIndex,SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring[iCurrentSlot_Index].iCN_GY);
 			// Removed after the writes that read it.
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring.Remove(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring[iCurrentSlot_Index]);
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnReFresh_RingCheck();
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnReFresh_RingCheck();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
 			break;
 		// The SHIELD part is stored under "bow_" keys and in SlotPartItem_Shield. Saved data
 		// depends on these key strings, so they must stay unchanged.
@@ -494,7 +494,7 @@ protected override void OnAttachPartsToSlot_Players()
 			if(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Shield[iCurrentSlot_Index].iEquipLimitLV > PlayerLv)
 			{
                 uilabel_LimitLv.gameObject.GetComponent<Animation>().Play("ScaleInOutAnim");
-			   ((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
+			   transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
 				return;
 			}
 			// A stored index of 0 or less means no shield is worn.
@@ -558,8 +558,8 @@ protected override void OnAttachPartsToSlot_Players()
 			TPlayerPrefs.SetInt ("cn_bow_gy_" + (int)DHGlobal.g_CurrentPlayerIndex,SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Shield[iCurrentSlot_Index].iCN_GY);
 			// Removed after all writes.
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Shield.Remove(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Shield[iCurrentSlot_Index]);
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnReFresh_ShieldCheck();
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnReFresh_ShieldCheck();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
 			break;
 		// The foot case uses "ft_" keys and SlotPartItem_Foot.
 		case eParts.FOOT:
@@ -567,7 +567,7 @@ protected override void OnAttachPartsToSlot_Players()
 			if(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Foot[iCurrentSlot_Index].iEquipLimitLV > PlayerLv)
 			{
                 uilabel_LimitLv.GetComponent<Animation>().Play("ScaleInOutAnim");
-			   ((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
+			   transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
 				return;
 			}
 			// A stored index of 0 or less means no foot item is worn.
@@ -633,8 +633,8 @@ protected override void OnAttachPartsToSlot_Players()
 			TPlayerPrefs.SetInt ("cn_ft_gy_" + (int)DHGlobal.g_CurrentPlayerIndex,SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Foot[iCurrentSlot_Index].iCN_GY);
 			// Removed after the writes that read it.
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Foot.Remove(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Foot[iCurrentSlot_Index]);
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnReFresh_FootCheck();
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnReFresh_FootCheck();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
 			break;
 			
 		// The wing case uses "wg_" keys and SlotPartItem_Wing.
@@ -643,7 +643,7 @@ protected override void OnAttachPartsToSlot_Players()
 			if(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Wing[iCurrentSlot_Index].iEquipLimitLV > PlayerLv)
 			{
                 uilabel_LimitLv.GetComponent<Animation>().Play("ScaleInOutAnim");
-			   ((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
+			   transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnLevelLimit();
 				return;
 			}
 			// A stored index of 0 or less means no wing is worn.
@@ -709,10 +709,10 @@ protected override void OnAttachPartsToSlot_Players()
 			TPlayerPrefs.SetInt ("cn_wg_gy_" + (int)DHGlobal.g_CurrentPlayerIndex,SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Wing[iCurrentSlot_Index].iCN_GY);
 			// Removed after all writes.
 			SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Wing.Remove(SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Wing[iCurrentSlot_Index]);
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnReFresh_WingCheck();
-			((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnReFresh_WingCheck();
+			transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().OnExit_PopUp();
 			break;
 		}		
-   		((GameObject)transform.parent.gameObject).GetComponent<DHInventoryPopup_Manager>().RePreshCharacterInfo();
+   		transform.parent.gameObject.GetComponent<DHInventoryPopup_Manager>().RePreshCharacterInfo();
 	}
 }
