@@ -86,7 +86,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			empty.Item_StrongLv = 0;
 			empty.Item_Name = (InParts == eParts.WEAPON) ? "WP_0" : "0";
 			empty.Item_Name_Content = string.Empty;
-			empty.item_Grade = (eItemClass)1;
+			empty.item_Grade = eItemClass.B;
 			SaveWarriorPart(code, empty);
 			m_InventoryMananer.UpdateSlotSpriteClass(InParts);
 			manager.OnExit_PopUp();

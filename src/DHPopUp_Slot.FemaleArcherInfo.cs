@@ -160,7 +160,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.CLASS_UP);
 				// A grade index of 4 or more has no class-up, so the button is hidden. Below 4,
 				// the button gets the active sprite.
-				if ((int)SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= 4)
+				if (SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= eItemClass.SS)
 				{
 					this.objStrongUp.SetActive(false);
 				}
@@ -284,7 +284,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			if (iStrongLv >= this.iMAX + 1)
 			{
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.CLASS_UP);
-				if ((int)SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= 4)
+				if (SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= eItemClass.SS)
 				{
 					this.objStrongUp.SetActive(false);
 				}
@@ -404,7 +404,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			if (iStrongLv >= this.iMAX + 1)
 			{
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.CLASS_UP);
-				if ((int)SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= 4)
+				if (SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= eItemClass.SS)
 				{
 					this.objStrongUp.SetActive(false);
 				}
@@ -526,7 +526,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			if (iStrongLv >= this.iMAX + 1)
 			{
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.CLASS_UP);
-				if ((int)SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= 4)
+				if (SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= eItemClass.SS)
 				{
 					this.objStrongUp.SetActive(false);
 				}
@@ -878,7 +878,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			if (iStrongLv >= this.iMAX + 1)
 			{
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.CLASS_UP);
-				if ((int)SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= 4)
+				if (SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= eItemClass.SS)
 				{
 					this.objStrongUp.SetActive(false);
 				}
@@ -999,7 +999,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			if (iStrongLv >= this.iMAX + 1)
 			{
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.CLASS_UP);
-				if ((int)SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= 4)
+				if (SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= eItemClass.SS)
 				{
 					this.objStrongUp.SetActive(false);
 				}
@@ -1128,7 +1128,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			if (iStrongLv >= this.iMAX + 1)
 			{
 				this.uilabel_Poweruptxt.text = InvenText.GetList(eTXT.CLASS_UP);
-				if ((int)SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= 4)
+				if (SingltonBase<DHGlobal>.Instance.g_eItemClassAsSelectedOne >= eItemClass.SS)
 				{
 					this.objStrongUp.SetActive(false);
 				}

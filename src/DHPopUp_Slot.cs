@@ -89,7 +89,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
         m_uiZone.text = "[FFFFFF]" + item.iZone + "[FFCC00]   " + InvenText.GetList(eTXT.ZONE);
         // Fully reinforced, the button turns to class up, hidden from grade 4 on.
         bool bFull = item.Item_StrongLv >= iMAX + 1;
-        if (bFull && (int)item.item_Grade >= 4)
+        if (bFull && item.item_Grade >= eItemClass.SS)
             objStrongUp.SetActive(false);
         else
             m_StrongBG.spriteName = bFull ? "BTN_BOX" : "BTN_BOX_gRAY";
