@@ -86,7 +86,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 			empty.Item_StrongLv = 0;
 			empty.Item_Name = (InParts == eParts.WEAPON) ? "WP_0" : "0";
 			empty.Item_Name_Content = string.Empty;
-			empty.item_Grade = (eItemClass)1;
+			empty.item_Grade = eItemClass.B;
 			SaveWarriorPart(code, empty);
 			m_InventoryMananer.UpdateSlotSpriteClass(InParts);
 			manager.OnExit_PopUp();
@@ -122,8 +122,7 @@ public partial class DHPopUp_Slot : DHPopUpBase, ISoundMessage
 		{
 			base.transform.parent.GetComponent<DHInventoryPopup_Manager>().objFXTouchAllButton.SetActive(true);
 		}
-		bool bAttachEquip = DHReInforce.g_bAttachEquip = true;
-		int equipmentLevel = DHReInforce.GetEquipmentLevel(eCurrentParts, iCurrentSlot_Index, bAttachEquip);
+		int equipmentLevel = DHReInforce.GetEquipmentLevel(eCurrentParts, iCurrentSlot_Index, DHReInforce.g_bAttachEquip = true);
 		// The level is read after g_bAttachEquip is set to true, so it is taken as the equipped
 		// item's level. Any level above iMAX opens class-up instead of the upgrade popup.
 		if (equipmentLevel >= iMAX + 1)
