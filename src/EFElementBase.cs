@@ -65,21 +65,21 @@ public class EFElementBase : MonoBehaviour
 	private void Awake()
 	{
 		this.m_bIamBossPass = false;
-		int component = base.transform.parent.GetComponent<EPFactory>().nRepeat;
+		int nRepeat = base.transform.parent.GetComponent<EPFactory>().nRepeat;
 		// Zero or a negative repeat count still yields one slot using Type_1.
-		if (component <= 0)
+		if (nRepeat <= 0)
 		{
 			this.m_EnemyType = new EnemyType[1];
 			this.m_EnemyType[0] = this.Type_1;
 		}
 		else
 		{
-			this.m_EnemyType = new EnemyType[component];
-			if (component == 1)
+			this.m_EnemyType = new EnemyType[nRepeat];
+			if (nRepeat == 1)
 			{
 				this.m_EnemyType[0] = this.Type_1;
 			}
-			else if (component != 2)
+			else if (nRepeat != 2)
 			{
 				this.m_EnemyType[0] = this.Type_1;
 				this.m_EnemyType[1] = this.Type_2;
@@ -99,7 +99,7 @@ public class EFElementBase : MonoBehaviour
 	/// </summary>
 	public virtual GameObject OnMakeEnemy(int nIndex)
 	{
-		GameObject gameObject = null;
+		GameObject m_Enemy = null;
 		if (this.m_bIamBoss)
 		{
 			// Set at the moment a boss point spawns, so other code can tell the boss has been
@@ -110,28 +110,28 @@ public class EFElementBase : MonoBehaviour
 		{
 			case EnemyType.GOBLIN_WARRIOR02:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_GOBLIN_WARRIOR02), base.transform.position, Quaternion.identity);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_GOBLIN_WARRIOR02), base.transform.position, Quaternion.identity);
 				break;
 			}
 			case EnemyType.SKELETON_ARCHER:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SKELETON_ARCHER), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1.1f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SKELETON_ARCHER), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(1.1f, 1.1f, 1.1f);
 				break;
 			}
 			case EnemyType.SKELETON_WARRIOR:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SKELETON_WARRIOR), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1.1f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SKELETON_WARRIOR), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(1.1f, 1.1f, 1.1f);
 				break;
 			}
 			case EnemyType.UNDEADMAN:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_UNDEADMAN), base.transform.position, Quaternion.identity);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_UNDEADMAN), base.transform.position, Quaternion.identity);
 				break;
 			}
 			// Both final champ bosses fall through with no object, so the code after the switch
-			// throws on a null gameObject.
+			// throws on a null m_Enemy.
 			case EnemyType.FINAL_CHAMP_BOSS02:
 			{
 				break;
@@ -142,316 +142,316 @@ public class EFElementBase : MonoBehaviour
 			}
 			case EnemyType.BAT_BLUE:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_BAT_BLUE), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_BAT_BLUE), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
 				break;
 			}
 			case EnemyType.BAT_BROWN:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_BAT_BROWN), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_BAT_BROWN), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
 				break;
 			}
 			case EnemyType.BAT_WHITE:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_BAT_WHITE), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_BAT_WHITE), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
 				break;
 			}
 			case EnemyType.BAT:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_BAT), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_BAT), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
 				break;
 			}
 			case EnemyType.SPIDER:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPIDER), base.transform.position, Quaternion.identity);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPIDER), base.transform.position, Quaternion.identity);
 				// Spiders and infernal dogs record the spawn point's height on their AI as a start
 				// height.
-				gameObject.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
+				m_Enemy.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
 				break;
 			}
 			case EnemyType.SPIDER_BLACK:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPIDER_BLACK), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
-				gameObject.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPIDER_BLACK), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+				m_Enemy.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
 				break;
 			}
 			case EnemyType.SPIDER_PURPLE:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPIDER_PURPLE), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
-				gameObject.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPIDER_PURPLE), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+				m_Enemy.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
 				break;
 			}
 			case EnemyType.SPIDER_RED:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPIDER_RED), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
-				gameObject.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPIDER_RED), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+				m_Enemy.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
 				break;
 			}
 			case EnemyType.SPIDER_WHITE:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPIDER_WHITE), base.transform.position, Quaternion.identity);
-				gameObject.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPIDER_WHITE), base.transform.position, Quaternion.identity);
+				m_Enemy.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
 				break;
 			}
 			case EnemyType.INFERNAL_DOG_GRAY:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_INFERNAL_DOG_GRAY), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
-				gameObject.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_INFERNAL_DOG_GRAY), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+				m_Enemy.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
 				break;
 			}
 			case EnemyType.INFERNAL_DOG_RED:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_INFERNAL_DOG_RED), base.transform.position, Quaternion.identity);
-				gameObject.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_INFERNAL_DOG_RED), base.transform.position, Quaternion.identity);
+				m_Enemy.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
 				break;
 			}
 			case EnemyType.INFERNAL_DOG:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_INFERNAL_DOG), base.transform.position, Quaternion.identity);
-				gameObject.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_INFERNAL_DOG), base.transform.position, Quaternion.identity);
+				m_Enemy.GetComponent<EnemyAIBase>().TargetStgartHeight = base.transform.position.y;
 				break;
 			}
 			case EnemyType.DEADMAN:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_DEADMAN), base.transform.position, Quaternion.identity);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_DEADMAN), base.transform.position, Quaternion.identity);
 				break;
 			}
 			case EnemyType.MASKER:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MASKER), base.transform.position, Quaternion.identity);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MASKER), base.transform.position, Quaternion.identity);
 				break;
 			}
 			case EnemyType.SMALL_BOMB:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SMALL_BOMB), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(2f, 2f, 2f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SMALL_BOMB), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(2f, 2f, 2f);
 				break;
 			}
 			case EnemyType.GORDO:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_GORDO), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_GORDO), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
 				break;
 			}
 			case EnemyType.MIDDLE_BOSS_GORDO:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_BOSS_GORDO), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(1.6f, 1.6f, 1.6f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_BOSS_GORDO), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(1.6f, 1.6f, 1.6f);
 				break;
 			}
 			case EnemyType.MIDDLE_NATURAL:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_BOSS_NATURAL), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_BOSS_NATURAL), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
 				break;
 			}
 			case EnemyType.MIDDEL_CYCLOPS:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_CYCLOP), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = Vector3.one;
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_CYCLOP), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = Vector3.one;
 				break;
 			}
 			case EnemyType.CHAMP_BOSS_DEADMAN:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_CHAMP_BOSS_DEADMAN), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(1.75f, 1.75f, 1.75f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_CHAMP_BOSS_DEADMAN), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(1.75f, 1.75f, 1.75f);
 				break;
 			}
 			case EnemyType.CHAMP_BOSS_WIRINOM:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_CHAMP_BOSS_WIRINOM), base.transform.position, Quaternion.identity);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_CHAMP_BOSS_WIRINOM), base.transform.position, Quaternion.identity);
 				break;
 			}
 			case EnemyType.GOAT:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_GOAT), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_GOAT), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
 				break;
 			}
 			case EnemyType.CHAMP_BOSS_BUTCHER:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_CHAMP_BOSS_BUTCHER), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(2.6f, 2.6f, 2.6f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_CHAMP_BOSS_BUTCHER), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(2.6f, 2.6f, 2.6f);
 				break;
 			}
 			case EnemyType.CHAMP_BOSS_BIG_BAT:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_CHAMP_BOSS_BIG_BAT), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_CHAMP_BOSS_BIG_BAT), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(1f, 1f, 1f);
 				break;
 			}
 			case EnemyType.MIDDLE_BOSS_GOAT:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_BOSS_GOAT), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(2f, 2f, 2f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_BOSS_GOAT), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(2f, 2f, 2f);
 				break;
 			}
 			case EnemyType.CHAMP_BOSS_ARACHNID:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_CHAMP_BOSS_ARACHNID), base.transform.position, Quaternion.identity);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_CHAMP_BOSS_ARACHNID), base.transform.position, Quaternion.identity);
 				break;
 			}
 			case EnemyType.MIDDLE_BOSS_DEADMAN:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_BOSS_DEADMAN), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(1.6f, 1.6f, 1.6f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_BOSS_DEADMAN), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(1.6f, 1.6f, 1.6f);
 				break;
 			}
 			case EnemyType.MIDDLE_BOSS_SKELETON:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_BOSS_SKELETON), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(1.8f, 1.8f, 1.8f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_BOSS_SKELETON), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(1.8f, 1.8f, 1.8f);
 				break;
 			}
 			case EnemyType.MIDDLE_MASKER:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_MASKER), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(2f, 2f, 2f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_MASKER), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(2f, 2f, 2f);
 				break;
 			}
 			case EnemyType.SKELETON_WARRIOR2:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SKELETON_WARRIOR2), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SKELETON_WARRIOR2), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(1f, 1f, 1f);
 				break;
 			}
 			case EnemyType.MIDDLE_REPTIL:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_BOSS_REPTIL), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_BOSS_REPTIL), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
 				break;
 			}
 			case EnemyType.MIDDLE_REPTIL2:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_BOSS_REPTIL2), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_BOSS_REPTIL2), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
 				break;
 			}
 			case EnemyType.MAN_ZI:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MAN_ZI), base.transform.position, Quaternion.identity);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MAN_ZI), base.transform.position, Quaternion.identity);
 				// Non-uniform scales on this and several bosses below stretch the model per axis,
 				// e.g. 2 wide by 1.5 tall.
-				gameObject.transform.localScale = new Vector3(2f, 1.5f, 1.5f);
+				m_Enemy.transform.localScale = new Vector3(2f, 1.5f, 1.5f);
 				break;
 			}
 			case EnemyType.SHEREN:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SHEREN), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(2.5f, 2.5f, 2.5f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SHEREN), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(2.5f, 2.5f, 2.5f);
 				break;
 			}
 			case EnemyType.SPOIL_FAT:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPOIL_FAT), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(3f, 3f, 3f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPOIL_FAT), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(3f, 3f, 3f);
 				break;
 			}
 			case EnemyType.GREEN_ZOMBIE:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_GREEN_ZOMBIE), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(2.7f, 2.7f, 2.7f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_GREEN_ZOMBIE), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(2.7f, 2.7f, 2.7f);
 				break;
 			}
 			case EnemyType.XIEZI:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_XIEZI), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(2f, 2f, 2f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_XIEZI), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(2f, 2f, 2f);
 				break;
 			}
 			case EnemyType.ZOMBIE_BLACK:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_ZOMBIE_BLACK), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(2.7f, 2.7f, 2.7f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_ZOMBIE_BLACK), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(2.7f, 2.7f, 2.7f);
 				
 				break;
 			}
 			case EnemyType.MIDDLE_HELL_DOG:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_HELL_DOG), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(2.5f, 2.5f, 2.5f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_HELL_DOG), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(2.5f, 2.5f, 2.5f);
 				break;
 			}
 			case EnemyType.MIDDLE_MAGMA_GREEN:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_MAGMA_GREEN), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(2f, 2f, 2f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_MAGMA_GREEN), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(2f, 2f, 2f);
 				break;
 			}
 			case EnemyType.MIDDLE_MAGMA_BIG_RED:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_MAGMA_BIG_RED), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(2.5f, 2.5f, 2.5f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_MAGMA_BIG_RED), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(2.5f, 2.5f, 2.5f);
 				break;
 			}
 			case EnemyType.MIDDLE_SHEREN:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_SHEREN), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(4f, 4f, 4f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_SHEREN), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(4f, 4f, 4f);
 				break;
 			}
 			case EnemyType.MIDDLE_TWOHEAD_GREEN:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_TWOHEAD_GREEN), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(2.5f, 2f, 2f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_TWOHEAD_GREEN), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(2.5f, 2f, 2f);
 				break;
 			}
 			case EnemyType.MIDDLE_TWOHEAD_RED:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_TWOHEAD_RED), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(3f, 2.3f, 2f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_TWOHEAD_RED), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(3f, 2.3f, 2f);
 				break;
 			}
 			case EnemyType.MIDDLE_SPOIL_FAT:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_SPOIL_FAT), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(3f, 3.3f, 3f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_SPOIL_FAT), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(3f, 3.3f, 3f);
 				break;
 			}
 			case EnemyType.MIDDLE_XIEZI:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_XIEZI), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(3f, 3f, 3f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_XIEZI), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(3f, 3f, 3f);
 				break;
 			}
 			case EnemyType.MIDDLE_ABETH:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_ABETH), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(2f, 1.5f, 2f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MIDDLE_ABETH), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(2f, 1.5f, 2f);
 				break;
 			}
 			case EnemyType.SKEL_SOLDER_DF:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SKELETON_HELL_SOLDIDER), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SKELETON_HELL_SOLDIDER), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(1f, 1f, 1f);
 				break;
 			}
 			case EnemyType.SHEREN_HELL:
 			{	
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SHEREN_HELL), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(4f,3f, 5f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SHEREN_HELL), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(4f,3f, 5f);
 				
 				break;
 			}
 			case EnemyType.SPOIL_FAT_HELL:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPOIL_FAT_HELL), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(3f, 3f, 3f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPOIL_FAT_HELL), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(3f, 3f, 3f);
 				break;
 			}
 			case EnemyType.MAN_ZI_HELL:
 			{
 				// MAN_ZI_HELL takes its object from the SPOIL_FAT_HELL pool entry but uses a
 				// smaller 1.5 scale.
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPOIL_FAT_HELL), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = new Vector3(1.5f,1.5f, 1.5f);
+				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_SPOIL_FAT_HELL), base.transform.position, Quaternion.identity);
+				m_Enemy.transform.localScale = new Vector3(1.5f,1.5f, 1.5f);
 				break;
 			}
 		}
@@ -460,27 +460,27 @@ public class EFElementBase : MonoBehaviour
 		if (this.bCashMemory)
 		{
 			this.bCashMemory = false;
-			GameObject gameObject1 = (GameObject)UnityEngine.Object.Instantiate(gameObject, base.transform.position, Quaternion.identity);
-			gameObject1.GetComponent<EnemyAIBase>().GetCashMemory();
+			GameObject objCache = (GameObject)UnityEngine.Object.Instantiate(m_Enemy, base.transform.position, Quaternion.identity);
+			objCache.GetComponent<EnemyAIBase>().GetCashMemory();
 		}
 		// Pool entries are kept inactive, so each copy is activated here before its stats are
 		// applied.
-		gameObject.SetActive(true);
+		m_Enemy.SetActive(true);
 		// Slot 0 gets the stats ending in 1, slot 1 the ones ending in 2, and any higher slot the
 		// ones ending in 3.
 		if (nIndex == 0)
 		{
-			gameObject.GetComponent<EnemyAIBase>().SetAddAblilty(this.Atk1, this.Armor1, this.Hp1);
+			m_Enemy.GetComponent<EnemyAIBase>().SetAddAblilty(this.Atk1, this.Armor1, this.Hp1);
 		}
 		else if (nIndex != 1)
 		{
-			gameObject.GetComponent<EnemyAIBase>().SetAddAblilty(this.Atk3, this.Armor3, this.Hp3);
+			m_Enemy.GetComponent<EnemyAIBase>().SetAddAblilty(this.Atk3, this.Armor3, this.Hp3);
 		}
 		else
 		{
-			gameObject.GetComponent<EnemyAIBase>().SetAddAblilty(this.Atk2, this.Armor2, this.Hp2);
+			m_Enemy.GetComponent<EnemyAIBase>().SetAddAblilty(this.Atk2, this.Armor2, this.Hp2);
 		}
-		return gameObject;
+		return m_Enemy;
 	}
 
 
