@@ -72,44 +72,44 @@ public class DHUIScene : MonoBehaviour
 	{
 		string name = SceneManager.GetActiveScene().name;
 		name = name.Substring(0, name.IndexOf('_'));
-		string text = name + "PoolManager";
-		GameObject gameObject = new GameObject(text);
+		string strPool = name + "PoolManager";
+		GameObject objPool = new GameObject(strPool);
 		// The object is brand new, so this check always passes.
-		if (gameObject.GetComponent(text) == null)
+		if (objPool.GetComponent(strPool) == null)
 		{
 			// Type.GetType takes a plain name, so the class must be in the global namespace. If it
 			// is null, AddComponent throws.
-			gameObject.AddComponent(Type.GetType(text));
-			this.m_PoolManager = gameObject.GetComponent<DHPoolBase>();
+			objPool.AddComponent(Type.GetType(strPool));
+			this.m_PoolManager = objPool.GetComponent<DHPoolBase>();
 			this.m_PoolManager.transform.parent = base.transform;
 		}
 		// Runs on the newly added pool. A missing pool class throws before this line.
 		this.m_PoolManager.ResourceLoad();
-		string text2 = "DHDungeonController";
+		string strController = "DHDungeonController";
 		// With the scene-name option, the controller class is named like the pool, for example
 		// CaveController, and the display flag is set to match.
 		if (this.m_bUseSeneName)
 		{
 			SingltonBase<DHGlobal>.Instance.g_bUseDisplay = true;
-			text2 = name + "Controller";
+			strController = name + "Controller";
 		}
 		else
 		{
 			SingltonBase<DHGlobal>.Instance.g_bUseDisplay = false;
 		}
-		GameObject gameObject2 = new GameObject(text2);
-		if (gameObject2.GetComponent(text2) == null)
+		GameObject objController = new GameObject(strController);
+		if (objController.GetComponent(strController) == null)
 		{
-			gameObject2.AddComponent(Type.GetType(text2));
-			this.m_PlayerController = gameObject2.GetComponent<DHControlBase>();
+			objController.AddComponent(Type.GetType(strController));
+			this.m_PlayerController = objController.GetComponent<DHControlBase>();
 			this.m_PlayerController.transform.parent = base.transform;
 		}
-		string text3 = name + "SoundManager";
-		GameObject gameObject3 = new GameObject(text3);
-		if (gameObject3.GetComponent(text3) == null)
+		string strSound = name + "SoundManager";
+		GameObject objSound = new GameObject(strSound);
+		if (objSound.GetComponent(strSound) == null)
 		{
-			gameObject3.AddComponent(Type.GetType(text3));
-			this.m_SoundManager = gameObject3.GetComponent<DHSoundBase>();
+			objSound.AddComponent(Type.GetType(strSound));
+			this.m_SoundManager = objSound.GetComponent<DHSoundBase>();
 			if (this.m_SoundManager != null)
 			{
 				this.m_SoundManager.transform.parent = base.transform;
@@ -120,8 +120,8 @@ public class DHUIScene : MonoBehaviour
 	protected void OnPushButton(eID IneID)
 	{
 		GameObject eventObject = SingltonBase<PNGUIEventManager>.Instance.GetEventObject(IneID);
-		UIEventListener uIEventListener = UIEventListener.Get(eventObject);
-		uIEventListener.onClick(eventObject);
+		UIEventListener listener = UIEventListener.Get(eventObject);
+		listener.onClick(eventObject);
 	}
 
 	protected virtual void Processing()
