@@ -37,41 +37,41 @@ public class SingltonObject : SingltonBase<SingltonObject>
 		}
 		// Instances are created before any is marked persistent so that a failed instantiate
 		// leaves nothing surviving scene loads.
-		GameObject gameObject = Object.Instantiate(PEF);
-		GameObject gameObject2 = Object.Instantiate(CameraEffect);
-		GameObject gameObject3 = Object.Instantiate(DHHUD);
-		GameObject gameObject4 = Object.Instantiate(CheatManager);
-		GameObject o = Object.Instantiate(NetWorkReview);
-		GameObject o2 = Object.Instantiate(GameConfig);
-		GameObject gameObject5 = Object.Instantiate(QualityCheck);
-		if (null == gameObject || null == gameObject2 || null == gameObject3 || null == gameObject4 || null == o || null == o2 || null == gameObject5)
+		GameObject objPEF = Object.Instantiate(PEF);
+		GameObject objCameraEffect = Object.Instantiate(CameraEffect);
+		GameObject objHUD = Object.Instantiate(DHHUD);
+		GameObject objCheatManager = Object.Instantiate(CheatManager);
+		GameObject objNetWorkReview = Object.Instantiate(NetWorkReview);
+		GameObject objGameConfig = Object.Instantiate(GameConfig);
+		GameObject objQualityCheck = Object.Instantiate(QualityCheck);
+		if (null == objPEF || null == objCameraEffect || null == objHUD || null == objCheatManager || null == objNetWorkReview || null == objGameConfig || null == objQualityCheck)
 		{
 			return;
 		}
 		// This object holds DHGlobal and the persistent instances, so it outlives scene loads too.
 		Object.DontDestroyOnLoad(base.gameObject);
-		runInstance = gameObject;
-		runDirectorInstance = gameObject2;
+		runInstance = objPEF;
+		runDirectorInstance = objCameraEffect;
 		// Every spawned object outlives scene changes, so Start must run once per session or
 		// duplicates will pile up.
-		Object.DontDestroyOnLoad(gameObject);
-		Object.DontDestroyOnLoad(gameObject2);
-		Object.DontDestroyOnLoad(gameObject3);
-		Object.DontDestroyOnLoad(gameObject4);
-		Object.DontDestroyOnLoad(o);
-		Object.DontDestroyOnLoad(o2);
-		Object.DontDestroyOnLoad(gameObject5);
+		Object.DontDestroyOnLoad(objPEF);
+		Object.DontDestroyOnLoad(objCameraEffect);
+		Object.DontDestroyOnLoad(objHUD);
+		Object.DontDestroyOnLoad(objCheatManager);
+		Object.DontDestroyOnLoad(objNetWorkReview);
+		Object.DontDestroyOnLoad(objGameConfig);
+		Object.DontDestroyOnLoad(objQualityCheck);
 		runInstance.transform.parent = base.transform;
 		runDirectorInstance.transform.parent = base.transform;
 		// The camera effect and HUD copy the PEF instance's position, rotation and scale after it
 		// is parented to this object.
-		gameObject2.transform.position = gameObject.transform.position;
-		gameObject2.transform.rotation = gameObject.transform.rotation;
-		gameObject2.transform.localScale = gameObject.transform.localScale;
-		gameObject3.transform.parent = base.transform;
-		gameObject3.transform.position = gameObject.transform.position;
-		gameObject3.transform.rotation = gameObject.transform.rotation;
-		gameObject3.transform.localScale = gameObject.transform.localScale;
+		objCameraEffect.transform.position = objPEF.transform.position;
+		objCameraEffect.transform.rotation = objPEF.transform.rotation;
+		objCameraEffect.transform.localScale = objPEF.transform.localScale;
+		objHUD.transform.parent = base.transform;
+		objHUD.transform.position = objPEF.transform.position;
+		objHUD.transform.rotation = objPEF.transform.rotation;
+		objHUD.transform.localScale = objPEF.transform.localScale;
 		// DHGlobal is created last, after the other global objects exist, and parented here so it
 		// shares this object's lifetime.
 		g_DHGlobal = new GameObject("DHGlobal");
