@@ -193,8 +193,8 @@ public class DHArcherFire_Down : DHSwordBase
             else
             {
                 // Blood effect spawns at the world origin rather than at the hit point.
-                GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.m_DHDungeonPoolManager.GetObjectList(eID.FX_FOLLOW_BLOOD), new Vector3(0f, 0f, 0f), Quaternion.identity);
-                gameObject.SetActive(true);
+                GameObject BloodEff = (GameObject)UnityEngine.Object.Instantiate(this.m_DHDungeonPoolManager.GetObjectList(eID.FX_FOLLOW_BLOOD), new Vector3(0f, 0f, 0f), Quaternion.identity);
+                BloodEff.SetActive(true);
                 this.AttackDemage = DHCharacterInfo.AtkEnemy(PVPCharacterInfo.fPvPDef);
                 if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
@@ -207,12 +207,12 @@ public class DHArcherFire_Down : DHSwordBase
                     this.PlayerHitPvpPlayer(hit, this.AttackDemage, 10);
                 }
             }
-            GameObject gameObject2 = null;
-            gameObject2 = (GameObject)UnityEngine.Object.Instantiate(this.m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + hit.gameObject.transform.forward * 0.01f + new Vector3(0f, 0.5f, 0f), Quaternion.identity);
-            gameObject2.SetActive(true);
+            GameObject ArrowEff = null;
+            ArrowEff = (GameObject)UnityEngine.Object.Instantiate(this.m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + hit.gameObject.transform.forward * 0.01f + new Vector3(0f, 0.5f, 0f), Quaternion.identity);
+            ArrowEff.SetActive(true);
             // Hit effect is reparented to the arrow's parent so it survives the arrow's
             // destruction on the next line.
-            gameObject2.transform.parent = base.gameObject.transform.parent;
+            ArrowEff.transform.parent = base.gameObject.transform.parent;
             UnityEngine.Object.Destroy(base.gameObject);
         }
     }
@@ -263,19 +263,19 @@ public class DHArcherFire_Down : DHSwordBase
             this.SkillDemage = DHTheOtherPlayersInfo.AtkEnemyBySkill(this.AttackDemage, HIT_TYPE.eUSING_BASE_ARROW);
             this.m_RootTransform = DHUIScene.DungeonManager.m_SelectedPlayer.transform;
             enemyAIBase.OnEnemyGauge(this.m_RootTransform, HIT_TYPE.eUSING_BASE_ARROW, this.SkillDemage + this.AttackDemage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
-            GameObject gameObject = null;
+            GameObject ArrowEff = null;
             // Effect is raised 0.2 for spider targets and 0.5 for others, following how tall the
             // hit object is.
             if (hit.name.Contains("Spider"))
             {
-                gameObject = (GameObject)UnityEngine.Object.Instantiate(this.m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + hit.gameObject.transform.forward * 0.01f + new Vector3(0f, 0.2f, 0f), Quaternion.identity);
+                ArrowEff = (GameObject)UnityEngine.Object.Instantiate(this.m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + hit.gameObject.transform.forward * 0.01f + new Vector3(0f, 0.2f, 0f), Quaternion.identity);
             }
             else
             {
-                gameObject = (GameObject)UnityEngine.Object.Instantiate(this.m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + hit.gameObject.transform.forward * 0.01f + new Vector3(0f, 0.5f, 0f), Quaternion.identity);
+                ArrowEff = (GameObject)UnityEngine.Object.Instantiate(this.m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + hit.gameObject.transform.forward * 0.01f + new Vector3(0f, 0.5f, 0f), Quaternion.identity);
             }
-            gameObject.SetActive(true);
-            gameObject.transform.parent = base.gameObject.transform.parent;
+            ArrowEff.SetActive(true);
+            ArrowEff.transform.parent = base.gameObject.transform.parent;
             UnityEngine.Object.Destroy(base.gameObject);
         }
         else if (hit.gameObject.CompareTag("Item") || hit.gameObject.CompareTag("hitItem"))
@@ -286,8 +286,8 @@ public class DHArcherFire_Down : DHSwordBase
                 return;
             }
             this.m_bOnceTime = true;
-            GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(this.m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + new Vector3(0f, 1f, 0f), Quaternion.identity);
-            gameObject2.SetActive(true);
+            GameObject ArrowEff = (GameObject)UnityEngine.Object.Instantiate(this.m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + new Vector3(0f, 1f, 0f), Quaternion.identity);
+            ArrowEff.SetActive(true);
             if (hit.GetComponent<DHOpenBoxBase>() != null)
             {
                 hit.GetComponent<DHOpenBoxBase>().MoveScene(true);
