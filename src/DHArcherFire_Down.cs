@@ -207,8 +207,7 @@ public class DHArcherFire_Down : DHSwordBase
                     this.PlayerHitPvpPlayer(hit, this.AttackDemage, 10);
                 }
             }
-            GameObject ArrowEff = null;
-            ArrowEff = (GameObject)UnityEngine.Object.Instantiate(this.m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + hit.gameObject.transform.forward * 0.01f + new Vector3(0f, 0.5f, 0f), Quaternion.identity);
+            GameObject ArrowEff = (GameObject)UnityEngine.Object.Instantiate(this.m_DHDungeonPoolManager.GetObjectList(eID.FX_ENEMY_HIT_LIGHT), hit.gameObject.transform.position + hit.gameObject.transform.forward * 0.01f + new Vector3(0f, 0.5f, 0f), Quaternion.identity);
             ArrowEff.SetActive(true);
             // Hit effect is reparented to the arrow's parent so it survives the arrow's
             // destruction on the next line.
