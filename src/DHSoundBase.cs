@@ -313,10 +313,9 @@ public class DHSoundBase : MonoBehaviour
 	protected virtual void CreateFxSound()
 	{
 		this.m_DicSoundFx = new Dictionary<string, DHSoundBase.SoundFx>();
-		string[] sOUND_FX = this.SOUND_FX;
-		for (int i = 0; i < sOUND_FX.Length; i++)
+		for (int i = 0; i < this.SOUND_FX.Length; i++)
 		{
-			string text = sOUND_FX[i];
+			string text = this.SOUND_FX[i];
 			if (text == "END")
 			{
 				break;
