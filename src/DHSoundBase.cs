@@ -72,7 +72,7 @@ public class DHSoundBase : MonoBehaviour
 
 	protected virtual void NortyBGM(object InObj)
 	{
-		bool flag = (bool)InObj;
+		bool bSoundOn = (bool)InObj;
 	}
 
 	/// <summary>
@@ -119,10 +119,10 @@ public class DHSoundBase : MonoBehaviour
 
 	public void OnDestroyUISound()
 	{
-		GameObject gameObject = GameObject.Find("UISoundManager");
-		if (gameObject != null)
+		GameObject obj = GameObject.Find("UISoundManager");
+		if (obj != null)
 		{
-			UnityEngine.Object.Destroy(gameObject);
+			UnityEngine.Object.Destroy(obj);
 		}
 		SingltonBase<DHGlobal>.Instance.g_bMenuScene = false;
 		SingltonBase<DHGlobal>.Instance.LoadCSVData();
@@ -315,17 +315,17 @@ public class DHSoundBase : MonoBehaviour
 		this.m_DicSoundFx = new Dictionary<string, DHSoundBase.SoundFx>();
 		for (int i = 0; i < this.SOUND_FX.Length; i++)
 		{
-			string text = this.SOUND_FX[i];
-			if (text == "END")
+			string strFx = this.SOUND_FX[i];
+			if (strFx == "END")
 			{
 				break;
 			}
 			DHSoundBase.SoundFx soundFx = new DHSoundBase.SoundFx();
-			soundFx.m_Type = text;
-			soundFx.m_Clip = (Resources.Load("Sound/FX/" + text, typeof(AudioClip)) as AudioClip);
+			soundFx.m_Type = strFx;
+			soundFx.m_Clip = (Resources.Load("Sound/FX/" + strFx, typeof(AudioClip)) as AudioClip);
 			if (soundFx.m_Clip == null)
 			{
-				Debug.LogError(" nothing to soundFX: " + text);
+				Debug.LogError(" nothing to soundFX: " + strFx);
 			}
 			if (soundFx.m_Clip == null)
 			{
@@ -347,7 +347,7 @@ public class DHSoundBase : MonoBehaviour
 			soundFx.m_Source.maxDistance = soundFx.m_DistanceMax;
 			soundFx.m_Source.minDistance = soundFx.m_DistanceMin;
 			soundFx.m_Source.dopplerLevel = soundFx.m_DopperLevel;
-			this.m_DicSoundFx.Add(text, soundFx);
+			this.m_DicSoundFx.Add(strFx, soundFx);
 		}
 		// The effects setting defaults to off, so on a first run effects stay paused until
 		// ON_SND_EF is true.

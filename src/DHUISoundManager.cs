@@ -179,8 +179,8 @@ public class DHUISoundManager : DHEvent
 	protected override void NortyBGM(object InObj)
 	{
 		// InObj must be a boxed bool; other types throw InvalidCastException.
-		bool flag = (bool)InObj;
-		if (flag)
+		bool bSoundOn = (bool)InObj;
+		if (bSoundOn)
 		{
 			BGMSoundPlay();
 		}
