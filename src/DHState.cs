@@ -89,8 +89,8 @@ public class DHState : MonoBehaviour
     /// </summary>
     protected void NextState(int i)
     {
-        string text = this.m_eState.ToString() + "_STATE";
-        MethodInfo method = base.GetType().GetMethod(text, BindingFlags.Instance | BindingFlags.NonPublic);
+        string methodName = this.m_eState.ToString() + "_STATE";
+        MethodInfo method = base.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.NonPublic);
         this.m_AnimationCurrent = this.m_AnimationNext;
         base.StartCoroutine((IEnumerator)method.Invoke(this, null));
     }
