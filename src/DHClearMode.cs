@@ -32,23 +32,23 @@ public class DHClearMode : MonoBehaviour
 		{
 			this.m_uiName.text = "[444444]Hero Name is [ffffff]" + TPlayerPrefs.GetString("curPlayername_" + (int)DHGlobal.g_CurrentPlayerIndex, string.Empty);
 		}
-		int num = 1;
-		int num2 = 1;
+		int iChapter = 1;
+		int iStage = 1;
 		if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
-			num = TPlayerPrefs.GetInt("cur_chap_normal", 0);
-			num2 = TPlayerPrefs.GetInt("cur_stag_normal", 0);
+			iChapter = TPlayerPrefs.GetInt("cur_chap_normal", 0);
+			iStage = TPlayerPrefs.GetInt("cur_stag_normal", 0);
 		}
 		else
 		{
-			num = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
-			num2 = TPlayerPrefs.GetInt("cur_stag_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			iChapter = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+			iStage = TPlayerPrefs.GetInt("cur_stag_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 		}
-		Debug.Log("CurrentChapter:" + num);
-		Debug.Log("CurrentStage:" + num2);
+		Debug.Log("CurrentChapter:" + iChapter);
+		Debug.Log("CurrentStage:" + iStage);
 		// Chapters 5, 10, 15 and 20 at stage 9 end the four tiers; any other position shows the
 		// default sprites and unlocks nothing, but still waits for a touch.
-		if (num == 5 && num2 == 9)
+		if (iChapter == 5 && iStage == 9)
 		{
 			if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
 			{
@@ -73,7 +73,7 @@ public class DHClearMode : MonoBehaviour
 				TPlayerPrefs.SetBool("open_hmode_" + (int)DHGlobal.g_CurrentPlayerIndex, true);
 			}
 		}
-		else if (num == 10 && num2 == 9)
+		else if (iChapter == 10 && iStage == 9)
 		{
 			if (SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
 			{
@@ -102,7 +102,7 @@ public class DHClearMode : MonoBehaviour
 				TPlayerPrefs.SetBool("open_hrmode_" + (int)DHGlobal.g_CurrentPlayerIndex, true);
 			}
 		}
-		else if (num == 15 && num2 == 9)
+		else if (iChapter == 15 && iStage == 9)
 		{
 			this.m_uiTitle.spriteName = "hero_clear_text1";
 			this.m_UIBottomTitle.spriteName = "hard_clear_text2";
@@ -130,7 +130,7 @@ public class DHClearMode : MonoBehaviour
 			// using the unsuffixed form used elsewhere.
 			TPlayerPrefs.SetBool("open_heromode_" + (int)DHGlobal.g_CurrentPlayerIndex, true);
 		}
-		else if (num == 20 && num2 == 9)
+		else if (iChapter == 20 && iStage == 9)
 		{
 			this.m_uiTitle.spriteName = "hell_clear_text1";
 			this.m_UIBottomTitle.spriteName = "hard_clear_text2";

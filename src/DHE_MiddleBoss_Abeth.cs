@@ -115,49 +115,49 @@ public class DHE_MiddleBoss_Abeth : EnemyAIBase
         {
             DHGlobal.Instance.m_iGameLevel = DHUtility.GetBossLevel();
         }
-        int num = DHGameBalance.GetAtkLv();
-        int num2 = DHGameBalance.GetDefLv();
-        int num3 = DHGameBalance.GetHpLevel();
-        int eXP = DHGameBalance.GetEXP();
+        int iBaseAttack = DHGameBalance.GetAtkLv();
+        int iBaseDef = DHGameBalance.GetDefLv();
+        int iBaseHp = DHGameBalance.GetHpLevel();
+        int iExp = DHGameBalance.GetEXP();
         int bossEXP = DHGameBalance.GetBossEXP();
         // Chapter used for scaling. Crack of Time uses the highest chapter reached instead of the
         // current one. Players other than index 0 read keys with the index appended, e.g.
         // "cur_chap_normal_2".
-        int num4 = TPlayerPrefs.GetInt("cur_chap_normal", 0);
+        int iChapter = TPlayerPrefs.GetInt("cur_chap_normal", 0);
         if (DHGlobal.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
         {
-            num4 = TPlayerPrefs.GetInt("max_chap_lv", 0);
+            iChapter = TPlayerPrefs.GetInt("max_chap_lv", 0);
         }
         if (DHGlobal.g_CurrentPlayerIndex != 0)
         {
-            num4 = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+            iChapter = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
             if (DHGlobal.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
             {
-                num4 = TPlayerPrefs.GetInt("max_chap_lv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
+                iChapter = TPlayerPrefs.GetInt("max_chap_lv_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
             }
         }
         // Every table read for this boss uses the same row.
         nCoin_Bunus = DHGlobal.s_ScriptCSVPool.MiddleBossTable[18].rewardcoin;
         // Final stat = chapter bonus + global balance level + slider bonus. The same pattern
         // applies to HP, attack and defence.
-        enemy_hp = DHGameBalance.GetAddHPByChapter_MiddleBoss(num4, MIDDLE_BOSS.ABETH) + num3 + AddHP_By_Slider;
-        fOrinAtkDmgByEnemy = DHGameBalance.GetAddAtkByChapter_MiddleBoss(num4, MIDDLE_BOSS.ABETH) + num + AddATK_By_Slider;
-        fEnemyDef = DHGameBalance.GetAddDefByChapter_MiddleBoss(num4, MIDDLE_BOSS.ABETH) + num2 + AddDef_By_Slider;
+        enemy_hp = DHGameBalance.GetAddHPByChapter_MiddleBoss(iChapter, MIDDLE_BOSS.ABETH) + iBaseHp + AddHP_By_Slider;
+        fOrinAtkDmgByEnemy = DHGameBalance.GetAddAtkByChapter_MiddleBoss(iChapter, MIDDLE_BOSS.ABETH) + iBaseAttack + AddATK_By_Slider;
+        fEnemyDef = DHGameBalance.GetAddDefByChapter_MiddleBoss(iChapter, MIDDLE_BOSS.ABETH) + iBaseDef + AddDef_By_Slider;
         if (DHGlobal.Instance.g_eStageGameMode == eMode.HELL_GATE)
         {
-            iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.MiddleBossTable[18].hard_exp + DHGlobal.s_ScriptCSVPool.MiddleBossTable[18].hard_exp + eXP + bossEXP;
+            iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.MiddleBossTable[18].hard_exp + DHGlobal.s_ScriptCSVPool.MiddleBossTable[18].hard_exp + iExp + bossEXP;
         }
         else if (DHGlobal.Instance.g_eStageGameMode == eMode.HERO)
         {
-            iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.MiddleBossTable[18].hard_exp + DHGlobal.s_ScriptCSVPool.MiddleBossTable[18].normal_exp + eXP + bossEXP;
+            iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.MiddleBossTable[18].hard_exp + DHGlobal.s_ScriptCSVPool.MiddleBossTable[18].normal_exp + iExp + bossEXP;
         }
         else if (DHGlobal.Instance.g_eStageGameMode == eMode.HARD)
         {
-            iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.MiddleBossTable[18].hard_exp + eXP + bossEXP;
+            iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.MiddleBossTable[18].hard_exp + iExp + bossEXP;
         }
         else
         {
-            iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.MiddleBossTable[18].normal_exp + eXP + bossEXP;
+            iEnemyExpToPlayer = DHGlobal.s_ScriptCSVPool.MiddleBossTable[18].normal_exp + iExp + bossEXP;
         }
         // Player and pet damage are both derived from the summed attack, so they must come after
         // it is set.

@@ -636,7 +636,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 	private void CreateCrowWolf()
 	{
 		Pet pet = new Pet();
-		int num = 1;
+		int iPetLevel = 1;
 		pet.m_ePetProperty = ePetProperty.DEF;
 		// The gift pet uses row 2 of the defence pet tables and level-table row 1, and gives a
 		// fixed +30 defence.
@@ -646,9 +646,9 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		pet.DefUpToPlayer = 30f;
 		pet.HPUpToPlayer = 0f;
 		pet.bnew = true;
-		pet.Pet_Health = s_ScriptCSVPool.PetDef_Level_TB[num].Hp;
-		pet.BaseCritirate = s_ScriptCSVPool.PetDef_Level_TB[num].m_AddCriti;
-		pet.BasicAtk = s_ScriptCSVPool.PetDef_Level_TB[num].Atk;
+		pet.Pet_Health = s_ScriptCSVPool.PetDef_Level_TB[iPetLevel].Hp;
+		pet.BaseCritirate = s_ScriptCSVPool.PetDef_Level_TB[iPetLevel].m_AddCriti;
+		pet.BasicAtk = s_ScriptCSVPool.PetDef_Level_TB[iPetLevel].Atk;
 		// This order_Id is temporary; the loop below renumbers every slot to 0..Count-1.
 		pet.order_Id = PetStoreSlot.Count + 1;
 		PetStoreSlot.Add(pet);
@@ -686,11 +686,11 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		Pet pet = new Pet();
 		pet.Ui_Prefabe_Name = s_ScriptCSVPool.PetTypeTB_Hp_Info[1].Ui_Prefabe_Name;
 		pet.PetName = s_ScriptCSVPool.PetNameHpTable[1].strPetName;
-		int num = 1;
-		pet.Pet_Health = s_ScriptCSVPool.PetHp_Level_TB[num].Hp;
-		pet.BaseCritirate = s_ScriptCSVPool.PetHp_Level_TB[num].m_AddCriti;
-		pet.BasicAtk = s_ScriptCSVPool.PetHp_Level_TB[num].Atk;
-		pet.BasicDef = s_ScriptCSVPool.PetHp_Level_TB[num].Def;
+		int iPetLevel = 1;
+		pet.Pet_Health = s_ScriptCSVPool.PetHp_Level_TB[iPetLevel].Hp;
+		pet.BaseCritirate = s_ScriptCSVPool.PetHp_Level_TB[iPetLevel].m_AddCriti;
+		pet.BasicAtk = s_ScriptCSVPool.PetHp_Level_TB[iPetLevel].Atk;
+		pet.BasicDef = s_ScriptCSVPool.PetHp_Level_TB[iPetLevel].Def;
 		pet.m_ePetType = ePetType.BEAR;
 		pet.m_ePetProperty = ePetProperty.HP;
 		pet.order_Id = 0;
@@ -718,7 +718,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 
 	public void CreateBasicVelociraptor()
 	{
-		int num = 1;
+		int iPetLevel = 1;
 		PetStoreSlot.Clear();
 		Pet pet = new Pet();
 		pet.Ui_Prefabe_Name = s_ScriptCSVPool.PetTypeTB_Hp_Info[5].Ui_Prefabe_Name;
@@ -727,10 +727,10 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		pet.DefUpToPlayer = 0f;
 		pet.HPUpToPlayer = UnityEngine.Random.Range(5, 55);
 		pet.bnew = true;
-		pet.Pet_Health = s_ScriptCSVPool.PetHp_Level_TB[num].Hp;
-		pet.BaseCritirate = s_ScriptCSVPool.PetHp_Level_TB[num].m_AddCriti;
-		pet.BasicAtk = s_ScriptCSVPool.PetHp_Level_TB[num].Atk;
-		pet.BasicDef = s_ScriptCSVPool.PetHp_Level_TB[num].Def;
+		pet.Pet_Health = s_ScriptCSVPool.PetHp_Level_TB[iPetLevel].Hp;
+		pet.BaseCritirate = s_ScriptCSVPool.PetHp_Level_TB[iPetLevel].m_AddCriti;
+		pet.BasicAtk = s_ScriptCSVPool.PetHp_Level_TB[iPetLevel].Atk;
+		pet.BasicDef = s_ScriptCSVPool.PetHp_Level_TB[iPetLevel].Def;
 		pet.order_Id = PetStoreSlot.Count;
 		PetStoreSlot.Add(pet);
 		int count = PetStoreSlot.Count;

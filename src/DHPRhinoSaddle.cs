@@ -114,9 +114,9 @@ public class DHPRhinoSaddle : PetAIBase
 		}
 		// The notification payload must be a boxed int, the damage to show on the HP UI; any other
 		// type throws here.
-		int num = (int)obj;
+		int iHited = (int)obj;
 		SetNextState(PetState.HITED, 5);
-		DHNotificationCenter.instance.PostNotification("OnPetHPUI", num);
+		DHNotificationCenter.instance.PostNotification("OnPetHPUI", iHited);
 		StartCoroutine("OnBlinkTime");
 	}
 

@@ -1471,10 +1471,10 @@ public class PVPUIManager : BWUIManagerBase
 
     private void UpdateExpPlayerAndPet()
     {
-        var Exp = (int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel;
-        if (Exp > SingltonBase<DHGlobal>.Instance.MAX_PLAYER_LV)
+        var iLV = (int)SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel;
+        if (iLV > SingltonBase<DHGlobal>.Instance.MAX_PLAYER_LV)
         {
-            Exp = SingltonBase<DHGlobal>.Instance.MAX_PLAYER_LV;
+            iLV = SingltonBase<DHGlobal>.Instance.MAX_PLAYER_LV;
         }
         UpdatePetExp();
     }
