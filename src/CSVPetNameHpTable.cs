@@ -95,11 +95,11 @@ public class CSVPetNameHpTable
 
 	public void register(string in_LoadData)
 	{
-		bool flag = false;
-		DHCSVParser dHCSVParser = new DHCSVParser('\t');
-		dHCSVParser.readTextString(in_LoadData);
-		flag = dHCSVParser.getFileRowCol(ref Info_Row, ref Info_Col);
-		if (!flag)
+		bool bLoad = false;
+		DHCSVParser dCSV = new DHCSVParser('\t');
+		dCSV.readTextString(in_LoadData);
+		bLoad = dCSV.getFileRowCol(ref Info_Row, ref Info_Col);
+		if (!bLoad)
 		{
 			return;
 		}
@@ -108,18 +108,18 @@ public class CSVPetNameHpTable
 		strInfo_Col = new string[Info_Col];
 		for (int i = 0; i < Info_Col; i++)
 		{
-			strInfo_Col[i] = dHCSVParser.getTok();
+			strInfo_Col[i] = dCSV.getTok();
 			// Every token is followed by a separator token that is read and dropped, so each
 			// header cell costs two reads.
-			dHCSVParser.getTok();
+			dCSV.getTok();
 		}
 		// Starts at 1 because row 0 of the file is the header row read above.
 		for (int j = 1; j < Info_Row; j++)
 		{
-			data[j].index = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].strPetName = dHCSVParser.getTok();
-			dHCSVParser.getTok();
+			data[j].index = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].strPetName = dCSV.getTok();
+			dCSV.getTok();
 		}
 	}
 }

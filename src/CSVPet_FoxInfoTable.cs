@@ -36,11 +36,11 @@ public class CSVPet_FoxInfoTable
 
 	public void register(string in_LoadData)
 	{
-		bool flag = false;
-		DHCSVParser dHCSVParser = new DHCSVParser('\t');
-		dHCSVParser.readTextString(in_LoadData);
-		flag = dHCSVParser.getFileRowCol(ref Info_Row, ref Info_Col);
-		if (!flag)
+		bool bLoad = false;
+		DHCSVParser dCSV = new DHCSVParser('\t');
+		dCSV.readTextString(in_LoadData);
+		bLoad = dCSV.getFileRowCol(ref Info_Row, ref Info_Col);
+		if (!bLoad)
 		{
 			return;
 		}
@@ -49,32 +49,32 @@ public class CSVPet_FoxInfoTable
 		strInfo_Col = new string[Info_Col];
 		for (int i = 0; i < Info_Col; i++)
 		{
-			strInfo_Col[i] = dHCSVParser.getTok();
+			strInfo_Col[i] = dCSV.getTok();
 			// Skips the separator token that follows each header cell.
-			dHCSVParser.getTok();
+			dCSV.getTok();
 		}
 		// The reads below must keep the file's column order exactly, because the parser returns
 		// tokens strictly in sequence.
 		for (int j = 1; j < Info_Row; j++)
 		{
-			data[j].Lv = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].Atk = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].Def = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].Hp = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
+			data[j].Lv = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].Atk = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].Def = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].Hp = int.Parse(dCSV.getTok());
+			dCSV.getTok();
 			// Invariant-culture parse: values written with a point read the same in every
 			// locale.
-			data[j].m_AddCriti = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
-			dHCSVParser.getTok();
-			data[j].Sell_Gold = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].Up_NeedGold = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].fAddBuf = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
-			dHCSVParser.getTok();
+			data[j].m_AddCriti = float.Parse(dCSV.getTok(), CultureInfo.InvariantCulture);
+			dCSV.getTok();
+			data[j].Sell_Gold = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].Up_NeedGold = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].fAddBuf = float.Parse(dCSV.getTok(), CultureInfo.InvariantCulture);
+			dCSV.getTok();
 		}
 	}
 }

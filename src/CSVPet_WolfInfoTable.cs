@@ -36,11 +36,11 @@ public class CSVPet_WolfInfoTable
 
 	public void register(string in_LoadData)
 	{
-		bool flag = false;
-		DHCSVParser dHCSVParser = new DHCSVParser('\t');
-		dHCSVParser.readTextString(in_LoadData);
-		flag = dHCSVParser.getFileRowCol(ref Info_Row, ref Info_Col);
-		if (!flag)
+		bool bLoad = false;
+		DHCSVParser dCSV = new DHCSVParser('\t');
+		dCSV.readTextString(in_LoadData);
+		bLoad = dCSV.getFileRowCol(ref Info_Row, ref Info_Col);
+		if (!bLoad)
 		{
 			return;
 		}
@@ -49,30 +49,30 @@ public class CSVPet_WolfInfoTable
 		strInfo_Col = new string[Info_Col];
 		for (int i = 0; i < Info_Col; i++)
 		{
-			strInfo_Col[i] = dHCSVParser.getTok();
+			strInfo_Col[i] = dCSV.getTok();
 			// Discards the separator token after each header cell.
-			dHCSVParser.getTok();
+			dCSV.getTok();
 		}
 		// Eight value columns per row, each followed by a separator token; a row with fewer cells
 		// misaligns every later row.
 		for (int j = 1; j < Info_Row; j++)
 		{
-			data[j].Lv = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].Atk = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].Def = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].Hp = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].m_AddCriti = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
-			dHCSVParser.getTok();
-			data[j].Sell_Gold = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].Up_NeedGold = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].fAddBuf = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
-			dHCSVParser.getTok();
+			data[j].Lv = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].Atk = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].Def = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].Hp = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].m_AddCriti = float.Parse(dCSV.getTok(), CultureInfo.InvariantCulture);
+			dCSV.getTok();
+			data[j].Sell_Gold = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].Up_NeedGold = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].fAddBuf = float.Parse(dCSV.getTok(), CultureInfo.InvariantCulture);
+			dCSV.getTok();
 		}
 	}
 }

@@ -39,11 +39,11 @@ public class CSVReInfoceLevelInfo
 
 	public void register(string in_LoadData)
 	{
-		bool flag = false;
-		DHCSVParser dHCSVParser = new DHCSVParser('\t');
-		dHCSVParser.readTextString(in_LoadData);
-		flag = dHCSVParser.getFileRowCol(ref Info_Row, ref Info_Col);
-		if (!flag)
+		bool bLoad = false;
+		DHCSVParser dCSV = new DHCSVParser('\t');
+		dCSV.readTextString(in_LoadData);
+		bLoad = dCSV.getFileRowCol(ref Info_Row, ref Info_Col);
+		if (!bLoad)
 		{
 			return;
 		}
@@ -52,41 +52,41 @@ public class CSVReInfoceLevelInfo
 		strInfo_Col = new string[Info_Col];
 		for (int i = 0; i < Info_Col; i++)
 		{
-			strInfo_Col[i] = dHCSVParser.getTok();
+			strInfo_Col[i] = dCSV.getTok();
 			// Skips the separator token that follows each header cell.
-			dHCSVParser.getTok();
+			dCSV.getTok();
 		}
 		// Thirteen columns per row; column order must match the field order below exactly.
 		for (int j = 1; j < Info_Row; j++)
 		{
 			// Grade is kept as the raw string; every other column must parse as an integer, or
 			// int.Parse throws.
-			data[j].Grade = dHCSVParser.getTok();
-			dHCSVParser.getTok();
-			data[j].fC = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].fB = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].fA = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].fS = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].fSS = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].fSSS = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].SP_C = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].SP_B = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].SP_A = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].SP_S = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].SP_SS = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].SP_SSS = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
+			data[j].Grade = dCSV.getTok();
+			dCSV.getTok();
+			data[j].fC = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].fB = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].fA = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].fS = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].fSS = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].fSSS = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].SP_C = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].SP_B = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].SP_A = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].SP_S = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].SP_SS = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].SP_SSS = int.Parse(dCSV.getTok());
+			dCSV.getTok();
 		}
 	}
 }

@@ -38,11 +38,11 @@ public class CSVRewardTable
 
 	public void register(string in_LoadData)
 	{
-		bool flag = false;
-		DHCSVParser dHCSVParser = new DHCSVParser('\t');
-		dHCSVParser.readTextString(in_LoadData);
-		flag = dHCSVParser.getFileRowCol(ref Info_Row, ref Info_Col);
-		if (!flag)
+		bool bLoad = false;
+		DHCSVParser dCSV = new DHCSVParser('\t');
+		dCSV.readTextString(in_LoadData);
+		bLoad = dCSV.getFileRowCol(ref Info_Row, ref Info_Col);
+		if (!bLoad)
 		{
 			return;
 		}
@@ -51,28 +51,28 @@ public class CSVRewardTable
 		strInfo_Col = new string[Info_Col];
 		for (int i = 0; i < Info_Col; i++)
 		{
-			strInfo_Col[i] = dHCSVParser.getTok();
+			strInfo_Col[i] = dCSV.getTok();
 			// Drops the separator token after each header cell.
-			dHCSVParser.getTok();
+			dCSV.getTok();
 		}
 		// The file must have all three delay columns before the three value columns; the reads
 		// depend on that order.
 		for (int j = 1; j < Info_Row; j++)
 		{
-			data[j].m_Num = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].iEnterkey_DelayTime = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].iGold_DelayTime = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].iGem_DelayTime = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].iEnterkey_Value = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].iGold_Value = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].iGem_Value = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
+			data[j].m_Num = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].iEnterkey_DelayTime = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].iGold_DelayTime = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].iGem_DelayTime = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].iEnterkey_Value = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].iGold_Value = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].iGem_Value = int.Parse(dCSV.getTok());
+			dCSV.getTok();
 		}
 	}
 }

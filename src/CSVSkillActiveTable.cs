@@ -35,11 +35,11 @@ public class CSVSkillActiveTable
 
 	public void register(string in_LoadData)
 	{
-		bool flag = false;
-		DHCSVParser dHCSVParser = new DHCSVParser('\t');
-		dHCSVParser.readTextString(in_LoadData);
-		flag = dHCSVParser.getFileRowCol(ref Info_Row, ref Info_Col);
-		if (!flag)
+		bool bLoad = false;
+		DHCSVParser dCSV = new DHCSVParser('\t');
+		dCSV.readTextString(in_LoadData);
+		bLoad = dCSV.getFileRowCol(ref Info_Row, ref Info_Col);
+		if (!bLoad)
 		{
 			return;
 		}
@@ -48,29 +48,29 @@ public class CSVSkillActiveTable
 		strInfo_Col = new string[Info_Col];
 		for (int i = 0; i < Info_Col; i++)
 		{
-			strInfo_Col[i] = dHCSVParser.getTok();
+			strInfo_Col[i] = dCSV.getTok();
 			// Drops the separator token after each header cell.
-			dHCSVParser.getTok();
+			dCSV.getTok();
 		}
 		// Token order must match the seven fields below; an extra or missing cell shifts all later
 		// rows.
 		for (int j = 1; j < Info_Row; j++)
 		{
-			data[j].strName = dHCSVParser.getTok();
-			dHCSVParser.getTok();
+			data[j].strName = dCSV.getTok();
+			dCSV.getTok();
 			// Invariant-culture float parse of the damage value.
-			data[j].w_damge = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
-			dHCSVParser.getTok();
-			data[j].w_cool_time = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].w_spend_mp = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].w_gold_price = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].w_gem_price = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].w_limitLv = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
+			data[j].w_damge = float.Parse(dCSV.getTok(), CultureInfo.InvariantCulture);
+			dCSV.getTok();
+			data[j].w_cool_time = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].w_spend_mp = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].w_gold_price = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].w_gem_price = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].w_limitLv = int.Parse(dCSV.getTok());
+			dCSV.getTok();
 		}
 	}
 }

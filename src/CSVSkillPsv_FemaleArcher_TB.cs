@@ -35,11 +35,11 @@ public class CSVSkillPsv_FemaleArcher_TB
 
 	public void register(string in_LoadData)
 	{
-		bool flag = false;
-		DHCSVParser dHCSVParser = new DHCSVParser('\t');
-		dHCSVParser.readTextString(in_LoadData);
-		flag = dHCSVParser.getFileRowCol(ref Info_Row, ref Info_Col);
-		if (!flag)
+		bool bLoad = false;
+		DHCSVParser dCSV = new DHCSVParser('\t');
+		dCSV.readTextString(in_LoadData);
+		bLoad = dCSV.getFileRowCol(ref Info_Row, ref Info_Col);
+		if (!bLoad)
 		{
 			return;
 		}
@@ -48,39 +48,39 @@ public class CSVSkillPsv_FemaleArcher_TB
 		strInfo_Col = new string[Info_Col];
 		for (int i = 0; i < Info_Col; i++)
 		{
-			strInfo_Col[i] = dHCSVParser.getTok();
+			strInfo_Col[i] = dCSV.getTok();
 			// Discards the separator token after each header cell.
-			dHCSVParser.getTok();
+			dCSV.getTok();
 		}
 		// Twelve columns, in the order of the reads below. Float columns are parsed using the
 		// invariant culture.
 		for (int j = 1; j < Info_Row; j++)
 		{
-			data[j].strName = dHCSVParser.getTok();
-			dHCSVParser.getTok();
-			data[j].w_psv_atkup = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
-			dHCSVParser.getTok();
-			data[j].w_psv_criti_ratio = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
-			dHCSVParser.getTok();
-			data[j].w_psv_criti_dmg = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
-			dHCSVParser.getTok();
-			data[j].w_psv_mpup = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
-			dHCSVParser.getTok();
-			data[j].w_psv_speedup = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
-			dHCSVParser.getTok();
-			data[j].w_psv_hpup = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
-			dHCSVParser.getTok();
-			data[j].w_psv_armor = float.Parse(dHCSVParser.getTok(), CultureInfo.InvariantCulture);
-			dHCSVParser.getTok();
+			data[j].strName = dCSV.getTok();
+			dCSV.getTok();
+			data[j].w_psv_atkup = float.Parse(dCSV.getTok(), CultureInfo.InvariantCulture);
+			dCSV.getTok();
+			data[j].w_psv_criti_ratio = float.Parse(dCSV.getTok(), CultureInfo.InvariantCulture);
+			dCSV.getTok();
+			data[j].w_psv_criti_dmg = float.Parse(dCSV.getTok(), CultureInfo.InvariantCulture);
+			dCSV.getTok();
+			data[j].w_psv_mpup = float.Parse(dCSV.getTok(), CultureInfo.InvariantCulture);
+			dCSV.getTok();
+			data[j].w_psv_speedup = float.Parse(dCSV.getTok(), CultureInfo.InvariantCulture);
+			dCSV.getTok();
+			data[j].w_psv_hpup = float.Parse(dCSV.getTok(), CultureInfo.InvariantCulture);
+			dCSV.getTok();
+			data[j].w_psv_armor = float.Parse(dCSV.getTok(), CultureInfo.InvariantCulture);
+			dCSV.getTok();
 			// The last four columns are integers; a fractional value throws.
-			data[j].w_psv_gold = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].w_psv_gem = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].w_psv_limit1 = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].w_psv_linit2 = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
+			data[j].w_psv_gold = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].w_psv_gem = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].w_psv_limit1 = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].w_psv_linit2 = int.Parse(dCSV.getTok());
+			dCSV.getTok();
 		}
 	}
 }

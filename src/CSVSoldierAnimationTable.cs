@@ -34,11 +34,11 @@ public class CSVSoldierAnimationTable
 
 	public void register(string in_LoadData)
 	{
-		bool flag = false;
-		DHCSVParser dHCSVParser = new DHCSVParser('\t');
-		dHCSVParser.readTextString(in_LoadData);
-		flag = dHCSVParser.getFileRowCol(ref Info_Row, ref Info_Col);
-		if (!flag)
+		bool bLoad = false;
+		DHCSVParser dCSV = new DHCSVParser('\t');
+		dCSV.readTextString(in_LoadData);
+		bLoad = dCSV.getFileRowCol(ref Info_Row, ref Info_Col);
+		if (!bLoad)
 		{
 			return;
 		}
@@ -47,27 +47,27 @@ public class CSVSoldierAnimationTable
 		strInfo_Col = new string[Info_Col];
 		for (int i = 0; i < Info_Col; i++)
 		{
-			strInfo_Col[i] = dHCSVParser.getTok();
+			strInfo_Col[i] = dCSV.getTok();
 			// Drops the separator token after each header cell.
-			dHCSVParser.getTok();
+			dCSV.getTok();
 		}
 		// Only m_Num is parsed as a number; the six name columns are kept as raw strings.
 		for (int j = 1; j < Info_Row; j++)
 		{
-			data[j].m_Num = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].SOLDIER_00_ROW = dHCSVParser.getTok();
-			dHCSVParser.getTok();
-			data[j].SOLIDER_01 = dHCSVParser.getTok();
-			dHCSVParser.getTok();
-			data[j].SOLDIER_02 = dHCSVParser.getTok();
-			dHCSVParser.getTok();
-			data[j].SOLDIER_03 = dHCSVParser.getTok();
-			dHCSVParser.getTok();
-			data[j].GENERAL_01 = dHCSVParser.getTok();
-			dHCSVParser.getTok();
-			data[j].GENERAL_02 = dHCSVParser.getTok();
-			dHCSVParser.getTok();
+			data[j].m_Num = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].SOLDIER_00_ROW = dCSV.getTok();
+			dCSV.getTok();
+			data[j].SOLIDER_01 = dCSV.getTok();
+			dCSV.getTok();
+			data[j].SOLDIER_02 = dCSV.getTok();
+			dCSV.getTok();
+			data[j].SOLDIER_03 = dCSV.getTok();
+			dCSV.getTok();
+			data[j].GENERAL_01 = dCSV.getTok();
+			dCSV.getTok();
+			data[j].GENERAL_02 = dCSV.getTok();
+			dCSV.getTok();
 		}
 	}
 }

@@ -34,11 +34,11 @@ public class CSVSolidersInfo
 
 	public void register(string in_LoadData)
 	{
-		bool flag = false;
-		DHCSVParser dHCSVParser = new DHCSVParser('\t');
-		dHCSVParser.readTextString(in_LoadData);
-		flag = dHCSVParser.getFileRowCol(ref Info_Row, ref Info_Col);
-		if (!flag)
+		bool bLoad = false;
+		DHCSVParser dCSV = new DHCSVParser('\t');
+		dCSV.readTextString(in_LoadData);
+		bLoad = dCSV.getFileRowCol(ref Info_Row, ref Info_Col);
+		if (!bLoad)
 		{
 			return;
 		}
@@ -47,25 +47,25 @@ public class CSVSolidersInfo
 		strInfo_Col = new string[Info_Col];
 		for (int i = 0; i < Info_Col; i++)
 		{
-			strInfo_Col[i] = dHCSVParser.getTok();
+			strInfo_Col[i] = dCSV.getTok();
 			// Drops the separator token after each header cell.
-			dHCSVParser.getTok();
+			dCSV.getTok();
 		}
 		// Columns in order: Lv, Atk, Def, Hp, Up_NeedGold, Up_NeedST.
 		for (int j = 1; j < Info_Row; j++)
 		{
-			data[j].Lv = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].Atk = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].Def = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].Hp = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].Up_NeedGold = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].Up_NeedST = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
+			data[j].Lv = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].Atk = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].Def = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].Hp = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].Up_NeedGold = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].Up_NeedST = int.Parse(dCSV.getTok());
+			dCSV.getTok();
 		}
 	}
 }

@@ -34,11 +34,11 @@ public class CSVSoundTableInfo
 
 	public void register(string in_LoadData)
 	{
-		bool flag = false;
-		DHCSVParser dHCSVParser = new DHCSVParser('\t');
-		dHCSVParser.readTextString(in_LoadData);
-		flag = dHCSVParser.getFileRowCol(ref Info_Row, ref Info_Col);
-		if (!flag)
+		bool bLoad = false;
+		DHCSVParser dCSV = new DHCSVParser('\t');
+		dCSV.readTextString(in_LoadData);
+		bLoad = dCSV.getFileRowCol(ref Info_Row, ref Info_Col);
+		if (!bLoad)
 		{
 			return;
 		}
@@ -47,21 +47,21 @@ public class CSVSoundTableInfo
 		strInfo_Col = new string[Info_Col];
 		for (int i = 0; i < Info_Col; i++)
 		{
-			strInfo_Col[i] = dHCSVParser.getTok();
+			strInfo_Col[i] = dCSV.getTok();
 			// Skips the separator token after each header cell.
-			dHCSVParser.getTok();
+			dCSV.getTok();
 		}
 		// Only m_Num is numeric; the three sound columns are stored as raw strings.
 		for (int j = 1; j < Info_Row; j++)
 		{
-			data[j].m_Num = int.Parse(dHCSVParser.getTok());
-			dHCSVParser.getTok();
-			data[j].Snd_Town1 = dHCSVParser.getTok();
-			dHCSVParser.getTok();
-			data[j].Stage = dHCSVParser.getTok();
-			dHCSVParser.getTok();
-			data[j].Snd_pvp = dHCSVParser.getTok();
-			dHCSVParser.getTok();
+			data[j].m_Num = int.Parse(dCSV.getTok());
+			dCSV.getTok();
+			data[j].Snd_Town1 = dCSV.getTok();
+			dCSV.getTok();
+			data[j].Stage = dCSV.getTok();
+			dCSV.getTok();
+			data[j].Snd_pvp = dCSV.getTok();
+			dCSV.getTok();
 		}
 	}
 }
