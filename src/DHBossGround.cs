@@ -95,8 +95,8 @@ public class DHBossGround : MonoBehaviour
         {
             hit.gameObject.GetComponent<DHPlayerAIManager>().OnGiveDemageToPlayerAI(this.WeaponeDemage, false);
         }
-        GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(DHUIScene.DungeonManager.m_PoolManager.GetObjectList(eID.FX_FIRE_HIT), hit.gameObject.transform.position + new Vector3(0f, 0.2f, 0f), Quaternion.identity);
-        gameObject.SetActive(true);
-        gameObject.transform.parent = base.gameObject.transform.parent;
+        GameObject objFX = (GameObject)UnityEngine.Object.Instantiate(DHUIScene.DungeonManager.m_PoolManager.GetObjectList(eID.FX_FIRE_HIT), hit.gameObject.transform.position + new Vector3(0f, 0.2f, 0f), Quaternion.identity);
+        objFX.SetActive(true);
+        objFX.transform.parent = base.gameObject.transform.parent;
     }
 }

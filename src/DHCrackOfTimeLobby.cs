@@ -66,10 +66,10 @@ public class DHCrackOfTimeLobby : MonoBehaviour, ISoundMessage
 	protected void OnCreateSound()
 	{
 		SingltonBase<DHGlobal>.Instance.g_bMenuScene = true;
-		GameObject gameObject = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UISoundManager"), Vector3.zero, Quaternion.identity) as GameObject;
-		gameObject.GetComponent<DHUISoundManager>().ChangeBGM("Sound/BGM/epic-explorers");
-		gameObject.name = "UISoundManager";
-		gameObject.GetComponent<DHUISoundManager>().CreateEF();
+		GameObject obj = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UISoundManager"), Vector3.zero, Quaternion.identity) as GameObject;
+		obj.GetComponent<DHUISoundManager>().ChangeBGM("Sound/BGM/epic-explorers");
+		obj.name = "UISoundManager";
+		obj.GetComponent<DHUISoundManager>().CreateEF();
 	}
 
 	/// <summary>

@@ -17,10 +17,10 @@ public class DHCrudeMode : MonoBehaviour
 		if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.EXPLORE_FOR_PET || SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.SINGLE_BOSS_RAID)
 		{
 			base.transform.position = this.m_vecPos;
-			GameObject gameObject = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("Portal_Door_CruzeMode"), Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject objPortal = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("Portal_Door_CruzeMode"), Vector3.zero, Quaternion.identity) as GameObject;
 			// Parented first, then zeroed locally, so the door sits exactly at m_vecPos.
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = Vector3.zero;
+			objPortal.transform.parent = base.transform;
+			objPortal.transform.localPosition = Vector3.zero;
 		}
 	}
 

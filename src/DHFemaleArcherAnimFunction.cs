@@ -175,10 +175,10 @@ public class DHFemaleArcherAnimFunction : MonoBehaviour
                 // treated as non-PvP.
                 asd.GetComponent<DHFemaleArcherFire>().CloneArcherTrasform(this.m_Transform, this.IamPvPPlayer = false);
                 // Bow flash effect at the hand, one per volley.
-                GameObject gameObject = (GameObject)Instantiate(this.PoolManager.GetObjectList(eID.FX_ARCHER_BASE), Vector3.zero, Quaternion.identity);
-                gameObject.transform.position = this.m_LeftHand.position;
-                gameObject.transform.rotation = this.m_LeftHand.rotation;
-                gameObject.SetActive(true);
+                GameObject objFX = (GameObject)Instantiate(this.PoolManager.GetObjectList(eID.FX_ARCHER_BASE), Vector3.zero, Quaternion.identity);
+                objFX.transform.position = this.m_LeftHand.position;
+                objFX.transform.rotation = this.m_LeftHand.rotation;
+                objFX.SetActive(true);
             }
             else
             {

@@ -92,11 +92,11 @@ public class DHPRhinoSaddle : PetAIBase
 		// A 270° X rotation turns the shadow and the buff effect to face the ground plane.
 		original.transform.localRotation = Quaternion.Euler(new Vector3(270f, 0f, 0f));
 		original.transform.localScale = new Vector3(2.5f, 2.5f, 2.5f);
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("FX/FXBuff"), new Vector3(0f, 0f, 0f), Quaternion.identity);
-		gameObject.transform.parent = m_DummyTOPFX;
-		gameObject.transform.localPosition = new Vector3(0f, 1f, 0f);
-		gameObject.transform.localRotation = Quaternion.Euler(new Vector3(270f, 0f, 0f));
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject objFX = (GameObject)UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("FX/FXBuff"), new Vector3(0f, 0f, 0f), Quaternion.identity);
+		objFX.transform.parent = m_DummyTOPFX;
+		objFX.transform.localPosition = new Vector3(0f, 1f, 0f);
+		objFX.transform.localRotation = Quaternion.Euler(new Vector3(270f, 0f, 0f));
+		objFX.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 
 	protected override void Exit()

@@ -80,9 +80,9 @@ public class DHUIGrid_Shield : DHUIGridBase
 	/// </summary>
 	public override void OnSendDataPoint(PartsItem InPartitem, int index)
 	{
-		GameObject gameObject = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/Item"), Vector3.zero, Quaternion.identity);
+		GameObject sprtBG = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/Item"), Vector3.zero, Quaternion.identity);
 		// Compares this item with the equipped stats held in fAtk and fDef.
-		OnAtkDefSignal(gameObject, InPartitem, fAtk, fDef);
+		OnAtkDefSignal(sprtBG, InPartitem, fAtk, fDef);
 		// The inventory manager is resolved lazily. This must run before GetAtals below.
 		if (m_InventoryManager == null)
 		{
@@ -93,46 +93,46 @@ public class DHUIGrid_Shield : DHUIGridBase
 		if (InPartitem.Item_Def > InPartitem.Item_Atk)
 		{
 			float num = InPartitem.Item_Def + InPartitem.fDef_GY;
-			gameObject.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
-			gameObject.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
+			sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
+			sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
 		}
 		else
 		{
 			float num = InPartitem.Item_Atk + InPartitem.fAtk_GY;
-			gameObject.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
-			gameObject.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.ATK);
+			sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
+			sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.ATK);
 		}
-		gameObject.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
-		gameObject.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
-		gameObject.GetComponent<DHItem>().m_ListSlotIndex = index;
-		gameObject.GetComponent<DHItem>().m_Img.atlas = m_InventoryManager.GetAtals(4);
-		gameObject.GetComponent<DHItem>().m_Img.spriteName = InPartitem.Item_Name;
-		gameObject.GetComponent<DHItem>().m_Img.MakePixelPerfect();
-		gameObject.GetComponent<DHItem>().m_Lv.text = "Lv";
-		gameObject.GetComponent<DHItem>().m_LvSprite.spriteName = DHReInforce.GetStrClass(InPartitem.item_Grade);
-		gameObject.GetComponent<DHItem>().m_sprBGLV.spriteName = DHReInforce.GetSprClassName(InPartitem.item_Grade);
-		gameObject.GetComponent<DHItem>().m_ContentName.text = ContentNameByLanguage(InPartitem);
-		gameObject.GetComponent<DHItem>().m_ContentName.color = DHReInforce.GetLevelColor(InPartitem.item_Grade);
-		gameObject.GetComponent<DHItem>().m_new.enabled = InPartitem.bNewOne;
-		gameObject.GetComponent<DHItem>().m_uiZone.text = InPartitem.iZone.ToString();
+		sprtBG.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
+		sprtBG.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
+		sprtBG.GetComponent<DHItem>().m_ListSlotIndex = index;
+		sprtBG.GetComponent<DHItem>().m_Img.atlas = m_InventoryManager.GetAtals(4);
+		sprtBG.GetComponent<DHItem>().m_Img.spriteName = InPartitem.Item_Name;
+		sprtBG.GetComponent<DHItem>().m_Img.MakePixelPerfect();
+		sprtBG.GetComponent<DHItem>().m_Lv.text = "Lv";
+		sprtBG.GetComponent<DHItem>().m_LvSprite.spriteName = DHReInforce.GetStrClass(InPartitem.item_Grade);
+		sprtBG.GetComponent<DHItem>().m_sprBGLV.spriteName = DHReInforce.GetSprClassName(InPartitem.item_Grade);
+		sprtBG.GetComponent<DHItem>().m_ContentName.text = ContentNameByLanguage(InPartitem);
+		sprtBG.GetComponent<DHItem>().m_ContentName.color = DHReInforce.GetLevelColor(InPartitem.item_Grade);
+		sprtBG.GetComponent<DHItem>().m_new.enabled = InPartitem.bNewOne;
+		sprtBG.GetComponent<DHItem>().m_uiZone.text = InPartitem.iZone.ToString();
 		// The limit shows green when the player's level meets or beats it, for example Lv 10
 		// against a limit of 10, and red otherwise.
 		if (PlayerLv >= InPartitem.iEquipLimitLV)
 		{
-			gameObject.GetComponent<DHItem>().m_uiLevelLimit.color = new Color(0f, 1f, 0f, 1f);
+			sprtBG.GetComponent<DHItem>().m_uiLevelLimit.color = new Color(0f, 1f, 0f, 1f);
 		}
 		else
 		{
-			gameObject.GetComponent<DHItem>().m_uiLevelLimit.color = new Color(1f, 0f, 0f, 1f);
+			sprtBG.GetComponent<DHItem>().m_uiLevelLimit.color = new Color(1f, 0f, 0f, 1f);
 		}
-		gameObject.GetComponent<DHItem>().m_uiLevelLimit.text = "LV:" + InPartitem.iEquipLimitLV;
+		sprtBG.GetComponent<DHItem>().m_uiLevelLimit.text = "LV:" + InPartitem.iEquipLimitLV;
 		// The row is reset to the grid's local space and layer so NGUI lays it out and renders it
 		// with the panel.
-		gameObject.transform.parent = m_grid.transform;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localRotation = Quaternion.identity;
-		gameObject.layer = m_grid.transform.parent.gameObject.layer;
+		sprtBG.transform.parent = m_grid.transform;
+		sprtBG.transform.localScale = Vector3.one;
+		sprtBG.transform.localPosition = Vector3.zero;
+		sprtBG.transform.localRotation = Quaternion.identity;
+		sprtBG.layer = m_grid.transform.parent.gameObject.layer;
 		// Asks the grid to lay out its rows again and sends the scroll panel back to its start, so
 		// each added row is included.
 		m_grid.repositionNow = true;

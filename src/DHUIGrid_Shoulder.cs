@@ -56,8 +56,8 @@ public class DHUIGrid_Shoulder : DHUIGridBase
 	/// </summary>
 	public override void OnSendDataPoint(PartsItem InPartitem, int index)
 	{
-		GameObject gameObject = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/Item"), Vector3.zero, Quaternion.identity);
-		OnAtkDefSignal(gameObject, InPartitem, fAtk, fDef);
+		GameObject sprtBG = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/Item"), Vector3.zero, Quaternion.identity);
+		OnAtkDefSignal(sprtBG, InPartitem, fAtk, fDef);
 		// Must come before the GetAtals call below, which uses the inventory manager.
 		if (m_InventoryManager == null)
 		{
@@ -65,36 +65,36 @@ public class DHUIGrid_Shoulder : DHUIGridBase
 		}
 		// Defense plus its GY bonus, for example 8 + 1.25 shows as "9.3" under F1 rounding.
 		float num = InPartitem.Item_Def + InPartitem.fDef_GY;
-		gameObject.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
-		gameObject.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
-		gameObject.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
-		gameObject.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
-		gameObject.GetComponent<DHItem>().m_ListSlotIndex = index;
-		gameObject.GetComponent<DHItem>().m_Img.atlas = m_InventoryManager.GetAtals(2);
-		gameObject.GetComponent<DHItem>().m_Img.spriteName = InPartitem.Item_Name;
-		gameObject.GetComponent<DHItem>().m_Img.MakePixelPerfect();
-		gameObject.GetComponent<DHItem>().m_uiZone.text = InPartitem.iZone.ToString();
-		gameObject.GetComponent<DHItem>().m_Lv.text = "Lv";
-		gameObject.GetComponent<DHItem>().m_LvSprite.spriteName = DHReInforce.GetStrClass(InPartitem.item_Grade);
-		gameObject.GetComponent<DHItem>().m_sprBGLV.spriteName = DHReInforce.GetSprClassName(InPartitem.item_Grade);
-		gameObject.GetComponent<DHItem>().m_ContentName.text = ContentNameByLanguage(InPartitem);
-		gameObject.GetComponent<DHItem>().m_ContentName.color = DHReInforce.GetLevelColor(InPartitem.item_Grade);
-		gameObject.GetComponent<DHItem>().m_new.enabled = InPartitem.bNewOne;
+		sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
+		sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
+		sprtBG.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
+		sprtBG.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
+		sprtBG.GetComponent<DHItem>().m_ListSlotIndex = index;
+		sprtBG.GetComponent<DHItem>().m_Img.atlas = m_InventoryManager.GetAtals(2);
+		sprtBG.GetComponent<DHItem>().m_Img.spriteName = InPartitem.Item_Name;
+		sprtBG.GetComponent<DHItem>().m_Img.MakePixelPerfect();
+		sprtBG.GetComponent<DHItem>().m_uiZone.text = InPartitem.iZone.ToString();
+		sprtBG.GetComponent<DHItem>().m_Lv.text = "Lv";
+		sprtBG.GetComponent<DHItem>().m_LvSprite.spriteName = DHReInforce.GetStrClass(InPartitem.item_Grade);
+		sprtBG.GetComponent<DHItem>().m_sprBGLV.spriteName = DHReInforce.GetSprClassName(InPartitem.item_Grade);
+		sprtBG.GetComponent<DHItem>().m_ContentName.text = ContentNameByLanguage(InPartitem);
+		sprtBG.GetComponent<DHItem>().m_ContentName.color = DHReInforce.GetLevelColor(InPartitem.item_Grade);
+		sprtBG.GetComponent<DHItem>().m_new.enabled = InPartitem.bNewOne;
 		// Green when the player level reaches the equip limit, red when it is below.
 		if (PlayerLv >= InPartitem.iEquipLimitLV)
 		{
-			gameObject.GetComponent<DHItem>().m_uiLevelLimit.color = new Color(0f, 1f, 0f, 1f);
+			sprtBG.GetComponent<DHItem>().m_uiLevelLimit.color = new Color(0f, 1f, 0f, 1f);
 		}
 		else
 		{
-			gameObject.GetComponent<DHItem>().m_uiLevelLimit.color = new Color(1f, 0f, 0f, 1f);
+			sprtBG.GetComponent<DHItem>().m_uiLevelLimit.color = new Color(1f, 0f, 0f, 1f);
 		}
-		gameObject.GetComponent<DHItem>().m_uiLevelLimit.text = "LV:" + InPartitem.iEquipLimitLV;
-		gameObject.transform.parent = m_grid.transform;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localRotation = Quaternion.identity;
-		gameObject.layer = m_grid.transform.parent.gameObject.layer;
+		sprtBG.GetComponent<DHItem>().m_uiLevelLimit.text = "LV:" + InPartitem.iEquipLimitLV;
+		sprtBG.transform.parent = m_grid.transform;
+		sprtBG.transform.localScale = Vector3.one;
+		sprtBG.transform.localPosition = Vector3.zero;
+		sprtBG.transform.localRotation = Quaternion.identity;
+		sprtBG.layer = m_grid.transform.parent.gameObject.layer;
 		// Lays out the grid again and resets the scroll after each row is added.
 		m_grid.repositionNow = true;
 		m_PanelDragger.ResetPosition();

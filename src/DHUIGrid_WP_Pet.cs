@@ -65,52 +65,52 @@ public class DHUIGrid_WP_Pet : DHUIGridPetBase
 	public override void OnSendDataPoint(PartsItem item, int index)
 	{
 		int item_Index = item.Item_Index;
-		GameObject gameObject = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/PetItem"), Vector3.zero, Quaternion.identity);
-		gameObject.GetComponent<DHItem_Pet>().m_Def.enabled = false;
-		gameObject.GetComponent<DHItem_Pet>().m_Atk.text = item.Item_Atk.ToString();
+		GameObject sprtBG = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/PetItem"), Vector3.zero, Quaternion.identity);
+		sprtBG.GetComponent<DHItem_Pet>().m_Def.enabled = false;
+		sprtBG.GetComponent<DHItem_Pet>().m_Atk.text = item.Item_Atk.ToString();
 		// Green arrow when this weapon hits harder than the pet's current one, red when it is
 		// weaker, and no arrow when they are equal.
 		if (fAtk < item.Item_Atk)
 		{
-			gameObject.GetComponent<DHItem_Pet>().m_ArrowAtkImg.spriteName = "green_point";
+			sprtBG.GetComponent<DHItem_Pet>().m_ArrowAtkImg.spriteName = "green_point";
 		}
 		else if (fAtk > item.Item_Atk)
 		{
-			gameObject.GetComponent<DHItem_Pet>().m_ArrowAtkImg.spriteName = "red_point";
+			sprtBG.GetComponent<DHItem_Pet>().m_ArrowAtkImg.spriteName = "red_point";
 		}
 		else
 		{
-			gameObject.GetComponent<DHItem_Pet>().m_ArrowAtkImg.spriteName = string.Empty;
+			sprtBG.GetComponent<DHItem_Pet>().m_ArrowAtkImg.spriteName = string.Empty;
 		}
 		// Reads the check flag through the list index rather than the item. IndexOf makes these
 		// the same entry.
-		gameObject.GetComponent<DHItem_Pet>().m_sprCheckIn.enabled = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP[index].bCheck;
-		gameObject.GetComponent<DHItem_Pet>().m_Parts = item.InPart;
-		gameObject.GetComponent<DHItem_Pet>().m_ListSlotIndex = index;
-		gameObject.GetComponent<DHItem_Pet>().m_Def.text = DHGlobal.s_ScriptCSVPool.ItemWP[item_Index].fDef.ToString();
+		sprtBG.GetComponent<DHItem_Pet>().m_sprCheckIn.enabled = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP[index].bCheck;
+		sprtBG.GetComponent<DHItem_Pet>().m_Parts = item.InPart;
+		sprtBG.GetComponent<DHItem_Pet>().m_ListSlotIndex = index;
+		sprtBG.GetComponent<DHItem_Pet>().m_Def.text = DHGlobal.s_ScriptCSVPool.ItemWP[item_Index].fDef.ToString();
 		// Must run before m_PetManager is used for the atlas.
 		if (m_PetManager == null)
 		{
 			OnCheckedFirst();
 		}
-		gameObject.GetComponent<DHItem_Pet>().m_Img.atlas = m_PetManager.GetAtals(0);
-		gameObject.GetComponent<DHItem_Pet>().m_Img.spriteName = item.Item_Name;
-		gameObject.GetComponent<DHItem_Pet>().m_Lv.text = "Lv";
-		gameObject.GetComponent<DHItem_Pet>().m_LvSprite.spriteName = DHReInforce.GetStrClass(item.item_Grade);
-		gameObject.GetComponent<DHItem_Pet>().m_sprBGLV.spriteName = DHReInforce.GetSprClassName(item.item_Grade);
+		sprtBG.GetComponent<DHItem_Pet>().m_Img.atlas = m_PetManager.GetAtals(0);
+		sprtBG.GetComponent<DHItem_Pet>().m_Img.spriteName = item.Item_Name;
+		sprtBG.GetComponent<DHItem_Pet>().m_Lv.text = "Lv";
+		sprtBG.GetComponent<DHItem_Pet>().m_LvSprite.spriteName = DHReInforce.GetStrClass(item.item_Grade);
+		sprtBG.GetComponent<DHItem_Pet>().m_sprBGLV.spriteName = DHReInforce.GetSprClassName(item.item_Grade);
 		// The name is the table name plus the weapon suffix from row 1 of ItemNameEndPoint.
-		gameObject.GetComponent<DHItem_Pet>().m_ContentName.text = DHGlobal.s_ScriptCSVPool.ItemNameInfo[item_Index].strContentName + DHGlobal.s_ScriptCSVPool.ItemNameEndPoint[1].weapon;
-		gameObject.GetComponent<DHItem_Pet>().m_new.enabled = item.bNewOne;
-		gameObject.GetComponent<DHItem_Pet>().m_PartsItem = item;
-		gameObject.GetComponent<DHItem_Pet>().m_smallExplain.text = "Dmg";
-		gameObject.GetComponent<DHItem_Pet>().m_StateVale.spriteName = "damage";
-		gameObject.GetComponent<DHItem_Pet>().m_StateVale.width = 22;
-		gameObject.GetComponent<DHItem_Pet>().m_StateVale.height = 62;
-		gameObject.transform.parent = m_grid.transform;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localRotation = Quaternion.identity;
-		gameObject.layer = m_grid.transform.parent.gameObject.layer;
+		sprtBG.GetComponent<DHItem_Pet>().m_ContentName.text = DHGlobal.s_ScriptCSVPool.ItemNameInfo[item_Index].strContentName + DHGlobal.s_ScriptCSVPool.ItemNameEndPoint[1].weapon;
+		sprtBG.GetComponent<DHItem_Pet>().m_new.enabled = item.bNewOne;
+		sprtBG.GetComponent<DHItem_Pet>().m_PartsItem = item;
+		sprtBG.GetComponent<DHItem_Pet>().m_smallExplain.text = "Dmg";
+		sprtBG.GetComponent<DHItem_Pet>().m_StateVale.spriteName = "damage";
+		sprtBG.GetComponent<DHItem_Pet>().m_StateVale.width = 22;
+		sprtBG.GetComponent<DHItem_Pet>().m_StateVale.height = 62;
+		sprtBG.transform.parent = m_grid.transform;
+		sprtBG.transform.localScale = Vector3.one;
+		sprtBG.transform.localPosition = Vector3.zero;
+		sprtBG.transform.localRotation = Quaternion.identity;
+		sprtBG.layer = m_grid.transform.parent.gameObject.layer;
 		m_grid.repositionNow = true;
 		m_PanelDragger.ResetPosition();
 	}

@@ -53,22 +53,22 @@ public class DHUIGrid_Wing : DHUIGridBase
 	/// </summary>
 	public override void OnSendDataPoint(PartsItem InPartitem, int index)
 	{
-		GameObject gameObject = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/Item"), Vector3.zero, Quaternion.identity);
-		gameObject.GetComponent<DHItem>().m_Atk.spriteName = "damage";
-		gameObject.GetComponent<DHItem>().m_Def.spriteName = "armor";
-		gameObject.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
-		gameObject.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
-		OnAtkDefSignal(gameObject, InPartitem, fAtk, fDef);
+		GameObject sprtBG = (GameObject)Object.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/Item"), Vector3.zero, Quaternion.identity);
+		sprtBG.GetComponent<DHItem>().m_Atk.spriteName = "damage";
+		sprtBG.GetComponent<DHItem>().m_Def.spriteName = "armor";
+		sprtBG.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
+		sprtBG.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
+		OnAtkDefSignal(sprtBG, InPartitem, fAtk, fDef);
 		// Defense is shown only when it is strictly larger. A tie shows attack plus its GY bonus.
 		if (InPartitem.Item_Atk < InPartitem.Item_Def)
 		{
 			float num = InPartitem.Item_Def + InPartitem.fDef_GY;
-			gameObject.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
+			sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
 		}
 		else
 		{
 			float num = InPartitem.Item_Atk + InPartitem.fAtk_GY;
-			gameObject.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
+			sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
 		}
 		if (m_loadInventoryText == null)
 		{
@@ -82,43 +82,43 @@ public class DHUIGrid_Wing : DHUIGridBase
 		// shown.
 		if (InPartitem.Item_Atk < InPartitem.Item_Def)
 		{
-			gameObject.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
+			sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
 		}
 		else
 		{
-			gameObject.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.ATK);
+			sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.ATK);
 		}
-		gameObject.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
-		gameObject.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
-		gameObject.GetComponent<DHItem>().m_ListSlotIndex = index;
+		sprtBG.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
+		sprtBG.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
+		sprtBG.GetComponent<DHItem>().m_ListSlotIndex = index;
 		if (m_InventoryManager == null)
 		{
 			OnCheckedFirst();
 		}
 		// The inventory manager must be set by this point, because the atlas comes from it.
-		gameObject.GetComponent<DHItem>().m_Img.atlas = m_InventoryManager.GetAtals(8);
-		gameObject.GetComponent<DHItem>().m_Img.spriteName = InPartitem.Item_Name;
-		gameObject.GetComponent<DHItem>().m_Img.MakePixelPerfect();
-		gameObject.GetComponent<DHItem>().m_LvSprite.spriteName = DHReInforce.GetStrClass(InPartitem.item_Grade);
-		gameObject.GetComponent<DHItem>().m_sprBGLV.spriteName = DHReInforce.GetSprClassName(InPartitem.item_Grade);
-		gameObject.GetComponent<DHItem>().m_ContentName.text = ContentNameByLanguage(InPartitem);
-		gameObject.GetComponent<DHItem>().m_new.enabled = InPartitem.bNewOne;
-		gameObject.GetComponent<DHItem>().m_uiZone.text = InPartitem.iZone.ToString();
+		sprtBG.GetComponent<DHItem>().m_Img.atlas = m_InventoryManager.GetAtals(8);
+		sprtBG.GetComponent<DHItem>().m_Img.spriteName = InPartitem.Item_Name;
+		sprtBG.GetComponent<DHItem>().m_Img.MakePixelPerfect();
+		sprtBG.GetComponent<DHItem>().m_LvSprite.spriteName = DHReInforce.GetStrClass(InPartitem.item_Grade);
+		sprtBG.GetComponent<DHItem>().m_sprBGLV.spriteName = DHReInforce.GetSprClassName(InPartitem.item_Grade);
+		sprtBG.GetComponent<DHItem>().m_ContentName.text = ContentNameByLanguage(InPartitem);
+		sprtBG.GetComponent<DHItem>().m_new.enabled = InPartitem.bNewOne;
+		sprtBG.GetComponent<DHItem>().m_uiZone.text = InPartitem.iZone.ToString();
 		// Green when the player level reaches the equip limit, red when it is below.
 		if (PlayerLv >= InPartitem.iEquipLimitLV)
 		{
-			gameObject.GetComponent<DHItem>().m_uiLevelLimit.color = new Color(0f, 1f, 0f, 1f);
+			sprtBG.GetComponent<DHItem>().m_uiLevelLimit.color = new Color(0f, 1f, 0f, 1f);
 		}
 		else
 		{
-			gameObject.GetComponent<DHItem>().m_uiLevelLimit.color = new Color(1f, 0f, 0f, 1f);
+			sprtBG.GetComponent<DHItem>().m_uiLevelLimit.color = new Color(1f, 0f, 0f, 1f);
 		}
-		gameObject.GetComponent<DHItem>().m_uiLevelLimit.text = "LV:" + InPartitem.iEquipLimitLV;
-		gameObject.transform.parent = m_grid.transform;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localRotation = Quaternion.identity;
-		gameObject.layer = m_grid.transform.parent.gameObject.layer;
+		sprtBG.GetComponent<DHItem>().m_uiLevelLimit.text = "LV:" + InPartitem.iEquipLimitLV;
+		sprtBG.transform.parent = m_grid.transform;
+		sprtBG.transform.localScale = Vector3.one;
+		sprtBG.transform.localPosition = Vector3.zero;
+		sprtBG.transform.localRotation = Quaternion.identity;
+		sprtBG.layer = m_grid.transform.parent.gameObject.layer;
 		// Lays out the grid again and resets the scroll after each row is added.
 		m_grid.repositionNow = true;
 		m_PanelDragger.ResetPosition();

@@ -31,8 +31,8 @@ public class DHUIManagerBase : MonoBehaviour
 
 	protected void OnCreateSound()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UISoundManager"), Vector3.zero, Quaternion.identity) as GameObject;
-		gameObject.name = "UISoundManager";
+		GameObject obj = UnityEngine.Object.Instantiate(PNGResourceLoader.GetPrefab("UISoundManager"), Vector3.zero, Quaternion.identity) as GameObject;
+		obj.name = "UISoundManager";
 	}
 
 	public virtual void PushActiveButtuon()

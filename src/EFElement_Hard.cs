@@ -34,36 +34,36 @@ public class EFElement_Hard : MonoBehaviour
 	/// </summary>
 	public GameObject OnObtableCreate()
 	{
-		GameObject gameObject = null;
+		GameObject objObstacle = null;
 		switch (this.m_eEquipOstacle)
 		{
 			case eEquipOstacle.THRON:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.HARD_EQUIP_THORN), base.transform.position, Quaternion.identity);
+				objObstacle = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.HARD_EQUIP_THORN), base.transform.position, Quaternion.identity);
 				// Thorns spawn at 1.2 scale; the other hazards are reset to unit scale.
-				gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+				objObstacle.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
 				break;
 			}
 			case eEquipOstacle.MOVE_FIRE:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.HARD_EQUIP_MOVE_FIRE), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = Vector3.one;
+				objObstacle = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.HARD_EQUIP_MOVE_FIRE), base.transform.position, Quaternion.identity);
+				objObstacle.transform.localScale = Vector3.one;
 				break;
 			}
 			case eEquipOstacle.MOVE_FIRE_BLUE:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.HARD_EQUIP_MOVE_FIRE_BLUE), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = Vector3.one;
+				objObstacle = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.HARD_EQUIP_MOVE_FIRE_BLUE), base.transform.position, Quaternion.identity);
+				objObstacle.transform.localScale = Vector3.one;
 				break;
 			}
 			case eEquipOstacle.ARROW_BOWL:
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.HARD_EQUIP_ARROW_BOW), base.transform.position, Quaternion.identity);
-				gameObject.transform.localScale = Vector3.one;
+				objObstacle = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.HARD_EQUIP_ARROW_BOW), base.transform.position, Quaternion.identity);
+				objObstacle.transform.localScale = Vector3.one;
 				break;
 			}
 		}
-		return gameObject;
+		return objObstacle;
 	}
 
 	/// <summary>
