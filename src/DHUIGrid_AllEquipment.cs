@@ -512,10 +512,10 @@ public class DHUIGrid_AllEquipment : DHUIGridBase
         // before its loop.
         OnAtkDefSignal(sprtBG, InPartitem, fAtk, fDef);
         // A helmet shows defense only: base Def plus its _GY value, 20 plus 2.5 giving "22.5".
-        float Parts = InPartitem.Item_Def + InPartitem.fDef_GY;
+        float fStateValue = InPartitem.Item_Def + InPartitem.fDef_GY;
         // F1 keeps one decimal place and rounds, so 12.345 shows as "12.3". The decimal mark
         // follows the current culture.
-        sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", Parts);
+        sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", fStateValue);
         sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
         sprtBG.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
         sprtBG.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
@@ -567,8 +567,8 @@ public class DHUIGrid_AllEquipment : DHUIGridBase
         GameObject sprtBG = (GameObject)GameObject.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/Item"), Vector3.zero, Quaternion.identity);
         OnAtkDefSignal(sprtBG, InPartitem, fAtk, fDef);
         // A shoulder shows defense only: base Def plus its _GY value.
-        float Parts = InPartitem.Item_Def + InPartitem.fDef_GY;
-        sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", Parts);
+        float fStateValue = InPartitem.Item_Def + InPartitem.fDef_GY;
+        sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", fStateValue);
         sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
         sprtBG.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
         sprtBG.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
@@ -611,8 +611,8 @@ public class DHUIGrid_AllEquipment : DHUIGridBase
         GameObject sprtBG = (GameObject)GameObject.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/Item"), Vector3.zero, Quaternion.identity);
         OnAtkDefSignal(sprtBG, InPartitem, fAtk, fDef);
         // Armor shows defense only: base Def plus its _GY value.
-        float Parts = InPartitem.Item_Def + InPartitem.fDef_GY;
-        sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", Parts);
+        float fStateValue = InPartitem.Item_Def + InPartitem.fDef_GY;
+        sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", fStateValue);
         sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
         sprtBG.GetComponent<DHItem>().m_uiZone.text = InPartitem.iZone.ToString();
         sprtBG.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
@@ -660,14 +660,14 @@ public class DHUIGrid_AllEquipment : DHUIGridBase
         // Atk 9 and fAtk_GY 5, the cell shows DEF 10 plus fDef_GY, even though attack totals 14.
         if (InPartitem.Item_Def > InPartitem.Item_Atk)
         {
-            float Parts = InPartitem.Item_Def + InPartitem.fDef_GY;
-            sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", Parts);
+            float fStateValue = InPartitem.Item_Def + InPartitem.fDef_GY;
+            sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", fStateValue);
             sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
         }
         else
         {
-            float Parts = InPartitem.Item_Atk + InPartitem.fAtk_GY;
-            sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", Parts);
+            float fStateValue = InPartitem.Item_Atk + InPartitem.fAtk_GY;
+            sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", fStateValue);
             sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.ATK);
         }
         sprtBG.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
@@ -714,15 +714,15 @@ public class DHUIGrid_AllEquipment : DHUIGridBase
         // are left out of the test.
         if (InPartitem.Item_Def > InPartitem.Item_Atk)
         {
-            float Parts = InPartitem.fDef_GY + InPartitem.Item_Def;
+            float fStateValue = InPartitem.fDef_GY + InPartitem.Item_Def;
             sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
-            sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", Parts);
+            sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", fStateValue);
         }
         else
         {
             sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.ATK);
-            float Parts = InPartitem.Item_Atk + InPartitem.fAtk_GY;
-            sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", Parts);
+            float fStateValue = InPartitem.Item_Atk + InPartitem.fAtk_GY;
+            sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", fStateValue);
         }
         sprtBG.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
         sprtBG.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
@@ -766,8 +766,8 @@ public class DHUIGrid_AllEquipment : DHUIGridBase
         GameObject sprtBG = (GameObject)GameObject.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/Item"), Vector3.zero, Quaternion.identity);
         OnAtkDefSignal(sprtBG, InPartitem, fAtk, fDef);
         // A weapon always shows attack: base Atk plus fAtk_GY, even when its Def is higher.
-        float Parts = InPartitem.Item_Atk + InPartitem.fAtk_GY;
-        sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", Parts);
+        float fStateValue = InPartitem.Item_Atk + InPartitem.fAtk_GY;
+        sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", fStateValue);
         sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.ATK);
         sprtBG.GetComponent<DHItem>().m_uiZone.text = InPartitem.iZone.ToString();
         sprtBG.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
@@ -810,10 +810,10 @@ public class DHUIGrid_AllEquipment : DHUIGridBase
     {
         GameObject sprtBG = (GameObject)GameObject.Instantiate(PNGResourceLoader.GetPrefab("UIGrid/Item"), Vector3.zero, Quaternion.identity);
         OnAtkDefSignal(sprtBG, InPartitem, fAtk, fDef);
-        float Parts;
+        float fStateValue;
         // A necklace always shows defense, whatever its Atk.
-        Parts = InPartitem.Item_Def + InPartitem.fDef_GY;
-        sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", Parts);
+        fStateValue = InPartitem.Item_Def + InPartitem.fDef_GY;
+        sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", fStateValue);
         sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
         sprtBG.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
         sprtBG.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
@@ -859,15 +859,15 @@ public class DHUIGrid_AllEquipment : DHUIGridBase
         // values are left out of the test.
         if (InPartitem.Item_Def > InPartitem.Item_Atk)
         {
-            float Parts = InPartitem.Item_Def + InPartitem.fDef_GY;
+            float fStateValue = InPartitem.Item_Def + InPartitem.fDef_GY;
             sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
-            sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", Parts);
+            sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", fStateValue);
         }
         else
         {
-            float Parts = InPartitem.Item_Atk + InPartitem.fAtk_GY;
+            float fStateValue = InPartitem.Item_Atk + InPartitem.fAtk_GY;
             sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.ATK);
-            sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", Parts);
+            sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", fStateValue);
         }
         sprtBG.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
         sprtBG.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
@@ -911,8 +911,8 @@ public class DHUIGrid_AllEquipment : DHUIGridBase
         OnAtkDefSignal(sprtBG, InPartitem, fAtk, fDef);
         // Boots show defense only. The manager check comes before the text lookups here, but it
         // must still come before the atlas read.
-        float Parts = InPartitem.Item_Def + InPartitem.fDef_GY;
-        sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", Parts);
+        float fStateValue = InPartitem.Item_Def + InPartitem.fDef_GY;
+        sprtBG.GetComponent<DHItem>().m_StateVale.text = string.Format("{0:F1}", fStateValue);
 
         if (m_InventoryManager == null)
         {

@@ -92,14 +92,14 @@ public class DHUIGrid_Shield : DHUIGridBase
 		// 20 + 2.5 shows as "22.5".
 		if (InPartitem.Item_Def > InPartitem.Item_Atk)
 		{
-			float num = InPartitem.Item_Def + InPartitem.fDef_GY;
-			sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
+			float fStateValue = InPartitem.Item_Def + InPartitem.fDef_GY;
+			sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{fStateValue:F1}";
 			sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
 		}
 		else
 		{
-			float num = InPartitem.Item_Atk + InPartitem.fAtk_GY;
-			sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
+			float fStateValue = InPartitem.Item_Atk + InPartitem.fAtk_GY;
+			sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{fStateValue:F1}";
 			sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.ATK);
 		}
 		sprtBG.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;

@@ -64,8 +64,8 @@ public class DHUIGrid_Shoulder : DHUIGridBase
 			OnCheckedFirst();
 		}
 		// Defense plus its GY bonus, for example 8 + 1.25 shows as "9.3" under F1 rounding.
-		float num = InPartitem.Item_Def + InPartitem.fDef_GY;
-		sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
+		float fStateValue = InPartitem.Item_Def + InPartitem.fDef_GY;
+		sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{fStateValue:F1}";
 		sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.DEF);
 		sprtBG.GetComponent<DHItem>().m_sprCheckIn.enabled = InPartitem.bCheck;
 		sprtBG.GetComponent<DHItem>().m_Parts = InPartitem.InPart;

@@ -68,8 +68,8 @@ public class DHUIGrid_WP : DHUIGridBase
 		sprtBG.GetComponent<DHItem>().m_Parts = InPartitem.InPart;
 		sprtBG.GetComponent<DHItem>().m_ListSlotIndex = index;
 		// Attack plus its GY bonus, for example 30 + 4 shows as "34.0".
-		float num = InPartitem.Item_Atk + InPartitem.fAtk_GY;
-		sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
+		float fStateValue = InPartitem.Item_Atk + InPartitem.fAtk_GY;
+		sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{fStateValue:F1}";
 		sprtBG.GetComponent<DHItem>().m_smallExplain.text = m_loadInventoryText.GetList(eTXT.ATK);
 		sprtBG.GetComponent<DHItem>().m_uiZone.text = InPartitem.iZone.ToString();
 		sprtBG.GetComponent<DHItem>().m_Img.atlas = m_InventoryManager.GetAtals(0);

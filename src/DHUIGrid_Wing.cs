@@ -62,13 +62,13 @@ public class DHUIGrid_Wing : DHUIGridBase
 		// Defense is shown only when it is strictly larger. A tie shows attack plus its GY bonus.
 		if (InPartitem.Item_Atk < InPartitem.Item_Def)
 		{
-			float num = InPartitem.Item_Def + InPartitem.fDef_GY;
-			sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
+			float fStateValue = InPartitem.Item_Def + InPartitem.fDef_GY;
+			sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{fStateValue:F1}";
 		}
 		else
 		{
-			float num = InPartitem.Item_Atk + InPartitem.fAtk_GY;
-			sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{num:F1}";
+			float fStateValue = InPartitem.Item_Atk + InPartitem.fAtk_GY;
+			sprtBG.GetComponent<DHItem>().m_StateVale.text = $"{fStateValue:F1}";
 		}
 		if (m_loadInventoryText == null)
 		{
