@@ -379,14 +379,14 @@ public class PVPVisitManager : MonoBehaviour
 		// GetComponentsInChildren includes the pivot itself at position 0, so the loop starts at 1
 		// to keep the pivot. Destroy is deferred to the end of the frame, so the old model still
 		// exists while the new one is parented.
-		Transform[] array = this.m_PivotCharacter.transform.GetComponentsInChildren<Transform>(true);
-		if (array != null)
+		Transform[] ts = this.m_PivotCharacter.transform.GetComponentsInChildren<Transform>(true);
+		if (ts != null)
 		{
-			for (int i = 1; i < array.Length; i++)
+			for (int i = 1; i < ts.Length; i++)
 			{
-				if (array[i] != base.transform)
+				if (ts[i] != base.transform)
 				{
-					UnityEngine.Object.Destroy(array[i].gameObject);
+					UnityEngine.Object.Destroy(ts[i].gameObject);
 				}
 			}
 		}
