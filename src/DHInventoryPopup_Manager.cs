@@ -520,55 +520,55 @@ public class DHInventoryPopup_Manager : MonoBehaviour, ISoundMessage
             case eParts.HELMET:
                 // The price is read before Remove, because after removal the same index refers to
                 // the next item or is out of range.
-                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Helmet[(int)iCurrentSlot_Index].Price;
+                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Helmet[iCurrentSlot_Index].Price;
                 SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Helmet.Remove(
-                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Helmet[(int)iCurrentSlot_Index]);        
+                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Helmet[iCurrentSlot_Index]);        
                 break;
 
             case eParts.SHOULDER:
-                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Soulder[(int)iCurrentSlot_Index].Price;
+                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Soulder[iCurrentSlot_Index].Price;
                 SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Soulder.Remove(
-                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Soulder[(int)iCurrentSlot_Index]);            
+                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Soulder[iCurrentSlot_Index]);            
                 break;
 
             case eParts.WEAPON:
-                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP[(int)iCurrentSlot_Index].Price;
+                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP[iCurrentSlot_Index].Price;
                 SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP.Remove(
-                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP[(int)iCurrentSlot_Index]);                       
+                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_WP[iCurrentSlot_Index]);                       
                 break;
 
             case eParts.ARMOR:
-                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Pants[(int)iCurrentSlot_Index].Price;
+                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Pants[iCurrentSlot_Index].Price;
                 SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Pants.Remove(
-                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Pants[(int)iCurrentSlot_Index]);                              
+                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Pants[iCurrentSlot_Index]);                              
                 break;
 
             case eParts.NECKLARE:
-                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Necklare[(int)iCurrentSlot_Index].Price;
+                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Necklare[iCurrentSlot_Index].Price;
                 SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Necklare.Remove(
-                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Necklare[(int)iCurrentSlot_Index]);                          
+                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Necklare[iCurrentSlot_Index]);                          
                 break;
 
             case eParts.RING:
-                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring[(int)iCurrentSlot_Index].Price;
+                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring[iCurrentSlot_Index].Price;
                 SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring.Remove(
-                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring[(int)iCurrentSlot_Index]);                    
+                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Ring[iCurrentSlot_Index]);                    
                 break;
             case eParts.SHIELD :
-                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Shield[(int)iCurrentSlot_Index].Price;
+                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Shield[iCurrentSlot_Index].Price;
                 SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Shield.Remove(
-                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Shield[(int)iCurrentSlot_Index]);          
+                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Shield[iCurrentSlot_Index]);          
                 break;
             case eParts.FOOT:
-                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Foot[(int)iCurrentSlot_Index].Price;
+                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Foot[iCurrentSlot_Index].Price;
                 SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Foot.Remove(
-                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Foot[(int)iCurrentSlot_Index]);
+                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Foot[iCurrentSlot_Index]);
                 break;
 
             case eParts.WING:
-                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Wing[(int)iCurrentSlot_Index].Price;
+                price = SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Wing[iCurrentSlot_Index].Price;
                 SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Wing.Remove(
-                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Wing[(int)iCurrentSlot_Index]);
+                    SingltonBase<DHGlobal>.Instance.g_Aquired_SlotList.SlotPartItem_Wing[iCurrentSlot_Index]);
                 break;
         }
 
