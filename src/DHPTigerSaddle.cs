@@ -107,7 +107,7 @@ public class DHPTigerSaddle : PetAIBase
 		DHNotificationCenter.instance.AddObserver(this,OnPetDie,"OnPetDie");
 
 		// Display starts with the CUTE animation. After two seconds CUTE_STATE hands over to IDLE.
-		SetNextState( PetState.CUTE , (int)4);
+		SetNextState( PetState.CUTE , 4);
 		NextState(9);	
 		StartCoroutine("IELateUpdate");
 	}
@@ -165,7 +165,7 @@ public class DHPTigerSaddle : PetAIBase
 		}
 
 		int iHited = (int)obj;// get hitted value form Broad Cast.
-		SetNextState( PetState.HITED , (int)5 );
+		SetNextState( PetState.HITED , 5 );
 		DHNotificationCenter.instance.PostNotification("OnPetHPUI",iHited);
 		StartCoroutine("OnBlinkTime");	
 	}
@@ -184,7 +184,7 @@ public class DHPTigerSaddle : PetAIBase
 		m_bSubWarriorDead =true;
 		Debug.LogWarning("OnSubWarriorPlayer Die");
 
-		m_PetAnimation.PetAnimation( PetAnimatoin.DIE01 , (int)1 );
+		m_PetAnimation.PetAnimation( PetAnimatoin.DIE01 , 1 );
 		StartCoroutine("OnDeadTime");	
 		m_bDead = true;
 	}
@@ -195,10 +195,10 @@ public class DHPTigerSaddle : PetAIBase
 		float fTime = Time.time + 2.0f;
 		while( eCurrentState == PetState.CUTE )
 		{
-			m_PetAnimation.PetAnimation( PetAnimatoin.CUTE , (int)3 );
+			m_PetAnimation.PetAnimation( PetAnimatoin.CUTE , 3 );
 			if( fTime - Time.time  < 0 )
 			{
-				SetNextState( PetState.IDLE , (int)4 );
+				SetNextState( PetState.IDLE , 4 );
 				NextState(10);
 			}
 			yield return new WaitForEndOfFrame();
@@ -257,16 +257,16 @@ public class DHPTigerSaddle : PetAIBase
 				{
 					if( fTime - Time.time  < 0 )
 					{
-						SetNextState( PetState.CUTE , (int)4 );
+						SetNextState( PetState.CUTE , 4 );
 					}
 					else
 					{
-						m_PetAnimation.PetAnimation( PetAnimatoin.IDLE , (int)3 );
+						m_PetAnimation.PetAnimation( PetAnimatoin.IDLE , 3 );
 					}				
 				}
 				else
 				{
-					m_PetAnimation.PetAnimation( PetAnimatoin.IDLE , (int)3 );
+					m_PetAnimation.PetAnimation( PetAnimatoin.IDLE , 3 );
 				}
 
 				if( targetPlayer != null )
@@ -276,7 +276,7 @@ public class DHPTigerSaddle : PetAIBase
 					if( ( targetPlayer.position - m_Transform.position ).sqrMagnitude > _idleDistanceSquared )
 					{
 						m_Transform.rotation = Quaternion.Slerp( m_Transform.rotation , targetPlayer.rotation, Time.deltaTime*2.0f);
-						SetNextState( PetState.FOLLOW , (int)4 );
+						SetNextState( PetState.FOLLOW , 4 );
 						yield return new WaitForSeconds(0.5f);
 					}
 					else
@@ -319,13 +319,13 @@ public class DHPTigerSaddle : PetAIBase
 				// IDLE.
 				if( targetEnemy == null )
 				{
-					SetNextState( PetState.IDLE , (int)5 );
+					SetNextState( PetState.IDLE , 5 );
 				}
 				else
 				{
 
 					// ========================= Animation.
-					m_PetAnimation.PetAnimation( PetAnimatoin.RUN , (int)5 );
+					m_PetAnimation.PetAnimation( PetAnimatoin.RUN , 5 );
 					
 					Vector3 difference = targetEnemy.position - m_Transform.position;
 					float distanceSquared = difference.sqrMagnitude;
@@ -339,7 +339,7 @@ public class DHPTigerSaddle : PetAIBase
 					// ========================= Navigation.
 					if( distanceSquared < _EnemyDistanceSquared )
 					{
-						SetNextState( PetState.ATTACK , (int)5 );	
+						SetNextState( PetState.ATTACK , 5 );	
 					}
 				}
 
@@ -370,7 +370,7 @@ public class DHPTigerSaddle : PetAIBase
 			{	
 				
 				// ========================= Animation.
-				m_PetAnimation.PetAnimation( PetAnimatoin.RUN , (int)6);
+				m_PetAnimation.PetAnimation( PetAnimatoin.RUN , 6);
 				
 				Vector3 difference = targetPlayer.position - m_Transform.position;
 				float distanceSubWarriorToPlayer = difference.sqrMagnitude;
@@ -386,7 +386,7 @@ public class DHPTigerSaddle : PetAIBase
 				
 				if( distanceSubWarriorToPlayer < _chaseToFollowDistance )
 				{
-					SetNextState( PetState.FOLLOW , (int)5 );	
+					SetNextState( PetState.FOLLOW , 5 );	
 				}
 				yield return new WaitForSeconds(0.5f);	
 			}
@@ -419,7 +419,7 @@ public class DHPTigerSaddle : PetAIBase
 			{	
 				
 				// ========================= Animation.
-				m_PetAnimation.PetAnimation( PetAnimatoin.RUN , (int)4 );
+				m_PetAnimation.PetAnimation( PetAnimatoin.RUN , 4 );
 				
 				Vector3 difference = targetPlayer.position - m_Transform.position;
 				float distanceSquared = difference.sqrMagnitude;
@@ -435,14 +435,14 @@ public class DHPTigerSaddle : PetAIBase
 				
 				if( distanceSquared < _idleDistanceSquared )
 				{
-					SetNextState( PetState.IDLE , (int)5 );	
+					SetNextState( PetState.IDLE , 5 );	
 				}
 				else
 				{
 					targetEnemy = DHUtility.FindNearestTarget( m_Transform ,radius , "enemy" );
 					if( targetEnemy != null )
 					{
-						SetNextState( PetState.CLOSE_TO_ENEMY , (int)333 );	
+						SetNextState( PetState.CLOSE_TO_ENEMY , 333 );	
 					}	
 				}
 				yield return new WaitForEndOfFrame();	
@@ -493,16 +493,16 @@ public class DHPTigerSaddle : PetAIBase
 	{
 		while( eCurrentState == PetState.HITED )
 		{	
-			m_PetAnimation.PetAnimation( PetAnimatoin.HIT , (int)2 );	
+			m_PetAnimation.PetAnimation( PetAnimatoin.HIT , 2 );	
 			yield return new WaitForEndOfFrame();
 			
 			if( !SingltonBase<DHGlobal>.Instance.g_bRiderOn )
 			{
-				SetNextState( PetState.ATTACK , (int)5 );
+				SetNextState( PetState.ATTACK , 5 );
 			}
 			else
 			{
-				SetNextState( PetState.RIDER_ATTACK , (int)5 );
+				SetNextState( PetState.RIDER_ATTACK , 5 );
 			}
 		}
 		
@@ -551,12 +551,12 @@ public class DHPTigerSaddle : PetAIBase
 		{
 			if( targetEnemy == null )
 			{
-				SetNextState( PetState.FOLLOW , (int)5 );	
+				SetNextState( PetState.FOLLOW , 5 );	
 			}
 			else
 			{
 				// ========================= Animation.
-				m_PetAnimation.PetAnimation( PetAnimatoin.ATTACK , (int)5);	
+				m_PetAnimation.PetAnimation( PetAnimatoin.ATTACK , 5);	
 				
 				if(isSwitch)
 				{
@@ -602,11 +602,11 @@ public class DHPTigerSaddle : PetAIBase
 				// 20 the pet returns to the hero first.
 				if( distancPetToPlayer > _chaseToFollowDistance )
 				{
-					SetNextState( PetState.CHASE_PLAYER , (int)56 );	
+					SetNextState( PetState.CHASE_PLAYER , 56 );	
 				}
 				else if( distancePetToEnemy > _AttackDistanceSquared )
 				{
-					SetNextState( PetState.CLOSE_TO_ENEMY , (int)55 );	
+					SetNextState( PetState.CLOSE_TO_ENEMY , 55 );	
 				}
 				yield return new WaitForEndOfFrame();	
 			}
