@@ -81,11 +81,11 @@ public partial class DHGlobal : SingltonBase<DHGlobal> {
 		int iCountIndex = 0;
 		foreach (var item in PetStoreSlot) {
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_p", -1);
-			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_type", (int)1);
+			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_type", 1);
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_id", 0);
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_lv", 0);
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_p", -1);
-			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_type", (int)1);
+			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_type", 1);
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_id", 0);
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_lv", 0);
 			
@@ -128,17 +128,17 @@ public partial class DHGlobal : SingltonBase<DHGlobal> {
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_sd_hp", 0);
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_coin", 0);
 			
-			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_rg_cridmg", (float)0);
-			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_nk_cridmg", (float)0);
-			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_wp_cridmg", (float)0);
+			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_rg_cridmg", 0f);
+			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_nk_cridmg", 0f);
+			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_wp_cridmg", 0f);
 			TPlayerPrefs.SetBool("pet_" + iCountIndex + "_edata", false);
 			
-			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_exp",(int)0);
+			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_exp",0);
 			
-			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_atkup",(float)0);
+			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_atkup",0f);
 			
-			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_defup",(float)0);
-			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_hpupx",(float)0);
+			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_defup",0f);
+			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_hpupx",0f);
 			
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_exp", 0);
 			iCountIndex++;
@@ -295,7 +295,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal> {
 			
 			a_Pet.RemoveDate=TPlayerPrefs.GetBool("pet_" + t_index + "_edata", false);
 			
-			a_Pet.iExp =TPlayerPrefs.GetInt("pet_" + t_index + "_exp", (int)0);
+			a_Pet.iExp =TPlayerPrefs.GetInt("pet_" + t_index + "_exp", 0);
 			
 			a_Pet.AtkUpToPlayer=TPlayerPrefs.GetFloat("pet_" + t_index + "_atkup", 0);
 			
@@ -427,12 +427,12 @@ public partial class DHGlobal : SingltonBase<DHGlobal> {
 		
 		foreach (var item in PetStoreSlot) {
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_p_" + playerIndex, -1);
-			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_type_" + playerIndex, (int)1);
+			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_type_" + playerIndex, 1);
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_id_" + playerIndex, 0);
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_lv_" + playerIndex, 0);
 			
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_p_" + playerIndex, -1);
-			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_type_" + playerIndex, (int)1);
+			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_type_" + playerIndex, 1);
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_id_" + playerIndex, 0);
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_lv_" + playerIndex, 0);
 			
@@ -442,7 +442,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal> {
 			
 			
 			
-			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_bs_crit_" + playerIndex, (float)1); 	
+			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_bs_crit_" + playerIndex, 1f); 	
 			
 			TPlayerPrefs.SetString("pet_" + iCountIndex + "_name_prefab_" + playerIndex, "bear_1");
 			TPlayerPrefs.SetString("pet_" + iCountIndex + "_name_pet_" + playerIndex, "null");
@@ -478,18 +478,18 @@ public partial class DHGlobal : SingltonBase<DHGlobal> {
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_sd_hp_" + playerIndex, 0);
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_coin_" + playerIndex, 0);
 			
-			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_rg_cridmg_" + playerIndex, (float)0);
-			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_nk_cridmg_" + playerIndex, (float)0);
-			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_wp_cridmg_" + playerIndex, (float)0);
+			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_rg_cridmg_" + playerIndex, 0f);
+			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_nk_cridmg_" + playerIndex, 0f);
+			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_wp_cridmg_" + playerIndex, 0f);
 			TPlayerPrefs.SetBool("pet_" + iCountIndex + "_edata_" + playerIndex, false);
 			
-			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_exp_" + playerIndex, (int)0);
+			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_exp_" + playerIndex, 0);
 			
-			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_atkup_" + playerIndex, (float)0);
+			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_atkup_" + playerIndex, 0f);
 			
-			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_defup_" + playerIndex, (float)0);
+			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_defup_" + playerIndex, 0f);
 			
-			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_hpupx_" + playerIndex, (float)0);
+			TPlayerPrefs.SetFloat("pet_" + iCountIndex + "_hpupx_" + playerIndex, 0f);
 			
 			
 			TPlayerPrefs.SetInt("pet_" + iCountIndex + "_exp_" + playerIndex, 0);
