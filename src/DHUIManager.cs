@@ -905,10 +905,10 @@ public class DHUIManager : BWUIManagerBase
         float fEXP = SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iEXP;
         int iLV = SingltonBase<DHGlobal>.Instance.g_CharactorInfo.iLevel;
         float fLevel = (int)DHGlobal.s_ScriptCSVPool.WarriorInfoTable[(int)iLV].fNeed_EXP;
-        float fValue = (float)fEXP / fLevel;
+        float fValue = fEXP / fLevel;
 
         m_PlayerExptxt.text = iShowPercent(fEXP, fLevel) + "/100 %";
-        m_Exp_Slider.value = (float)fValue;
+        m_Exp_Slider.value = fValue;
     }
 
 
@@ -1957,10 +1957,10 @@ public class DHUIManager : BWUIManagerBase
 
 
 		float fLevel   = (int)DHGlobal.s_ScriptCSVPool.WarriorInfoTable[(int)iLV].fNeed_EXP;
-		float fValue   = (float)fEXP / fLevel;
+		float fValue   = fEXP / fLevel;
 
 		m_PlayerExptxt.text = iShowPercent(fEXP , fLevel) + "/100 %";
-		m_Exp_Slider.value  = (float)fValue;
+		m_Exp_Slider.value  = fValue;
 
         UpdatePetExp();
 	}
