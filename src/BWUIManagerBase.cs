@@ -593,7 +593,7 @@ public class BWUIManagerBase : MonoBehaviour
 			normal_y = TPlayerPrefs.GetInt("cur_chap_normal", 0);
 	        max_Stage = TPlayerPrefs.GetInt("max_normal_score"+normal_y + "_"+ normal_x, 0);
 			
-			if(DHGlobal.g_CurrentPlayerIndex != 0)
+			if(DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
 			{
 				normal_x =  TPlayerPrefs.GetInt("cur_stag_normal_"+(int)DHGlobal.g_CurrentPlayerIndex, 0);
         		normal_y =  TPlayerPrefs.GetInt("cur_chap_normal_"+(int)DHGlobal.g_CurrentPlayerIndex, 0);
@@ -610,7 +610,7 @@ public class BWUIManagerBase : MonoBehaviour
 			
 			// With the HANGLE language the score check is overridden to true. For character 0 this
 			// also needs the tutor_stage1 flag.
-			if(DHGlobal.g_CurrentPlayerIndex == 0)
+			if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 			{
 				if((bool)TPlayerPrefs.GetBool("tutor_stage1",false) && SingltonBase<DHGlobal>.Instance.g_eLangugage == eLangugage.HANGLE)
 				{
@@ -819,7 +819,7 @@ public class BWUIManagerBase : MonoBehaviour
 		
 		// Character 0 stores skills 1 to 5 under "act_skill_N" keys. Other characters use
 		// "act_skillN_index". Skill 6 always uses "act_skill6_index" for every character.
-		if((int)DHGlobal.g_CurrentPlayerIndex == 0)
+		if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			Skill1_LV_Tremor 		= ObscuredPrefs.GetInt("act_skill_1");
 			Skill2_LV_WhrilWind 	= ObscuredPrefs.GetInt("act_skill_2"); 
@@ -905,7 +905,7 @@ public class BWUIManagerBase : MonoBehaviour
 			if(iLevel >= m_iTremor_LimiLv && Skill1_LV_Tremor <= 0)
 			{
 				DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", eMISSION_NAME.OPEN_SKILL_LAND_TREMOR);
-				if((int)DHGlobal.g_CurrentPlayerIndex == 0)
+				if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 				{
 					ObscuredPrefs.SetInt("act_skill_1",1);
 				}else {
@@ -921,7 +921,7 @@ public class BWUIManagerBase : MonoBehaviour
 			if(iLevel >= m_iRoll_LimitLv && Skill4_LV_SpeedMoveUp <= 0)
 			{
 				DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", eMISSION_NAME.OPEN_SKILL_FORWARD_ROLL);
-				if((int)DHGlobal.g_CurrentPlayerIndex == 0)
+				if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 				{
 					ObscuredPrefs.SetInt("act_skill_4",1);
 					ObscuredPrefs.SetInt("act_skill_5",1);
@@ -936,7 +936,7 @@ public class BWUIManagerBase : MonoBehaviour
 			if(iLevel >= m_iStunShield_LimitLv && Skill3_LV_ShieldStun <= 0)
 			{
 				DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", eMISSION_NAME.OPEN_SKILL_STUN_SHIELD);
-				if((int)DHGlobal.g_CurrentPlayerIndex == 0)
+				if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 				{
 					ObscuredPrefs.SetInt("act_skill_3",1);
 				}else {
@@ -949,7 +949,7 @@ public class BWUIManagerBase : MonoBehaviour
 			if(iLevel >= m_iWhirlWind_LimitLv && Skill2_LV_WhrilWind <= 0)
 			{
 				DungeonDLL.DHNotificationCenter.instance.PostNotification("MissionComplete", eMISSION_NAME.OPEN_SKILL_WHIRLWIND);
-				if((int)DHGlobal.g_CurrentPlayerIndex == 0)
+				if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 				{
 					ObscuredPrefs.SetInt("act_skill_2",1);
 				}else {

@@ -253,7 +253,7 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 	/// <returns></returns>
 	private bool GetCheck()
 	{
-		if( DHGlobal.g_CurrentPlayerIndex == 0 )
+		if( DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR )
 		{
 			int nTmpTime 		= 	TPlayerPrefs.GetInt("TimeAtkLv" , 0 );				//本次所选关卡	
 			int nTmpKill		=	TPlayerPrefs.GetInt("tm_killcount" , 0 );			//抵达该关卡时所需要杀死的怪物数量
@@ -505,7 +505,7 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 			int nTmpGem = TPlayerPrefs.GetEncryptGem();
 			int nChapterLevel	=	1;
 			int _nLevel			=	1;
-			if( DHGlobal.g_CurrentPlayerIndex == 0 )
+			if( DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR )
 			{
 				_nLevel		=	TPlayerPrefs.GetInt( "TimeAtkLv" , 0 );
 			}
@@ -545,7 +545,7 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 				SingltonBase<DHGlobal>.Instance.m_iGameLevel 	+= 	2;
 				
 				int gem	=	0;
-				if( DHGlobal.g_CurrentPlayerIndex == 0 )
+				if( DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR )
 				{
 					gem		=	TPlayerPrefs.GetInt( "tt_cr_gem" , 0);
 				}
@@ -555,7 +555,7 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 				}
 				gem				+=	SingltonBase<DHGlobal>.Instance.nCountOfGem;
 				
-				if( DHGlobal.g_CurrentPlayerIndex == 0 )
+				if( DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR )
 				{
 					// tt_cr_* hold this run's totals. They are zeroed in Start, while the
 					// encrypted balance holds the player's real total.
@@ -581,7 +581,7 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 				SingltonBase<DHGlobal>.Instance.nCountOfGold	=	 DHGlobal.s_ScriptCSVPool.TimeAtkInfoTable[_nLevel].IRewardGold + 0; 
 				SingltonBase<DHGlobal>.Instance.m_iGameLevel	+= 2;
 				
-				if( DHGlobal.g_CurrentPlayerIndex == 0 )
+				if( DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR )
 				{
 					int gold		=	TPlayerPrefs.GetInt("tt_cr_gold" , 0);
 					gold			+=	SingltonBase<DHGlobal>.Instance.nCountOfGold;
@@ -612,7 +612,7 @@ public class CrackOfTimeEnemyManager : MonoBehaviour
 	IEnumerator OnCractOfTime()
 	{
 		int _nLevel		=	1;
-		if( DHGlobal.g_CurrentPlayerIndex == 0 )
+		if( DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR )
 		{
 			_nLevel		=	TPlayerPrefs.GetInt("TimeAtkLv" , 0);
 		}

@@ -85,7 +85,7 @@ public class DHBoss_Middle_Gordo : EnemyAIBase
             chapterIndex  = TPlayerPrefs.GetInt("max_chap_lv", 0);
         }
            
-        if (DHGlobal.g_CurrentPlayerIndex != 0)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             chapterIndex  = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
             if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

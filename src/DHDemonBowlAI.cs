@@ -21,7 +21,7 @@ public class DHDemonBowlAI : DHAIEquipBase
         // Attack scales with the hero's chapter, using the same per-player keys as the boss, with
         // DEADMAN monster stats.
         int chapterIndex  = TPlayerPrefs.GetInt("cur_chap_normal", 0); 
-        if (DHGlobal.g_CurrentPlayerIndex != 0)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             chapterIndex  = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
         }

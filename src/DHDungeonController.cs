@@ -109,7 +109,7 @@ public class DHDungeonController : DHControlBase
     {
         m_playerManager.ResetPlayer();
 
-        if ((int)DHGlobal.g_CurrentPlayerIndex == 0)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             DHCharacterInfo.UpdateAbility(DHGlobal.g_CurrentPlayerIndex, true);
             fAgentSpeed = DHCharacterInfo.fPlayerMoveSpeed;
@@ -4181,7 +4181,7 @@ public class DHDungeonController : DHControlBase
                             distItem = (Target_CurrentPlayer.position - InItemTransform.position).sqrMagnitude;
                         }
 
-                        if ((int)DHGlobal.g_CurrentPlayerIndex == 0)
+                        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                         {
                             // Squared threshold 3 is about 1.73 units for the warrior; the other
                             // hero attacks from squared 7, about 2.65 units, without running in.
@@ -4660,7 +4660,7 @@ public class DHDungeonController : DHControlBase
         {
             if (SingltonBase<DHGlobal>.Instance.g_bAUTO_ATTACK_WORKING == true)
             {
-                if ((int)DHGlobal.g_CurrentPlayerIndex == 0)
+                if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                 {
                     // These distances are squared: 2 means about 1.41 units for the warrior, 6
                     // about 2.45 units for other heroes.

@@ -122,7 +122,7 @@ public class DHE_MIddleBoss_Spoile : EnemyAIBase
 
         }
 
-        if (DHGlobal.g_CurrentPlayerIndex != 0)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             chapter = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
             if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

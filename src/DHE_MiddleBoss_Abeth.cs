@@ -128,7 +128,7 @@ public class DHE_MiddleBoss_Abeth : EnemyAIBase
         {
             iChapter = TPlayerPrefs.GetInt("max_chap_lv", 0);
         }
-        if (DHGlobal.g_CurrentPlayerIndex != 0)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             iChapter = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
             if (DHGlobal.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

@@ -117,7 +117,7 @@ public class DHE_MiddleBoss_DevileDog : EnemyAIBase
 		if( DHGlobal.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME ){  _CurChap = TPlayerPrefs.GetInt("max_chap_lv",0); } // 운영팀 요청 시작 히스토리 수장 넘겨주기
 		/************************************/
 		/* Friend Direct Select */
-		if( DHGlobal.g_CurrentPlayerIndex != 0 )
+		if( DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR )
 		{
 			_CurChap = TPlayerPrefs.GetInt("cur_chap_normal_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 			if( DHGlobal.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME ){  _CurChap = TPlayerPrefs.GetInt("max_chap_lv_"+(int)DHGlobal.g_CurrentPlayerIndex,0); } // 운영팀 요청 시작 히스토리 수장 넘겨주기			

@@ -107,7 +107,7 @@ public class DHE_MiddleBoss_Xiezi : EnemyAIBase
         if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)
             nChap = TPlayerPrefs.GetInt("max_chap_lv", 0);
 
-        if ((int)DHGlobal.g_CurrentPlayerIndex != 0)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             nChap = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
             if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

@@ -206,7 +206,7 @@ public class DHE_Spoile : EnemyAIBase
 			
             // Players other than index 0 keep their stage progress under keys suffixed with the
             // player index.
-            if (DHGlobal.g_CurrentPlayerIndex != 0)
+            if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
             {
                 Stageindex = TPlayerPrefs.GetInt("cur_chap_normal_" + ((int)DHGlobal.g_CurrentPlayerIndex), 0);
 				if(DHGlobal.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

@@ -226,7 +226,7 @@ public class DHE_Zombie_Green : EnemyAIBase
 			}
 			
 				
-			if( DHGlobal.g_CurrentPlayerIndex != 0 )
+			if( DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR )
 			{
 				iChapterLevel 			= TPlayerPrefs.GetInt("cur_chap_normal_"+(int)DHGlobal.g_CurrentPlayerIndex,0);
 				

@@ -217,7 +217,7 @@ public class DHEnemy_DeadMan : EnemyAIBase
 
             // Any player slot other than 0 reads keys with the slot number appended, which
             // replaces the values read above.
-            if (DHGlobal.g_CurrentPlayerIndex != 0)
+            if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
             {
                 iLv = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
                 if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

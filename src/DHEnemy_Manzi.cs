@@ -148,7 +148,7 @@ public class DHEnemy_Manzi : EnemyAIBase
 
             // Any player slot other than 0 reads its own per-slot keys, which replace the values
             // read just above.
-            if ((int)DHGlobal.g_CurrentPlayerIndex != 0)
+            if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
             {
                 nCurrentChap = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
                 if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

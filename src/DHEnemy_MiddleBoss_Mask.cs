@@ -117,7 +117,7 @@ public class DHEnemy_MiddleBoss_Mask : EnemyAIBase
 		}
 		// Player slot 0 reads the unsuffixed preference keys; any other slot reads keys with the
 		// slot number appended, e.g. slot 2 reads "cur_chap_normal_2".
-		if(DHGlobal.g_CurrentPlayerIndex != 0)
+		if(DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
 		{
 			iCurStageindex = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex);
 			if(SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

@@ -93,7 +93,7 @@ public class DHEnemy_MiddleBoss_Reptil : EnemyAIBase
            nChapter = TPlayerPrefs.GetInt("max_chap_lv", 0);
         }
 
-        if ((int)DHGlobal.g_CurrentPlayerIndex != 0)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             nChapter = TPlayerPrefs.GetInt("cur_chap_normal_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
             if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.CRACK_OF_TIME)

@@ -616,7 +616,7 @@ public class DHEquipRndBoxResult : MonoBehaviour {
 		int 		nLevel 	= 1;
 
 		
-		if (DHGlobal.g_CurrentPlayerIndex == 0)
+		if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			nLevel = DHUtilityItem.GetChapterLevel(TPlayerPrefs.GetInt("max_chap_normal", 0));		
 		}
@@ -812,7 +812,7 @@ public class DHEquipRndBoxResult : MonoBehaviour {
 		int 		nLevel 	= 1;
 
 		
-		if (DHGlobal.g_CurrentPlayerIndex == 0)
+		if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			nLevel = DHUtilityItem.GetChapterLevel(TPlayerPrefs.GetInt("max_chap_normal", 0));		
 		}
@@ -1363,7 +1363,7 @@ public class DHEquipRndBoxResult : MonoBehaviour {
 		// to 76 and the S band is rows 77 to 100.
 		int 		nLevel 	= 1;
 		
-		if (DHGlobal.g_CurrentPlayerIndex == 0)
+		if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			nLevel = DHUtilityItem.GetChapterLevel(TPlayerPrefs.GetInt("max_chap_normal", 0));		
 		}

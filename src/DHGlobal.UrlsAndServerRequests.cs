@@ -375,7 +375,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		yield return new WaitForEndOfFrame();
 		WWWForm form = new WWWForm();
 		string name = null;
-		if ((int)g_CurrentPlayerIndex == 0) 
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR) 
         {
 			name = TPlayerPrefs.GetString("PlayerName");
 		} else 
@@ -400,7 +400,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 	{
 		WWWForm form = new WWWForm();
 		string name = null;
-		if ((int)g_CurrentPlayerIndex == 0) 
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR) 
         {
 			name = TPlayerPrefs.GetString("PlayerName");
 		} else {
@@ -422,7 +422,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		yield return new WaitForEndOfFrame();
 		WWWForm form = new WWWForm();
 		string name = null;
-		if ((int)g_CurrentPlayerIndex == 0) {
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR) {
 			name = TPlayerPrefs.GetString("PlayerName");
 		} else {
 			name = TPlayerPrefs.GetString("curPlayername_" +  (int)g_CurrentPlayerIndex);
@@ -452,7 +452,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		string device = SystemInfo.deviceModel;
 		int imem_id = TPlayerPrefs.GetInt("mem_id", 0);
 		string name = null;
-		if ((int)g_CurrentPlayerIndex == 0) {
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR) {
 			name = TPlayerPrefs.GetString("PlayerName");
 		} else {
 			name = TPlayerPrefs.GetString("curPlayername_" +  (int)g_CurrentPlayerIndex);
@@ -507,7 +507,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		WWWForm form = new WWWForm();
 
 		int iCurrentIndex = (int)g_CurrentPlayerIndex;
-		if ((int)g_CurrentPlayerIndex == 0) {
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR) {
 			name = TPlayerPrefs.GetString("PlayerName");
 			int CurrentChpater = TPlayerPrefs.GetInt("Reachchpter");
 			int currentTime = TPlayerPrefs.GetInt("best_second");
@@ -745,7 +745,7 @@ public partial class DHGlobal : SingltonBase<DHGlobal>
 		int currntChapeter = 1;
 		int currntStage = 1;
 		
-		if ((int)g_CurrentPlayerIndex == 0) {
+		if (g_CurrentPlayerIndex == PLAYER.WARRIOR) {
 			
 			currntChapeter = TPlayerPrefs.GetInt("cur_chap_normal");
 			currntStage = TPlayerPrefs.GetInt("cur_stag_normal");

@@ -1071,7 +1071,7 @@ public class DHInventoryPopup_Manager : MonoBehaviour, ISoundMessage
         // Player index 0 reads the "W_*_Index" keys, while every other player reads the lowercase
         // key with the player index appended, for example "hm_index_2". An index of 0 or no key
         // means nothing is attached.
-        if ((int)DHGlobal.g_CurrentPlayerIndex == 0)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             switch (IneParts)
             {

@@ -185,7 +185,7 @@ public class DHLoadSmallImage : MonoBehaviour
         iFinishLevel = TPlayerPrefs.GetInt("max_normal_score" + szChapter, 0);
         // Player 0 reads the key with no suffix; other players add "_" and their index, and the
         // shared value read just above is then replaced.
-        if (DHGlobal.g_CurrentPlayerIndex != 0)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             iFinishLevel = TPlayerPrefs.GetInt("max_normal_score" + szChapter + "_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
         }

@@ -79,7 +79,7 @@ public class DHLoaderScene : MonoBehaviour
 		}
 		int returnValue = TPlayerPrefs.GetInt( "max_normal_score"+Number, 0 );
 		
-		if( DHGlobal.g_CurrentPlayerIndex !=0)
+		if( DHGlobal.g_CurrentPlayerIndex !=PLAYER.WARRIOR)
 		{
 			returnValue = TPlayerPrefs.GetInt( "max_normal_score" + Number+ "_" + (int)DHGlobal.g_CurrentPlayerIndex, 0);
 		}

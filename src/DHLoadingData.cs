@@ -27,7 +27,7 @@ public class DHLoadingData : MonoBehaviour {
 		}
 		
 		
-		string _PlayerName = (String)((int)DHGlobal.g_CurrentPlayerIndex==0 ? TPlayerPrefs.GetString("PlayerName",string.Empty) : TPlayerPrefs.GetString("curPlayername_" + (int)DHGlobal.g_CurrentPlayerIndex,string.Empty));
+		string _PlayerName = (String)(DHGlobal.g_CurrentPlayerIndex==PLAYER.WARRIOR ? TPlayerPrefs.GetString("PlayerName",string.Empty) : TPlayerPrefs.GetString("curPlayername_" + (int)DHGlobal.g_CurrentPlayerIndex,string.Empty));
 		// An empty name for the current slot counts as a failed data load.
 		if(string.IsNullOrEmpty(_PlayerName) == true)
 			DHNotificationCenter.instance.PostNotification("OnMessage","DATA_LOAD_FAIL");

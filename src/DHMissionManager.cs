@@ -323,7 +323,7 @@ public class DHMissionManager
 
         // Player slot 0 reads the unsuffixed chapter and stage keys, while other slots read keys
         // with "_<idx>" appended. Both spellings must stay in step with whatever writes them.
-        if (DHGlobal.g_CurrentPlayerIndex == 0)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             chap = TPlayerPrefs.GetInt("cur_chap_normal", 0);
             stage = TPlayerPrefs.GetInt("cur_stag_normal", 0);

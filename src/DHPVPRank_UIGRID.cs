@@ -141,7 +141,7 @@ public class DHPVPRank_UIGRID : MonoBehaviour
 
             string name = null;
             // Player slot 0 keeps its name under a different key from the other slots.
-            if (DHGlobal.g_CurrentPlayerIndex == 0)
+            if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
             {
                 name = TPlayerPrefs.GetString("PlayerName", string.Empty);
             }
@@ -192,7 +192,7 @@ public class DHPVPRank_UIGRID : MonoBehaviour
 
             
             // Slot 0 reads helmet grade and index from different keys than the other slots.
-            if (DHGlobal.g_CurrentPlayerIndex == 0)
+            if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
             {
                 eItemClass IneItemClass = (eItemClass)TPlayerPrefs.GetInt("W_HM_Grade", 0);
                 m_sprLevleOfBG.spriteName = DHReInforce.GetSprClassName(IneItemClass, false);

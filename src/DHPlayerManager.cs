@@ -189,7 +189,7 @@ public class DHPlayerManager : MonoBehaviour {
 
         // Index 0 is the one that fills all five equipment slots. Every other character uses slot
         // 0 only, and the rest stay null, which the loops below skip.
-        if (DHGlobal.g_CurrentPlayerIndex == 0)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             meshrenderPlayer[0] = m_DHPlayerEquiptment.m_Helmet.GetComponentInChildren<MeshRenderer>();
             meshrenderPlayer[1] = m_DHPlayerEquiptment.m_Shoulder_Right.GetComponentInChildren<MeshRenderer>();
@@ -313,7 +313,7 @@ public class DHPlayerManager : MonoBehaviour {
         {
             case eID.HEAT_WAVE:
 
-                if (DHGlobal.g_CurrentPlayerIndex == 0)
+                if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                 {
                     OnHeatWave(IneId);
                 }
@@ -322,7 +322,7 @@ public class DHPlayerManager : MonoBehaviour {
 
             default:
 
-                if (DHGlobal.g_CurrentPlayerIndex == 0)
+                if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                 {
                     OnHeatWave(IneId);
                 }
@@ -593,7 +593,7 @@ public class DHPlayerManager : MonoBehaviour {
 
         DHGlobal.Instance.g_CharactorInfo.iLevel = iPlayerLevel;
 
-        if (DHGlobal.g_CurrentPlayerIndex == 0)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             // Index 0 takes its health from DHCharacterInfo, and every other character from
             // DHTheOtherPlayersInfo.

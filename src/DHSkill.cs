@@ -146,7 +146,7 @@ public class DHSkill {
 		// every other player.
 		bool isDone = TPlayerPrefs.GetBool("LvDone", false);
 
-		if( (int)DHGlobal.g_CurrentPlayerIndex != 0 )
+		if( DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR )
 		{
 			isDone = TPlayerPrefs.GetBool ("LvDone_" + (int)DHGlobal.g_CurrentPlayerIndex, false);
 		}

@@ -180,7 +180,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
         // Player index 0 reads the unsuffixed keys "act_skill_N". Other players read
         // "act_skillN_<index>". Skill six always uses the suffixed key, for every player. The same
         // key scheme must be used by OnSkillLevelUp and the OnSkill handlers.
-        if ((int)DHGlobal.g_CurrentPlayerIndex != 0)
+        if (DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR)
         {
             act_Skill1 = ObscuredPrefs.GetInt("act_skill1_" + CurrentPlayerIndex);
             act_Skill2 = ObscuredPrefs.GetInt("act_skill2_" + CurrentPlayerIndex);
@@ -199,7 +199,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		act_Skill6=ObscuredPrefs.GetInt("act_skill6_" + CurrentPlayerIndex);
 		
 		// Player index 0 uses the base icon set, and every other player uses the "_aw" set.
-		if ((int)DHGlobal.g_CurrentPlayerIndex == 0)
+		if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 		{
 			m_sprPsv_AtkUp.spriteName = "skill_2";
 			m_sprPsv_Criti_Ratio_Up.spriteName = "skill_2";
@@ -226,7 +226,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		{
 			if( act_Skill1 > i )
 			{
-				if ((int)DHGlobal.g_CurrentPlayerIndex == 0)
+				if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 				{
 					m_Activr_SkillOne[i].spriteName = "skill_2";
 				}
@@ -245,7 +245,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		{
 			if( act_Skill2  > i)
 			{
-				if ((int)DHGlobal.g_CurrentPlayerIndex == 0)
+				if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 				{
 					m_Activr_SkillTwo[i].spriteName = "skill_3";
 				}
@@ -264,7 +264,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		{
 			if( act_Skill3 > i )
 			{
-				if ((int)DHGlobal.g_CurrentPlayerIndex == 0)
+				if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 				{
 					m_Active_SkillThree[i].spriteName = "skill_1";
 				}
@@ -283,7 +283,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		{
 			if( act_Skill4 > i )
 			{
-				if ((int)DHGlobal.g_CurrentPlayerIndex == 0)
+				if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 				{
 					m_Active_SkillFour[i].spriteName = "skill_a";
 				}
@@ -302,7 +302,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		{
 			if( act_Skill5 > i )
 			{
-				if ((int)DHGlobal.g_CurrentPlayerIndex == 0)
+				if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 				{
 					m_Active_SkillFive[i].spriteName = "skill5";
 				}
@@ -320,7 +320,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		{
 			if( act_Skill6 > i )
 			{
-				if ((int)DHGlobal.g_CurrentPlayerIndex == 0)
+				if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 				{
 					m_Active_SkillSix[i].spriteName = "skill_6";
 				}
@@ -471,7 +471,7 @@ public class DHSkillManager : DHUIManagerBase, ISoundMessage
 		int CurrentPlayerIndex=(int)DHGlobal.g_CurrentPlayerIndex;
 		// For actives, the gem price comes from the stored level read here, not from the selected
 		// slot index. Passives still use m_iCurrentLV.
-		if((int)DHGlobal.g_CurrentPlayerIndex==0)
+		if(DHGlobal.g_CurrentPlayerIndex==PLAYER.WARRIOR)
 		{
 			switch( m_eCurrentSkill ) 
 			{

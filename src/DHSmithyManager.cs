@@ -306,14 +306,14 @@ public class DHSmithyManager : MonoBehaviour
         switch (m_ePartsSelected)
         {
             case eParts.HELMET:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                     iFinalPrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_HM_GY", 0));
                 else
                     iFinalPrice = GetFinalPrice(
                         TPlayerPrefs.GetInt("cn_hm_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
                 break;
             case eParts.SHOULDER:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     iFinalPrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_SH_GY", 0));
                 }
@@ -325,7 +325,7 @@ public class DHSmithyManager : MonoBehaviour
                 break;
             // Players other than index 0 store their shield slot under "bow" keys.
             case eParts.SHIELD:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                     iFinalPrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_SD_GY", 0));
                 else
 
@@ -333,28 +333,28 @@ public class DHSmithyManager : MonoBehaviour
                         TPlayerPrefs.GetInt("cn_bow_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
                 break;
             case eParts.ARMOR:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                     iFinalPrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_PT_GY", 0));
                 else
                     iFinalPrice = GetFinalPrice(
                         TPlayerPrefs.GetInt("cn_pt_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
                 break;
             case eParts.FOOT:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                     iFinalPrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_FT_GY", 0));
                 else
                     iFinalPrice = GetFinalPrice(
                         TPlayerPrefs.GetInt("cn_ft_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
                 break;
             case eParts.WING:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                     iFinalPrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_WG_GY", 0));
                 else
                     iFinalPrice = GetFinalPrice(
                         TPlayerPrefs.GetInt("cn_wg_gy_" + (int)DHGlobal.g_CurrentPlayerIndex, 0));
                 break;
             case eParts.NECKLARE:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                     iFinalPrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_NK_GY", 0));
                 else
                     iFinalPrice = GetFinalPrice(
@@ -362,7 +362,7 @@ public class DHSmithyManager : MonoBehaviour
                 break;
             case eParts.RING:
 
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                     iFinalPrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_RG_GY", 0));
                 else
                     iFinalPrice = GetFinalPrice(
@@ -370,7 +370,7 @@ public class DHSmithyManager : MonoBehaviour
                 break;
 
             case eParts.WEAPON:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                     iFinalPrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_WP_GY", 0));
                 else
                     iFinalPrice = GetFinalPrice(
@@ -424,7 +424,7 @@ public class DHSmithyManager : MonoBehaviour
         switch (m_ePartsSelected)
         {
             case eParts.HELMET:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     iUpgradePrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_HM_GY", 0));
                     itrycount = TPlayerPrefs.GetInt("CN_HM_GY", 0);
@@ -451,7 +451,7 @@ public class DHSmithyManager : MonoBehaviour
 
 
             case eParts.SHOULDER:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     iUpgradePrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_SH_GY", 0));
                     itrycount = TPlayerPrefs.GetInt("CN_SH_GY", 0);
@@ -475,7 +475,7 @@ public class DHSmithyManager : MonoBehaviour
                 }
                 break;
             case eParts.SHIELD:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     iUpgradePrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_SD_GY", 0));
 
@@ -501,7 +501,7 @@ public class DHSmithyManager : MonoBehaviour
                 }
                 break;
             case eParts.ARMOR:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     iUpgradePrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_PT_GY", 0));
                     itrycount = TPlayerPrefs.GetInt("CN_PT_GY", 0);
@@ -525,7 +525,7 @@ public class DHSmithyManager : MonoBehaviour
                 }
                 break;
             case eParts.FOOT:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     iUpgradePrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_FT_GY", 0));
                     itrycount = TPlayerPrefs.GetInt("CN_FT_GY", 0);
@@ -549,7 +549,7 @@ public class DHSmithyManager : MonoBehaviour
                 }
                 break;
             case eParts.WING:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     iUpgradePrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_WG_GY", 0));
                     itrycount = TPlayerPrefs.GetInt("CN_WG_GY", 0);
@@ -573,7 +573,7 @@ public class DHSmithyManager : MonoBehaviour
                 }
                 break;
             case eParts.NECKLARE:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     iUpgradePrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_NK_GY", 0));
                     itrycount = TPlayerPrefs.GetInt("CN_NK_GY", 0);
@@ -597,7 +597,7 @@ public class DHSmithyManager : MonoBehaviour
                 }
                 break;
             case eParts.RING:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     iUpgradePrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_RG_GY", 0));
                     itrycount = TPlayerPrefs.GetInt("CN_RG_GY", 0);
@@ -623,7 +623,7 @@ public class DHSmithyManager : MonoBehaviour
                 break;
 
             case eParts.WEAPON:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     iUpgradePrice = GetFinalPrice(TPlayerPrefs.GetInt("CN_WP_GY", 0));
                     itrycount = TPlayerPrefs.GetInt("CN_WP_GY", 0);
@@ -793,7 +793,7 @@ public class DHSmithyManager : MonoBehaviour
         switch (m_ePartsSelected)
         {
             case eParts.HELMET:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     itrycount = TPlayerPrefs.GetInt("CN_HM_GY", 0);
                     itrycount = itrycount + 1;
@@ -828,7 +828,7 @@ public class DHSmithyManager : MonoBehaviour
                 }
                 break; //HELMET
             case eParts.SHOULDER:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     itrycount = TPlayerPrefs.GetInt("CN_SH_GY", 0);
                     itrycount = itrycount + 1;
@@ -861,7 +861,7 @@ public class DHSmithyManager : MonoBehaviour
                 break; //SHOULDER
 
             case eParts.SHIELD:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     itrycount = TPlayerPrefs.GetInt("CN_SD_GY", 0);
                     itrycount = itrycount + 1;
@@ -916,7 +916,7 @@ public class DHSmithyManager : MonoBehaviour
                 }
                 break; //SHIELD
             case eParts.ARMOR:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     itrycount = TPlayerPrefs.GetInt("CN_PT_GY", 0);
                     itrycount = itrycount + 1;
@@ -949,7 +949,7 @@ public class DHSmithyManager : MonoBehaviour
                 }
                 break; //ARMOR  
             case eParts.FOOT:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     itrycount = TPlayerPrefs.GetInt("CN_FT_GY", 0);
                     itrycount = itrycount + 1;
@@ -983,7 +983,7 @@ public class DHSmithyManager : MonoBehaviour
                 break; //FOOT
 
             case eParts.NECKLARE:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     itrycount = TPlayerPrefs.GetInt("CN_NK_GY", 0);
                     itrycount = itrycount + 1;
@@ -1016,7 +1016,7 @@ public class DHSmithyManager : MonoBehaviour
                 }
                 break;
             case eParts.RING:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     itrycount = TPlayerPrefs.GetInt("CN_RG_GY", 0);
                     itrycount = itrycount + 1;
@@ -1086,7 +1086,7 @@ public class DHSmithyManager : MonoBehaviour
                 }
                 break; //RING
             case eParts.WEAPON:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     itrycount = TPlayerPrefs.GetInt("CN_WP_GY", 0);
                     itrycount = itrycount + 1;
@@ -1118,7 +1118,7 @@ public class DHSmithyManager : MonoBehaviour
                 }
                 break;
             case eParts.WING:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     itrycount = TPlayerPrefs.GetInt("CN_WG_GY", 0);
                     itrycount = itrycount + 1;
@@ -1898,7 +1898,7 @@ public class DHSmithyManager : MonoBehaviour
         switch (m_ePartsSelected)
         {
             case eParts.HELMET:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     myReupt = TPlayerPrefs.GetFloat("W_HM_Def", 0) *
                               Mathf.RoundToInt(fFinalPercent * 0.01f / 0.01f) * 0.01f;
@@ -1920,7 +1920,7 @@ public class DHSmithyManager : MonoBehaviour
                 break;
             case eParts.SHOULDER:
 
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     myReupt = TPlayerPrefs.GetFloat("W_SH_Def", 0) *
                               Mathf.RoundToInt(fFinalPercent * 0.01f / 0.01f) * 0.01f;
@@ -1940,7 +1940,7 @@ public class DHSmithyManager : MonoBehaviour
 
                 break;
             case eParts.WING:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     // For wings and shields, defense is raised only when it is strictly greater
                     // than attack; otherwise attack is raised.
@@ -1983,7 +1983,7 @@ public class DHSmithyManager : MonoBehaviour
 
                 break;
             case eParts.SHIELD:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     myReupt = TPlayerPrefs.GetFloat("W_SD_Def", 0) *
                               Mathf.RoundToInt(fFinalPercent * 0.01f / 0.01f) * 0.01f;
@@ -2013,7 +2013,7 @@ public class DHSmithyManager : MonoBehaviour
 
                 break;
             case eParts.ARMOR:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     myReupt = TPlayerPrefs.GetFloat("W_PT_Def", 0) *
                               Mathf.RoundToInt(fFinalPercent * 0.01f / 0.01f) * 0.01f;
@@ -2032,7 +2032,7 @@ public class DHSmithyManager : MonoBehaviour
                 }
                 break;
             case eParts.FOOT:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     myReupt = TPlayerPrefs.GetFloat("W_FT_Def", 0) *
                               Mathf.RoundToInt(fFinalPercent * 0.01f / 0.01f) * 0.01f;
@@ -2054,7 +2054,7 @@ public class DHSmithyManager : MonoBehaviour
 
             case eParts.NECKLARE:
 
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     myReupt = TPlayerPrefs.GetFloat("W_NK_Def", 0) *
                               Mathf.RoundToInt(fFinalPercent * 0.01f / 0.01f) * 0.01f;
@@ -2073,7 +2073,7 @@ public class DHSmithyManager : MonoBehaviour
                 }
                 break;
             case eParts.RING:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     // A ring applies the same percent to both defense and attack.
                     myReupt = TPlayerPrefs.GetFloat("W_RG_Def", 0) * Mathf.RoundToInt(fFinalPercent * 0.01f / 0.01f) * 0.01f;
@@ -2108,7 +2108,7 @@ public class DHSmithyManager : MonoBehaviour
 
                 break;
             case eParts.WEAPON:
-                if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                 {
                     myReupt = TPlayerPrefs.GetFloat("W_WP_Atk", 0) *
                               Mathf.RoundToInt(fFinalPercent * 0.01f / 0.01f) * 0.01f;

@@ -704,7 +704,7 @@ public class DHStaminaTimer
 			TimeSpan span		=	(time - new DateTime (2015, 1, 1, 0, 0, 0, 0 ).ToLocalTime());
 			int		iPauseTime	=	(int)span.TotalSeconds;
 			//워리어 
-			if((int)DHGlobal.g_CurrentPlayerIndex == 0)
+			if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
 			{
 				// The done flag is raised while paused so the per-second refill does not grant
 				// keys; resume recomputes it.

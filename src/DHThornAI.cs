@@ -23,7 +23,7 @@ public class DHThornAI : DHAIEquipBase
 		// saved key.
 		int iCurrentchap = TPlayerPrefs.GetInt("cur_chap_normal", 0);
 		
-		if( DHGlobal.g_CurrentPlayerIndex != 0 )
+		if( DHGlobal.g_CurrentPlayerIndex != PLAYER.WARRIOR )
 		{
 			iCurrentchap = TPlayerPrefs.GetInt("cur_chap_normal_"+(int)DHGlobal.g_CurrentPlayerIndex, 0);
 		}		

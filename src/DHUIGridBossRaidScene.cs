@@ -67,7 +67,7 @@ public class DHUIGridBossRaidScene : MonoBehaviour {
 			DHGlobal.s_ScriptCSVPool = new DHCSVDataPool();
 			DHGlobal.s_ScriptCSVPool.LoadCSV();
 		}
-		if(0 == DHGlobal.g_CurrentPlayerIndex)
+		if(PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
 		{
 			for(int i = 1; i <= 10; ++i)
 			{

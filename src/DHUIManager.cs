@@ -486,7 +486,7 @@ public class DHUIManager : BWUIManagerBase
 
         // The unlimited drain resumes only for player index 0 and only if it was running and the
         // gauge is not full.
-        if (((int)DHGlobal.g_CurrentPlayerIndex) == 0) {
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR) {
             if (m_bSuperUnlimitWorking && m_MonsterSlider.value < 1f) {
                 StartCoroutine("OnUnlimtModeSpentEnegy");
             }
@@ -1124,7 +1124,7 @@ public class DHUIManager : BWUIManagerBase
         OnShowDiamond(false);
         bPlayerDie = false;
         ButtonUnLockGameover(true);
-        if (((int)DHGlobal.g_CurrentPlayerIndex) == 0) {
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR) {
             m_MonsterSlider.gameObject.SetActive(true);
         }
         
@@ -1160,7 +1160,7 @@ public class DHUIManager : BWUIManagerBase
 
 	private void SetSlider()
 	{
-        if (((int)DHGlobal.g_CurrentPlayerIndex) == 0) {
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR) {
             if (m_MonsterSlider != null) {
                 m_MonsterSlider.value= 0f;
             }
@@ -1177,7 +1177,7 @@ public class DHUIManager : BWUIManagerBase
 	{
         // Only player index 0 has the monster gauge. SetSlider, OnGameRevival and the boss flow
         // check the same index.
-        if (((int)DHGlobal.g_CurrentPlayerIndex) == 0) {
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR) {
             // While unlimited mode is running, new kills add nothing to the gauge.
             if (m_bSuperUnlimitWorking) {
                 return;
@@ -1852,7 +1852,7 @@ public class DHUIManager : BWUIManagerBase
         yield return new WaitForEndOfFrame();
 
         m_SkillBtns.SetActive(true);
-        if (((int)DHGlobal.g_CurrentPlayerIndex) == 0) {
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR) {
             m_MonsterSlider.gameObject.SetActive(true);
         }
 
@@ -1925,7 +1925,7 @@ public class DHUIManager : BWUIManagerBase
             yield return new WaitForEndOfFrame();
 			m_SkillBtns.SetActive(true);
 
-			if (((int)DHGlobal.g_CurrentPlayerIndex) == 0) {
+			if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR) {
 			    m_MonsterSlider.gameObject.SetActive(true);
             }
             if (m_bAutoModeUse) {
@@ -2027,7 +2027,7 @@ public class DHUIManager : BWUIManagerBase
             
             // The level-done flag key is "LvDone" for player index 0 and "LvDone_<index>" for the
             // others.
-            if(((int)DHGlobal.g_CurrentPlayerIndex) == 0) {
+            if(DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR) {
                 TPlayerPrefs.SetBool("LvDone", true);
             } else {
                 TPlayerPrefs.SetBool("LvDone_" + ((int)DHGlobal.g_CurrentPlayerIndex), true);

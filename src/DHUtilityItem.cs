@@ -400,7 +400,7 @@ public class DHUtilityItem
     {
         int Chapter = TPlayerPrefs.GetInt("cur_chap_normal", 0);
         int Stage = TPlayerPrefs.GetInt("cur_stag_normal", 0);
-        if (0 != (int)DHGlobal.g_CurrentPlayerIndex)
+        if (PLAYER.WARRIOR != DHGlobal.g_CurrentPlayerIndex)
         {
             Chapter = TPlayerPrefs.GetInt("cur_chap_normal" + "_" + (((int)DHGlobal.g_CurrentPlayerIndex)), 0);
             Stage = TPlayerPrefs.GetInt("cur_stag_normal" + "_" + (((int)DHGlobal.g_CurrentPlayerIndex)), 0);
@@ -441,7 +441,7 @@ public class DHUtilityItem
                        break;
                    case 8:
                        {
-                           if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                           if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                            {
                                // In stages 8 and 9 the higher roll is only allowed once stage_cnt
                                // reaches 10. A roll of 76 or more resets the counter to 0.
@@ -477,7 +477,7 @@ public class DHUtilityItem
                        }
                    case 9:
                        {
-                           if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                           if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                            {
                                if (TPlayerPrefs.GetInt("stage_cnt", 0) < 10)
                                {
@@ -511,7 +511,7 @@ public class DHUtilityItem
                        }
                    default:
                        {
-                           if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                           if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                            {
                                if (TPlayerPrefs.GetInt("stage_cnt", 0) < 10)
                                {
@@ -565,7 +565,7 @@ public class DHUtilityItem
                        // the roll is 76..99.
                        if (rnad >= 76)
                        {
-                           if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+                           if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
                            {
                                if (TPlayerPrefs.GetInt("stage_cnt", 0) < 10)
                                {
@@ -601,7 +601,7 @@ public class DHUtilityItem
         {
             // On a stage clear the roll depends only on the saved score: score 4 gives 35..99, 3
             // gives 25..75, 2 gives 20..50. Any other score keeps rnad at 1.
-            if (0 == (int)DHGlobal.g_CurrentPlayerIndex)
+            if (PLAYER.WARRIOR == DHGlobal.g_CurrentPlayerIndex)
             {
                 // Score keys are "curr_normal_score" + chapter + "_" + stage, for example
                 // "curr_normal_score3_5".

@@ -56,7 +56,7 @@ public class NetworkRankManager : MonoBehaviour
 	IEnumerator SendDate()
 	{
 		int score = 0;
-		if(0==DHGlobal.g_CurrentPlayerIndex)
+		if(PLAYER.WARRIOR==DHGlobal.g_CurrentPlayerIndex)
 		{
 			score = (int)DHCharacterInfo.fAtk;
 			DHCharacterInfo.UpdateAbility(DHGlobal.g_CurrentPlayerIndex, true);

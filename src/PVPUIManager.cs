@@ -272,7 +272,7 @@ public class PVPUIManager : BWUIManagerBase
 
         string strPlayerName                                                               = null;
 
-        if ((int)DHGlobal.g_CurrentPlayerIndex == 0)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             strPlayerName                                                                  = TPlayerPrefs.GetString("PlayerName");
         }
@@ -1547,7 +1547,7 @@ public class PVPUIManager : BWUIManagerBase
                         DHNotificationCenter.instance.PostNotification("OnMessageToPlayer", eID.RECOVER_FROM_DIE);
                         // Index 0 uses the key without a suffix, matching the naming used
                         // elsewhere for player 0.
-                        if ((int)DHGlobal.g_CurrentPlayerIndex == 0)
+                        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
                         {
                             TPlayerPrefs.SetBool("LvDone", true);
                         }

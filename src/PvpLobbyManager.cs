@@ -57,7 +57,7 @@ public class PvpLobbyManager : MonoBehaviour {
         string name = null;
         // Player index 0 uses unsuffixed keys. Other players use keys suffixed with their index,
         // and every per-player read and write follows this rule.
-        if (DHGlobal.g_CurrentPlayerIndex == 0)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             name = TPlayerPrefs.GetString("PlayerName", string.Empty);
         }
@@ -248,7 +248,7 @@ public class PvpLobbyManager : MonoBehaviour {
 
         int enterkey = 0;
 
-        if (DHGlobal.g_CurrentPlayerIndex == 0)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             enterkey = TPlayerPrefs.GetInt("enterkey", 0);
         }
@@ -343,7 +343,7 @@ public class PvpLobbyManager : MonoBehaviour {
         int iGold = TPlayerPrefs.GetEncryptGold();
         int iEnterKey = 0;
 
-        if (DHGlobal.g_CurrentPlayerIndex == 0)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             iEnterKey = TPlayerPrefs.GetInt("enterkey", 0);
         }
@@ -471,7 +471,7 @@ public class PvpLobbyManager : MonoBehaviour {
         OnSendMessageToEventProcess(DHPlayerEvent.Type.BUTTON_PRESS);
         int enterkey = 0;
 
-        if (DHGlobal.g_CurrentPlayerIndex == 0)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             enterkey = TPlayerPrefs.GetInt("enterkey", 0);
         }
@@ -492,7 +492,7 @@ public class PvpLobbyManager : MonoBehaviour {
 
         enterkey--;
 
-        if (DHGlobal.g_CurrentPlayerIndex == 0)
+        if (DHGlobal.g_CurrentPlayerIndex == PLAYER.WARRIOR)
         {
             TPlayerPrefs.SetInt("enterkey", enterkey);
             enterkey = TPlayerPrefs.GetInt("enterkey", 0);
