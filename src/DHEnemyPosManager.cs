@@ -706,11 +706,11 @@ public class DHEnemyPosManager : MonoBehaviour
                 break;
             case EnemyType.MAN_ZI_HELL:
                 {
-                    if (!PoolManager.GetObjectExist(eID.POOL_SPOIL_FAT_HELL))
+                    if (!PoolManager.GetObjectExist(eID.POOL_MAN_ZI_HELL))
                     {
                         GameObject Enemy = (GameObject)Instantiate(PNGResourceLoader.GetPrefab("Enemy/Enemy_Manzi_Hell"),
                             Vector3.zero, Quaternion.identity);
-                        PoolManager.AddObjectList(eID.POOL_SPOIL_FAT_HELL, Enemy, gameObject);
+                        PoolManager.AddObjectList(eID.POOL_MAN_ZI_HELL, Enemy, gameObject);
                     }
                 }
                 break;

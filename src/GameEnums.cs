@@ -360,6 +360,7 @@ public enum eID
 	WORLDMAP_POPUP_OPEN,
 	WP_HIRED_ARCHER_N01,
 	POOL_MASKER,
+	POOL_MAN_ZI_HELL,
 }
 /// <summary>
 /// Enemy FSM state; NextState runs the coroutine named after the state plus "_STATE".
