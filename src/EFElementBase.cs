@@ -448,6 +448,7 @@ public class EFElementBase : MonoBehaviour
 			}
 			case EnemyType.MAN_ZI_HELL:
 			{
+				// MAN_ZI_HELL uses a smaller 1.5 scale.
 				m_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.PoolManager.GetObjectList(eID.POOL_MAN_ZI_HELL), base.transform.position, Quaternion.identity);
 				m_Enemy.transform.localScale = new Vector3(1.5f,1.5f, 1.5f);
 				break;
