@@ -174,6 +174,8 @@ public class DHPBoarSaddle : PetAIBase
             yield return new WaitForEndOfFrame();
 
         }
+        if (eCurrentState == PetState.HITED)
+            NextState(0);
 
     }
 

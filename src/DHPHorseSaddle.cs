@@ -171,6 +171,8 @@ public class DHPHorseSaddle : PetAIBase
 			}
 			yield return new WaitForEndOfFrame ();
 		}
+		if (eCurrentState == PetState.HITED)
+			NextState (0);
 	}
 
 	protected override IEnumerator IDLE_STATE()

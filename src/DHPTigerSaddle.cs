@@ -204,6 +204,8 @@ public class DHPTigerSaddle : PetAIBase
 			yield return new WaitForEndOfFrame();
 
 		}
+		if( eCurrentState == PetState.HITED )
+			NextState(0);
 	}
 
 	protected override IEnumerator IDLE_STATE()

@@ -151,6 +151,8 @@ protected override IEnumerator CUTE_STATE (){
 		}
 		yield return new WaitForEndOfFrame();
 	}
+	if(eCurrentState == PetState.HITED)
+		NextState(0);
 }
 
 protected override IEnumerator IDLE_STATE(){

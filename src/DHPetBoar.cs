@@ -179,6 +179,8 @@ public class DHPetBoar : PetAIBase
 			}
 			yield return new WaitForEndOfFrame();
 		}
+		if (this.eCurrentState == PetState.HITED)
+			base.NextState(0);
 		yield break;
 	}
 

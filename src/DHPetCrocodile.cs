@@ -150,6 +150,8 @@ public class DHPetCrocodile : PetAIBase
 			}
 			yield return new WaitForEndOfFrame();
 		}
+		if (this.eCurrentState == PetState.HITED)
+			base.NextState(0);
 		yield break;
 	}
 

@@ -168,6 +168,8 @@ public class DHPetCrow : PetAIBase
 
             yield return new WaitForEndOfFrame();
         }
+        if (eCurrentState == PetState.HITED)
+            NextState(0);
 
     }
 

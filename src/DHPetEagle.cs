@@ -148,6 +148,8 @@ public class DHPetEagle : PetAIBase
 			}
 			yield return new WaitForEndOfFrame();
 		}
+		if(eCurrentState == PetState.HITED)
+			NextState(0);
 	}
 	
 	protected override IEnumerator IDLE_STATE()

@@ -402,6 +402,9 @@ public class DHPetFox : PetAIBase
 
             yield return new WaitForEndOfFrame();
         }
+        if (eCurrentState == PetState.HITED) {
+            NextState(0);
+        }
     }
 
     #endregion

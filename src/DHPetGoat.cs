@@ -166,6 +166,9 @@ public class DHPetGoat : PetAIBase
 
             yield return new WaitForEndOfFrame();
         }
+        if (eCurrentState == PetState.HITED) {
+            NextState(0);
+        }
     }
 
 

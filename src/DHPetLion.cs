@@ -143,6 +143,8 @@ public class DHPetLion : PetAIBase
 			
 			yield return new UnityEngine.WaitForEndOfFrame();			
 		}
+		if( eCurrentState == PetState.HITED )
+			NextState( 0 );
 	}
 	
 // [ file local ]-----------------------------------

@@ -164,6 +164,8 @@ public class DHPetOwl : PetAIBase
 			
 			yield return new UnityEngine.WaitForEndOfFrame();			
 		}
+		if( eCurrentState == PetState.HITED )
+			NextState( 0 );
 	}
 	
 // [ file local ]-----------------------------------

@@ -147,6 +147,8 @@ public class DHPetRhinoceros : PetAIBase
 			}
 			yield return new WaitForEndOfFrame();
 		}
+		if (eCurrentState == PetState.HITED)
+			NextState(0);
 	}
 
 	protected override IEnumerator IDLE_STATE()

@@ -141,6 +141,8 @@ public class DHPetStag : PetAIBase
 			}
 			yield return new WaitForEndOfFrame();
 		}
+		if (eCurrentState == PetState.HITED)
+			NextState(0);
 	}
 
 	protected override IEnumerator IDLE_STATE()

@@ -125,6 +125,8 @@ public class DHPetWolf : PetAIBase
 			}
 			yield return new WaitForEndOfFrame();
 		}
+		if (eCurrentState == PetState.HITED)
+			NextState(0);
 	}
 
 	protected override IEnumerator IDLE_STATE()

@@ -144,6 +144,8 @@ public class DHSpinoSauria : PetAIBase
 			}
 			yield return new WaitForEndOfFrame();
 		}
+		if (eCurrentState == PetState.HITED)
+			NextState(0);
 	}
 
 	protected override IEnumerator IDLE_STATE()

@@ -169,6 +169,8 @@ public class DHTyannoSauria : PetAIBase {
 			
 			yield return new WaitForEndOfFrame();
 		}
+		if(eCurrentState == PetState.HITED)
+			NextState(0);
 	}
 	
 	protected override IEnumerator IDLE_STATE() {

@@ -186,6 +186,8 @@ public class DHVeloSauria : PetAIBase
             }
             yield return new WaitForEndOfFrame();
         }
+        if (eCurrentState == PetState.HITED)
+            NextState(0);
     }
 
     protected override IEnumerator IDLE_STATE()

@@ -528,6 +528,9 @@ public class PetAIBase : MonoBehaviour {
 			}
 			yield return new WaitForEndOfFrame( );
 		}
+		// A hit only sets HITED and waits for the running state to start it, so CUTE starts it here.
+		if( eCurrentState == PetState.HITED )
+			NextState(0);
 	}
 
 	protected virtual IEnumerator IDLE_STATE()
