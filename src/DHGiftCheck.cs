@@ -1084,6 +1084,7 @@ public class DHGiftCheck : MonoBehaviour {
             m_Pet.LV = pet_lv;            
             break;
         case (int)ePetProperty.DEF:
+            m_Pet.m_ePetProperty = ePetProperty.DEF;
             m_Pet.Ui_Prefabe_Name = DHGlobal.s_ScriptCSVPool.PetTypeTB_Def_Info[pet_order].Ui_Prefabe_Name;
             m_Pet.PetName = DHGlobal.s_ScriptCSVPool.PetNameDefTable[pet_order].strPetName;
             m_Pet.AtkUpToPlayer = 0;
@@ -1108,6 +1109,7 @@ public class DHGiftCheck : MonoBehaviour {
             m_Pet.LV = pet_lv;
             break;
         case (int)ePetProperty.HP:
+            m_Pet.m_ePetProperty = ePetProperty.HP;
             m_Pet.Ui_Prefabe_Name = DHGlobal.s_ScriptCSVPool.PetTypeTB_Hp_Info[pet_order].Ui_Prefabe_Name;
             m_Pet.PetName = DHGlobal.s_ScriptCSVPool.PetNameHpTable[pet_order].strPetName;
             m_Pet.AtkUpToPlayer = 0;
