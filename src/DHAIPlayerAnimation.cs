@@ -40,10 +40,9 @@ public class DHAIPlayerAnimation : MonoBehaviour
             return;
 
 
-        m_PlayerAiAnimationID = InAnimID;
-        // Both fields are set to the same value, so GetPrevAnimation returns the animation just
-        // requested, not the one before it.
+        // The animation asked for before this one is kept for GetPrevAnimation.
         m_PrevPlayerAiAnimationID = m_PlayerAiAnimationID;
+        m_PlayerAiAnimationID = InAnimID;
 
         string szAnimationName=null;
         
