@@ -725,11 +725,13 @@ public class DHDungeonController : DHControlBase
         DungeonDLL.DHNotificationCenter.instance.PostNotification("OnAlarmPlayerDieToHealer", eID.PLAYER_DIE);
         DungeonDLL.DHNotificationCenter.instance.PostNotification("OnAlarmPlayerDieToSubWarrior", eID.PLAYER_DIE);
 
-        // Town and PvP have no enemy factory; the time-attack mode has no position manager.
+        // Town and PvP have no enemy factory; the time-attack and battlefield modes have no
+        // position manager.
         if (SingltonBase<DHGlobal>.Instance.g_eGameMode != eGameMode.TOWN
             && SingltonBase<DHGlobal>.Instance.g_eGameMode != eGameMode.PVP_BATTLE)
         {
-            if (SingltonBase<DHGlobal>.Instance.g_eGameMode != eGameMode.CRACK_OF_TIME)
+            if (SingltonBase<DHGlobal>.Instance.g_eGameMode != eGameMode.CRACK_OF_TIME
+                && SingltonBase<DHGlobal>.Instance.g_eGameMode != eGameMode.DF_BATTLE_FIELD)
             {
                 m_EnemyPosManager.NotyToFactoryGameOver(true);
             }
