@@ -2472,7 +2472,7 @@ public class DHItemShopManager : DHUIManagerBase,ISoundMessage {
 				
 				check_gem                                               = TPlayerPrefs.GetInt("checkgem", 0);
 				
-				check_AddTotal                                          = check_gem - 1200;
+				check_AddTotal                                          = check_gem;
 				TPlayerPrefs.SetInt("checkgem", check_AddTotal);
 				break;
 		}

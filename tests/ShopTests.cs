@@ -52,6 +52,21 @@ public class ShopTests : GameTest
     }
 
     [Fact]
+    public void GoldPotionsLeaveTheGemLedgerWithTheGems()
+    {
+        TPlayerPrefs.SetEncryptGold(2000);
+        TPlayerPrefs.SetEncryptGem(50);
+        TPlayerPrefs.SetInt("checkgem", 50);
+        Load("DHItemShop");
+        HostInput.Click("OnBuyPotionGold", "1200");
+        HostInput.Click("OnBuyItemOk");
+        Engine.RunFrames(5);
+        Assert.Equal(800, TPlayerPrefs.GetEncryptGold());
+        Assert.Equal(50, TPlayerPrefs.GetEncryptGem());
+        Assert.Equal(50, TPlayerPrefs.GetInt("checkgem", 0));
+    }
+
+    [Fact]
     public void TooFewGemsRefuseTheGoldPurchase()
     {
         TPlayerPrefs.SetEncryptGem(10);
