@@ -915,14 +915,14 @@ public class DHStaminaTimer
 					int iReleasesec = resetime %60;
 					int InputTimer = 0;
 					
-					//몇분/ 5 > 0 5분 +)
-					int key5s = min /5;
+					//몇분/ 10 > 0 10분 +)
+					int key5s = min /10;
 					iEnterKey	= TPlayerPrefs.GetInt("enterkey",0);
 					if(key5s > 0)
 					{
-						InputTimer = key5s;
-						///5분자투리 
-						int key5sleese	= min%5;
+						InputTimer = key5s + 1;
+						///10분자투리 
+						int key5sleese	= min%10;
 						if( iEnterKey < MAX_COUNT_20 )
 						{
 							iEnterKey += InputTimer;
@@ -944,7 +944,7 @@ public class DHStaminaTimer
 							iEnterKey += InputTimer;
 							TPlayerPrefs.SetInt("enterkey", iEnterKey);
 						}
-						int key5sleese	= min%5;
+						int key5sleese	= min%10;
 						int nowspando_Enterkeytime = (key5sleese*60) + iReleasesec;
 						iCurrentTimer = DEFAULT_SECOND - nowspando_Enterkeytime;
 						iEnterKey	=	TPlayerPrefs.GetInt("enterkey",0);
@@ -966,7 +966,7 @@ public class DHStaminaTimer
 					{
 						m_bDone = false;
 						
-						int key5sleese	= min%5;
+						int key5sleese	= min%10;
 						int nowspando_Enterkeytime = (key5sleese*60) + iReleasesec;
 						iCurrentTimer = DEFAULT_SECOND - nowspando_Enterkeytime;
 					}	
@@ -1020,14 +1020,14 @@ public class DHStaminaTimer
 					int iReleasesec = resetime %60;
 					int InputTimer = 0;
 					
-					//몇분/ 5 > 0 5분 +)
-					int key5s = min /5;
+					//몇분/ 10 > 0 10분 +)
+					int key5s = min /10;
 					iEnterKey_arch	= TPlayerPrefs.GetInt("enterkey_" + (int)DHGlobal.g_CurrentPlayerIndex,0);
 					if(key5s > 0)
 					{
-						InputTimer = key5s;
-						///5분자투리 
-						int key5sleese	= min%5;
+						InputTimer = key5s + 1;
+						///10분자투리 
+						int key5sleese	= min%10;
 						if( iEnterKey_arch < MAX_COUNT_20 )
 						{
 							iEnterKey_arch += InputTimer;
@@ -1049,7 +1049,7 @@ public class DHStaminaTimer
 							iEnterKey_arch += InputTimer;
 							TPlayerPrefs.SetInt("enterkey_" + (int)DHGlobal.g_CurrentPlayerIndex, iEnterKey_arch);
 						}
-						int key5sleese	= min%5;
+						int key5sleese	= min%10;
 						int nowspando_Enterkeytime = (key5sleese*60) + iReleasesec;
 						iCurrentTimer_arch = DEFAULT_SECOND - nowspando_Enterkeytime;
 						iEnterKey_arch	=	TPlayerPrefs.GetInt("enterkey_" + (int)DHGlobal.g_CurrentPlayerIndex,0);
@@ -1069,7 +1069,7 @@ public class DHStaminaTimer
 					{
 						m_bDone_arch = false;
 						
-						int key5sleese_a	= min%5;
+						int key5sleese_a	= min%10;
 						int nowspando_Enterkeytime_a = (key5sleese_a*60) + iReleasesec;
 						iCurrentTimer_arch = DEFAULT_SECOND - nowspando_Enterkeytime_a;
 					}	

@@ -602,6 +602,21 @@ public class ModesTests : GameTest
         Assert.Equal(12, TPlayerPrefs.GetInt("enterkey", 0));
     }
 
+    [Fact]
+    public void EntryKeysForALongTimeAwayComeOneEvery600Seconds()
+    {
+        Load("DHItemShop");
+        Engine.SendApplicationPause(true);
+        // Paused 25 minutes ago with a full countdown and 10 keys: one key at 10 minutes, one at 20, 5 minutes towards the next.
+        int now = (int)(System.DateTime.Now.ToLocalTime() - new System.DateTime(2015, 1, 1).ToLocalTime()).TotalSeconds;
+        TPlayerPrefs.SetInt("PauseTime", now - 1500);
+        TPlayerPrefs.SetInt("Keytime", 600);
+        TPlayerPrefs.SetInt("enterkey", 10);
+        Engine.SendApplicationPause(false);
+        Assert.Equal(12, TPlayerPrefs.GetInt("enterkey", 0));
+        Assert.InRange(DHStaminaTimer.GetCurrentSeconde(), 298, 300);
+    }
+
     /// <summary>Another player's record, as their game uploads it (SAVE_RANK_DATA, SAVE_TIME_ATTACK_MODE...).</summary>
     void SaveOtherPlayersRank(string name, int level, string php = "SaveScoreWorldRank_AOS.php", int type = 0)
     {
