@@ -930,7 +930,7 @@ public class DHStaminaTimer
 								iEnterKey	= MAX_COUNT_20;
 							TPlayerPrefs.SetInt("enterkey", iEnterKey);
 						}
-						//일시정지- 일시정지 5분+(5분자투리*60 + 초(시간 체크면 필요)
+						//일시정지- 일시정지 10분+(10분자투리*60 + 초(시간 체크면 필요)
 						int nowspando_Enterkeytime = (key5sleese*60) + iReleasesec;
 						iCurrentTimer = DEFAULT_SECOND - nowspando_Enterkeytime;
 						
@@ -1035,7 +1035,7 @@ public class DHStaminaTimer
 								iEnterKey_arch	= MAX_COUNT_20;
 							TPlayerPrefs.SetInt("enterkey_" + (int)DHGlobal.g_CurrentPlayerIndex, iEnterKey_arch);
 						}
-						//일시정지- 일시정지 5분+(5분자투리*60 + 초(시간 체크면 필요)
+						//일시정지- 일시정지 10분+(10분자투리*60 + 초(시간 체크면 필요)
 						int nowspando_Enterkeytime = (key5sleese*60) + iReleasesec;
 						iCurrentTimer_arch = DEFAULT_SECOND - nowspando_Enterkeytime;
 						
