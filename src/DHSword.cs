@@ -299,11 +299,8 @@ public class DHSword : DHSwordBase
                 {
                     float finalDamage = AttackDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
                     DHNotificationCenter.instance.PostNotification("OnCritical", finalDamage);
-                    // On a critical BACK_TO_FRONT_COMBO hit, the enemy takes the plain
-                    // AttackDemage, but the "OnCritical" notification above still reports
-                    // finalDamage.
                     if (m_Hand == eHAND.BACK_TO_FRONT_COMBO)
-                        enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSIG_COMBO2, AttackDemage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER); 
+                        enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSIG_COMBO2, finalDamage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER); 
                     else if (m_Hand == eHAND.COMBO)
                         enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSING_COMBO, finalDamage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                     else

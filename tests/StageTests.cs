@@ -413,4 +413,38 @@ public class StageTests : GameTest
         HostInput.Click("UNLIMITED_MODE_START");
         Assert.True(SingltonBase<DHGlobal>.Instance.m_bInvincibleState);
     }
+
+    [Fact]
+    public void EachCriticalBlowOfTheSwordsChainTakesTheCriticalDamageItShows()
+    {
+        // a warrior whose weapon makes every blow critical swings on at the dead men and the zombie boss of 1_2
+        Warrior();
+        TPlayerPrefs.SetFloat("W_WP_cri_ratio", 100f);
+        EnterStage(1, 2);
+        UILabel shown = Object.FindObjectOfType<DHUIManager>().m_PopUpCritical.GetComponent<DHCritical>().m_UIDemage;
+        var health = new System.Collections.Generic.Dictionary<EnemyGauge, float>();
+        int blows = 0;
+        for (int f = 0; f < 300; f++)
+        {
+            if (f % 5 == 0)
+                HostInput.Click("ATTACK_HOR_RIGHT");
+            Engine.RunFrames(1);
+            EnemyGauge[] gauges = Object.FindObjectsOfType<EnemyGauge>();
+            foreach (EnemyGauge g in gauges.Where(g => !health.ContainsKey(g)))
+                health[g] = 1f;
+            EnemyGauge[] hit = gauges.Where(g => g.GetComponent<UISlider>().value < health[g]).ToArray();
+            // a blow on one enemy that leaves him standing takes off his health the critical number shown
+            if (hit.Length == 1 && hit[0].GetComponent<UISlider>().value > 0f)
+            {
+                Vector3 over = hit[0].transform.position;
+                EnemyAIBase enemy = Object.FindObjectsOfType<EnemyAIBase>().OrderBy(e => Vector2.Distance(new Vector2(e.transform.position.x, e.transform.position.z), new Vector2(over.x, over.z))).First();
+                float lost = (health[hit[0]] - hit[0].GetComponent<UISlider>().value) * enemy.enemy_hp;
+                Assert.InRange(lost, float.Parse(shown.text) - 0.5f, float.Parse(shown.text) + 0.5f);
+                blows++;
+            }
+            foreach (EnemyGauge g in gauges)
+                health[g] = g.GetComponent<UISlider>().value;
+        }
+        Assert.True(blows >= 6);
+    }
 }
