@@ -399,7 +399,7 @@ public class DHSword : DHSwordBase
 
                 if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    float finalDamage = SkillDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
+                    float finalDamage = AttackDemage + SkillDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
                     
                     enemy.OnEnemyGauge(m_RootTransform, Inhit_type, finalDamage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                     
