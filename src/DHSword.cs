@@ -368,10 +368,9 @@ public class DHSword : DHSwordBase
 
                 if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    // The roll's critical bonus replaces AttackDemage instead of adding to it. With
-                    // AttackDemage 100, SkillDemage 60 and 50% crit, a critical roll gives 60 + 50
-                    // = 110, while a normal roll gives 160.
-                    PlayerHitPvpPlayer(hit, SkillDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f),1);
+                    // The critical bonus is added to the normal roll. With AttackDemage 100,
+                    // SkillDemage 60 and 50% crit, a critical roll gives 210 and a normal roll 160.
+                    PlayerHitPvpPlayer(hit, SkillDemage + AttackDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f),1);
                 }
                 else
                 {
