@@ -279,11 +279,11 @@ public class DHPVPSword : DHSwordBase
                 SkillDemage = DHTheOtherPlayersInfo.AtkEnemyBySkill(AttackDemage, Inhit_type);
             }
 
-            if (DHCharacterInfo.fCriticalDamage > 0.0f)
+            if (PVPCharacterInfo.fCriticalDamage > 0.0f)
             {
                 if (SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    float fCritical = AttackDemage + SkillDemage + AttackDemage * (DHCharacterInfo.fCriticalDamage * 0.01f);
+                    float fCritical = AttackDemage + SkillDemage + AttackDemage * (PVPCharacterInfo.fCriticalDamage * 0.01f);
 
                     DHNotificationCenter.instance.PostNotification("OnCritical", fCritical);
 

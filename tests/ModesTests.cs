@@ -240,6 +240,29 @@ public class ModesTests : GameTest
     }
 
     [Fact]
+    public void ARivalsShieldDashDealsHisOwnCriticalNotTheHeros()
+    {
+        // a level-10 hero, whose gear makes every blow critical (the rival's too: the roll is the hero's), stands still
+        // before a level-9 warrior, who cuts him and then dashes with his shield, which stuns him
+        ObscuredPrefs.SetInt("p_lv_0", 10);
+        SaveOtherPlayersRank("RivalA", 9);
+        SaveOtherPlayersRank("RivalB", 10);
+        TPlayerPrefs.SetFloat("W_WP_cri_ratio", 100f);
+        TPlayerPrefs.SetFloat("W_PT_HPAdd", 20000f);
+        StartGame();
+        TPlayerPrefs.SetInt("enterkey", 1);
+        Load("PVP_LobbyScene");
+        EnterPvpBattle();
+        UILabel shown = Object.FindObjectOfType<PVPUIManager>().m_PopUpCritical.GetComponent<DHCritical>().m_UIDemage;
+        Transform hero = GameObject.FindGameObjectWithTag("Player").transform;
+        Assert.True(RunUntil(() => shown.text != "", 900));
+        float cut = float.Parse(shown.text);
+        Assert.True(RunUntil(() => hero.GetComponentInChildren<DeadTime>() != null, 2700));
+        // his own critical adds next to nothing to the dash's blow, as to his sword's
+        Assert.InRange(float.Parse(shown.text), cut, cut * 1.5f);
+    }
+
+    [Fact]
     public void ANewArchersArrowsStrikeTheWarriorRivalWhoComesUpToHer()
     {
         SaveOtherPlayersRank("RivalA", 1);
