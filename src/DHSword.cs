@@ -299,11 +299,8 @@ public class DHSword : DHSwordBase
                 {
                     float finalDamage = AttackDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
                     DHNotificationCenter.instance.PostNotification("OnCritical", finalDamage);
-                    // On a critical BACK_TO_FRONT_COMBO hit, the enemy takes the plain
-                    // AttackDemage, but the "OnCritical" notification above still reports
-                    // finalDamage.
                     if (m_Hand == eHAND.BACK_TO_FRONT_COMBO)
-                        enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSIG_COMBO2, AttackDemage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER); 
+                        enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSIG_COMBO2, finalDamage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER); 
                     else if (m_Hand == eHAND.COMBO)
                         enemy.OnEnemyGauge(m_RootTransform, HIT_TYPE.eUSING_COMBO, finalDamage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                     else
@@ -371,10 +368,9 @@ public class DHSword : DHSwordBase
 
                 if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    // The roll's critical bonus replaces AttackDemage instead of adding to it. With
-                    // AttackDemage 100, SkillDemage 60 and 50% crit, a critical roll gives 60 + 50
-                    // = 110, while a normal roll gives 160.
-                    PlayerHitPvpPlayer(hit, SkillDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f),1);
+                    // The critical bonus is added to the normal roll. With AttackDemage 100,
+                    // SkillDemage 60 and 50% crit, a critical roll gives 210 and a normal roll 160.
+                    PlayerHitPvpPlayer(hit, SkillDemage + AttackDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f),1);
                 }
                 else
                 {
@@ -402,7 +398,7 @@ public class DHSword : DHSwordBase
 
                 if (DHCharacterInfo.fCriticalDamage > 0f && SingltonBase<DHGlobal>.Instance.bCritial)
                 {
-                    float finalDamage = SkillDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
+                    float finalDamage = AttackDemage + SkillDemage + (AttackDemage * DHCharacterInfo.fCriticalDamage * 0.01f);
                     
                     enemy.OnEnemyGauge(m_RootTransform, Inhit_type, finalDamage, SingltonBase<DHGlobal>.Instance.bCritial, eLOOKTARGET.PLYAER);
                     
