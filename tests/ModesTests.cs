@@ -623,15 +623,8 @@ public class ModesTests : GameTest
         TPlayerPrefs.SetInt("enterkey", 10);
         Engine.SendApplicationPause(false);
         Assert.Equal(12, TPlayerPrefs.GetInt("enterkey", 0));
-    }
-
-    [Fact]
-    public void EntryKeysForALongTimeAwayComeOneEvery600Seconds()
-    {
-        Load("DHItemShop");
+        // 25 minutes away: one key at 10 minutes, one at 20, 5 minutes towards the next
         Engine.SendApplicationPause(true);
-        // Paused 25 minutes ago with a full countdown and 10 keys: one key at 10 minutes, one at 20, 5 minutes towards the next.
-        int now = (int)(System.DateTime.Now.ToLocalTime() - new System.DateTime(2015, 1, 1).ToLocalTime()).TotalSeconds;
         TPlayerPrefs.SetInt("PauseTime", now - 1500);
         TPlayerPrefs.SetInt("Keytime", 600);
         TPlayerPrefs.SetInt("enterkey", 10);

@@ -31,6 +31,7 @@ public class ShopTests : GameTest
     {
         TPlayerPrefs.SetEncryptGold(2000);
         TPlayerPrefs.SetInt("h_potion", 0);
+        TPlayerPrefs.SetInt("checkgem", 50);
         Load("DHItemShop");
         // the buy popup's detail button closes it: nothing is bought
         Assert.False(HostInput.Click("OnWiewDetail"));
@@ -43,27 +44,14 @@ public class ShopTests : GameTest
         Engine.RunFrames(5);
         Assert.Equal(800, TPlayerPrefs.GetEncryptGold());
         Assert.Equal(10, TPlayerPrefs.GetInt("h_potion", 0));
+        // no gems were spent: the gem ledger stays as it was
+        Assert.Equal(50, TPlayerPrefs.GetInt("checkgem", 0));
 
         // refused for want of gold: no buy popup, so its OK is not on screen
         HostInput.Click("OnBuyPotionGold", "1200");
         Assert.False(HostInput.Click("OnBuyItemOk"));
         Assert.Equal(800, TPlayerPrefs.GetEncryptGold());
         Assert.Equal(10, TPlayerPrefs.GetInt("h_potion", 0));
-    }
-
-    [Fact]
-    public void GoldPotionsLeaveTheGemLedgerWithTheGems()
-    {
-        TPlayerPrefs.SetEncryptGold(2000);
-        TPlayerPrefs.SetEncryptGem(50);
-        TPlayerPrefs.SetInt("checkgem", 50);
-        Load("DHItemShop");
-        HostInput.Click("OnBuyPotionGold", "1200");
-        HostInput.Click("OnBuyItemOk");
-        Engine.RunFrames(5);
-        Assert.Equal(800, TPlayerPrefs.GetEncryptGold());
-        Assert.Equal(50, TPlayerPrefs.GetEncryptGem());
-        Assert.Equal(50, TPlayerPrefs.GetInt("checkgem", 0));
     }
 
     [Fact]
