@@ -3675,6 +3675,11 @@ public class DHDungeonController : DHControlBase
         OnCurrentAnimPlay().m_bWhirlWindCancel = true;
         ResetPos();
 
+        if (SingltonBase<DHGlobal>.Instance.g_eGameMode == eGameMode.PVP_BATTLE)
+        {
+            DHUIScene.DungeonManager.m_PoolManager.GetObjectList(eID.PVP_PLAYER).GetComponent<Collider>().isTrigger = false;
+        }
+
         DungeonDLL.DHNotificationCenter.instance.PostNotification("OnMessageToUIManager", eID.ATTACK_WHIRL_WIND_END);
         DungeonDLL.DHNotificationCenter.instance.PostNotification("OnSKillWorking", eID.ATTACK_WHIRL_WIND_END);
         DungeonDLL.DHNotificationCenter.instance.PostNotification("OnSequencFX", eID.ATTACK_WHIRL_WIND_END);

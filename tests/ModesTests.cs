@@ -319,6 +319,13 @@ public class ModesTests : GameTest
         Assert.Equal("2", Object.FindObjectOfType<DHPVPRank_UIGRID>().uiMyRank.text);
         EnterPvpBattle();
         Assert.Equal(2, TPlayerPrefs.GetInt("enterkey_1", 0));
+        // her whirlwind lets her pass through the rival while it spins; after it he is solid again
+        Collider rival = Object.FindObjectOfType<PVPPoolManager>().GetObjectList(eID.PVP_PLAYER).GetComponent<Collider>();
+        Assert.True(HostInput.Click("ATTACK_WHIRL_WIND"));
+        Engine.RunFrames(10);
+        Assert.True(rival.isTrigger);
+        Assert.True(RunUntil(() => !SingltonBase<DHGlobal>.Instance.m_bWhileWind, 300));
+        Assert.False(rival.isTrigger);
         // her arrows strike the rival who walks up to her: the match is won on the board and counted as hers
         Assert.True(Fight(() => Board().m_objExit.activeSelf, 600));
         Assert.Equal(1, TPlayerPrefs.GetInt("pvp_1_nwin", 0));
